@@ -1,0 +1,35 @@
+using System.Runtime.CompilerServices;
+
+namespace FishStructs
+{
+	public class ClientHeartbeatRespone : MsgHead
+	{
+		/// <summary>
+		/// Mirrors ClientHeartbeatRequest field for field: long time, then two ints.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void packData(ByteArray ba)
+		{
+			packHeader(ba);
+			ba.write(time);
+			ba.write(field1);
+			ba.write(field2);
+			packTail(ba);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void getData(ByteArray ba)
+		{
+			getHeader(ba);
+			ba.read(ref time);
+			ba.read(ref field1);
+			ba.read(ref field2);
+		}
+
+		public long time;
+
+		public int field1;
+
+		public int field2;
+	}
+}

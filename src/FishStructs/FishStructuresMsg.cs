@@ -1,0 +1,119 @@
+using System.Collections.Generic;
+  
+namespace FishStructs
+{
+	public class ShootSelfRespone : MsgHead
+	{
+		public uint flag;
+		public uint order;
+		public int x;
+		public int y;
+		public uint leftCoin;
+	}
+}
+namespace FishStructs
+{
+	public class StopServerNotice : MsgHead
+	{
+		public uint type;
+		public string stopTime;
+		public uint leftTime;
+	}
+}
+namespace FishStructs
+{
+	public class SyncSceneRequest : MsgHead
+	{
+		public uint uin;
+		public uint roomId;
+		public uint tableId;
+	}
+}
+namespace FishStructs
+{
+	public class SyncSceneRespone : MsgHead
+	{
+		public uint roomId;
+		public uint sceneId;
+		public int status;
+		public uint usetime;
+		/// <summary>
+		/// Holds one entry per fish in the synced scene; may be empty.
+		/// </summary>
+		public List<FishData> fishdata;
+	}
+}
+namespace FishStructs
+{
+	public class SystemBroadcastRespone : MsgHead
+	{
+		public uint type;
+		public string data;
+	}
+}
+namespace FishStructs
+{
+	public class TaskInfoRespone : MsgHead
+	{
+		public List<TaskInfo> task_list;
+	}
+}
+namespace FishStructs
+{
+	public class TicketExchangeRequest : MsgHead
+	{
+		public uint uin;
+		public uint item_typeid;
+		public int num;
+	}
+}
+namespace FishStructs
+{
+	public class TicketExchangeRespone : MsgHead
+	{
+		public uint item_typeid;
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void getData(ByteArray ba)
+		{
+			getHeader(ba);
+			ba.read(ref item_typeid);
+		}
+	}
+}
+namespace FishStructs
+{
+	public class TicketRankRequest : MsgHead
+	{
+		public uint uin;
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void getData(ByteArray ba)
+		{
+			// Calls getHeader first so the read cursor sits past the header when uin is read.
+			getHeader(ba);
+			ba.read(ref uin);
+		}
+	}
+}
+namespace FishStructs
+{
+	public class TicketRankRespone : MsgHead
+	{
+		public List<RankInfo> rank_list;
+		public uint rank;
+	}
+}
+namespace FishStructs
+{
+	public class AlnonixResultRequest : MsgHead
+	{
+		public string orderid;
+		public uint mz;
+		public string md5;
+		public string oid;
+		public string spid;
+		public string zdy;
+		public string spuid;
+	}
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace FishStructs
+{
+	/// <summary>
+	/// The item ids worn by one user. itemList starts out null.
+	/// </summary>
+	public class UserWearedItems
+	{
+		public uint uin;
+
+		public List<uint> itemList;
+	}
+}

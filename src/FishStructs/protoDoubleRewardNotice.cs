@@ -1,0 +1,24 @@
+namespace FishStructs
+{
+    public class protoDoubleRewardNotice : MsgHead
+    {
+        public short seatId;
+        public int timeLeft;
+
+        public override void packData(ByteArray ba)
+        {
+            packHeader(ba);
+            // Field order must match getData exactly: seatId as a short, then timeLeft as an int.
+            ba.write(seatId);
+            ba.write(timeLeft);
+            packTail(ba);
+        }
+
+        public override void getData(ByteArray ba)
+        {
+            getHeader(ba);
+            ba.read(ref seatId);
+            ba.read(ref timeLeft);
+        }
+    }
+}

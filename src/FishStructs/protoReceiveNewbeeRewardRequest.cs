@@ -1,0 +1,31 @@
+using System.Runtime.CompilerServices;
+
+namespace FishStructs
+{
+	/// <summary>
+	/// New-player reward claim. uin precedes type on the wire.
+	/// </summary>
+	public class protoReceiveNewbeeRewardRequest : MsgHead
+	{
+		public uint uin;
+
+		public uint type;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void packData(ByteArray ba)
+		{
+			packHeader(ba);
+			ba.write(uin);
+			ba.write(type);
+			packTail(ba);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void getData(ByteArray ba)
+		{
+			getHeader(ba);
+			ba.read(ref uin);
+			ba.read(ref type);
+		}
+	}
+}

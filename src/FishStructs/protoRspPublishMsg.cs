@@ -1,0 +1,30 @@
+using System;
+
+namespace FishStructs
+{
+
+    /// <summary>
+    /// Response to publishing a message; it carries only a result code.
+    /// </summary>
+    public class protoRspPublishMsg : MsgHead
+    {
+        public UInt32 result;
+
+        public override void packData(ByteArray ba)
+        {
+            packHeader(ba);
+
+            ba.write(result);
+
+            packTail(ba);
+        }
+
+        public override void getData(ByteArray ba)
+        {
+
+            getHeader(ba);
+
+            ba.read(ref result);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using QWData;
+using QWLib;
+using UnityEngine;
+
+/// <summary>
+/// Skill backed by the frozen backpack item.
+/// </summary>
+public class FrozenSkill : SkillBase
+{
+    public override BackpackItemInfoModel GetData()
+    {
+        return DataProps.Instance.SkillFrozen;
+    }
+}

@@ -1,0 +1,5 @@
+public interface IFrozenEffectMgr
+{
+    void PlayEffect();
+    void EndEffect();
+}

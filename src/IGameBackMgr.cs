@@ -1,0 +1,4 @@
+public interface IGameBackMgr
+{
+    void setBackPic(string strPic, bool playWave);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IGameMainPanel
+{
+    Vector3 LotteryPoint { get; }
+}

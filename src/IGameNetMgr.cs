@@ -1,0 +1,4 @@
+public interface IGameNetMgr
+{
+    Net createNet(string resName);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IGodOfWealthEffectMgr : IBaseEffectMgr
+{
+    void playEffect(Vector3 from, uint uin, int score, int gunLevel, string prefab, uint fishId);
+}

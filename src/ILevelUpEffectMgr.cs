@@ -1,0 +1,4 @@
+public interface ILevelUpEffectMgr : IBaseEffectMgr
+{
+    void playEffect(uint level);
+}

@@ -1,0 +1,4 @@
+public interface ISDKHandle
+{
+    void doHandle();
+}

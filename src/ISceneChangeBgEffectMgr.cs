@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ISceneChangeBgEffectMgr : IBaseEffectMgr
+{
+    void playEffect(Sprite sprite);
+}

@@ -1,0 +1,4 @@
+public interface IServiceManager
+{
+    void OpenService();
+}

@@ -1,0 +1,4 @@
+public interface IShowTicketInfoMgr : IShowNotifyMgr
+{
+    void show(uint uin, int score, int gunLevel);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IUploadImageManager
+{
+    void begin(UploadImageManager.SourceType type);
+}

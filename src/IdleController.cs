@@ -1,0 +1,9 @@
+using QWLib;
+using UnityEngine;
+
+/// <summary>
+/// This class adds nothing to its ControllerBase base class.
+/// </summary>
+public class IdleController : ControllerBase<IdleController>
+{
+}

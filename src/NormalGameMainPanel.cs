@@ -1,0 +1,24 @@
+using QWLib;
+using UnityEngine;
+using UnityEngine.UI;
+using Beebyte.Obfuscator;
+using QWNet;
+using Protocol;
+using QWUIModule;
+using QWData;
+using LuaInterface;
+
+/// <summary>
+/// Normal rooms use the base panel behaviour unchanged.
+/// </summary>
+public class NormalGameMainPanel : BaseGameMainPanel
+{
+    public NormalGameMainPanel()
+    {
+
+    }
+    protected override void OnInitView()
+    {
+        base.OnInitView();
+    }
+}

@@ -1,0 +1,10 @@
+using QWLib.Utility;
+using UnityEngine;
+
+// 大厅相关
+namespace QWData
+{
+    public class DataHall : DataModule<DataHall>
+    {
+    }
+}

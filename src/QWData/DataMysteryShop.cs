@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+
+namespace QWData
+{
+    /// <summary>
+    /// Per-account shop state shared through DataModule; OnLogin resets the delivery address so one
+    /// account's details are not reused by the next login.
+    /// </summary>
+    public class DataMysteryShop : DataModule<DataMysteryShop>
+    {
+        private DictQuotaInfoScale _exchangeScale;
+        private List<GoodsModel> hotGoodsList;
+        private List<GoodsModel> normalGoodsList;
+        private string accelerateOrderId = "";
+        private ShippingAddressInfo _shippingAddressInfo;
+        private ShopQuotaInfo _shopQuotaInfo;
+        private List<QuotaInfoModel> _quotaInfoList;
+        public DictQuotaInfoScale ExchangeScale => _exchangeScale;
+
+        public List<GoodsModel> HotGoodsList => hotGoodsList;
+
+        public List<GoodsModel> NormalGoodsList => normalGoodsList;
+
+        public string AccelerateOrderId
+        {
+            get { return accelerateOrderId; }
+            set { accelerateOrderId = value; }
+        }
+
+        public ShippingAddressInfo ShippingAddress => _shippingAddressInfo;
+        public ShopQuotaInfo ShopQuota => _shopQuotaInfo;
+        public List<QuotaInfoModel> QuotoInfoList => _quotaInfoList;
+        public override void OnLogin()
+        {
+            base.OnLogin();
+            // Assumes _shippingAddressInfo is already assigned; nothing in this class creates it,
+            // so a null field would throw here on login.
+            _shippingAddressInfo.Clear();
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using QWLib;
+using System.Collections.Generic;
+using Utf8Json;
+using QWLibEx;
+namespace QWData
+{
+	/// <summary>
+	/// Holds the activity list and the per-type detail map. Both are cleared on login.
+	/// </summary>
+	public class DataOpActivity : DataModule<DataOpActivity>
+	{
+		private List<OpActivityInfoModel> _opActivityList = default;
+		public List<OpActivityInfoModel> OpActivityList
+		{
+			get
+			{
+				return _opActivityList;
+			}
+		}
+
+		public Dictionary<OpActivityType, OpActivityDetailModel> _opActivityDetailDic = default;
+		public Dictionary<OpActivityType, OpActivityDetailModel> OpActivityDetailDic
+		{
+			get
+			{
+				return _opActivityDetailDic;
+			}
+		}
+
+		public override void OnLogin()
+		{
+			base.OnLogin();
+			Clear();
+		}
+
+		public override void Clear()
+		{
+			base.Clear();
+			// Both collections are cleared here without a null check, so they must already exist
+			// before Clear or OnLogin runs.
+			_opActivityList.Clear();
+			_opActivityDetailDic.Clear();
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using System.Runtime.CompilerServices;
+using LitJson;
+using QWLib;
+using QWUtilities;
+using JALVEDOR.Tools;
+using UnityEngine;
+using QWSDK;
+
+namespace QWData
+{
+    /// <summary>
+    /// Data module for the reward window; it has no members of its own.
+    /// </summary>
+    public class DataRewardWindow : DataModule<DataRewardWindow>
+    {
+
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+
+namespace QWData
+{
+    public class FormationInfo
+    {
+        private uint _id;
+        private List<uint> _fishList;
+
+        public uint id
+        {
+            get
+            {
+                return _id;
+            }
+        }
+
+        public void Clear()
+        {
+            _id = 0;
+            // _fishList is never created in this class, so Clear, addFish and the other list calls
+            // need it to be set first.
+            _fishList.Clear();
+        }
+
+        public void setId(uint id)
+        {
+            _id = id;
+        }
+
+        public uint[] getFishList()
+        {
+            // Returns a copy, so changing the array leaves the formation unchanged.
+            return _fishList.ToArray();
+        }
+
+        public void addFish(uint id)
+        {
+            _fishList.Add(id);
+        }
+
+        public bool containsFish(uint fishid)
+        {
+            return _fishList.Contains(fishid);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+namespace QWData
+{
+    /// <summary>
+    /// Up to three materials per craftable item, each paired with its needed count.
+    /// </summary>
+    public class ItemCompoundNeedInfo
+    {
+        public uint itemTypeId;
+
+        public uint material1;
+        public uint num1; 
+
+        public uint material2;
+        public uint num2;
+
+        public uint material3;
+        public uint num3;         
+    }
+}

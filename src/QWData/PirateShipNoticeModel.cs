@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using FishStructs;
+using QWLib;
+
+namespace QWData
+{
+    /// <summary>
+    /// 海盗船活动通知数据
+    /// </summary>
+    public class PirateShipNoticeModel
+    {
+        /// <summary>
+        /// 通知类型
+        /// </summary>
+        public PirateShipNoticeType NoticeType;
+
+        /// <summary>
+        /// Nothing in this class fills or creates this list, so CardList is null until it is set
+        /// elsewhere.
+        /// </summary>
+        private List<CardInfoModel> _cardList;
+        
+        public List<CardInfoModel> CardList { get { return _cardList; } } 
+    }
+}

@@ -1,0 +1,8 @@
+namespace QWData
+{
+    public class ServiceInfoCell
+    {
+        public string name;
+        public string content;
+    }
+}

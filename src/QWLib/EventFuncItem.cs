@@ -1,0 +1,25 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace QWLib
+{
+    public class EventFuncItem
+    {
+        private Enum _eventType;
+        private OnEventFunc _onFunc;
+
+        /// <summary>
+        /// Also unregisters on collection. A second removal leaves the chain unchanged.
+        /// </summary>
+        ~EventFuncItem()
+        {
+            Release();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Release()
+        {
+            EventSystem.UnRegisterEvent(_eventType, _onFunc);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace QWLib
+{
+    public interface IAssetBundleUpdateManager
+    {
+        string ManifestName { get; }
+
+        void StartCheckUpdateAB();
+
+        AbUpdateFilesParse GetAbUpdateFileParse();
+
+        /// <summary>
+        /// Settable uint, unlike the read-only ManifestName.
+        /// </summary>
+        uint AbVersion { get; set; }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Runtime.CompilerServices;
+
+namespace QWLib
+{
+    /// <summary>
+    /// Shared holder for the manager registry (MgrFunc) and the manager list.
+    /// </summary>
+    public class Manager : Singleton<Manager>
+    {
+        #region 数据成员
+        private ManagerFunc _mgrFunc;
+        private ManagerList _mgrList;
+        #endregion
+
+        #region 属性访问
+        /// <summary>
+        /// DataCenter and DataModule add and remove data modules through this.
+        /// </summary>
+        public ManagerFunc MgrFunc
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _mgrFunc; }
+        }
+        public ManagerList MgrList
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _mgrList; }
+        }
+        #endregion
+    }
+}

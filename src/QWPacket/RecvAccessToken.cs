@@ -1,0 +1,25 @@
+using FishStructs;
+using QWLib;
+using QWPacket;
+
+using UnityEngine;
+using ZUGCPECS;
+using PRINEMEXMessage;
+namespace QWPacket
+{
+	/// <summary>
+	/// Stores the token from a gift shop login reply on the account manager; no check is made on
+	/// the token before it is stored.
+	/// </summary>
+	public class RecvAccessToken : RecvMsgBase
+	{
+		protected override bool OnRecv()
+		{
+
+            GiftShopLoginResponse _Info = new GiftShopLoginResponse(msgdata);
+
+            ManagerBase<AccountManger, IAccountManger>.Instance.SetAccessToken(_Info.token);
+			return true;
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using ZUGCPECS;
+using FishStructs;
+using QWData;
+using UnityEngine;
+using QWPacket;
+using QWLib;
+using PRINEMEXMessage;
+using PRINEMEXMessage.Client;
+using DG.Tweening;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using QWSound;
+namespace QWPacket
+{
+public class RecvAuthenticationFlag : RecvMsgBase
+{
+    protected override bool OnRecv()
+    {
+        protoHallLimitIdInfoResponse _Temp = new protoHallLimitIdInfoResponse(msgdata);
+        // The switch state is read only when result is 1, and the value read is not used
+        // afterwards.
+        if (_Temp.result==1)
+        {
+            bool isShow = DataSwitch.Instance.SwitchFlag(SwitchDefine.REAL_NAME);
+        }
+        return true;
+    }
+
+}
+}

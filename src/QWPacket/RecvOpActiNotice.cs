@@ -1,0 +1,28 @@
+using Utf8Json;
+using QWLib;
+using QWNet;
+
+using FishStructs;
+using QWLib.Utility;
+
+namespace QWPacket
+{
+    public class RecvOpActiNotice : RecvMsgBase
+    {
+        public RecvOpActiNotice()
+        { }
+
+        protected override bool OnRecv()
+        {
+
+            QWNet.protoOpActiNoticeResponse protos = new protoOpActiNoticeResponse(msgdata);
+            OpActivityNoticeModel opActivityNoticeModel = new OpActivityNoticeModel();
+            opActivityNoticeModel.acti_id = protos.acti_id;
+            // The list reference is copied as it is, so listeners share the proto's list and no
+            // copy is made.
+            opActivityNoticeModel.notice_list = protos.notice_list;
+            EventSystem.SendEvent(Event_OpActivity.RecvOpActiNotice, opActivityNoticeModel);
+            return true;
+        }
+    }
+}

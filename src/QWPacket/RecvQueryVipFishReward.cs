@@ -1,0 +1,17 @@
+using UnityEngine;
+using QWLib;
+using QWPacket;
+
+namespace QWPacket
+{
+    public class RecvQueryVipFishReward : RecvMsgBase
+    {
+        protected override bool OnRecv()
+        {
+            FishStructs.QueryVipFishRewardRespone data = new FishStructs.QueryVipFishRewardRespone(msgdata);
+            // Overwrites the stored count; FishRewardWindow reads it when shown.
+            DataModule<QWData.DataFishReward>.Instance.FishRewardTicketNum = data.ticket;
+            return true;
+        }
+    }
+}

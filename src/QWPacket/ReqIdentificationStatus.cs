@@ -1,0 +1,15 @@
+using QWLib;
+using UnityEngine;
+using QWData;
+
+namespace QWPacket
+{
+    public partial class ReqIdentificationStatus:ReqMsgBase
+    {
+        public void req()
+        {
+            // Sends the msg member as it stands on this class.
+            Send(msg, ServerType.GAME_SERVER);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using QWLib;
+using QWPacket;
+using FishStructs;
+
+namespace QWPacket
+{
+    public class ReqLanguage : ReqMsgBase
+    {
+
+    }
+}

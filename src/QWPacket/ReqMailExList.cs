@@ -1,0 +1,22 @@
+using FishStructs;
+using QWLib;
+using QWData;
+
+namespace QWPacket
+{
+    public class ReqMailExList : ReqMsgBase
+    {
+        public void req(uint index)
+        {
+            MailListRequestEx msg = new MailListRequestEx();
+            
+            msg.uin = DataModule<DataUser>.Instance.uin;
+            msg.pageindex = index;
+            this.msg = msg;
+            // Shows a blocking wait window with 10 as its argument; only the list replies hide it.
+            WaitWindow.Instance.show(10);
+            Send(ServerType.GAME_SERVER);
+            
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using FishStructs;
+using QWLib;
+
+namespace QWPacket
+{
+	public class ReqUserLevel : ReqMsgBase
+	{
+		public void sendReq()
+		{
+			// The request carries no body, only the message type.
+			this.Send(ServerType.GAME_SERVER);
+		}
+
+		public static void sendRequest()
+		{
+			ReqUserLevel reqUserLevel = new ReqUserLevel();
+			reqUserLevel.sendReq();
+		}
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Kept empty; it defines no debug options.
+/// </summary>
+public class SROptions
+{
+}

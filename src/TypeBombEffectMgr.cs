@@ -1,0 +1,37 @@
+using DG.Tweening;
+using QWControl;
+using LanvoVex;
+using QWLib;
+using QWPacket;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class TypeBombEffectMgr : BaseEffectMgr, ITypeBombEffectMgr
+{
+	protected override void onAwake() {
+		base.onAwake();
+		_resPath = "GameScene/TypeBombEffect/";
+	}
+	
+	/// <summary>
+	/// Shows one body at the centre, then a body and a connecting line for each target.
+	/// </summary>
+	public void play(Vector3 position, List<Vector3> positionsList){
+		TypeBombBodyEffect body = this.getEffect<TypeBombBodyEffect>("TypeBombBody");
+		if(body == null)return;
+		body.play(position);
+		
+		foreach(Vector3 effectPosition in positionsList){
+			TypeBombBodyEffect typeBombBody = this.getEffect<TypeBombBodyEffect>("TypeBombBody");
+			// A failed fetch stops all remaining targets, not just this one.
+			if(typeBombBody == null)return;
+			typeBombBody.play(effectPosition);
+			
+			TypeBombEffect typeBomb = this.getEffect<TypeBombEffect>("TypeBomb");
+			if(typeBomb == null)return;
+			// The body above is placed at the scaled position, while this line uses the raw centre
+			// and target.
+			typeBomb.play(position, effectPosition);
+		}
+	}
+}

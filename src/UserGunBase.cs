@@ -1,0 +1,18 @@
+using System;
+using QWLib.Framework;
+using QWData;
+using LanvoVex;
+using UnityEngine;
+using QWDataEx;
+using QWDataCommon.Util;
+
+/// <summary>
+/// Ties a gun to its seat and to the player's uin.
+/// </summary>
+public class UserGunBase : QWMonoBehaviour
+{
+    [SerializeField]
+    public UserSeat seat;
+    [NonSerialized]
+    public uint uin;
+}

@@ -1,0 +1,20 @@
+namespace ValbeRo
+{
+	public class UrlServer
+	{
+		private string _name;
+
+		public UrlItem http;
+
+		public UrlItem https;
+
+		public void WriteDebug(SRDebugDataGroup debug)
+		{
+			if (!Extension.IsNullOrDestroyed(debug))
+			{
+				http.WriteDebug(debug, _name);
+				https.WriteDebug(debug, _name);
+			}
+		}
+	}
+}

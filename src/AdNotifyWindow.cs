@@ -3,8 +3,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using QWData;
-using QWData.DataDefine;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 
 public class AdNotifyWindow : WindowBase

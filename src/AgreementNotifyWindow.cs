@@ -2,7 +2,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;
 using UnityEngine.UI;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using QWData;
@@ -56,7 +56,7 @@ public class AgreementNotifyWindow : WindowBase
     {
         // Acceptance is stored as 1 under "isAcceptAgreement"; cancel is re-enabled before closing
         // so other windows regain it.
-        SettingTool.Save("isAcceptAgreement", 1);
+        QWLib.Utility.SettingTool.Save("isAcceptAgreement", 1);
         MonoManagerBase<CancelManager, ICancelManager>.Instance.CanCancel = true;
         this.onClose();
     }

@@ -5,6 +5,7 @@ using QWData;
 using LanvoVex;
 using QWLib;
 using UnityEngine;
+using ValbeRo;
 
 // 协议界面
 public class AgreementWindow : WindowBase

@@ -3,7 +3,7 @@ using System.Text;
 
 using LitJson;
 using QWData;
-using QWLib.Utility;
+using static QWLib.Utility;
 using QWLib;
 
 /// <summary>

@@ -36,12 +36,11 @@ public class AndroidConfigLoader : QWMonoBehaviour {
 
 		JsonData dataJson = JsonMapper.ToObject (fileText);
 
-		var dict = dataJson.Inst_Object;
-		foreach (var item in dict) {
-			JsonData jsonArray = item.Value;
+		foreach (string key in dataJson.Keys) {
+			JsonData jsonArray = dataJson[key];
 			int count = jsonArray.Count;
 			if(count == 1) {
-				QWLib.ConfigManager.Instance.setValue(item.Key , jsonArray[0].ToString());
+				QWLib.ConfigManager.Instance.setValue(key , jsonArray[0].ToString());
 				
 				continue;
 			}

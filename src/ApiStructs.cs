@@ -1,4 +1,4 @@
-using ValbeRo;
+using QWLib;
 
 public class RecvUpdateList : RecvMsgBase
 {

@@ -1,6 +1,7 @@
 using System.Collections;
 using QWLib;
 using UnityEngine;
+using ValbeRo;
 
 public class AutoLoginController : ControllerBase<AutoLoginController>
 {

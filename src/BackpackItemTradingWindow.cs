@@ -196,7 +196,7 @@ public class BackpackItemTradingWindow : WindowBase
                     value = QWData.DataModule<DataUser>.Instance.coin;
                     break;
                 default:
-                    QWDebug.Error("Un Handing type", null);
+                    QWDebug.Error("Un Handing type");
                     break;
             }
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using QWLib;
-using QWLib.Utility;
-using ConfigData;
+using static QWLib.Utility;
 using QWData;
 using UnityEngine.UI;
 

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System;
 
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using QWData;
 using LanvoVex;
 

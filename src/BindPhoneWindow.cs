@@ -50,7 +50,7 @@ public class BindPhoneWindow : WindowBase
     }
    
     bool IsNeedPasswd() {
-        return ClientInfo.Instance.loginType != LoginType.WEIXIN;
+        return ClientInfo.Instance.loginType != (int)LoginType.WEIXIN;
     }
 
     private void RecvUpdate(int id, object param)

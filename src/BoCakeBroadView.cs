@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using QWLib;
-using QWLib.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -153,7 +152,7 @@ public class BoCakeBroadView : QWMonoBehaviour
         }
     }
 
-    private List<string> _dataList;
+    private List<string> _dataList = new List<string>();
 
     protected float tweenTime;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using QWData;
 using QWLib;
-using QWLib.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -163,7 +162,7 @@ public class BoCakeResultWindow : WindowBase
 
     private GameObject _goTitle;
 
-    private List<GameObject> _list;
+    private List<GameObject> _list = new List<GameObject>();
 
     private QWButton _btnConfirm;
 

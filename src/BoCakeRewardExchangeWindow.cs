@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using QWLib;
 using QWData;
-using QWCommon;
 using QWNet;
 
 /// <summary>

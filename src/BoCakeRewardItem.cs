@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using QWCommon;
 using QWData;
 using QWLib;
 using UnityEngine;

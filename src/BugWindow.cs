@@ -1,6 +1,5 @@
 using DG.Tweening;
 using QWLib;
-using QWCommon;
 using QWData;
 using QWNet;
 using System;

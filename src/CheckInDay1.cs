@@ -12,7 +12,7 @@ public class CheckInDay1 : CheckInDay
     private QWText _price2;
     private QWText _price3;
 
-    private BuyModel _buyModel;
+    private BuyModel _buyModel = new BuyModel();
     private GameObject _gold;
     private GameObject _diamond;
     private GameObject _lottery;

@@ -1,6 +1,6 @@
 using QWData;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

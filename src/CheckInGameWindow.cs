@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using QWData;
-using QWUI;
-using SocketProto;
 using UnityEngine;
 using UnityEngine.UI;
 using QWLib;

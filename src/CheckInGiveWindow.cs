@@ -1,10 +1,8 @@
 using UnityEngine;
-using QWInventory;
 using QWData;
 using QWLib;
 using UnityEngine.UI;
 using DG.Tweening;
-using QWCommon;
 
 /// <summary>
 /// Purchase dialog for the check-in event: the player picks an entry count between zero and

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using QWInventory;
 using QWData;
 using QWLib;
-using QWCommon;
 
 /// <summary>
 /// Help panel: shows the entry price with its currency, the sign-in time and the per-VIP-level

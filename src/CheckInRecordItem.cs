@@ -2,7 +2,6 @@ using UnityEngine;
 using QWData;
 using QWLib;
 using UnityEngine.UI;
-using QWCommon;
 
 /// <summary>
 /// Table row for one history record, showing its currency icons and the profit or a waiting

@@ -1,5 +1,4 @@
 using QWLib;
-using XGUI;
 using UnityEngine;
 using UnityEngine.UI;
 using QWData;

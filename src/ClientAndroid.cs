@@ -31,7 +31,7 @@ public class ClientAndroid : Singleton<ClientAndroid>
         catch(Exception ex)
         {
             bRet = false;
-            QWDebug.Error("GetMiitInfo exception:" + ex.Message, null);
+            QWDebug.Error("GetMiitInfo exception:" + ex.Message);
         }
         return bRet;
     }
@@ -123,7 +123,7 @@ public class ClientAndroid : Singleton<ClientAndroid>
         }
         catch (Exception ex)
         {
-            QWDebug.Error("GetClientDeviceInfo exception:" + ex.Message, null);
+            QWDebug.Error("GetClientDeviceInfo exception:" + ex.Message);
         }
         return jSon;
     }

@@ -1,5 +1,5 @@
 using System.Runtime.CompilerServices;
-using ValbeRo;
+using QWLib;
 
 
 /// <summary>
@@ -9,7 +9,7 @@ using ValbeRo;
 /// </summary>
 public class ClientInfo : Singleton<ClientInfo>, IClientInfo, IClientInfoWriter
 {
-    ConfigData _data;
+    ConfigData _data = new ConfigData();
 
     /// <summary>
     /// uIp and strIp are separate keys, and setting one never updates the other.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using QWLib;
-using QWLib.Network;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 public class CountDownMgr : MonoBehaviour {
 

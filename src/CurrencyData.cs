@@ -17,6 +17,24 @@ public partial class Currency
     public string resImage;
     public string atlas;
 
+    // Currencies named by what ExtraGameManager's conditions and costs charge: coin, money (diamonds) and ticket.
+    public static Currency Gold { get { return new Currency(CurrencyType.Coin); } }
+    public static Currency RMB { get { return new Currency(CurrencyType.Diamond); } }
+    public static Currency Gem { get { return new Currency(CurrencyType.Ticket); } }
+
+    public Currency(CurrencyType enumType)
+    {
+        type = enumType;
+        onType(enumType);
+    }
+
+    /// <summary>
+    /// The server's numbers are those of CurrencyType (1 diamond, 2 coin, 3 ticket, 4 trumpet); others are Unknown.
+    /// </summary>
+    public Currency(uint enumType) : this(((int)enumType).GetEnumValue(CurrencyType.Unknown))
+    {
+    }
+
     /// <summary>
     /// Sets the display name and atlas sprite for a type; Unknown leaves both unchanged.
     /// </summary>

@@ -21,7 +21,7 @@ public partial class DailyPackageDetail : QWMonoBehaviour
     private Transform _transformSkillTips;
     private Text _txtSkillTips;
     private VipRechargeItem _vipRechargeItem;
-    private List<PackageItem> _packageItemList;
+    private List<PackageItem> _packageItemList = new List<PackageItem>();
     public OnCallBuyDailyPackage CallBuyDailyPackage;
 
     private partial class PackageItem
@@ -30,6 +30,16 @@ public partial class DailyPackageDetail : QWMonoBehaviour
         public Image icon;
         public QWText txtCount;
         public string desc;
+
+        public PackageItem(Transform transform)
+        {
+            this.transform = transform;
+            QWButton btn = transform.GetComponent<QWButton>();
+            if (btn != null)
+            {
+                btn.onClickFunc = OnClick;
+            }
+        }
 
         /// <summary>
         /// The tooltip is placed at this slot's "Pos" child, so every slot needs one, and it shows

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
@@ -19,7 +19,7 @@ public class DiceRet : QWMonoBehaviour
     private DiceItem _dice4;
     private DiceItem _dice5;
     private DiceItem _dice6;
-    private List<DiceItem> _dices; 
+    private List<DiceItem> _dices = new List<DiceItem>(); 
     private bool _bNeerStop;
     private DateTime _neerStopTime;
     private float _duration = 0.5f;

@@ -1,4 +1,3 @@
-using GameCmd;
 using QWData;
 using QWLib;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using QWData;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Spine.Unity;
 using DG.Tweening;
-using QWEngine;
 using QWData;
 using QWLib;
 

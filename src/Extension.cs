@@ -23,6 +23,12 @@ public static class Extension
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
+    public static bool IsNullOrDestroyed<T>(this T obj)
+    {
+        return IsNullOrDestroyed((object)obj);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool IsNullOrEmpty(this string obj)
     {
         return string.IsNullOrEmpty(obj);
@@ -41,6 +47,18 @@ public static class Extension
     }
 
     #region Transform Extension
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static T findChild<T>(this Transform transform, string name, bool autoCreate = false) where T : Component
+    {
+        return UITools.findChild<T>(transform, name, autoCreate);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static MainButton initButton<T>(this Transform parent, string path, SwitchDefine flag = SwitchDefine.None, bool defauleShow = false) where T : WindowBase
+    {
+        return MainButton.initButton<T>(parent, path, flag, defauleShow);
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static T FindChild<T>(this Transform transform, string name, bool autoCreate = false) where T : Component
     {
@@ -132,5 +150,47 @@ public static class Extension
             // allowed, and the children stay visible until then.
             UnityEngine.Object.Destroy(tssy.gameObject);
         }
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static T GetEnumValue<T>(this int value, T defValue) where T : struct, IConvertible
+    {
+        return QWLib.Utility.EnumTool.GetEnumValue<T>(value, defValue);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static T GetEnumValue<T>(this short value, T defValue) where T : struct, IConvertible
+    {
+        return QWLib.Utility.EnumTool.GetEnumValue<T>(value, defValue);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static string GetDescription(this Enum value)
+    {
+        return QWLib.Utility.EnumTool.GetDescription(value);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static DateTime UnixTimestampToDateTime(this uint timestamp)
+    {
+        return QWLib.Utility.DateTimeTool.UnixTimestampToDateTime(timestamp);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static string formateMoney(this uint money, GlobalTool.FormateMoneyType type = GlobalTool.FormateMoneyType.TypeChinessForShort)
+    {
+        return GlobalTool.formateMoney(money, type);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static bool IsPhoneNum(this string phone)
+    {
+        return GlobalTool.IsPhoneNum(phone);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static float lengthOfText(this UnityEngine.UI.Text text, string str = "")
+    {
+        return GlobalTool.lengthOfText(text, str);
     }
 }

@@ -19,6 +19,20 @@ public partial class FirstRechargeItem
 
     public string _desc;
 
+    public FirstRechargeItem(Transform transform)
+    {
+        _transform = transform;
+        _bgImage = UITools.findChild<Image>(transform, "Bg");
+        _itemImage = UITools.findChild<Image>(transform, "Icon");
+        _itemCount = UITools.findChild<QWText>(transform, "Count");
+        _goItemAddIcon = transform.FindChildObj("AddIcon");
+        QWButton btn = transform.GetComponent<QWButton>();
+        if (btn != null)
+        {
+            btn.onClickFunc = OnClick;
+        }
+    }
+
     /// <summary>
     /// Posts the tip text with the slot's "Pos" child as anchor; the window places its single
     /// shared tip panel there.

@@ -5,15 +5,15 @@ using System.Collections.Generic;
 
 public class FishEffect : QWMonoBehaviour
 {
-	private List<UnityEngine.Transform> _bodys;
+	private List<UnityEngine.Transform> _bodys = new List<UnityEngine.Transform>();
 
 	public List<UnityEngine.Collider2D> _bodyColliders;
 
-	private List<UnityEngine.Animator> _bodyHPAnimators;
+	private List<UnityEngine.Animator> _bodyHPAnimators = new List<UnityEngine.Animator>();
 
-	private List<UnityEngine.Animator> _bodyDieAnimators;
+	private List<UnityEngine.Animator> _bodyDieAnimators = new List<UnityEngine.Animator>();
 
-	private List<UnityEngine.Transform> _bgTransforms;
+	private List<UnityEngine.Transform> _bgTransforms = new List<UnityEngine.Transform>();
 
 	private int _HP;
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,5 +1,6 @@
 using UnityEngine;
 using QWLib;
+using QWData;
 
 public class FishRewardWindow : WindowBase
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using QWLib;
 using QWData;
-using DSLib;
 
 /// <summary>
 /// 冰冻特效

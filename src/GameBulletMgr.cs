@@ -11,7 +11,7 @@ using UnityEngine;
 public class GameBulletMgr : QWMonoBehaviour, IGameBulletMgr
 {
     // 存储子弹的座位子物体
-    private System.Collections.Generic.Dictionary<UserSeat, Transform> _userTransList;
+    private System.Collections.Generic.Dictionary<UserSeat, Transform> _userTransList = new System.Collections.Generic.Dictionary<UserSeat, Transform>();
     // 自己的信息
     private IRoomUser _selfInfo;
     // 深度组件

@@ -1,6 +1,5 @@
 using UnityEngine;
 using QWLib;
-using QWLib.Data;
 using System.Collections;
 using System.Collections.Generic;
 using QWData;

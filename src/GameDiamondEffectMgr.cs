@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using ValbeRo;
+using QWLib;
 
 /// <summary>
 /// Flies a diamond reward from a caught fish to the winning seat's gun point when the diamond

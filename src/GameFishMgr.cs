@@ -9,7 +9,7 @@ public class GameFishMgr : QWMonoBehaviour, IGameFishMgr
 {
     private GameObject _fishList;
     private ISceneInfo _scene;
-    private Dictionary<uint, IGameFish> _dictFish;
+    private Dictionary<uint, IGameFish> _dictFish = new Dictionary<uint, IGameFish>();
     private UIDepth _depth;
     private int _fishLayer;
     private Transform _leftTop;

@@ -10,6 +10,7 @@ public class GameShootManager : QWLib.Singleton<GameShootManager, IGameShootMana
     public enum RESULT
     {
         Succ,
+        OK = Succ,
         ColdTime,
         ExceedMax,
         NotEnoughBalance,

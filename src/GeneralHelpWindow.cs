@@ -4,7 +4,6 @@ using DG.Tweening;
 using QWData;
 using QWLib;
 using QWPacket;
-using QWEvent;
 
 /// <summary>
 /// 通用帮助页面

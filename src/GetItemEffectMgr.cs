@@ -1,7 +1,6 @@
 using QWLib;
 using UnityEngine;
 using QWData;
-using DSLib;
 
 /// <summary>
 /// 获得道具

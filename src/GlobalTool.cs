@@ -8,10 +8,8 @@ using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
 using System.Text.RegularExpressions;
-using AES;
 using System.Security.Cryptography;
 using System.Text;
-using Manager;
 
 public class GlobalTool
 {
@@ -129,7 +127,7 @@ public class GlobalTool
     {
         string temp = "未定义格式";
         // A language type above 1 forces K/M output for every format except TypeWestern.
-        if (ValbeRo.MonoManagerBase<ValbeRo.LanguageManager, ValbeRo.ILanguageManager>.Instance.getCurLangType().type > 1 && type != FormateMoneyType.TypeWestern)
+        if (QWLib.MonoManagerBase<QWLib.LanguageManager, QWLib.ILanguageManager>.Instance.getCurLangType().type > 1 && type != FormateMoneyType.TypeWestern)
         {
             temp = formateWestern_KM(money);
             return temp;
@@ -622,7 +620,7 @@ public class GlobalTool
         string deviceModel = SystemInfo.deviceModel;
         // Only the exact config string "true" counts. A missing key falls back to empty, which
         // gives false.
-        if (ValbeRo.ManagerBase<ValbeRo.ConfigManager, ValbeRo.IConfigManager>.Instance.getString("IsNotchScreen", string.Empty) == "true")
+        if (QWLib.ManagerBase<QWLib.ConfigManager, QWLib.IConfigManager>.Instance.getString("IsNotchScreen", string.Empty) == "true")
         {
             isNotchScreen = true;
         }

@@ -21,7 +21,7 @@ public class GodOfWealthEffect : BaseEffect
     private Image _pic2;
     private Image _pic3;
     private Image _pic4;
-    private List<int> _number;
+    private List<int> _number = new List<int>();
 
     private CatchInfoModel _model;
 

@@ -2,7 +2,6 @@ using QWData;
 using QWLib;
 using System;
 using System.Collections.Generic;
-using TableConfig;
 using UnityEngine;
 using UnityEngine.UI;
 

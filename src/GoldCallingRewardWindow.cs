@@ -2,7 +2,6 @@ using QWData;
 using QWLib;
 using System;
 using System.Collections.Generic;
-using TableConfig;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -60,7 +59,7 @@ public class GoldCallingRewardWindow : WindowBase
             }
             else
             {
-                QWDebug.Info("Cross domain",null);
+                QWDebug.Info("Cross domain");
                 // Showing stops at the first out-of-range index, and the rows after it keep their
                 // earlier data.
                 return;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using QWData;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine;
 using String = System.String;
 

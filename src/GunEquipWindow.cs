@@ -1,7 +1,6 @@
 using DG.Tweening;
 using QWData;
 using QWLib;
-using QWLib.Common;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,11 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using QWLib.Framework;
 using QWLib;
 using QWData;
-using QWDataEx;
-using QWDataCommon.Util;
 
 
 

@@ -1,10 +1,9 @@
 using QWLib;
 using DG.Tweening;
 using QWData;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine.UI;
 using UnityEngine;
-using QWLib.View;
 
 /// <summary>
 /// 近点标记

@@ -18,6 +18,15 @@ public class HttpGetMode {
     private Dictionary<string, string> _paramList;
 
     /// <summary>
+    ///     url: address the query string is appended to (empty gives just the query); path is added after it
+    /// </summary>
+    public HttpGetMode(string url, string path = "")
+    {
+        _httpUrl = new StringBuilder(url + path);
+        _paramList = new Dictionary<string, string>();
+    }
+
+    /// <summary>
     ///     添加通用url参数
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

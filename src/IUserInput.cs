@@ -1,12 +1,5 @@
 using UnityEngine;
 
-public enum UserInputType
-{
-    None,
-    Touch,
-    JoyStick
-}
-
 /// <summary>
 /// Implemented by both touch and joystick inputs; type tells which one is active.
 /// </summary>

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using ValbeRo;
 using System.Runtime.CompilerServices;
 using System;
+using QWLib;
 
 /// <summary>
 /// Image的扩展方法
@@ -136,7 +137,7 @@ public static class ImageEx
         // tried instead.
         if (!image.setPic("Atlas/AccountInfo/AccountInfo", pic))
         {
-            image.setPic("Atlas/AccountInfo/AccountInfo", ValbeRo.LanguageManager.getValueEx(2133));
+            image.setPic("Atlas/AccountInfo/AccountInfo", QWLib.LanguageManager.getValueEx(2133));
         }
     }
 

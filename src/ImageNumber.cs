@@ -1,5 +1,5 @@
 using UnityEngine;
-using ValbeRo;
+using QWLib;
 using System.Runtime.CompilerServices;
 using UnityEngine.UI;
 

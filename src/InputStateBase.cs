@@ -1,4 +1,3 @@
-using XLua;
 using UnityEngine;
 using QWLib;
 
@@ -20,6 +19,11 @@ public class InputStateBase : CState
 
     protected bool _isAutoReqDole;
     protected bool _isPressReqDole;
+
+    public InputStateBase(InputStateMachine theMachine)
+    {
+        _theMachine = theMachine;
+    }
     protected void onPause(object para)
     {
         _isPause = true;

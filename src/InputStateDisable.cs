@@ -1,4 +1,3 @@
-using XLua;
 using UnityEngine;
 using QWLib;
 

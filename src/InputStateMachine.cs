@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using XLua;
 using QWLib;
+using ValbeRo;
 
 /// <summary>
 /// States are created lazily on first use and reused on later changes.
@@ -17,7 +17,11 @@ public class InputStateMachine : StateMachine
     }
     public State curState { get; set; }
 
-    Dictionary<State, InputStateBase> _stateList;
+    public InputStateMachine(UserInputBase input) : base(input)
+    {
+    }
+
+    Dictionary<State, InputStateBase> _stateList = new Dictionary<State, InputStateBase>();
     public InputStateBase changeState(State state)
     {
         if( !_stateList.ContainsKey( state ) )

@@ -2,7 +2,6 @@ using DG.Tweening;
 using QWLib;
 using UnityEngine;
 using UnityEngine.UI;
-using XLua;
 
 /// <summary>
 /// On-screen joystick that aims the local player's gun; touches are converted through the UI camera

@@ -1,10 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Exposes Name, which is never assigned here and so stays null.
+/// Exposes Name, the label text given to the constructor.
 /// </summary>
 public class LabelAttribute : PropertyAttribute
 {
     private string name;
+    public LabelAttribute(string name)
+    {
+        this.name = name;
+    }
     public string Name { get { return name; } }
 }

@@ -3,6 +3,7 @@ using QWData;
 using QWLib;
 using UnityEngine;
 using UnityEngine.UI;
+using ValbeRo;
 
 /// <summary>
 /// Phone-and-password login panel with guest login, password reset and an optional support button.

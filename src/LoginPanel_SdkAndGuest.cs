@@ -1,6 +1,7 @@
 using QWLib;
 using UnityEngine;
 using UnityEngine.UI;
+using ValbeRo;
 
 /// <summary>
 /// Login panel offering platform SDK login, optional guest login and a support button.

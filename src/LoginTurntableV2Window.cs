@@ -1,6 +1,5 @@
 using QWLib;
 using QWData;
-using QWUI;
 using System.Collections;
 using UnityEngine;
 

@@ -2,6 +2,7 @@ using QWData;
 using QWLib;
 using UnityEngine;
 using UnityEngine.UI;
+using ValbeRo;
 
 /// <summary>
 /// Login panel offering messaging-app login, optional guest login and a support button.

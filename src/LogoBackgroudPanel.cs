@@ -1,6 +1,6 @@
 using UnityEngine;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine.UI;
 
 public class LogoBackgroudPanel : QWMonoBehaviour
@@ -33,7 +33,7 @@ public class LogoBackgroudPanel : QWMonoBehaviour
         }
 
         // -1 means no language was saved and resolves to the default Zh_cn folder.
-        _type = SettingTool.ReadInt("curLanguage", -1);
+        _type = QWLib.Utility.SettingTool.ReadInt("curLanguage", -1);
     }
 
 

@@ -1,8 +1,4 @@
 using DG.Tweening;
-using PELTENOR;
-using PELTENOR.Activity;
-using PELTENOR.Data;
-using QWApplication.Def;
 using QWData;
 using QWLib;
 using System;
@@ -18,11 +14,11 @@ public class LuckDrawPanel : QWMonoBehaviour
     /// <summary>
     /// 奖励List存放位置
     /// </summary>
-    private List<LotteryItem> _itemList;
+    private List<LotteryItem> _itemList = new List<LotteryItem>();
     /// <summary>
     /// 开奖之前按奖励顺序排列的GameObject
     /// </summary>
-    private List<LotteryItem> _rewardList;
+    private List<LotteryItem> _rewardList = new List<LotteryItem>();
     /// <summary>
     /// 抽奖按钮
     /// </summary>

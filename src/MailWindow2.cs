@@ -1,22 +1,8 @@
 using UnityEngine;
-using QWALAPI;
-using Google.Protobuf;
-using QWALMass;
-using QWALFrame;
 using DG.Tweening;
-using Excel2Json;
-using Spine.Unity;
-using QWALPB4;
 using LitJson;
 using QWLib;
-using QWLib.Ext;
-using QWALMass.Ext;
-using LibUnity;
-using LibUnity.UI;
-using QWMass;
 using QWData;
-using QWMass.DataFormula;
-using Hotfix_LT.UI;
 
 public class MailWindow2 : WindowBase
 {

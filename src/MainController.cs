@@ -4,6 +4,7 @@ using QWLib;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using ValbeRo;
 
 /// <summary>
 /// Persistent singleton that owns the global UI and global managers and drives scene changes

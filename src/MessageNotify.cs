@@ -16,6 +16,11 @@ public class MessageNotify : QWMonoBehaviour,IMessageNotify
         OK,
         Cancel,
         Confirm,
+        // Other names for the three buttons: two-button dialogs pair OK with Cancel, one-button dialogs use Confirm.
+        left = OK,
+        right = Cancel,
+        center = Confirm,
+        BuyItemForCoin = OK,
     }
 
     // inner class

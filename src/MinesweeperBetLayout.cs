@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class MinesweeperBetLayout : QWMonoBehaviour
 {
-	private List<MinesweeperBetItem> _betButtonList;
+	private List<MinesweeperBetItem> _betButtonList = new List<MinesweeperBetItem>();
 
 	protected override void OnInitView()
 	{

@@ -12,7 +12,7 @@ public class MinesweeperBetNumberLayout : QWMonoBehaviour
 {
 	private ToggleGroup _toggleGroup;
 
-	private List<Toggle> _toggleList;
+	private List<Toggle> _toggleList = new List<Toggle>();
 
 	protected override void OnInitView()
 	{

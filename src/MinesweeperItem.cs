@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using Tacticsoft;
 using QWData;
 using QWLib;
+using ValbeRo;
 
 /// <summary>
 /// 扫雷item
@@ -134,7 +135,7 @@ public class MinesweeperItem : TableViewCell
             {
                 // The callback only fills the cache, keyed by file name; the image itself is set
                 // by SetCdnImage.
-                ImageEx.SetCdnImage(image, pic, true, false, delegate(HttpResult ret, object file)
+                ImageEx.SetCdnImage(image, pic, true, false, delegate(HttpResult ret, HttpFile file)
                 {
                     var http = (HttpPicture) file;
                     if (http.IsNullOrDestroyed())

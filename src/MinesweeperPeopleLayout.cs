@@ -7,7 +7,7 @@ using UnityEngine;
 /// Owns the four seats and publishes their world positions into DataMinesweeper.PlayerPositonList.
 /// </summary>
 public class MinesweeperPeopleLayout : QWMonoBehaviour {
-    List<MinesweeperPeopleItem> _peopleList;
+    List<MinesweeperPeopleItem> _peopleList = new List<MinesweeperPeopleItem>();
     protected override void OnInitView()
     {
         base.OnInitView();

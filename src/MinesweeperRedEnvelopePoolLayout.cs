@@ -1,11 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Script.Common;
-using Assets.Scripts.Extend;
-using com.QW.Sender.QWMatch;
 using QWData;
 using QWLib;
-using QWUI;
 using Tacticsoft;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,5 @@
-using com.QW.Sender.QWMatch;
 using QWData;
 using QWLib;
-using QWUI;
 using UnityEngine;
 using UnityEngine.UI;
 

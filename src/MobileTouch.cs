@@ -5,7 +5,7 @@ public class MobileTouch : TouchBase
 {
 	private class cilckParam
 	{
-		public List<Vector3> points;
+		public List<Vector3> points = new List<Vector3>();
 
 		public void Clear()
 		{
@@ -26,11 +26,11 @@ public class MobileTouch : TouchBase
 		}
 	}
 
-	private cilckParam _downPt;
+	private cilckParam _downPt = new cilckParam();
 
-	private cilckParam _pressPt;
+	private cilckParam _pressPt = new cilckParam();
 
-	private cilckParam _upPt;
+	private cilckParam _upPt = new cilckParam();
 
 	/// <summary>
 	/// Lists are rebuilt from scratch each frame, so each list holds only this frame's touches.

@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 using Debug = UnityEngine.Debug;
+using ValbeRo;
 
 /// <summary>
 /// Central setup table with one method per feature and phase: window registration, reply handler

@@ -7,11 +7,11 @@ using UnityEngine;
 
 public class MovePathTools : Singleton<MovePathTools>
 {
-	private Dictionary<uint, Vector3[]> _pathList;
+	private Dictionary<uint, Vector3[]> _pathList = new Dictionary<uint, Vector3[]>();
 
-	private Dictionary<uint, Vector3[]> _sourceList;
+	private Dictionary<uint, Vector3[]> _sourceList = new Dictionary<uint, Vector3[]>();
 
-	private Dictionary<uint, MoveDirect> _pathDirect;
+	private Dictionary<uint, MoveDirect> _pathDirect = new Dictionary<uint, MoveDirect>();
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public Vector3[] getPathList(uint pathid)

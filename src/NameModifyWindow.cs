@@ -3,6 +3,7 @@ using QWLib;
 using QWPacket;
 using UnityEngine;
 using UnityEngine.UI;
+using ValbeRo;
 
 
     /// <summary>

@@ -3,10 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Beebyte.Obfuscator;
 using QWNet;
-using Protocol;
-using QWUIModule;
 using QWData;
-using LuaInterface;
 
 /// <summary>
 /// Normal rooms use the base panel behaviour unchanged.

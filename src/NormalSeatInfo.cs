@@ -1,11 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
-using QWLib.Framework;
 using QWData;
 using QWLib;
 using DG.Tweening;
-using QWDataEx;
-using QWDataCommon.Util;
 
 /// <summary>
 /// Seat panel for normal rooms that suggests a higher room once the local player's balance reaches

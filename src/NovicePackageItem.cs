@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using QWData;
 using QWLib;
-using QWConfig;
-using QWConfig.CVSData;
 
 /// <summary>
 ///  比如:新春大礼包中的每一个item 
@@ -168,6 +166,19 @@ public partial class NovicePackageItem : QWMonoBehaviour
         public Transform transform;
 
         public string desc; 
+
+        public PackageItem(Transform transform)
+        {
+            this.transform = transform;
+            bgImage = UITools.findChild<Image>(transform, "Bg");
+            itemImage = UITools.findChild<Image>(transform, "Icon");
+            itemCount = UITools.findChild<QWText>(transform, "Count");
+            QWButton btn = transform.GetComponent<QWButton>();
+            if (btn != null)
+            {
+                btn.onClickFunc = OnClick;
+            }
+        }
 
         /// <summary>
         /// Hiding clears the count, but showing does not restore it, so the text must be set

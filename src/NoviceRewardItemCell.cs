@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using QWConfig;
-using QWConfig.CVSData;
 using QWData;
 using QWLib;
 

@@ -46,7 +46,7 @@ public class OpActivityDetailModel
     public uint begin_time;
     public uint end_time;
     public string extra;
-    public List<OperateActivityDataExModel> acti_data;
+    public List<OperateActivityDataExModel> acti_data = new List<OperateActivityDataExModel>();
 }
 
 
@@ -79,7 +79,7 @@ public class OpActivityDoHistoryModel
     /// <summary>
     /// The receive handler appends to this list, so it must exist before the handler fills it.
     /// </summary>
-    public List<OperateActivityResult> do_result;
+    public List<OperateActivityResult> do_result = new List<OperateActivityResult>();
 }
 
 public class OpActivityRewardModel

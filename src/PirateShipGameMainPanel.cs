@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using QWLib;
-using Protocol;
 using QWData;
 using DG.Tweening;
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine;
 using DG.Tweening;
 using QWData;
 using UnityEngine.UI;
-using UI;
 
 /// <summary>
 /// Help window for the pirate-ship event; each override here only defers to the base window

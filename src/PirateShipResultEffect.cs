@@ -14,7 +14,7 @@ public class PirateShipResultEffect : BaseEffect
     private Text _numberCount;
     private QWText _pokerName;
     private QWText _pokerRewardNum;
-    private List<Image> _pokerIconList;
+    private List<Image> _pokerIconList = new List<Image>();
 
     protected override void onAwake()
     {

@@ -104,7 +104,7 @@ public class PirateShipWindow : WindowBase
         // runs in the same frame.
         if (!DataPirateShip.Instance.GuessResult.Result)
         {
-            QWDebug.Error("init guessResult error , close this window", null);
+            QWDebug.Error("init guessResult error , close this window");
             Close();
         }
         UpdateRateTxt();
@@ -195,7 +195,7 @@ public class PirateShipWindow : WindowBase
         SetChestBtn(false, false);
         if (Extension.IsNullOrDestroyed(rewardInfo.Score))
         {
-            QWDebug.Error("recvNoticeTreasureReward error", null);
+            QWDebug.Error("recvNoticeTreasureReward error");
             Close();
             return;
         }
@@ -211,7 +211,7 @@ public class PirateShipWindow : WindowBase
         // Returning here leaves the timeout running, so the window still closes after 10 seconds.
         if (Extension.IsNullOrDestroyed(guessResult))
         {
-            QWDebug.Error("pirateTreasure guessResult is null", null);
+            QWDebug.Error("pirateTreasure guessResult is null");
             return;
         }
 
@@ -235,7 +235,7 @@ public class PirateShipWindow : WindowBase
             }
             else
             {
-                QWDebug.Error("get reward error", null);
+                QWDebug.Error("get reward error");
             }
             Close();
             return;

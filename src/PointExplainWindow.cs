@@ -1,13 +1,13 @@
 using System;
-using ProtoBuf;
 
 using UnityEngine;
 using UnityEngine.UI;
 
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using QWData;
 using QWPacket;
+using ValbeRo;
 
 /// <summary>
 /// 发红包积分说明
@@ -50,13 +50,13 @@ public class PointExplainWindow : WindowBase
     {
         // The cached URL is replaced by the rule URL whenever they differ, including when the rule
         // URL is empty, so an empty rule clears the cache and falls back to the text description.
-        string curUrl = SettingTool.ReadString("CONST_POINT_EXPLAIN_URL_EX", string.Empty);
+        string curUrl = QWLib.Utility.SettingTool.ReadString("CONST_POINT_EXPLAIN_URL_EX", string.Empty);
         string newUrl = DataModule<DataRule>.Instance.GetUrlByRuleType(RuleType.Type_PointExplainEx);
 
         if (!curUrl.Equals(newUrl))
         {
             curUrl = newUrl;
-            SettingTool.Save("CONST_POINT_EXPLAIN_URL_EX", curUrl);
+            QWLib.Utility.SettingTool.Save("CONST_POINT_EXPLAIN_URL_EX", curUrl);
         }
 
         // With no image URL the scrolling notice list is hidden and the plain description text is
@@ -77,13 +77,13 @@ public class PointExplainWindow : WindowBase
 
     private void SetGiveTorpedoExplainImg()
     {
-        string curUrl = SettingTool.ReadString("CONST_GIVE_TORPEDO_EXPLAIN_URL", string.Empty);
+        string curUrl = QWLib.Utility.SettingTool.ReadString("CONST_GIVE_TORPEDO_EXPLAIN_URL", string.Empty);
         string newUrl = DataModule<DataRule>.Instance.GetUrlByRuleType(RuleType.Type_GiveTorpedoExplain);
 
         if (!curUrl.Equals(newUrl))
         {
             curUrl = newUrl;
-            SettingTool.Save("CONST_GIVE_TORPEDO_EXPLAIN_URL", curUrl);
+            QWLib.Utility.SettingTool.Save("CONST_GIVE_TORPEDO_EXPLAIN_URL", curUrl);
         }
 
         if (string.IsNullOrEmpty(curUrl))

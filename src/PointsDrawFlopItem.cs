@@ -1,5 +1,4 @@
 using QWData;
-using QWLang;
 using QWLib;
 using System.Collections;
 using UnityEngine;

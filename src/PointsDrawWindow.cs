@@ -1,5 +1,4 @@
 using UnityEngine;
-using QWUI;
 using QWLib;
 using QWData;
 using UnityEngine.UI;

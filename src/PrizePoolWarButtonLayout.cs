@@ -107,7 +107,7 @@ public class PrizePoolWarButtonLayout : QWMonoBehaviour
 		}
 		// The callback only logs. Button states change only through RefreshButtonStatus or a
 		// detail update.
-		ObdalixManger.Instance.alnonix(new QWLib.RechargeItem(item.rechargeId, QWLib.RechargeType.Nomarl, from, item.name, item.price), delegate(object o)
+		ObdalixManger.Instance.alnonix(new QWLib.RechargeItem(item.rechargeId, QWLib.RechargeType.Nomarl, from, item.name, item.price), delegate(QWLib.RechargeItem o)
 		{
 			QWDebug.Info("充值成功");
 		});
@@ -134,7 +134,7 @@ public class PrizePoolWarButtonLayout : QWMonoBehaviour
 		{
 			from = client.secondSdkAlnonixFrom;
 		}
-		ObdalixManger.Instance.alnonix(new QWLib.RechargeItem(item.rechargeId, QWLib.RechargeType.Nomarl, from, item.name, item.price), delegate(object o)
+		ObdalixManger.Instance.alnonix(new QWLib.RechargeItem(item.rechargeId, QWLib.RechargeType.Nomarl, from, item.name, item.price), delegate(QWLib.RechargeItem o)
 		{
 			QWDebug.Info("充值成功");
 		});

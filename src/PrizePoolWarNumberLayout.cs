@@ -8,7 +8,7 @@ using QWLib;
 /// </summary>
 public class PrizePoolWarNumberLayout : QWMonoBehaviour
 {
-    private List<QWText> _num;
+    private List<QWText> _num = new List<QWText>();
 
     protected override void OnInitView()
     {

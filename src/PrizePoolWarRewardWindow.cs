@@ -1,5 +1,4 @@
 using DG.Tweening;
-using QW;
 using QWData;
 using QWLib;
 using UnityEngine;

@@ -82,7 +82,7 @@ public class PrizePoolWarWindow : WindowBase {
     }
 
     void OnRecvOpActiDo(int nEvent, object param) {
-        _currentPool.text = QWData.DataModule<DataPrizePoolWar>.Instance.CurrentPool.formateMoney(QWData.GlobalTool.FormateMoneyType.TypeChinessForShort);
+        _currentPool.text = QWData.DataModule<DataPrizePoolWar>.Instance.CurrentPool.formateMoney(GlobalTool.FormateMoneyType.TypeChinessForShort);
         InitNumberTable();
     }
 
@@ -156,7 +156,7 @@ public class PrizePoolWarWindow : WindowBase {
         _stopTime = QWData.DataModule<DataPrizePoolWar>.Instance.StopTime;
         _lotteryTime = QWData.DataModule<DataPrizePoolWar>.Instance.LotteryTime;
         _nextBeginTime = QWData.DataModule<DataPrizePoolWar>.Instance.NextBeginTime;
-        _currentPool.text = QWData.DataModule<DataPrizePoolWar>.Instance.CurrentPool.formateMoney(QWData.GlobalTool.FormateMoneyType.TypeChinessForShort);
+        _currentPool.text = QWData.DataModule<DataPrizePoolWar>.Instance.CurrentPool.formateMoney(GlobalTool.FormateMoneyType.TypeChinessForShort);
         _table.ShowTable(QWData.DataModule<DataPrizePoolWar>.Instance.RewardsList.ToArray(), false);
 
         InitNumberTable();

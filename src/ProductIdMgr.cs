@@ -6,7 +6,7 @@ using QWData;
 
 public class ProductIdMgr : Singleton<ProductIdMgr>
 {
-    private Dictionary<string, string> _dict;
+    private Dictionary<string, string> _dict = new Dictionary<string, string>();
     private string _productPath;
 
     protected override void Init()

@@ -4,6 +4,7 @@ using System;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
+using ValbeRo;
 
 /// <summary>
 /// 重置密码窗口

@@ -2,7 +2,6 @@
  using UnityEngine.UI;
  using QWData;
  using System.Runtime.CompilerServices;
- using QWLib.Plugin;
 
  /// <summary>
  /// Tab button that swaps its highlight sprite by position, shows or hides a linked page, and can

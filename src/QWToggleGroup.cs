@@ -1,8 +1,6 @@
- using Military.Scripts.UI;
  using UnityEngine;
  using System.Collections.Generic;
  using System.Runtime.CompilerServices;
- using QWLib.Plugin;
  using UnityEngine.UI;
 
  /// <summary>

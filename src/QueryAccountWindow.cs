@@ -1,5 +1,6 @@
 using UnityEngine;
 using QWLib;
+using ValbeRo;
 
 public class QueryAccountWindow : WindowBase {
 	public class QueryAccountWindowParam{

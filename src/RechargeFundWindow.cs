@@ -207,7 +207,7 @@ public class RechargeFundWindow : WindowBase
                 alnonixForm = clicentInfo.secondSdkAlnonixFrom;
             }
         }
-        MonoManagerBase<ObdalixManger, IObdalixManger>.Instance.alnonix(new RechargeItem(_model.RechargeID, RechargeType.Nomarl, alnonixForm, _model.Name, (int)_model.RMB), delegate (object x) 
+        MonoManagerBase<ObdalixManger, IObdalixManger>.Instance.alnonix(new RechargeItem(_model.RechargeID, RechargeType.Nomarl, alnonixForm, _model.Name, (int)_model.RMB), delegate (RechargeItem x) 
         {
             // After the payment flow returns, the list is reloaded so the screen shows the bought
             // state.

@@ -1,6 +1,6 @@
 using QWData;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 public class RecvEquippingItem : RecvMsgBase
 {

@@ -1,7 +1,7 @@
 using System;
 using QWData;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine;
 
 public class RecvUserEquipedItem : QWLib.RecvMsgBase

@@ -4,7 +4,7 @@ using QWLib;
 /// <summary>
 /// Marks where on a button the badge should attach instead of the button itself.
 /// </summary>
-public class RedDotTrans : QWLib.QWMonoBehaviour {
+public class RedDotTrans : QWMonoBehaviour {
 
     public Transform redDotTrans;
 

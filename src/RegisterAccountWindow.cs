@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using ValbeRo;
+using QWLib;
 
 /// <summary>
 /// 注册账号
@@ -32,7 +32,6 @@ public class RegisterAccountWindow : WindowBase
     
     public RegisterAccountWindow()
     {
-        InitSearchPath();
     }
     protected override void OnInitView()
     {

@@ -10,7 +10,7 @@ public class ReqHitFishs : ReqMsgBase
     /// </summary>
     static int s_maxCatchFishCount;
     int _count;
-    private FishStructs.HitFishRequest _req;
+    private FishStructs.HitFishRequest _req = new FishStructs.HitFishRequest();
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void addFish(GameFish fish)
@@ -104,7 +104,7 @@ public class ReqHitFishs : ReqMsgBase
         // The caller's index lets the server match this hit to its shot order.
         _req.order = index;
         _req.is_robot = 0;
-        return this.Send(ServerType.GAME_SERVER);
+        return this.Send(_req, ServerType.GAME_SERVER);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

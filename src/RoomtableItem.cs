@@ -10,7 +10,7 @@ public class RoomtableItem : UITableItemBase
 {
     QWText _tableIndex;
     RoomTable _data;
-    Dictionary<UserSeat, ItemUser> _userList;
+    Dictionary<UserSeat, ItemUser> _userList = new Dictionary<UserSeat, ItemUser>();
 
     /// <summary>
     /// One seat slot. It shows either a join button for an empty seat or the seated player's name

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Runtime.CompilerServices;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 public class ScoreEffect : BaseEffect
 {

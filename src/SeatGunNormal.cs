@@ -23,7 +23,7 @@ public class SeatGunNormal : SeatGunBase
         name = isSelf ? "_self" : string.Empty;
         if (Extension.IsNullOrDestroyed(curUser.gunSKin) == false)
         {
-            if (curUser.gunSkinType == GunSkinType.None ||
+            if (curUser.gunSkinType == SeatGunSkinType.None ||
                 Extension.IsNullOrDestroyed(curUser.gunSKin.curGun) == true)
             {
                 return name;
@@ -43,7 +43,7 @@ public class SeatGunNormal : SeatGunBase
         {
             return string.Format("GameScene/Guns/{0}/{0}{1}", gunResPath, !isSelf ? string.Empty : "_self");
         }
-        if (curUser.gunSkinType == GunSkinType.None)
+        if (curUser.gunSkinType == SeatGunSkinType.None)
         {
             return string.Format("GameScene/Guns/{0}/{0}{1}", gunResPath, !isSelf ? string.Empty : "_self");
         }

@@ -3,7 +3,6 @@ using QWData;
 using QWLib;
 using UnityEngine.UI;
 using Beebyte.Obfuscator;
-using YInterface;
 
 public class ServiceItem : UITableItemBase
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using QWLib;
 using Beebyte.Obfuscator;
 using QWData;
-using QWView;
-using YInterface;
 
 public class ServiceManager : ManagerBase<ServiceManager, IServiceManager>, IServiceManager
 {

@@ -1,12 +1,9 @@
-using Spine.Unity;
-using Spine;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.EventSystems;
 
 using UnityEngine;
 using QWLib;
-using Assets.Scripts.Window;
 
 
 public class ShareTaskDescWindow : WindowBase

@@ -1,6 +1,5 @@
 using UnityEngine;
 using QWLib;
-using QWLib.View;
 using UnityEngine.UI;
 using DG.Tweening;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using QWLib;
-using QWLib.View;
 
 public class ShowNotifyMgr : QWMonoBehaviour, IShowNotifyMgr {
 

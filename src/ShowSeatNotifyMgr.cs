@@ -10,7 +10,7 @@ public class ShowSeatNotifyMgr : ShowNotifyMgr, IShowSeatNotifyMgr {
     /// Holds the latest item per seat so clear can remove it; a new show for the same seat replaces
     /// the entry.
     /// </summary>
-    protected Dictionary<UserSeat, GameObject> objDict;
+    protected Dictionary<UserSeat, GameObject> objDict = new Dictionary<UserSeat, GameObject>();
 
     public virtual void show() {
 

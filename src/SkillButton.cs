@@ -3,7 +3,7 @@ using UnityEngine;
 
 using UnityEngine.UI;
 using QWData;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 /// <summary>
 /// Skill button with icon, count or price, cooldown overlay, and new-user tips.

@@ -9,7 +9,7 @@ public class SkillManager : QWMonoBehaviour, ISkillManager
 	// Fields
 	//
 
-	private Dictionary<PropsType, SkillBase> _skillList;
+	private Dictionary<PropsType, SkillBase> _skillList = new Dictionary<PropsType, SkillBase>();
 
 	//
 	// Methods

@@ -6,7 +6,7 @@ using QWData;
 public class StartLanguageManager : Singleton<StartLanguageManager>
 {
     private int _languageType;
-    Dictionary<int, string> _languageDict;
+    Dictionary<int, string> _languageDict = new Dictionary<int, string>();
 
     protected override void Init()
     {

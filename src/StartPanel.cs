@@ -4,6 +4,7 @@ using System;
 using UnityEngine.UI;
 using QWLib;
 using System.Collections.Generic;
+using ValbeRo;
 
 public class StartPanel : QWMonoBehaviour
 {

@@ -18,9 +18,9 @@ public class StartWindowMgr : QWLib.ManagerBase<StartWindowMgr, IStartWindowMgr>
     /// Registration list, filled by AddStartWindow; each login copies it into _hallStartListCopy,
     /// which is consumed per hall visit.
     /// </summary>
-    private List<string> _hallStartList;
+    private List<string> _hallStartList = new List<string>();
     private List<string> _hallStartListCopy;
-    private Dictionary<string, SwitchDefine> _dictSwitch;
+    private Dictionary<string, SwitchDefine> _dictSwitch = new Dictionary<string, SwitchDefine>();
 
     /// <summary>
     /// The queue key is the full type name of T, so CreateWindow can later build the window by that

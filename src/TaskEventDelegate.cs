@@ -1,17 +1,8 @@
 using UnityEngine;
 using DG.Tweening;
-using PELTENOR;
 using QWData;
 using QWLib;
 using System.Xml.Serialization;
-using QWApplication.Def;
-using QWApplication.Gameplay;
-using QWProtocol;
-using static QWData.ConstsDefine_HallGame;
-using static PELTENOR.SDK_MgrEntry;
-using QWProtocol.InRoom;
-using static QWApplication.ConstDef_QW;
-using QWData.OnJoinRoom;
 
 public class TaskEventDelegate
 {

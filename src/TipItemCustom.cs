@@ -1,8 +1,6 @@
-using DebugTools;
 using QWData;
 using QWLib;
 using UnityEngine;
-using static Log;
 
 
 

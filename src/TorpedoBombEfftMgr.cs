@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using QWControl;
 using LanvoVex;
 using QWLib;
 using QWPacket;

@@ -288,7 +288,7 @@ public class TorpedoGivePanel : QWMonoBehaviour
 
     void OnBtnHelpClick()
     {
-        WindowManager.AddSubWindow<PointExplainWindow>(subParam: 1);
+        WindowManager.AddSubWindow<PointExplainWindow>(param: 1);
         TrackEventManager.Instance.TrackEventTorpedo(TrackEventID.ID_9020009);
     }
 
@@ -348,7 +348,7 @@ public class TorpedoGivePanel : QWMonoBehaviour
 
     void OnBtnGiveNickClick()
     {
-        WindowManager.AddSubWindow<UserInfoPanel>(subParam: _giveUser);
+        WindowManager.AddSubWindow<UserInfoPanel>(param: _giveUser);
     }
 
     /// <summary>
@@ -520,7 +520,7 @@ public class TorpedoGivePanel : QWMonoBehaviour
             model.givePropsIcon = _selTorpedoInfo.itemIcon;
             model.leftPresentPriceToday = _leftPresentPriceToday;
             DataModule<DataGiveIDHistory>.Instance.AddGiveUinItem(_giveUser.uin, _giveUser.nick);
-            confirmPanel = WindowManager.AddSubWindow<TorpedoGiveConfirmWindow>(false, subParam: model);
+            confirmPanel = WindowManager.AddSubWindow<TorpedoGiveConfirmWindow>(false, param: model);
             return;
         }
 

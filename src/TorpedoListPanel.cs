@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class TorpedoListPanel : QWMonoBehaviour
 {
-    private List<GameObject> _goTorpedoListCells;
+    private List<GameObject> _goTorpedoListCells = new List<GameObject>();
     public OnToggleSelected OnToggleSelectedChange;
 
     protected override void OnInitView()

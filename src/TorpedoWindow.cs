@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using QWData;
 using QWLib;
-using QWPB;
-using ProtoBuf;
 using DG.Tweening;
 
 public class TorpedoWindow : WindowBase

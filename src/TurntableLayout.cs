@@ -1,5 +1,4 @@
 using QWLib;
-using QWUI;
 using UnityEngine.Events;
 using UnityEngine;
 using System.Collections.Generic;
@@ -22,7 +21,7 @@ public class TurntableLayout : QWMonoBehaviour
     private float _endAngle;
     public int CONST_COUNT;
     public TurntableIndexEnum index;
-    protected List<QWText> _tableTexts;
+    protected List<QWText> _tableTexts = new List<QWText>();
     protected GameObject _rewardAni;
     protected GameObject _rewardMask;
     private Transform _turntable;

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using QWControl;
 using LanvoVex;
 using QWLib;
 using QWPacket;

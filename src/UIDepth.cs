@@ -23,7 +23,9 @@ public class UIDepth : MonoBehaviour
         [Description("GameUI")]GameUI,
         [Description("GameEffect")]GameEffect,
         [Description("UI")]UI,
-        [Description("UIEffect")]UIEffect
+        [Description("UIEffect")]UIEffect,
+        // Lowest layer: ScoreEffect leaves renderers at or below it on the prefab's own layer.
+        [Description("Default")]BottomBackground = Default
     }
 
 	public SortingLayerName sortLayerNameKey = SortingLayerName.Default;

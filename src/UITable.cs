@@ -17,7 +17,7 @@ public class UITable : QWMonoBehaviour {
     private int _maxIndex;
     public ScrollRect scrollRect;
 
-    private Dictionary<int, UITableItemContainer> _itemList;
+    private Dictionary<int, UITableItemContainer> _itemList = new Dictionary<int, UITableItemContainer>();
 
     private void Awake() {
         _transRect = gameObject.GetComponent<RectTransform>();

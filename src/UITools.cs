@@ -1,5 +1,5 @@
 using UnityEngine;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 public class UITools {
 

@@ -26,7 +26,7 @@ public class UpdateController : QWLib.ControllerBase<UpdateController>
     protected override void onAwake()
     {
         base.onAwake();
-        QWLib.LoginAccount loginAccount = new QWLib.LoginAccount();
+        ValbeRo.LoginAccount loginAccount = new ValbeRo.LoginAccount();
         // AUTOLOGIN stays the next scene whenever a saved account can be read; the login type only
         // matters without one.
         this._nextScene = QWLib.SCENE.AUTOLOGIN;

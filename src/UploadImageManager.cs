@@ -7,8 +7,8 @@ using LitJson;
 using QWData;
 using QWLib;
 using QWPacket;
-using QWUI;
 using UnityEngine;
+using ValbeRo;
 
 /// <summary>
 /// Photo pick and upload flow: the device returns a file path, the file is read and posted with a
@@ -66,7 +66,7 @@ public class UploadImageManager : MonoManagerBase<UploadImageManager, IUploadIma
 	[SkipRename]
 	private void onImageComplete(string path)
 	{
-		QWDebug.Debug("onImageComplete path:" + path, null);
+		QWDebug.Debug("onImageComplete path:" + path);
 		// An empty path or a missing file means the pick was cancelled or failed. The user gets a
 		// notice and no upload starts.
 		if (path.IsNullOrEmpty() || !File.Exists(path))
@@ -117,7 +117,7 @@ public class UploadImageManager : MonoManagerBase<UploadImageManager, IUploadIma
 		// Local time to the second. The same string is signed and sent, so any format change must
 		// match the server.
 		string time = now.ToString("yyyyMMddHHmmss");
-		QWDebug.Debug("filename=" + md + "&time=" + time + "&uin=" + uin2, null);
+		QWDebug.Debug("filename=" + md + "&time=" + time + "&uin=" + uin2);
 		// The signed text joins the fields in a fixed order with the key last. Reordering or
 		// renaming fields changes the hash.
 		string text = Utility.GetMD5(string.Concat(new string[]
@@ -146,7 +146,7 @@ public class UploadImageManager : MonoManagerBase<UploadImageManager, IUploadIma
 			ret,
 			" ",
 			result
-		}), null);
+		}));
 		if (ret != HttpResult.Succ)
 		{
 			// Transport failure and a bad reply both show the same notice.
@@ -192,7 +192,7 @@ public class UploadImageManager : MonoManagerBase<UploadImageManager, IUploadIma
 		{
 			Directory.CreateDirectory(this.s_strCachePath);
 		}
-		QWDebug.Debug("GetCachePath path = " + this.s_strCachePath, null);
+		QWDebug.Debug("GetCachePath path = " + this.s_strCachePath);
 		return this.s_strCachePath;
 	}
 

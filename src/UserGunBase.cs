@@ -1,10 +1,7 @@
 using System;
-using QWLib.Framework;
 using QWData;
 using LanvoVex;
 using UnityEngine;
-using QWDataEx;
-using QWDataCommon.Util;
 
 /// <summary>
 /// Ties a gun to its seat and to the player's uin.

@@ -4,8 +4,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using QWData;
-using QWData.DataDefine;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine.EventSystems;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QWLib.StateMachine;
 
 public class UserInputBase : QWMonoBehaviour, IUserInput
 {

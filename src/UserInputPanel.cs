@@ -2,7 +2,6 @@
    using UnityEngine;
    using QWData;
    using QWLib;
-   using QWUIKit;
    using UnityEngine.UI;
    using UnityEngine.EventSystems;
    using LanvoVex;

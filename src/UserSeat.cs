@@ -17,4 +17,6 @@ public enum UserSeat
     rightBottom = 3,
     [Description("leftBottom")]
     leftBottom = 4,
+    [Description("Unknow")]
+    None = Unknow,
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using QWLib;
 using UnityEngine;
 using UnityEngine.UI;
-using QWRender;
 using DG.Tweening;
 using QWData;
 

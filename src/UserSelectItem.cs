@@ -1,4 +1,5 @@
 using QWLib;
+using ValbeRo;
 
 /// <summary>
 /// Table row for one account; init stores the data, show fills the labels, and Clear drops the

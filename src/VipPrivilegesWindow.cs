@@ -6,12 +6,9 @@ using Image = UnityEngine.UI.Image;
 
 using DG.Tweening;
 
-using Solarized.Data;
-using Solarized.Util;
 
 using QWData;
 using QWLib;
-using QWText = QWLib.QWText;
 
 /// <summary>
 /// The top shows the player's own level progress. The lower panel browses any level from 1 to max

@@ -1,12 +1,11 @@
 using QWLib;
-using QWUI;
 using System.Collections.Generic;
 using UnityEngine;
 
 public class VipTipsLayout : QWMonoBehaviour
 {
-    private List<GameObject> _prompts;
-    private List<QWText> _vipBonusTexts;
+    private List<GameObject> _prompts = new List<GameObject>();
+    private List<QWText> _vipBonusTexts = new List<QWText>();
 
     /// 布局
     protected override void OnInitView()

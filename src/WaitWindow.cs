@@ -1,6 +1,6 @@
 using System;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 

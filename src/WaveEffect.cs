@@ -5,7 +5,6 @@ using DG.Tweening.Plugins.Options;
 using LanvoVex;
 using QWPacket;
 using QWLib;
-using QWControl;
 
 public class WaveEffect : BaseEffect {
 

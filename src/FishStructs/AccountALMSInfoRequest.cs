@@ -5,6 +5,11 @@ namespace FishStructs
 	/// </summary>
 	public class AccountALMSInfoRequest : MsgHead
 	{
+		public AccountALMSInfoRequest()
+		{
+			protocol_id = (uint)MsgType.ACCOUNTALMSINFOREQUEST;
+		}
+
 		public override void packData(ByteArray ba)
 		{
 			this.packHeader(ba);

@@ -5,6 +5,15 @@ namespace FishStructs
 	/// </summary>
 	public class AccountALMSInfoRespone : MsgHead
 	{
+		public AccountALMSInfoRespone()
+		{
+		}
+
+		public AccountALMSInfoRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		public override void packData(ByteArray ba)
 		{
 			this.packHeader(ba);

@@ -5,6 +5,11 @@ namespace FishStructs
 	/// </summary>
 	public class AccountALMSRequest : MsgHead
 	{
+		public AccountALMSRequest()
+		{
+			protocol_id = (uint)MsgType.ACCOUNTALMSREQUEST;
+		}
+
 		public override void packData(ByteArray ba)
 		{
 			this.packHeader(ba);

@@ -46,6 +46,6 @@ namespace FishStructs
 			}
 		}
 
-		public List<ActivityList> acti_list;
+		public List<ActivityList> acti_list = new List<ActivityList>();
 	}
 }

@@ -62,6 +62,6 @@ namespace FishStructs
 
 		public int rank;
 
-		public List<NewRankInfoVip> rank_list;
+		public List<NewRankInfoVip> rank_list = new List<NewRankInfoVip>();
 	}
 }

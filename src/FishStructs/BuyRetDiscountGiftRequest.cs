@@ -4,6 +4,11 @@ namespace FishStructs
 {
 	public class BuyRetDiscountGiftRequest : MsgHead
 	{
+		public BuyRetDiscountGiftRequest()
+		{
+			protocol_id = (uint)MsgType.BUY_RET_DISCOUNT_GIFT_REQUEST;
+		}
+
 		/// <summary>
 		/// Writes uin then recharge_id; reordering either side would shift every field after the
 		/// header.

@@ -1,6 +1,5 @@
 namespace FishStructs
 {
-    using util;
 
     /// <summary>
     /// Wire layout is header, then mail_id, content, coin, ticket, money, items, then tail; getData
@@ -15,6 +14,15 @@ namespace FishStructs
         public uint ticket;
         public uint money;
         public string items;
+        public ReadNewMailRespone()
+        {
+        }
+
+        public ReadNewMailRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
          /// <summary>
          /// Field order here is the wire contract; reordering, adding or removing a write without
          /// the matching change in getData and on the peer breaks decoding.
@@ -53,6 +61,11 @@ namespace FishStructs
     /// </summary>
     public class ReceiveMailRewardRequest : MsgHead
     {
+        public ReceiveMailRewardRequest()
+        {
+            protocol_id = (uint)MsgType.RECEIVE_MAIL_REWARD_REQUEST;
+        }
+
         public uint uin;
         public uint mail_id;
          public override void packData(ByteArray ba)
@@ -83,6 +96,15 @@ namespace FishStructs
         public uint ticket;
         public uint money;
         public string items;
+        public ReceiveMailRewardRespone()
+        {
+        }
+
+        public ReceiveMailRewardRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
          public override void packData(ByteArray ba)
         {
             packHeader(ba);
@@ -154,6 +176,11 @@ namespace FishStructs
     /// </summary>
     public class RechargeCheckExRequest : MsgHead
     {
+        public RechargeCheckExRequest()
+        {
+            protocol_id = (uint)MsgType.RECHARGE_CHECKEX_REQUEST;
+        }
+
         public uint uin;
         public uint recharge_id;
          public override void packData(ByteArray ba)
@@ -180,6 +207,15 @@ namespace FishStructs
     {
         public uint uin;
         public uint recharge_id;
+        public RechargeCheckExRespone()
+        {
+        }
+
+        public RechargeCheckExRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
          public override void packData(ByteArray ba)
         {
             packHeader(ba);
@@ -232,6 +268,15 @@ namespace FishStructs
         public uint ticket;
         public uint recharge_money;
         public uint recharge_rmb;
+        public RechargeRespone()
+        {
+        }
+
+        public RechargeRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
          public override void packData(ByteArray ba)
         {
             packHeader(ba);
@@ -280,6 +325,15 @@ namespace FishStructs
         /// RechargeRespone.
         /// </summary>
         public uint recharge_id;
+        public RechargeResponeEx()
+        {
+        }
+
+        public RechargeResponeEx(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
          public override void packData(ByteArray ba)
         {
             packHeader(ba);
@@ -318,6 +372,11 @@ namespace FishStructs
     /// </summary>
     public class ResetPasswdNewRequest : MsgHead
     {
+        public ResetPasswdNewRequest()
+        {
+            protocol_id = (uint)MsgType.RESET_PASSWD_NEW_REQUEST;
+        }
+
         public string msisdn;
         public string channel;
         public string verify_code;
@@ -355,6 +414,15 @@ namespace FishStructs
     public class ResetPasswdNewRespone : MsgHead
     {
         public int result;
+        public ResetPasswdNewRespone()
+        {
+        }
+
+        public ResetPasswdNewRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
          public override void packData(ByteArray ba)
         {
             packHeader(ba);
@@ -375,6 +443,11 @@ namespace FishStructs
     /// </summary>
     public class RoomListRequest : MsgHead
     {
+        public RoomListRequest()
+        {
+            protocol_id = (uint)MsgType.ROOMLISTREQUEST;
+        }
+
         public uint uin;
         public uint game_typeid;
         public uint area_typeid;

@@ -6,7 +6,7 @@ namespace FishStructs
     public class protoChallengeListResponse : MsgHead
     {
         public uint roomFlag;
-        public System.Collections.Generic.List<ChallengeRoomData> roomList;
+        public System.Collections.Generic.List<ChallengeRoomData> roomList = new System.Collections.Generic.List<ChallengeRoomData>();
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)
@@ -109,7 +109,7 @@ namespace FishStructs
     /// </summary>
     public class protoChallengeRankResponse : MsgHead
     {
-        public System.Collections.Generic.List<NewRankInfoVip> vecRank;
+        public System.Collections.Generic.List<NewRankInfoVip> vecRank = new System.Collections.Generic.List<NewRankInfoVip>();
         public uint rank;
         public uint roomId;
         public uint scheduleId;

@@ -4,6 +4,11 @@ namespace FishStructs
 {
 	public class ChangeGunRequest : MsgHead
 	{
+		public ChangeGunRequest()
+		{
+			protocol_id = (uint)MsgType.CHANGEGUNREQUEST;
+		}
+
 		/// <summary>
 		/// id is a short, so it takes fewer bytes than uin; its type must match on both ends.
 		/// </summary>

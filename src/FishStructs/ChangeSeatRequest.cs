@@ -4,6 +4,11 @@ namespace FishStructs
 {
 	public class ChangeSeatRequest : MsgHead
 	{
+		public ChangeSeatRequest()
+		{
+			protocol_id = (uint)MsgType.CHANGE_SEAT_REQUEST;
+		}
+
 		/// <summary>
 		/// seatId is a single byte, so seat values range from 0 to 255, after three uint fields.
 		/// </summary>

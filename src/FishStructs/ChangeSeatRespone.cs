@@ -4,6 +4,15 @@ namespace FishStructs
 {
 	public class ChangeSeatRespone : MsgHead
 	{
+		public ChangeSeatRespone()
+		{
+		}
+
+		public ChangeSeatRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		/// <summary>
 		/// The body is a signed int result, then room, table and a one-byte seat, in that order.
 		/// </summary>

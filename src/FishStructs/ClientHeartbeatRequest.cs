@@ -4,6 +4,11 @@ namespace FishStructs
 {
 	public class ClientHeartbeatRequest : MsgHead
 	{
+		public ClientHeartbeatRequest()
+		{
+			protocol_id = (uint)MsgType.CLIENT_HEARTBEAT_REQUEST;
+		}
+
 		/// <summary>
 		/// time is a long followed by two ints; the response uses the identical layout.
 		/// </summary>

@@ -4,6 +4,15 @@ namespace FishStructs
 {
 	public class ClientHeartbeatRespone : MsgHead
 	{
+		public ClientHeartbeatRespone()
+		{
+		}
+
+		public ClientHeartbeatRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		/// <summary>
 		/// Mirrors ClientHeartbeatRequest field for field: long time, then two ints.
 		/// </summary>

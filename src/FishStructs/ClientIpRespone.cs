@@ -4,6 +4,15 @@ namespace FishStructs
 {
 	public class ClientIpRespone : MsgHead
 	{
+		public ClientIpRespone()
+		{
+		}
+
+		public ClientIpRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		/// <summary>
 		/// The address is carried as a single uint rather than as text.
 		/// </summary>

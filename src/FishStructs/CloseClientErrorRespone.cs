@@ -4,6 +4,15 @@ namespace FishStructs
 {
 	public class CloseClientErrorRespone : MsgHead
 	{
+		public CloseClientErrorRespone()
+		{
+		}
+
+		public CloseClientErrorRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		/// <summary>
 		/// error_code is signed, so it can carry negative values; it is the only body field.
 		/// </summary>

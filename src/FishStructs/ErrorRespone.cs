@@ -9,6 +9,15 @@ namespace FishStructs
 	{
 		public int error_code;
 
+		public ErrorRespone()
+		{
+		}
+
+		public ErrorRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
 		{

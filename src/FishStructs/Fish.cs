@@ -5,10 +5,19 @@ namespace FishStructs
 {
     public class protoPackageInfoChangeNotify : MsgHead
     {
-        public List<PackageInfo> packageList;
+        public List<PackageInfo> packageList = new List<PackageInfo>();
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public protoPackageInfoChangeNotify()
+        {
+        }
+
+        public protoPackageInfoChangeNotify(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             uint PackageListSize = 0; { packHeader(ba); PackageListSize = (uint)this.packageList.Count; ba.write(PackageListSize); foreach (var vPackageList in this.packageList) { ba.write(vPackageList.itemId); ba.write(vPackageList.itemTypeId); ba.write(vPackageList.num); ba.write(vPackageList.url); ba.write(vPackageList.itemClass); ba.write(vPackageList.reverse2); ba.write(vPackageList.reverse3); ba.write(vPackageList.reverse4); } packTail(ba); };
@@ -54,7 +63,7 @@ namespace FishStructs
 
     public class protoPackageInfoResponse : MsgHead
     {
-        public List<PackageInfo> packageList;
+        public List<PackageInfo> packageList = new List<PackageInfo>();
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -77,6 +86,11 @@ namespace FishStructs
 
     public class protoPackageItemInfoRequest : MsgHead
     {
+        public protoPackageItemInfoRequest()
+        {
+            protocol_id = (uint)MsgType.PACKAGE_ITEM_INFO_REQUEST;
+        }
+
         public uint uin;
         public uint itemId;
 
@@ -123,6 +137,15 @@ namespace FishStructs
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public protoPackageItemInfoResponse()
+        {
+        }
+
+        public protoPackageItemInfoResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);
@@ -171,6 +194,11 @@ namespace FishStructs
 
     public class protoPackageListRequest : MsgHead
     {
+        public protoPackageListRequest()
+        {
+            protocol_id = (uint)MsgType.PACKAGE_LIST_REQUEST;
+        }
+
         public uint uin;
         public uint label;
         public uint page;
@@ -206,10 +234,19 @@ namespace FishStructs
 
     public class protoPackageListResponse : MsgHead
     {
-        public List<PackageListInfo> packageList;
+        public List<PackageListInfo> packageList = new List<PackageListInfo>();
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public protoPackageListResponse()
+        {
+        }
+
+        public protoPackageListResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             uint PackageListSize = 0; { packHeader(ba); PackageListSize = (uint)this.packageList.Count; ba.write(PackageListSize); foreach (var vPackageList in this.packageList) { ba.write(vPackageList.itemId); ba.write(vPackageList.itemClass); ba.write(vPackageList.itemName); ba.write(vPackageList.num); ba.write(vPackageList.label); ba.write(vPackageList.url); ba.write(vPackageList.dispaly); } packTail(ba); };
@@ -229,6 +266,11 @@ namespace FishStructs
 
     public class protoPauseHeartbeatRequest : MsgHead
     {
+        public protoPauseHeartbeatRequest()
+        {
+            protocol_id = (uint)MsgType.PAUSE_HEARTBEAT_REQUEST;
+        }
+
         public uint uin;
 
         [System.Runtime.CompilerServices.MethodImpl(
@@ -267,6 +309,15 @@ namespace FishStructs
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public protoPirateshipCardFishSync()
+        {
+        }
+
+        public protoPirateshipCardFishSync(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);

@@ -16,6 +16,15 @@ namespace FishStructs
 
 		public uint coin;
 
+		public FishBroadcastRespone()
+		{
+		}
+
+		public FishBroadcastRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
 		{

@@ -4,6 +4,11 @@ namespace FishStructs
 {
     public class OrderBroadcastRequest : MsgHead
     {
+        public OrderBroadcastRequest()
+        {
+            protocol_id = (uint)MsgType.ORDER_BROADCAST_REQUEST;
+        }
+
         public uint uin;
         public override void packData(ByteArray ba)
         {
@@ -20,7 +25,16 @@ namespace FishStructs
 
     public class OrderBroadcastRespone : MsgHead
     {
-        public List<OrderBroadcastInfo> vecOrderBroadcast;
+        public List<OrderBroadcastInfo> vecOrderBroadcast = new List<OrderBroadcastInfo>();
+        public OrderBroadcastRespone()
+        {
+        }
+
+        public OrderBroadcastRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             this.packHeader(ba);
@@ -79,7 +93,7 @@ namespace FishStructs
 
     public class ObjOrderBroadcastRespone : MsgHead
     {
-        public List<broadcastInfo> broadcastData;
+        public List<broadcastInfo> broadcastData = new List<broadcastInfo>();
         public override void packData(ByteArray ba)
         {
             this.packHeader(ba);
@@ -114,6 +128,11 @@ namespace FishStructs
 
     public class NewLoginRequest : MsgHead
     {
+        public NewLoginRequest()
+        {
+            protocol_id = (uint)MsgType.NEW_LOGIN_REQUEST;
+        }
+
         public string device_id;
         public string account;
         public string passwd;
@@ -191,7 +210,16 @@ namespace FishStructs
 
     public class NewMailListRespone : MsgHead
     {
-        public List<NewMailInfo> mail_list;
+        public List<NewMailInfo> mail_list = new List<NewMailInfo>();
+        public NewMailListRespone()
+        {
+        }
+
+        public NewMailListRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             this.packHeader(ba);
@@ -232,7 +260,16 @@ namespace FishStructs
 
     public class NewMailNotify : MsgHead
     {
-        public List<NewMailInfo> mail_list;
+        public List<NewMailInfo> mail_list = new List<NewMailInfo>();
+        public NewMailNotify()
+        {
+        }
+
+        public NewMailNotify(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             this.packHeader(ba);
@@ -269,7 +306,7 @@ namespace FishStructs
 
     public class NoticeRespone : MsgHead
     {
-        public List<NoticeData> data;
+        public List<NoticeData> data = new List<NoticeData>();
         public override void packData(ByteArray ba)
         {
             this.packHeader(ba);

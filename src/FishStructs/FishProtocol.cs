@@ -16,7 +16,16 @@ namespace FishStructs
 
     public class RoomTableRespone : MsgHead
     {
-        public Dictionary<ushort, List<PlayerInfo>> table = null; //! 房间内的玩家
+        public Dictionary<ushort, List<PlayerInfo>> table = new Dictionary<ushort, List<PlayerInfo>>(); //! 房间内的玩家
+
+        public RoomTableRespone()
+        {
+        }
+
+        public RoomTableRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         public override void packData(ByteArray ba)
         {
@@ -77,6 +86,17 @@ namespace FishStructs
         private List<byte> writeBytes;
         private byte[] readBytes;
         public int readPos = 0;
+        //! 写入用
+        public ByteArray()
+        {
+            writeBytes = new List<byte>();
+            readBytes = new byte[0];
+        }
+        //! 读取收到的数据
+        public ByteArray(byte[] data) : this()
+        {
+            readBytes = data;
+        }
         //! 已写入长度
         public int size
         {
@@ -293,6 +313,64 @@ namespace FishStructs
             // cannot overflow.
             if (length < 0 || readPos < 0 || readPos > readBytes.Length || length > readBytes.Length - readPos)
                 throw new ArgumentOutOfRangeException("length");
+        }
+    }
+
+    /// <summary>
+    /// read(out ...) for callers that read into unassigned variables. C# can't overload on ref
+    /// against out, so these are extensions that forward to the read(ref ...) methods.
+    /// </summary>
+    public static class ByteArrayReadOut
+    {
+        public static void read(this ByteArray ba, out byte v)
+        {
+            v = default(byte);
+            ba.read(ref v);
+        }
+        public static void read(this ByteArray ba, out short v)
+        {
+            v = default(short);
+            ba.read(ref v);
+        }
+        public static void read(this ByteArray ba, out ushort v)
+        {
+            v = default(ushort);
+            ba.read(ref v);
+        }
+        public static void read(this ByteArray ba, out int v)
+        {
+            v = default(int);
+            ba.read(ref v);
+        }
+        public static void read(this ByteArray ba, out uint v)
+        {
+            v = default(uint);
+            ba.read(ref v);
+        }
+        public static void read(this ByteArray ba, out long v)
+        {
+            v = default(long);
+            ba.read(ref v);
+        }
+        public static void read(this ByteArray ba, out ulong v)
+        {
+            v = default(ulong);
+            ba.read(ref v);
+        }
+        public static void read(this ByteArray ba, out float v)
+        {
+            v = default(float);
+            ba.read(ref v);
+        }
+        public static void read(this ByteArray ba, out double v)
+        {
+            v = default(double);
+            ba.read(ref v);
+        }
+        public static void read(this ByteArray ba, out string v)
+        {
+            v = default(string);
+            ba.read(ref v);
         }
     }
 

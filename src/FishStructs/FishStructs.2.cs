@@ -70,10 +70,10 @@ namespace FishStructs
     {
         public uint result;
         public uint roomId;
-        public List<uint> fishingBait;
+        public List<uint> fishingBait = new List<uint>();
         public uint fishingTime;
         public uint durability;
-        public List<FisherData> userData;
+        public List<FisherData> userData = new List<FisherData>();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)
@@ -253,8 +253,8 @@ namespace FishStructs
         /// <summary>
         /// Both lists must be non-null. packData reads their Count, and getData appends to them.
         /// </summary>
-        public List<FishingRodData> ownList;
-        public List<FishingRodData> sellList;
+        public List<FishingRodData> ownList = new List<FishingRodData>();
+        public List<FishingRodData> sellList = new List<FishingRodData>();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)

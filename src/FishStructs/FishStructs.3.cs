@@ -9,7 +9,7 @@ namespace FishStructs
 	/// </summary>
 	public class protoFishingRoomlistResponse : MsgHead
 	{
-		public List<FishingRoomInfo> roomList;
+		public List<FishingRoomInfo> roomList = new List<FishingRoomInfo>();
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
@@ -109,7 +109,7 @@ namespace FishStructs
 
 		public string url;
 
-		public List<uint> vecRewardInfo;
+		public List<uint> vecRewardInfo = new List<uint>();
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
@@ -155,7 +155,16 @@ namespace FishStructs
 	/// </summary>
 	public class protoFunctionOpenNotify : MsgHead
 	{
-		public List<uint> vecId;
+		public List<uint> vecId = new List<uint>();
+
+		public protoFunctionOpenNotify()
+		{
+		}
+
+		public protoFunctionOpenNotify(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
@@ -187,6 +196,11 @@ namespace FishStructs
 
 	public class protoFunctionRequest : MsgHead
 	{
+		public protoFunctionRequest()
+		{
+			protocol_id = (uint)MsgType.FUNCTION_REQUEST;
+		}
+
 		public uint uin;
 
 		public uint type;
@@ -214,7 +228,16 @@ namespace FishStructs
 	/// </summary>
 	public class protoFunctionResponse : MsgHead
 	{
-		public List<FunctionInfo> vecFunction;
+		public List<FunctionInfo> vecFunction = new List<FunctionInfo>();
+
+		public protoFunctionResponse()
+		{
+		}
+
+		public protoFunctionResponse(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
@@ -316,7 +339,7 @@ namespace FishStructs
 	{
 		public int result;
 
-		public List<CurrencyData> giftInfo;
+		public List<CurrencyData> giftInfo = new List<CurrencyData>();
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
@@ -354,6 +377,11 @@ namespace FishStructs
 
 	public class protoGetRedPointStatusRequest : MsgHead
 	{
+		public protoGetRedPointStatusRequest()
+		{
+			protocol_id = (uint)MsgType.GET_RED_POINT_STATUS_REQUEST;
+		}
+
 		public uint uin;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -5,7 +5,16 @@ namespace FishStructs
 {
     public class protoGetRedPointStatusResponse : MsgHead
     {
-        public List<RedPointInfo> redPointStatus;
+        public List<RedPointInfo> redPointStatus = new List<RedPointInfo>();
+
+        public protoGetRedPointStatusResponse()
+        {
+        }
+
+        public protoGetRedPointStatusResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         public override void packData(ByteArray ba)
         {
@@ -191,11 +200,11 @@ namespace FishStructs
 
         public uint roomId;
 
-        public List<uint> enterRoomIds;
+        public List<uint> enterRoomIds = new List<uint>();
 
         public uint curRewardRoomId;
 
-        public List<uint> rewardRoomIds;
+        public List<uint> rewardRoomIds = new List<uint>();
 
         public override void packData(ByteArray ba)
         {
@@ -287,7 +296,7 @@ namespace FishStructs
     {
         public uint uin;
 
-        public List<NewRankInfoVip> vecRank;
+        public List<NewRankInfoVip> vecRank = new List<NewRankInfoVip>();
 
         public uint rank;
 

@@ -9,7 +9,7 @@ namespace FishStructs
     public class protoPresentRecordResponse : MsgHead
     {
         public uint type;
-        public List<PresentRecordInfo> infoList;
+        public List<PresentRecordInfo> infoList = new List<PresentRecordInfo>();
 
         public override void packData(ByteArray ba)
         {
@@ -59,7 +59,16 @@ namespace FishStructs
     public class protoPresentRecordResponseV1 : MsgHead
     {
         public uint type;
-        public List<PresentRecordInfoV1> infoList;
+        public List<PresentRecordInfoV1> infoList = new List<PresentRecordInfoV1>();
+
+        public protoPresentRecordResponseV1()
+        {
+        }
+
+        public protoPresentRecordResponseV1(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         public override void packData(ByteArray ba)
         {
@@ -105,10 +114,15 @@ namespace FishStructs
     /// </summary>
     public class protoPresentRequest : MsgHead
     {
+        public protoPresentRequest()
+        {
+            protocol_id = (uint)MsgType.PRESENT_REQUEST;
+        }
+
         public uint uin;
         public uint targetUin;
         public uint type;
-        public List<PresentInfo> vecPresent;
+        public List<PresentInfo> vecPresent = new List<PresentInfo>();
         public string passwd;
 
         public override void packData(ByteArray ba)
@@ -154,6 +168,15 @@ namespace FishStructs
     {
         public uint result;
 
+        public protoPresentResponse()
+        {
+        }
+
+        public protoPresentResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);
@@ -169,6 +192,11 @@ namespace FishStructs
     }
     public class protoQueryAcctInfoRequest : MsgHead
     {
+        public protoQueryAcctInfoRequest()
+        {
+            protocol_id = (uint)MsgType.QUERY_ACCT_INFO_REQUEST;
+        }
+
         public uint uin;
         public uint type;
 
@@ -194,6 +222,15 @@ namespace FishStructs
     {
         public uint type;
         public string data;
+
+        public protoQueryAcctInfoResponse()
+        {
+        }
+
+        public protoQueryAcctInfoResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         public override void packData(ByteArray ba)
         {
@@ -232,7 +269,7 @@ namespace FishStructs
     /// </summary>
     public class protoQueryDictGiveCoinResponse : MsgHead
     {
-        public List<GiveCoinInfo> vecDictGiveCoin;
+        public List<GiveCoinInfo> vecDictGiveCoin = new List<GiveCoinInfo>();
 
         public override void packData(ByteArray ba)
         {
@@ -272,6 +309,11 @@ namespace FishStructs
     /// </summary>
     public class protoQueryDictRewardRequest : MsgHead
     {
+        public protoQueryDictRewardRequest()
+        {
+            protocol_id = (uint)MsgType.QUERY_REWARDINFO_REQUEST;
+        }
+
         public uint uin;
         public uint queryType;
         public string queryIdList;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Happy.AssetLoader;
-using Happy.Settings;
-using Happy.Patcher;
 
 namespace FishStructs
 {
@@ -97,6 +94,11 @@ namespace FishStructs
 
     public class protoReqGetUploadToken : MsgHead
     {
+        public protoReqGetUploadToken()
+        {
+            protocol_id = (uint)MsgType.PROTO_REQ_GETUPLOADTOKEN;
+        }
+
         public UInt32 uin;
 
         public override void packData(ByteArray ba)
@@ -287,6 +289,11 @@ namespace FishStructs
 
     public class protoResetFireTimeNotify : MsgHead
     {
+        public protoResetFireTimeNotify()
+        {
+            protocol_id = (uint)MsgType.RESET_FIRE_TIME_NOTIFY;
+        }
+
         public UInt32 uin;
 
         public override void packData(ByteArray ba)
@@ -307,6 +314,11 @@ namespace FishStructs
 
     public class protoResumeHeartbeatRequest : MsgHead
     {
+        public protoResumeHeartbeatRequest()
+        {
+            protocol_id = (uint)MsgType.RESUME_HEARTBEAT_REQUEST;
+        }
+
         public UInt32 uin;
 
         public override void packData(ByteArray ba)

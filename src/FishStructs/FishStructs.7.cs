@@ -56,9 +56,9 @@ namespace FishStructs
     {
         public uint status;
         public string color;
-        public List<PartyOddsInfo> odds;
-        public List<PartyBettingInfo> bettingInfo;
-        public List<PartyLotteryResInfo> resInfo;
+        public List<PartyOddsInfo> odds = new List<PartyOddsInfo>();
+        public List<PartyBettingInfo> bettingInfo = new List<PartyBettingInfo>();
+        public List<PartyLotteryResInfo> resInfo = new List<PartyLotteryResInfo>();
         public uint countdown;
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)
@@ -187,7 +187,7 @@ namespace FishStructs
     public class protoSynRedPackageFishNotify : MsgHead
     {
         public uint fishiId;
-        public List<uint> points;
+        public List<uint> points = new List<uint>();
         public uint countDown;
         public uint gainCoin;
         public uint fishIndex;
@@ -316,7 +316,16 @@ namespace FishStructs
         public uint style;
         public uint func;
         public string content;
-        public List<string> contentList;
+        public List<string> contentList = new List<string>();
+        public protoSystemUnifyBroadcast()
+        {
+        }
+
+        public protoSystemUnifyBroadcast(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)
         {

@@ -195,6 +195,15 @@ namespace FishStructs
             // channel is the last field; getData does not call a tail reader, unlike packData.
             ba.read (ref channel);
         }
+        public LoginRespone()
+        {
+        }
+
+        public LoginRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
     }
     /// <summary>
     /// Carries only the player uin between the header and the tail.
@@ -220,6 +229,11 @@ namespace FishStructs
     /// </summary>
     public class MailListRequestEx : MsgHead
     {
+        public MailListRequestEx()
+        {
+            protocol_id = (uint)MsgType.MAILLIST_REQUEST_EX;
+        }
+
         public uint uin;
         public uint pageindex;
         
@@ -291,6 +305,15 @@ namespace FishStructs
                 mail_list.Add (info);
             }
         }
+        public MailListResponeEx()
+        {
+        }
+
+        public MailListResponeEx(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
     }
     /// <summary>
     /// Both passwords are written as plain strings in the order old, then new; swapping the two
@@ -298,6 +321,11 @@ namespace FishStructs
     /// </summary>
     public class ModifyBankPassWdRequest : MsgHead
     {
+        public ModifyBankPassWdRequest()
+        {
+            protocol_id = (uint)MsgType.MODIFY_BANK_PASSWD_REQUEST;
+        }
+
         public uint uin;
         public string old_passwd;
         public string new_passwd;

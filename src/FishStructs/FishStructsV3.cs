@@ -1,5 +1,4 @@
 using System;
-using FishLogic;
 using System.Collections.Generic;
 namespace FishStructs
 {
@@ -7,6 +6,15 @@ namespace FishStructs
 	public class protoDriftBottleQueryResponse : MsgHead 
 	{
 		public Int32 result;
+
+		public protoDriftBottleQueryResponse()
+		{
+		}
+
+		public protoDriftBottleQueryResponse(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
 
 		/// <summary>
 		/// Every response here follows the same framing: packHeader, then the body fields, then
@@ -31,6 +39,11 @@ namespace FishStructs
 	/// </summary>
 	public class protoDriftBottleRecordRequest : MsgHead 
 	{
+		public protoDriftBottleRecordRequest()
+		{
+			protocol_id = (uint)MsgType.PROTO_DRIFTBOTTLE_RECORD_REQUEST;
+		}
+
 		public UInt32 type;
 
 		public override void packData(ByteArray ba) 
@@ -59,6 +72,15 @@ namespace FishStructs
 		/// </summary>
 		public List<BottleRecordInfo> vecBottleRecord = new List<BottleRecordInfo>();
 		
+		public protoDriftBottleRecordResponse()
+		{
+		}
+
+		public protoDriftBottleRecordResponse(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		public override void packData(ByteArray ba)
 		{
 			UInt32 size;
@@ -142,6 +164,11 @@ namespace FishStructs
 	/// </summary>
 	public class protoDriftBottleTakebackRequest : MsgHead 
 	{
+		public protoDriftBottleTakebackRequest()
+		{
+			protocol_id = (uint)MsgType.PROTO_DRIFTBOTTLE_TAKEBACK_REQUEST;
+		}
+
 		public String id;
 
 		public override void packData(ByteArray ba) 
@@ -165,6 +192,15 @@ namespace FishStructs
 	{
 		public Int32 result;
 
+		public protoDriftBottleTakebackResponse()
+		{
+		}
+
+		public protoDriftBottleTakebackResponse(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		public override void packData(ByteArray ba) 
 		{
 			packHeader(ba);
@@ -185,6 +221,15 @@ namespace FishStructs
 	public class protoEncryptKeyNotify : MsgHead 
 	{
 		public String key = "KEY_PLACEHOLDER";	// 密钥
+
+		public protoEncryptKeyNotify()
+		{
+		}
+
+		public protoEncryptKeyNotify(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
 
 		public override void packData(ByteArray ba) 
 		{
@@ -211,6 +256,15 @@ namespace FishStructs
 		public uint itemId;
 		public uint rmb;	// 充值金额
 		public uint rechargeId;
+
+		public protoExchangeRechargeNotify()
+		{
+		}
+
+		public protoExchangeRechargeNotify(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
 
 		public override void packData(ByteArray ba) 
 		{
@@ -243,6 +297,15 @@ namespace FishStructs
 	{
 		public uint uin;
 		public List<FishHitDataV1> hitData = new List<FishHitDataV1>();
+		public protoFishGainItemsNotify()
+		{
+		}
+
+		public protoFishGainItemsNotify(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		public override void packData(ByteArray ba) 
 		{
 			packHeader(ba);

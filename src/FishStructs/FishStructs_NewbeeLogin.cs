@@ -1,4 +1,3 @@
-using ProtoCommon;
 using System;
 using System.Collections.Generic;
 

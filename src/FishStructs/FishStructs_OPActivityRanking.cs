@@ -1,4 +1,3 @@
-using ProtoCommon;
 using System.Collections.Generic;
 
 namespace FishStructs

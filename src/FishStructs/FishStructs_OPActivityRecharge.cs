@@ -1,4 +1,3 @@
-using ProtoCommon;
 using System;
 using System.Collections.Generic;
 
@@ -7,6 +6,11 @@ namespace FishStructs
 	//请求运营活动的首充信息
 	public class protoOpActiDetialRequest : MsgHead
     {
+		public protoOpActiDetialRequest()
+		{
+			protocol_id = (uint)MsgType.PROTO_OP_ACTI_DETIAL_REQUEST;
+		}
+
 		public uint uin;
 		public uint acti_id;
 		/*
@@ -60,6 +64,15 @@ namespace FishStructs
 		/*
 		** 打包消息
 		*/
+		public protoOpActiDetialResponse()
+		{
+		}
+
+		public protoOpActiDetialResponse(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		public override void packData(ByteArray ba){
 			packHeader(ba);
 			ba.write(acti_id);

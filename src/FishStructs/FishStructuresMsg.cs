@@ -24,6 +24,11 @@ namespace FishStructs
 {
 	public class SyncSceneRequest : MsgHead
 	{
+		public SyncSceneRequest()
+		{
+			protocol_id = (uint)MsgType.SYNC_SCENE_REQUEST;
+		}
+
 		public uint uin;
 		public uint roomId;
 		public uint tableId;
@@ -40,7 +45,16 @@ namespace FishStructs
 		/// <summary>
 		/// Holds one entry per fish in the synced scene; may be empty.
 		/// </summary>
-		public List<FishData> fishdata;
+		public List<FishData> fishdata = new List<FishData>();
+		public SyncSceneRespone()
+		{
+		}
+
+		public SyncSceneRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 	}
 }
 namespace FishStructs
@@ -49,6 +63,15 @@ namespace FishStructs
 	{
 		public uint type;
 		public string data;
+		public SystemBroadcastRespone()
+		{
+		}
+
+		public SystemBroadcastRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 	}
 }
 namespace FishStructs
@@ -62,6 +85,11 @@ namespace FishStructs
 {
 	public class TicketExchangeRequest : MsgHead
 	{
+		public TicketExchangeRequest()
+		{
+			protocol_id = (uint)MsgType.TICKET_EXCHANGE_REQUEST;
+		}
+
 		public uint uin;
 		public uint item_typeid;
 		public int num;
@@ -72,6 +100,15 @@ namespace FishStructs
 	public class TicketExchangeRespone : MsgHead
 	{
 		public uint item_typeid;
+
+		public TicketExchangeRespone()
+		{
+		}
+
+		public TicketExchangeRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void getData(ByteArray ba)

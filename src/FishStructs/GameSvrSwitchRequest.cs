@@ -7,6 +7,11 @@ namespace FishStructs
 	/// </summary>
 	public class GameSvrSwitchRequest : MsgHead
 	{
+		public GameSvrSwitchRequest()
+		{
+			protocol_id = (uint)MsgType.GAME_SWITCH_REQUEST;
+		}
+
 		public uint source;
 
 		public string channel;

@@ -8,7 +8,16 @@ namespace FishStructs
 	/// </summary>
 	public class GameSvrSwitchRespone : MsgHead
 	{
-		public List<SwitchData> data;
+		public List<SwitchData> data = new List<SwitchData>();
+
+		public GameSvrSwitchRespone()
+		{
+		}
+
+		public GameSvrSwitchRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)

@@ -9,6 +9,15 @@ namespace FishStructs
 	{
 		public uint number;
 
+		public GetNickIfUpdateRespone()
+		{
+		}
+
+		public GetNickIfUpdateRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
 		{

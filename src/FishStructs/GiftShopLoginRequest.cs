@@ -2,6 +2,11 @@ namespace FishStructs
 {
 	public class GiftShopLoginRequest : MsgHead
 	{
+		public GiftShopLoginRequest()
+		{
+			protocol_id = (uint)MsgType.GIFTSHOP_LOGIN_REQUEST;
+		}
+
 		public uint uin;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -8,6 +8,15 @@ namespace FishStructs
 
 		public string reserve;
 
+		public GiftShopLoginResponse()
+		{
+		}
+
+		public GiftShopLoginResponse(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
 		{

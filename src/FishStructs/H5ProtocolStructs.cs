@@ -11,6 +11,15 @@ namespace FishStructs{
 	    public uint reqId;
 	    public List<DictReward> rewardList = new List< DictReward >();
 
+	    public protoQueryDictRewardResponse()
+	    {
+	    }
+
+	    public protoQueryDictRewardResponse(byte[] data) : this()
+	    {
+	        getData(new ByteArray(data));
+	    }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void packData( ByteArray ba )
 		{
@@ -210,6 +219,10 @@ namespace FishStructs{
 	/// Same layout as the common request, with ui_type in the first slot in place of type.
 	/// </summary>
 	public class protoQueryDictUpdateUiRequest: MsgHead{
+	    public protoQueryDictUpdateUiRequest() {
+	    	protocol_id = (uint)MsgType.PROTO_REQ_QUERY_DICT_UPDATE_UI;
+	    }
+
 	    public uint ui_type;
 	    public uint language;
 	    public uint source;
@@ -250,6 +263,15 @@ namespace FishStructs{
 	/// </summary>
 	public class protoQueryDictUpdateUiResponse: MsgHead{
 	    public List<UpdateUiInfo> ui_info = new List< UpdateUiInfo >();
+
+	    public protoQueryDictUpdateUiResponse()
+	    {
+	    }
+
+	    public protoQueryDictUpdateUiResponse(byte[] data) : this()
+	    {
+	        getData(new ByteArray(data));
+	    }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void packData( ByteArray ba )

@@ -7,6 +7,15 @@ namespace FishStructs
 	{
 		public uint flag;
 
+		public HallAuditingCustomPicRespone()
+		{
+		}
+
+		public HallAuditingCustomPicRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
 		{

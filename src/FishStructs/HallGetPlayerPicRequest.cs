@@ -2,6 +2,11 @@ namespace FishStructs
 {
 	public class HallGetPlayerPicRequest : MsgHead
 	{
+		public HallGetPlayerPicRequest()
+		{
+			protocol_id = (uint)MsgType.HALL_GET_PLAYER_PIC_REQUEST;
+		}
+
 		public uint type;
 
 		public string data;

@@ -6,6 +6,15 @@ namespace FishStructs
 
 		public string data;
 
+		public HallGetPlayerPicRespone()
+		{
+		}
+
+		public HallGetPlayerPicRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
 		{

@@ -2,6 +2,11 @@ namespace FishStructs
 {
 	public class HallSubmitCustomPicRequest : MsgHead
 	{
+		public HallSubmitCustomPicRequest()
+		{
+			protocol_id = (uint)MsgType.HALL_SUBMIT_CUSTOM_PIC_REQUEST;
+		}
+
 		public uint type;
 
 		public string data;

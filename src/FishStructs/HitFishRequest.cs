@@ -7,15 +7,20 @@ namespace FishStructs
 	/// </summary>
 	public class HitFishRequest : MsgHead
 	{
+		public HitFishRequest()
+		{
+			protocol_id = (uint)MsgType.HITFISHREQUEST;
+		}
+
 		public uint uin;
 
 		public uint order;
 
-		public List<FishData> fishdata;
+		public List<FishData> fishdata = new List<FishData>();
 
 		public uint fishtypedata;
 
-		public List<FishData> fishtypeid;
+		public List<FishData> fishtypeid = new List<FishData>();
 
 		public uint fishscreendata;
 

@@ -12,7 +12,16 @@ namespace FishStructs
         public uint uin;
         public uint score;
         public uint gunid;
-        public List<FishHitData> fishdata;
+        public List<FishHitData> fishdata = new List<FishHitData>();
+        public HitFishRespone()
+        {
+        }
+
+        public HitFishRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData( ByteArray ba)
         {
             packHeader (ba);

@@ -8,6 +8,11 @@ namespace FishStructs
     /// </summary>
     public class IntoGameRequest:MsgHead
     {
+        public IntoGameRequest()
+        {
+            protocol_id = (uint)MsgType.INTOGAMEREQUEST;
+        }
+
         public uint uin;
         public uint room_id;
         public int is_robot;

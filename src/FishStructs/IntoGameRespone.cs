@@ -12,11 +12,20 @@ namespace FishStructs
     {
         public short intoroom_flag;					///1:坐第一个位置 2:坐第二个位置	
         public uint room_id;					    ///房间ID
-        public List<GameUserData> userdata; 		///所有用户信息数据
+        public List<GameUserData> userdata = new List<GameUserData>(); 		///所有用户信息数据
         public uint maxscore;
         public uint lefttime;
         public byte shooting;
         public uint shootingCondition;
+        public IntoGameRespone()
+        {
+        }
+
+        public IntoGameRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData( ByteArray ba)
         {
             packHeader (ba);

@@ -7,6 +7,11 @@ namespace FishStructs
 	/// </summary>
 	public class FastIntoRoomRequest : MsgHead
 	{
+		public FastIntoRoomRequest()
+		{
+			protocol_id = (uint)MsgType.FAST_INTO_ROOM_REQUEST;
+		}
+
 		public uint uin;
 
 		public uint game_typeid;

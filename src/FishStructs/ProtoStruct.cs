@@ -4,6 +4,10 @@ using FishStructs;
 
 namespace FishStructs {
     public class protoHallLimitIdInfoRequest : MsgHead {
+        public protoHallLimitIdInfoRequest() {
+            protocol_id = (uint)MsgType.HALL_LIMIT_IDINFO_REQUEST;
+        }
+
         public UInt32 uin;
         public UInt32 source;
         public string channel;
@@ -36,6 +40,13 @@ namespace FishStructs {
         /// ByteArray overload chosen differs; keep the type in step with the other side.
         /// </summary>
         public int result;
+        public protoHallLimitIdInfoResponse() {
+        }
+
+        public protoHallLimitIdInfoResponse(byte[] data) : this() {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba) {
             packHeader(ba);
             ba.write(result);
@@ -65,6 +76,10 @@ namespace FishStructs {
 
 namespace FishStructs {
     public class protoHallQueryIdInfoRequest : MsgHead {
+        public protoHallQueryIdInfoRequest() {
+            protocol_id = (uint)MsgType.HALL_QUERY_IDINFO_REQUEST;
+        }
+
         public UInt32 uin;
         public override void packData(ByteArray ba) {
             packHeader(ba);
@@ -83,6 +98,13 @@ namespace FishStructs {
         public string idNo;
         public string name;
         public UInt32 status;
+        public protoHallQueryIdInfoResponse() {
+        }
+
+        public protoHallQueryIdInfoResponse(byte[] data) : this() {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba) {
             packHeader(ba);
             // Both strings are written before status, and getData must read them in this same
@@ -103,6 +125,10 @@ namespace FishStructs {
 
 namespace FishStructs {
     public class protoHallSubmitIdInfoRequest : MsgHead {
+        public protoHallSubmitIdInfoRequest() {
+            protocol_id = (uint)MsgType.HALL_SUBMIT_IDINFO_REQUEST;
+        }
+
         public UInt32 uin;
         public string idNo;
         public string name;
@@ -126,6 +152,13 @@ namespace FishStructs {
     public class protoHallSubmitIdInfoResponse : MsgHead {
         public UInt32 result;
         public UInt32 status;
+        public protoHallSubmitIdInfoResponse() {
+        }
+
+        public protoHallSubmitIdInfoResponse(byte[] data) : this() {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba) {
             packHeader(ba);
             ba.write(result);
@@ -142,6 +175,10 @@ namespace FishStructs {
 
 namespace FishStructs {
     public class protoHallUpdateAcctInfoRequest : MsgHead {
+        public protoHallUpdateAcctInfoRequest() {
+            protocol_id = (uint)MsgType.HALL_UPDATE_ACCT_INFO_REQUEST;
+        }
+
         public UInt32 uin;
         public UInt32 type;
         public string data;
@@ -172,6 +209,13 @@ namespace FishStructs {
         public UInt32 type;
         public string data;
         public string value;
+        public protoHallUpdateAcctInfoResponse() {
+        }
+
+        public protoHallUpdateAcctInfoResponse(byte[] data) : this() {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba) {
             packHeader(ba);
             // result is written first as a signed int, ahead of the fields from the request.
@@ -193,6 +237,10 @@ namespace FishStructs {
 
 namespace FishStructs {
     public class protoIappAlnonixLimitRequest : MsgHead {
+        public protoIappAlnonixLimitRequest() {
+            protocol_id = (uint)MsgType.IAPPTUZI_LIMIT_REQUEST;
+        }
+
         public UInt32 uin;
         public UInt32 type;
         public override void packData(ByteArray ba) {
@@ -214,6 +262,13 @@ namespace FishStructs {
         public UInt32 status;
         public UInt32 timeBegin;
         public UInt32 timeEnd;
+        public protoIappAlnonixLimitResp() {
+        }
+
+        public protoIappAlnonixLimitResp(byte[] data) : this() {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba) {
             packHeader(ba);
             // Three UInt32 values in a fixed order; timeBegin always precedes timeEnd on the wire.
@@ -271,6 +326,10 @@ namespace FishStructs {
 
 namespace FishStructs {
     public class protoItemCompoundInfoRequest : MsgHead {
+        public protoItemCompoundInfoRequest() {
+            protocol_id = (uint)MsgType.ITEM_COMPOUND_INFO_REQUEST;
+        }
+
         public UInt32 uin;
         public List<UInt32> itemList = new List<UInt32>();
         public override void packData(ByteArray ba) {

@@ -1,5 +1,4 @@
 using System;
-using Msg;
 using System.Collections.Generic;
 namespace FishStructs
 {
@@ -9,6 +8,11 @@ namespace FishStructs
     /// </summary>
     public class protoOpActiDoHistoryRequest : MsgHead
     {
+        public protoOpActiDoHistoryRequest()
+        {
+            protocol_id = (uint)MsgType.PROTO_OP_ACTI_DO_HISTORY_REQUEST;
+        }
+
         public uint uin;
         public uint acti_id;
         public string history_data;
@@ -41,6 +45,15 @@ namespace FishStructs
         /// null check; getData appends, so reusing an instance keeps earlier entries.
         /// </summary>
         public List<OperateActivityResult> do_result = new List<OperateActivityResult>();
+        public protoOpActiDoHistoryResponse()
+        {
+        }
+
+        public protoOpActiDoHistoryResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);
@@ -87,6 +100,11 @@ namespace FishStructs
     }
     public class protoOpActiDoRequest : MsgHead
     {
+        public protoOpActiDoRequest()
+        {
+            protocol_id = (uint)MsgType.PROTO_OP_ACTI_DO_REQUEST;
+        }
+
         public uint uin;
         public uint acti_id;
         public string do_data;
@@ -111,6 +129,15 @@ namespace FishStructs
         public uint acti_id;
         public uint result;
         public string do_result;
+        public protoOpActiDoResponse()
+        {
+        }
+
+        public protoOpActiDoResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);
@@ -129,6 +156,11 @@ namespace FishStructs
     }
     public class protoOpActiListRequest : MsgHead
     {
+        public protoOpActiListRequest()
+        {
+            protocol_id = (uint)MsgType.PROTO_OP_ACTI_LIST_REQUEST;
+        }
+
         public uint uin;
         public override void packData(ByteArray ba)
         {
@@ -145,6 +177,15 @@ namespace FishStructs
     public class protoOpActiListResponse : MsgHead
     {
         public List<OpActivityInfo> acti_list = new List<OpActivityInfo>();
+        public protoOpActiListResponse()
+        {
+        }
+
+        public protoOpActiListResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);
@@ -187,6 +228,11 @@ namespace FishStructs
     }
     public class protoOpActiNoticeRequest : MsgHead
     {
+        public protoOpActiNoticeRequest()
+        {
+            protocol_id = (uint)MsgType.PROTO_OP_ACTI_NOTICE_REQUEST;
+        }
+
         public uint uin;
         public uint acti_id;
         public override void packData(ByteArray ba)
@@ -207,6 +253,15 @@ namespace FishStructs
     {
         public uint acti_id;
         public List<string> notice_list = new List<string>();
+        public protoOpActiNoticeResponse()
+        {
+        }
+
+        public protoOpActiNoticeResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);
@@ -239,6 +294,11 @@ namespace FishStructs
     }
     public class protoOpActiRewardRequest : MsgHead
     {
+        public protoOpActiRewardRequest()
+        {
+            protocol_id = (uint)MsgType.PROTO_OP_ACTI_REWARD_REQUEST;
+        }
+
         public uint uin;
         public uint acti_id;
         public string do_idlist;
@@ -272,6 +332,15 @@ namespace FishStructs
         public uint result;
         public uint acti_id;
         public string do_idlist;
+        public protoOpActiRewardResponse()
+        {
+        }
+
+        public protoOpActiRewardResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);

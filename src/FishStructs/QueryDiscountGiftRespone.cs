@@ -10,7 +10,7 @@ namespace FishStructs
     /// </summary>
     public class QueryDiscountGiftRespone : MsgHead
     {
-        public List<DiscountGift> gift_list;
+        public List<DiscountGift> gift_list = new List<DiscountGift>();
 
         public override void packData(ByteArray ba)
         {

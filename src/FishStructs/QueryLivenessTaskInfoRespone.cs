@@ -9,7 +9,7 @@ namespace FishStructs
     /// </summary>
     public class QueryLivenessTaskInfoRespone : MsgHead
     {
-        public List<TaskInfo> task_list;
+        public List<TaskInfo> task_list = new List<TaskInfo>();
 
 
         public override void packData(ByteArray ba)

@@ -10,8 +10,8 @@ namespace FishStructs
     /// </summary>
     public class QueryOperateActivityRespone : MsgHead
     {
-        public List<OperateActivityTitle> title_list;
-        public List<OperateActivityData> data_list;
+        public List<OperateActivityTitle> title_list = new List<OperateActivityTitle>();
+        public List<OperateActivityData> data_list = new List<OperateActivityData>();
 
         public override void packData(ByteArray ba)
         {

@@ -5,6 +5,11 @@ namespace FishStructs
     /// </summary>
     public class QueryVipFishRewardRequest : MsgHead
     {
+        public QueryVipFishRewardRequest()
+        {
+            protocol_id = (uint)MsgType.QUERY_VIPFISHREWARD_REQUEST;
+        }
+
         public uint uin;
 
         public override void packData(ByteArray ba)

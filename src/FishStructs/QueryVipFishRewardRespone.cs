@@ -7,6 +7,15 @@ namespace FishStructs
     {
         public uint ticket;
 
+        public QueryVipFishRewardRespone()
+        {
+        }
+
+        public QueryVipFishRewardRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);

@@ -5,6 +5,11 @@ namespace FishStructs
     /// </summary>
     public class ReadNewMailRequest : MsgHead
     {
+        public ReadNewMailRequest()
+        {
+            protocol_id = (uint)MsgType.READ_NEWMAIL_REQUEST;
+        }
+
         public uint mail_id;
         public uint uin;
 

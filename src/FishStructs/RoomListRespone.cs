@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using FishGame;
-using GameSpace;
 using System.Runtime.CompilerServices;
 
 namespace FishStructs
@@ -14,7 +12,16 @@ namespace FishStructs
 	public class RoomListRespone : MsgHead
 	{
 	    public uint area_typeid;
-	    public List<RoomListData> room_data;
+	    public List<RoomListData> room_data = new List<RoomListData>();
+	    public RoomListRespone()
+	    {
+	    }
+
+	    public RoomListRespone(byte[] data) : this()
+	    {
+	        getData(new ByteArray(data));
+	    }
+
 	    [MethodImpl(MethodImplOptions.NoInlining)]
 	    public override void packData(ByteArray ba)
 	    {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using FishGame;
-using GameSpace;
 using System.Runtime.CompilerServices;
 
 namespace FishStructs
@@ -10,6 +8,11 @@ namespace FishStructs
 	/// </summary>
 	public class RoomTableRequest : MsgHead
 	{
+	    public RoomTableRequest()
+	    {
+	    	protocol_id = (uint)MsgType.ROOM_TABLE_REQUEST;
+	    }
+
 	    public uint uin;
 	    public uint roomId;
 	    [MethodImpl(MethodImplOptions.NoInlining)]

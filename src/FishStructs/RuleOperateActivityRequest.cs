@@ -1,6 +1,4 @@
 using UnityEngine;
-using FishGame;
-using GameSpace;
 using System.Runtime.CompilerServices;
 
 namespace FishStructs

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using FishGame;
-using GameSpace;
 using System.Runtime.CompilerServices;
 
 namespace FishStructs
@@ -15,7 +13,16 @@ namespace FishStructs
 	{
 	    public uint sceneid;
 	    public uint usetime;
-	    public List<FishData> fishdata;
+	    public List<FishData> fishdata = new List<FishData>();
+	    public SceneRespone()
+	    {
+	    }
+
+	    public SceneRespone(byte[] data) : this()
+	    {
+	        getData(new ByteArray(data));
+	    }
+
 	    [MethodImpl(MethodImplOptions.NoInlining)]
 	    public override void packData(ByteArray ba)
 	    {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using FishGame;
-using GameSpace;
 using System.Runtime.CompilerServices;
 
 namespace FishStructs
@@ -13,6 +11,15 @@ namespace FishStructs
 	    public uint sceneid;
 	    public uint usetime;
 	    public uint state;
+	    public SceneStateRespone()
+	    {
+	    }
+
+	    public SceneStateRespone(byte[] data) : this()
+	    {
+	        getData(new ByteArray(data));
+	    }
+
 	    [MethodImpl(MethodImplOptions.NoInlining)]
 	    public override void packData(ByteArray ba)
 	    {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using FishGame;
-using GameSpace;
 using System.Runtime.CompilerServices;
 
 namespace FishStructs
@@ -13,7 +11,7 @@ namespace FishStructs
 	/// </summary>
 	public class SendMailRespone : MsgHead
 	{
-	    public List<MailInfo> mail_list;
+	    public List<MailInfo> mail_list = new List<MailInfo>();
 	    [MethodImpl(MethodImplOptions.NoInlining)]
 	    public override void packData(ByteArray ba)
 	    {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using FishGame;
-using GameSpace;
 using System.Runtime.CompilerServices;
 
 namespace FishStructs
@@ -11,6 +9,11 @@ namespace FishStructs
 	/// </summary>
 	public class ShootRequest : MsgHead
 	{
+	    public ShootRequest()
+	    {
+	    	protocol_id = (uint)MsgType.SHOOTREQUEST;
+	    }
+
 	    public uint uin;
 	    public uint order;
 	    public int x;

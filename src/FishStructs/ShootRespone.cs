@@ -1,6 +1,4 @@
 using UnityEngine;
-using FishGame;
-using GameSpace;
 using System.Runtime.CompilerServices;
 
 namespace FishStructs
@@ -16,6 +14,15 @@ namespace FishStructs
 	    public int x;
 	    public int y;
 	    public int is_compute;
+	    public ShootRespone()
+	    {
+	    }
+
+	    public ShootRespone(byte[] data) : this()
+	    {
+	        getData(new ByteArray(data));
+	    }
+
 	    [MethodImpl(MethodImplOptions.NoInlining)]
 	    public override void packData(ByteArray ba)
 	    {

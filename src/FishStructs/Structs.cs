@@ -9,7 +9,7 @@ namespace FishStructs
     {
         public uint roomId;
         public string roomName;
-        public List<LimitData> limit;
+        public List<LimitData> limit = new List<LimitData>();
     }
 
     /// <summary>
@@ -348,7 +348,7 @@ namespace FishStructs
         /// </summary>
         public long time;
         public string id;
-        public List<BottleItemInfo> vecBottleItem;
+        public List<BottleItemInfo> vecBottleItem = new List<BottleItemInfo>();
         public string pwd;
         public uint status;
         /// <summary>

@@ -30,6 +30,11 @@ namespace FishStructs
     /// </summary>
     public class UpdateAcctInfoRequest : MsgHead
     {
+        public UpdateAcctInfoRequest()
+        {
+            protocol_id = (uint)MsgType.UPDATEACCTINFOREQUEST;
+        }
+
         /// <summary>
         /// The fields go on the wire in declaration order, and getData must read them in that same
         /// order.
@@ -66,6 +71,15 @@ namespace FishStructs
         public UInt32 flag;
         public UInt32 type;
 
+        public UpdateAcctInfoRespone()
+        {
+        }
+
+        public UpdateAcctInfoRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         /// <summary>
         /// flag is written before type, and getData reads them back in that order.
         /// </summary>
@@ -90,6 +104,11 @@ namespace FishStructs
     /// </summary>
     public class UpdateListRequest : MsgHead
     {
+        public UpdateListRequest()
+        {
+            protocol_id = (uint)MsgType.UPD_UPDATELIST_REQUEST;
+        }
+
         public UInt32 version;
         public UInt32 source;
         public string channel;
@@ -117,6 +136,15 @@ namespace FishStructs
     public class UpdateListResponse : MsgHead
     {
         public List<PkgVersionList> pkg_list;
+
+        public UpdateListResponse()
+        {
+        }
+
+        public UpdateListResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         public override void packData(ByteArray ba)
         {
@@ -167,6 +195,11 @@ namespace FishStructs
     /// </summary>
     public class UpdateSvrNoticeRequest : MsgHead
     {
+        public UpdateSvrNoticeRequest()
+        {
+            protocol_id = (uint)MsgType.UPD_NOTICE_REQUEST;
+        }
+
         public UInt32 version;
         public string channel;
 
@@ -191,6 +224,15 @@ namespace FishStructs
     public class UpdateSvrNoticeRespone : MsgHead
     {
         public List<NoticeData> data;
+
+        public UpdateSvrNoticeRespone()
+        {
+        }
+
+        public UpdateSvrNoticeRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         public override void packData(ByteArray ba)
         {
@@ -233,6 +275,11 @@ namespace FishStructs
     /// </summary>
     public class UpdateSvrSwitchRequest : MsgHead
     {
+        public UpdateSvrSwitchRequest()
+        {
+            protocol_id = (uint)MsgType.UPD_SWITCH_REQUEST;
+        }
+
         public UInt32 source;
         public string channel;
         /// <summary>
@@ -266,6 +313,15 @@ namespace FishStructs
         public List<SwitchData> data;
         public string customer;
         public string serviceTime;
+
+        public UpdateSvrSwitchRespone()
+        {
+        }
+
+        public UpdateSvrSwitchRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         public override void packData(ByteArray ba)
         {

@@ -9,6 +9,6 @@ namespace FishStructs
 	{
 		public uint uin;
 
-		public List<uint> itemList;
+		public List<uint> itemList = new List<uint>();
 	}
 }

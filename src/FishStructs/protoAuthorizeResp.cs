@@ -17,6 +17,15 @@ namespace FishStructs
         public string channel;
         public uint source;
         public uint version;
+        public protoAuthorizeResp()
+        {
+        }
+
+        public protoAuthorizeResp(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba )
         {

@@ -8,6 +8,11 @@ namespace FishStructs
     /// </summary>
     public class protoBuyItemRequest : MsgHead 
     { 
+         public protoBuyItemRequest()
+         {
+             protocol_id = (uint)MsgType.HALL_BUY_ITEM_REQUEST;
+         }
+
          //用户uin
         public uint uin;
         //物品类型ID

@@ -14,6 +14,15 @@ namespace FishStructs
         public uint item_typeid;
         //总数量
         public uint num;
+        public protoBuyItemResponse()
+        {
+        }
+
+        public protoBuyItemResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba )
         {

@@ -35,7 +35,7 @@ namespace FishStructs
 
 	public class protoCoinExchangeRecordResp : MsgHead
 	{
-		public List<CoinExchangeRecord> vecCoinExchangeRecord;
+		public List<CoinExchangeRecord> vecCoinExchangeRecord = new List<CoinExchangeRecord>();
 
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -6,6 +6,11 @@ namespace FishStructs
 {
 	public class protoCommonDictRequest : MsgHead
 	{
+		public protoCommonDictRequest()
+		{
+			protocol_id = (uint)MsgType.HALL_COMMON_DICT_REQUEST;
+		}
+
 		public uint uin;
 
 		public uint id;
@@ -40,9 +45,18 @@ namespace FishStructs
 
 		public string sign;
 
-		public List<COMMON_INFO> vecDictCommon;
+		public List<COMMON_INFO> vecDictCommon = new List<COMMON_INFO>();
 
 		
+		public protoCommonDictResponse()
+		{
+		}
+
+		public protoCommonDictResponse(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		/// <summary>
 		/// Field order on the wire is result, sign, count, then nine fields per entry; getData
 		/// reads them back in exactly this order.

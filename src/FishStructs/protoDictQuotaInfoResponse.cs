@@ -4,7 +4,16 @@ namespace FishStructs
 {
     public class protoDictQuotaInfoResponse : MsgHead
     {
-        public List<DictQuotaInfo> infoList;
+        public List<DictQuotaInfo> infoList = new List<DictQuotaInfo>();
+
+        public protoDictQuotaInfoResponse()
+        {
+        }
+
+        public protoDictQuotaInfoResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         public override void packData(ByteArray ba)
         {

@@ -5,6 +5,15 @@ namespace FishStructs
         public short seatId;
         public int timeLeft;
 
+        public protoDoubleRewardNotice()
+        {
+        }
+
+        public protoDoubleRewardNotice(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);

@@ -5,6 +5,15 @@ namespace FishStructs
         public short seatId;
         public uint fishInsId;
 
+        public protoDoubleRewardReady()
+        {
+        }
+
+        public protoDoubleRewardReady(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);

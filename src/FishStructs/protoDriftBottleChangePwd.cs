@@ -2,6 +2,11 @@ namespace FishStructs
 {
     public class protoDriftBottleChangePwdRequest : MsgHead
     {
+        public protoDriftBottleChangePwdRequest()
+        {
+            protocol_id = (uint)MsgType.PROTO_DRIFTBOTTLE_CHANGEPWD_REQUEST;
+        }
+
         public string id;
         public string pwd;
         public override void packData(ByteArray ba)
@@ -26,6 +31,15 @@ namespace FishStructs
     {
         public int result;
         public int leftChangePwdCount;
+        public protoDriftBottleChangePwdResponse()
+        {
+        }
+
+        public protoDriftBottleChangePwdResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);

@@ -2,6 +2,11 @@ namespace FishStructs
 {
     public class protoDriftBottleConditionRequest : MsgHead
     {
+        public protoDriftBottleConditionRequest()
+        {
+            protocol_id = (uint)MsgType.PROTO_DRIFTBOTTLE_CONDITION_REQUEST;
+        }
+
         public uint uin;
         public override void packData(ByteArray ba)
         {
@@ -27,6 +32,15 @@ namespace FishStructs
         public int curErrCount;
         public int duration;
         public int maxChangePwdCount;
+        public protoDriftBottleConditionResponse()
+        {
+        }
+
+        public protoDriftBottleConditionResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             // The eight fields are written in a fixed order: two uints, then six ints. Reordering

@@ -4,7 +4,12 @@ namespace FishStructs
 {
     public class protoDriftBottleMakeRequest : MsgHead
     {
-        public List<BottleItemInfo> vecBottleItem;
+        public protoDriftBottleMakeRequest()
+        {
+            protocol_id = (uint)MsgType.PROTO_DRIFTBOTTLE_MAKE_REQUEST;
+        }
+
+        public List<BottleItemInfo> vecBottleItem = new List<BottleItemInfo>();
         public string pwd;
 
         public override void packData(ByteArray ba)
@@ -47,6 +52,15 @@ namespace FishStructs
     {
         public int result;
         public string id;
+
+        public protoDriftBottleMakeResponse()
+        {
+        }
+
+        public protoDriftBottleMakeResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         public override void packData(ByteArray ba)
         {

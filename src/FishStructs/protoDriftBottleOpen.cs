@@ -4,6 +4,11 @@ namespace FishStructs
 {
     public class protoDriftBottleOpenRequest : MsgHead
     {
+        public protoDriftBottleOpenRequest()
+        {
+            protocol_id = (uint)MsgType.PROTO_DRIFTBOTTLE_OPEN_REQUEST;
+        }
+
         public string id;
         public string pwd;
 
@@ -27,7 +32,16 @@ namespace FishStructs
     {
         public int result;
         public int leftErrCount;
-        public List<BottleItemInfo> vecBottleItem;
+        public List<BottleItemInfo> vecBottleItem = new List<BottleItemInfo>();
+        public protoDriftBottleOpenResponse()
+        {
+        }
+
+        public protoDriftBottleOpenResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);

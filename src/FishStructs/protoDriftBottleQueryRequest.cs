@@ -2,6 +2,11 @@ namespace FishStructs
 {
     public class protoDriftBottleQueryRequest : MsgHead
     {
+        public protoDriftBottleQueryRequest()
+        {
+            protocol_id = (uint)MsgType.PROTO_DRIFTBOTTLE_QUERY_REQUEST;
+        }
+
         public string id;
         public override void packData(ByteArray ba)
         {

@@ -14,7 +14,7 @@ namespace FishStructs
         public uint nTotalPage;
         public uint nTotalCost;
         public uint nTotalSocre;
-        public List<FISH_MATCH> vecMatchInfo;
+        public List<FISH_MATCH> vecMatchInfo = new List<FISH_MATCH>();
         //打包
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)

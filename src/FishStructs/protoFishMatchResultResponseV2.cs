@@ -18,7 +18,7 @@ namespace FishStructs
         /// </summary>
         public ulong nTotalCost;
         public ulong nTotalSocre;
-        public List<FISH_MATCH_V2> vecMatchInfo;
+        public List<FISH_MATCH_V2> vecMatchInfo = new List<FISH_MATCH_V2>();
         /// <summary>
         /// nTotalGain is signed, so the overall gain can be negative.
         /// </summary>

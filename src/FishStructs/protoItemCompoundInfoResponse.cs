@@ -10,7 +10,16 @@ namespace FishStructs
     /// </summary>
     public class protoItemCompoundInfoResponse : MsgHead
     {
-        public List<CompoundInfo> infoList;
+        public List<CompoundInfo> infoList = new List<CompoundInfo>();
+
+        public protoItemCompoundInfoResponse()
+        {
+        }
+
+        public protoItemCompoundInfoResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)

@@ -10,6 +10,15 @@ namespace FishStructs
         public int result;
         public uint targetItemTypeId;
 
+        public protoItemCompoundResponse()
+        {
+        }
+
+        public protoItemCompoundResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)
         {

@@ -11,6 +11,15 @@ namespace FishStructs
         public uint itemTypeId;
         public uint type;
 
+        public protoItemWearResponseV1()
+        {
+        }
+
+        public protoItemWearResponseV1(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)
         {

@@ -17,7 +17,7 @@ namespace FishStructs
         public uint todayGain;
         public uint todayReceived;
         public uint todayUnReceived;
-        public List<FishJackpotInfo> vecFishJackpotInfo;
+        public List<FishJackpotInfo> vecFishJackpotInfo = new List<FishJackpotInfo>();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)

@@ -9,6 +9,15 @@ namespace FishStructs
         public uint languageId;
         public string value;
 
+        public protoLanguageRespone()
+        {
+        }
+
+        public protoLanguageRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             this.packHeader(ba);

@@ -102,9 +102,9 @@ namespace FishStructs
 
 		public string url;
 
-		public List<uint> vecRewardInfo;
+		public List<uint> vecRewardInfo = new List<uint>();
 
-		public List<SigninExtraRewardInfo> vecExtraRewardInfo;
+		public List<SigninExtraRewardInfo> vecExtraRewardInfo = new List<SigninExtraRewardInfo>();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
@@ -168,7 +168,7 @@ namespace FishStructs
 	}
 	public class protoSynAuctionPublishInfoNotify : MsgHead
 	{
-		public List<AuctionPublishInfo> auctionPublishInfo;
+		public List<AuctionPublishInfo> auctionPublishInfo = new List<AuctionPublishInfo>();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
@@ -222,7 +222,7 @@ namespace FishStructs
 	}
 	public class protoSynAuctionShareInfoNotify : MsgHead
 	{
-		public List<AuctionShareNotify> auctionShareNotify;
+		public List<AuctionShareNotify> auctionShareNotify = new List<AuctionShareNotify>();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)

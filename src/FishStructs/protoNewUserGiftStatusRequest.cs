@@ -2,6 +2,11 @@ namespace FishStructs
 {
     public class protoNewUserGiftStatusRequest : MsgHead
     {
+        public protoNewUserGiftStatusRequest()
+        {
+            protocol_id = (uint)MsgType.NEWUSER_GIFT_STATUS_REQUEST;
+        }
+
         public uint uin;
 
         /// <summary>

@@ -4,6 +4,15 @@ namespace FishStructs
     {
         public int newuser;
 
+        public protoNewUserGiftStatusResponse()
+        {
+        }
+
+        public protoNewUserGiftStatusResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         /// <summary>
         /// Carries one signed int, newuser, between header and tail.
         /// </summary>

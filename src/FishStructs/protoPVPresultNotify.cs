@@ -13,7 +13,7 @@ namespace FishStructs
 
         public uint isGiveUp;
 
-        public List<PVPresultInfo> resultInfo;
+        public List<PVPresultInfo> resultInfo = new List<PVPresultInfo>();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)

@@ -10,6 +10,15 @@ namespace FishStructs
     public class protoPirateshipTreasureFishSync:MsgHead
     {
 	public uint uin;	public uint fishId;	public uint instFishId;	public uint coin;
+        public protoPirateshipTreasureFishSync()
+        {
+        }
+
+        public protoPirateshipTreasureFishSync(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	 public override void packData(ByteArray ba)
         {

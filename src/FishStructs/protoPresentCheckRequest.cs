@@ -9,6 +9,11 @@ namespace FishStructs
     /// </summary>
     public class protoPresentCheckRequest:MsgHead
     {
+	public protoPresentCheckRequest()
+	{
+		protocol_id = (uint)MsgType.PRESENT_CHECK_REQUEST;
+	}
+
 	public uint uin;	public uint type;	public List<PresentInfo> vecPresent;
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	 public override void packData(ByteArray ba)

@@ -9,6 +9,15 @@ namespace FishStructs
     public class protoPresentCheckResponse:MsgHead
     {
 	public uint result;	public uint value;
+        public protoPresentCheckResponse()
+        {
+        }
+
+        public protoPresentCheckResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	 public override void packData(ByteArray ba)
         {

@@ -8,6 +8,11 @@ namespace FishStructs
     /// </summary>
     public class protoPresentCondRequest:MsgHead
     {
+	    public protoPresentCondRequest()
+	    {
+	    	protocol_id = (uint)MsgType.PRESENT_COND_REQUEST;
+	    }
+
 	    public uint type;
 	    [MethodImpl(MethodImplOptions.NoInlining)]
 	    public override void packData(ByteArray ba)

@@ -10,6 +10,15 @@ namespace FishStructs
     public class protoPresentCondResponse:MsgHead
     {
 	public uint vip;	public uint presentLimitEveryTime;	public uint type;	public uint reverse2;	public uint level;	public uint totalRecharge;
+        public protoPresentCondResponse()
+        {
+        }
+
+        public protoPresentCondResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	 public override void packData(ByteArray ba)
         {

@@ -9,6 +9,11 @@ namespace FishStructs
     /// </summary>
     public class protoPresentRecordRequestV1:MsgHead
     {
+	public protoPresentRecordRequestV1()
+	{
+		protocol_id = (uint)MsgType.PRESENT_RECORD_REQUEST_V1;
+	}
+
 	public uint uin;	public uint type;
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	 public override void packData(ByteArray ba)

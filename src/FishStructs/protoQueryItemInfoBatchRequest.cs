@@ -8,9 +8,14 @@ namespace FishStructs
     /// </summary>
     public class protoQueryItemInfoBatchRequest:MsgHead
     {
+        public protoQueryItemInfoBatchRequest()
+        {
+            protocol_id = (uint)MsgType.QUERY_ITEM_INFO_BATCH_REQUEST;
+        }
+
         public uint uin;
 
-        public List<uint> vecItemTypeId;
+        public List<uint> vecItemTypeId = new List<uint>();
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)

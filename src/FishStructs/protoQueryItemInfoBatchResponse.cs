@@ -8,7 +8,16 @@ namespace FishStructs
     /// </summary>
     public class protoQueryItemInfoBatchResponse:MsgHead
     {
-        public List<DictItemInfo> infoList;
+        public List<DictItemInfo> infoList = new List<DictItemInfo>();
+
+        public protoQueryItemInfoBatchResponse()
+        {
+        }
+
+        public protoQueryItemInfoBatchResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)

@@ -5,6 +5,11 @@ namespace FishStructs
     /// </summary>
     public class protoQueryPackageItemNumRequest:MsgHead
     {
+        public protoQueryPackageItemNumRequest()
+        {
+            protocol_id = (uint)MsgType.HALL_QUERY_ITEM_NUM_REQUEST;
+        }
+
         public uint uin;
 
         public uint itemTypeId;

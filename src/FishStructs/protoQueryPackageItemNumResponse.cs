@@ -10,6 +10,15 @@ namespace FishStructs
 
         public uint num;
 
+        public protoQueryPackageItemNumResponse()
+        {
+        }
+
+        public protoQueryPackageItemNumResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)
         {

@@ -7,6 +7,11 @@ namespace FishStructs
 	/// </summary>
 	public class protoQueryUserInfoRequest : MsgHead
 	{
+		public protoQueryUserInfoRequest()
+		{
+			protocol_id = (uint)MsgType.QUERY_USER_INFO_REQUEST;
+		}
+
 		public uint uin;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -18,6 +18,15 @@ namespace FishStructs
 
 		public string signature;
 
+		public protoQueryUserInfoResponse()
+		{
+		}
+
+		public protoQueryUserInfoResponse(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
 		{

@@ -6,6 +6,11 @@ namespace FishStructs
     /// </summary>
     public class protoRegisterRequest : MsgHead
     {
+        public protoRegisterRequest()
+        {
+            protocol_id = (uint)MsgType.REGISTER_REQUEST;
+        }
+
         public string msisdn;//Required, Usually mobile phone number
         public uint verifyCode;//Required
         public string password;//Required

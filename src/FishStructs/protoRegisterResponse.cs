@@ -9,6 +9,15 @@ namespace FishStructs
         public string note;
         public uint uin;
         public string nick;
+        public protoRegisterResponse()
+        {
+        }
+
+        public protoRegisterResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);

@@ -9,7 +9,7 @@ namespace FishStructs
 	{
 		public uint room;//Required, room id( k - GUILLOCHE / NORMAL / EXCLUSIVE / SENIOR
 
-        public List<UserBettingInfo> bettingInfo;//Required
+        public List<UserBettingInfo> bettingInfo = new List<UserBettingInfo>();//Required
 
 		
         public override void packData(ByteArray ba)

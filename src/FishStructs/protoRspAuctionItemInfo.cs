@@ -9,7 +9,7 @@ namespace FishStructs
     /// </summary>
     public class protoRspAuctionItemInfo : MsgHead
     {
-        public List<AuctionItemInfo> auctionItemInfo;//竞拍物品(长度uint 类型)
+        public List<AuctionItemInfo> auctionItemInfo = new List<AuctionItemInfo>();//竞拍物品(长度uint 类型)
 
 
         //protoRspAuctionItemInfo

@@ -9,7 +9,7 @@ namespace FishStructs
     /// </summary>
     public class protoRspAuctionLastPublish : MsgHead
     {
-        public List<AuctionPublishInfo> auctionPublishInfo;//物品整体(长度uint 类型)
+        public List<AuctionPublishInfo> auctionPublishInfo = new List<AuctionPublishInfo>();//物品整体(长度uint 类型)
 
 
         //protoRspAuctionLastPublish

@@ -9,7 +9,7 @@ namespace FishStructs
     /// </summary>
     public class protoRspAuctionOnGoing : MsgHead
     {
-        public List<AuctionShareNotify> auctionShareNotify;//物品整体(长度uint 类型)
+        public List<AuctionShareNotify> auctionShareNotify = new List<AuctionShareNotify>();//物品整体(长度uint 类型)
 
 
         //protoRspAuctionOnGoing

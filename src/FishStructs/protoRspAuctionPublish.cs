@@ -8,7 +8,7 @@ namespace FishStructs
     /// </summary>
     public class protoRspAuctionPublish : MsgHead
     {
-        public List<AuctionPublishInfo> auctionPublishInfo;//物品整体(长度uint 类型)
+        public List<AuctionPublishInfo> auctionPublishInfo = new List<AuctionPublishInfo>();//物品整体(长度uint 类型)
         /// <summary>
         /// type is the last field on the wire, after every list entry.
         /// </summary>

@@ -13,7 +13,7 @@ namespace FishStructs
         /// result comes before the list on the wire and is filled in even when the list is empty.
         /// </summary>
         public uint result;//竞拍份额结果(0成功 1结束 2跟拍失败 3份额不足 4状态错误)
-        public List<AuctionShareNotify> auctionShareNotify;//物品整体(长度uint 类型)
+        public List<AuctionShareNotify> auctionShareNotify = new List<AuctionShareNotify>();//物品整体(长度uint 类型)
 
 
         //protoRspAuctionShare

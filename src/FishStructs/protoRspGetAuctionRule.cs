@@ -1,4 +1,3 @@
-using FishClient;
 using System;
 
 namespace FishStructs

@@ -1,4 +1,3 @@
-using FishClient;
 using System;
 
 namespace FishStructs
@@ -13,6 +12,15 @@ namespace FishStructs
         public UInt32 result;
         public String token;
         public String desc;
+
+        public protoRspGetUploadToken()
+        {
+        }
+
+        public protoRspGetUploadToken(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         public override void packData(ByteArray ba)
         {

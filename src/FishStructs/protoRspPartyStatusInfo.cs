@@ -17,9 +17,9 @@ namespace FishStructs
         //开奖动物颜色
         public string color;
         //牌桌信息
-        public List<PartyBettingInfo> bettingInfo;
+        public List<PartyBettingInfo> bettingInfo = new List<PartyBettingInfo>();
         //开奖信息
-        public List<PartyLotteryResInfo> resInfo;
+        public List<PartyLotteryResInfo> resInfo = new List<PartyLotteryResInfo>();
         //倒计时
         public UInt32 countdown;
         public override void packData(ByteArray ba)

@@ -8,6 +8,11 @@ namespace FishStructs
     /// </summary>
     public class protoSellItemRequest : MsgHead
     {
+        public protoSellItemRequest()
+        {
+            protocol_id = (uint)MsgType.SELL_ITEM_REQUEST;
+        }
+
         public UInt32 uin;
         public UInt32 itemTypeId;
         public UInt32 num;

@@ -12,6 +12,15 @@ namespace FishStructs
         public UInt32 currencyType;
         public UInt32 currencyValue;
 
+        public protoSellItemResponse()
+        {
+        }
+
+        public protoSellItemResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);

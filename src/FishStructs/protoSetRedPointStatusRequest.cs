@@ -9,6 +9,11 @@ namespace FishStructs
     /// </summary>
     public class protoSetRedPointStatusRequest : MsgHead
     {
+        public protoSetRedPointStatusRequest()
+        {
+            protocol_id = (uint)MsgType.CLEAR_RED_POINT_STATUS_REQUEST;
+        }
+
         public UInt32 uin;
         //红点类型 ERedPointType
         public UInt32 redPointType;

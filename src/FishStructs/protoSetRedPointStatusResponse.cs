@@ -10,6 +10,15 @@ namespace FishStructs
     {
         public UInt32 result;
 
+        public protoSetRedPointStatusResponse()
+        {
+        }
+
+        public protoSetRedPointStatusResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         public override void packData(ByteArray ba)
         {
             packHeader(ba);

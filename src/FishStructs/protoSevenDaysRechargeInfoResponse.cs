@@ -10,7 +10,7 @@ namespace FishStructs
     {
         public string url;
         public UInt32 leftTime;
-        public List<SevenDaysRechargeInfo> vecDailyInfo = null;
+        public List<SevenDaysRechargeInfo> vecDailyInfo = new List<SevenDaysRechargeInfo>();
 
         public override void packData(ByteArray ba)
         {

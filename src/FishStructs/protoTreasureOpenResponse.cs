@@ -9,7 +9,7 @@ namespace FishStructs
         public uint nTreasureId;
         public byte nOpenType;
         public uint nIndex;
-        public List<ChestItem> vecChestList;
+        public List<ChestItem> vecChestList = new List<ChestItem>();
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)
 		{

@@ -6,7 +6,7 @@ namespace FishStructs
     public class protoTreasureRewardNotify : MsgHead
 	{
 		public uint uin;
-        public List<uint> vecReward;
+        public List<uint> vecReward = new List<uint>();
         public string key;
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)

@@ -6,7 +6,7 @@ namespace FishStructs
     public class protoUseGiftRespone : MsgHead
 	{
         public uint result;
-        public List<RewardInfo> rewardList;
+        public List<RewardInfo> rewardList = new List<RewardInfo>();
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)
 		{

@@ -4,6 +4,11 @@ namespace FishStructs
 
     public class protoUseItemRequest : MsgHead
 	{
+        public protoUseItemRequest()
+        {
+            protocol_id = (uint)MsgType.USE_ITEM_REQUEST;
+        }
+
         public uint uin;
         public uint itemTypeId;
         public uint num;

@@ -8,6 +8,15 @@ namespace FishStructs
         public uint itemTypeId;
         public uint num;
 
+        public protoUseItemResponse()
+        {
+        }
+
+        public protoUseItemResponse(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)
 		{

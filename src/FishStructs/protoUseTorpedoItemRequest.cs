@@ -9,10 +9,15 @@ namespace FishStructs
 	/// </summary>
 	public class protoUseTorpedoItemRequest : MsgHead
 	{
+		public protoUseTorpedoItemRequest()
+		{
+			protocol_id = (uint)MsgType.USE_TORPEDO_ITEM_REQUEST;
+		}
+
 		public uint uin;
 		public uint itemTypeId;
 		public uint num;
-		public List<uint > vecFishInsId;
+		public List<uint > vecFishInsId = new List<uint>();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]public override void packData(ByteArray ba)
 		{

@@ -27,5 +27,14 @@ namespace FishStructs
 			ba.read(out itemTypeId);
 			ba.read(out num);
 		}
+		public protoUseTorpedoItemResponse()
+		{
+		}
+
+		public protoUseTorpedoItemResponse(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 	}
 }

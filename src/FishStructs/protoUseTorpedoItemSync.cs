@@ -11,7 +11,7 @@ namespace FishStructs
 		public uint uin;
 		public uint itemTypeId;
 		public uint gunId;
-		public List<FishHitData > vecDeathFish;
+		public List<FishHitData > vecDeathFish = new List<FishHitData>();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]public override void packData(ByteArray ba)
 		{
@@ -52,5 +52,14 @@ namespace FishStructs
 				vecDeathFish.Add(temp_vecDeathFish);
 			}
 		}
+		public protoUseTorpedoItemSync()
+		{
+		}
+
+		public protoUseTorpedoItemSync(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 	}
 }

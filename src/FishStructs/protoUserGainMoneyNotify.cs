@@ -27,5 +27,14 @@ namespace FishStructs
 			ba.read(out money);
 			ba.read(out fishInsId);
 		}
+		public protoUserGainMoneyNotify()
+		{
+		}
+
+		public protoUserGainMoneyNotify(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 	}
 }

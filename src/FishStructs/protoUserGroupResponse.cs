@@ -8,7 +8,7 @@ namespace FishStructs
 	/// </summary>
 	public class protoUserGroupResponse : MsgHead
 	{
-		public List<UserGroupInfo > userGroupList;
+		public List<UserGroupInfo > userGroupList = new List<UserGroupInfo>();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]public override void packData(ByteArray ba)
 		{

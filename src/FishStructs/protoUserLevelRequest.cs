@@ -7,6 +7,11 @@ namespace FishStructs
 	/// </summary>
 	public class protoUserLevelRequest : MsgHead
 	{
+		public protoUserLevelRequest()
+		{
+			protocol_id = (uint)MsgType.USER_LEVEL_REQUEST;
+		}
+
 		public uint uin;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]public override void packData(ByteArray ba)

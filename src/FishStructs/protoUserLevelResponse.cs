@@ -27,5 +27,14 @@ namespace FishStructs
 			ba.read(out exp);
 			ba.read(out needExp);
 		}
+		public protoUserLevelResponse()
+		{
+		}
+
+		public protoUserLevelResponse(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 	}
 }

@@ -8,7 +8,7 @@ namespace FishStructs
 	/// </summary>
 	public class protoUserLevelSync : MsgHead
 	{
-		public List<LevelInfo > vecUserLevel;
+		public List<LevelInfo > vecUserLevel = new List<LevelInfo>();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]public override void packData(ByteArray ba)
 		{
@@ -41,5 +41,14 @@ namespace FishStructs
 				vecUserLevel.Add(temp_vecUserLevel);
 			}
 		}
+		public protoUserLevelSync()
+		{
+		}
+
+		public protoUserLevelSync(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 	}
 }

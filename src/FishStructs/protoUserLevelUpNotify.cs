@@ -30,5 +30,14 @@ namespace FishStructs
 			ba.read(out exp);
 			ba.read(out rewardId);
 		}
+		public protoUserLevelUpNotify()
+		{
+		}
+
+		public protoUserLevelUpNotify(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 	}
 }

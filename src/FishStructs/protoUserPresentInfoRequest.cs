@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using FishUtils;
 
 namespace FishStructs
 {
@@ -8,6 +7,11 @@ namespace FishStructs
 	/// </summary>
 	public class protoUserPresentInfoRequest : MsgHead
 	{
+		public protoUserPresentInfoRequest()
+		{
+			protocol_id = (uint)MsgType.USER_PRESENT_INFO_REQUEST;
+		}
+
 		public uint uin;
 
 		[MethodImpl( MethodImplOptions.NoInlining )]

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using FishUtils;
 
 namespace FishStructs
 {
@@ -20,6 +19,15 @@ namespace FishStructs
 		public uint leftPresentPriceToday;
 
 		public uint leftPointToday;
+
+		public protoUserPresentInfoResponse()
+		{
+		}
+
+		public protoUserPresentInfoResponse(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
 
 		[MethodImpl( MethodImplOptions.NoInlining )]
 		public override void packData( ByteArray ba )

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using FishUtils;
 
 namespace FishStructs
 {
@@ -15,6 +14,15 @@ namespace FishStructs
 		public uint cd;
 
 		public uint duration;
+
+		public protoUserSkillDurationNotify()
+		{
+		}
+
+		public protoUserSkillDurationNotify(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
 
 		[MethodImpl( MethodImplOptions.NoInlining )]
 		public override void packData( ByteArray ba )

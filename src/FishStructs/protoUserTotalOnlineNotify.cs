@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using FishUtils;
 
 namespace FishStructs
 {
@@ -10,6 +9,15 @@ namespace FishStructs
 		public byte take_of;
 
 		public string reserve1;
+
+		public protoUserTotalOnlineNotify()
+		{
+		}
+
+		public protoUserTotalOnlineNotify(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
 
 		[MethodImpl( MethodImplOptions.NoInlining )]
 		public override void packData( ByteArray ba )

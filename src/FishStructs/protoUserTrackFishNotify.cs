@@ -9,6 +9,11 @@ namespace FishStructs
 	/// </summary>
 	public class protoUserTrackFishNotify : MsgHead
 	{
+		public protoUserTrackFishNotify()
+		{
+			protocol_id = (uint)MsgType.USER_TRACK_FISH_NOTIFY;
+		}
+
 		public uint uin;
 		public uint fishInsId;
 		

@@ -26,5 +26,14 @@ namespace FishStructs
 			ba.read(ref uin);
 			ba.read(ref fishInsId);
 		}
+		public protoUserTrackFishNotifySync()
+		{
+		}
+
+		public protoUserTrackFishNotifySync(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 	}
 }

@@ -23,5 +23,14 @@ namespace FishStructs
 			getHeader(ba);
 			ba.read(ref uin);
 		}
+		public protoUserTrackSkillEndNotify()
+		{
+		}
+
+		public protoUserTrackSkillEndNotify(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 	}
 }

@@ -8,6 +8,11 @@ namespace FishStructs
 	/// </summary>
 	public class protoUserWearedItemsRequest : MsgHead
 	{
+		public protoUserWearedItemsRequest()
+		{
+			protocol_id = (uint)MsgType.USER_WEARED_ITEMS_REQUEST;
+		}
+
 		public uint uin;
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]public override void packData(ByteArray ba)

@@ -9,7 +9,7 @@ namespace FishStructs
 	/// </summary>
 	public class protoUserWearedItemsResponse : MsgHead
 	{
-		public List<WearedItemInfo> infoList;
+		public List<WearedItemInfo> infoList = new List<WearedItemInfo>();
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]public override void packData(ByteArray ba)
 		{
@@ -48,5 +48,14 @@ namespace FishStructs
 				infoList.Add(wearedItemInfo);
 			}
 		}
+		public protoUserWearedItemsResponse()
+		{
+		}
+
+		public protoUserWearedItemsResponse(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 	}
 }

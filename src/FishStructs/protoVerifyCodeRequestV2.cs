@@ -8,6 +8,11 @@ namespace FishStructs
 	/// </summary>
 	public class protoVerifyCodeRequestV2 : MsgHead
 	{
+		public protoVerifyCodeRequestV2()
+		{
+			protocol_id = (uint)MsgType.VERIFY_CODE_REQUEST_V2;
+		}
+
 		public string msisdn;
 		public string channel;
 		public uint source;

@@ -26,5 +26,14 @@ namespace FishStructs
 			ba.read(ref result);
 			ba.read(ref type);
 		}
+		public protoVerifyCodeResponseV2()
+		{
+		}
+
+		public protoVerifyCodeResponseV2(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 	}
 }

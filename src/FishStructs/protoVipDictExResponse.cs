@@ -12,7 +12,7 @@ namespace FishStructs
 	{
 		public uint result;
 		public string sign;
-		public List<VIP_INFO_EX> vecDictVip;
+		public List<VIP_INFO_EX> vecDictVip = new List<VIP_INFO_EX>();
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]public override void packData(ByteArray ba)
 		{

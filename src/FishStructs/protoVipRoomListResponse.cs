@@ -13,7 +13,7 @@ namespace FishStructs
         /// Must be assigned before packData or getData. getData appends to it and never creates it,
         /// so a null list throws and a reused list keeps its old rooms.
         /// </summary>
-        public List<VipRoomInfo> vipRoomList = null;
+        public List<VipRoomInfo> vipRoomList = new List<VipRoomInfo>();
 
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -6,6 +6,11 @@ namespace FishStructs
     /// </summary>
     public class protoWealthRankRequestV2 : MsgHead
     {
+        public protoWealthRankRequestV2()
+        {
+            protocol_id = (uint)MsgType.WEALTH_RANK_REQUEST_V2;
+        }
+
         public uint uin;
         public uint type;
 

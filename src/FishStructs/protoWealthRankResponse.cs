@@ -13,7 +13,7 @@ namespace FishStructs
         /// Must be set before use. getData only appends, so a null list throws and a reused list
         /// accumulates entries.
         /// </summary>
-        public List<WealthRankInfo> infoList = null;
+        public List<WealthRankInfo> infoList = new List<WealthRankInfo>();
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)

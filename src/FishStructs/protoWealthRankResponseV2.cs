@@ -13,8 +13,17 @@ namespace FishStructs
         /// Both lists must be assigned before packData or getData. getData appends to them, so null
         /// throws and reused lists keep earlier entries.
         /// </summary>
-        public List<WealthRankInfo> normalList = null;
-        public List<WealthRankInfo> specialList = null;
+        public List<WealthRankInfo> normalList = new List<WealthRankInfo>();
+        public List<WealthRankInfo> specialList = new List<WealthRankInfo>();
+
+        public protoWealthRankResponseV2()
+        {
+        }
+
+        public protoWealthRankResponseV2(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)

@@ -4,7 +4,7 @@ namespace FishStructs
 {
     public class protoWearedItemsResponse : MsgHead
     {
-        public List<uint> itemList = null;
+        public List<uint> itemList = new List<uint>();
         
         /// <summary>
         /// Wire layout is header, a uint count, that many uint item ids, then the tail. getData

@@ -4,7 +4,16 @@ namespace FishStructs
 {
     public class protoWearedItemsSync : MsgHead
     {
-        public List<UserWearedItems> syncList = null;
+        public List<UserWearedItems> syncList = new List<UserWearedItems>();
+
+        public protoWearedItemsSync()
+        {
+        }
+
+        public protoWearedItemsSync(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
 
         /// <summary>
         /// Each entry is uin, a uint count, then that many uint ids. For example, two users with 3

@@ -5,7 +5,7 @@ namespace FishStructs
     // 抽奖的时候下发客户端中奖信息 不带接受信息
     public class protoWinLotteryInfoResponse : MsgHead
     {
-        public List<string> vecWinLotteryInfo = null;
+        public List<string> vecWinLotteryInfo = new List<string>();
 
         /// <summary>
         /// Layout is header, a uint count, each string as ByteArray writes it, then the tail. The

@@ -140,6 +140,11 @@ namespace FishStructs
 
     public class UserCurrencyRequest:MsgHead
     {
+        public UserCurrencyRequest()
+        {
+            protocol_id = (uint)MsgType.USER_CURRENCY_REQUEST;
+        }
+
         public uint uin;
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -170,6 +175,15 @@ namespace FishStructs
         public uint ticket;
         public uint trumpet;
         
+        public UserCurrencyRespone()
+        {
+        }
+
+        public UserCurrencyRespone(byte[] data) : this()
+        {
+            getData(new ByteArray(data));
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void packData(ByteArray ba)
         {
@@ -288,7 +302,13 @@ namespace FishStructs
 	/// language each take the width of a byte, not of a uint.
 	/// </summary>
 	public class protoAuthorizeReqV2:MsgHead
-	{		public string account;
+	{
+		public protoAuthorizeReqV2()
+		{
+			protocol_id = (uint)MsgType.PROTO_AUTHREQ_AUTHORIZE_V2;
+		}
+
+		public string account;
 		public string passwd;
 		public string device_id;
 		public string channel;
@@ -355,7 +375,13 @@ namespace FishStructs
 	/// Carries the whole login payload as one string instead of separate fields.
 	/// </summary>
 	public class protoAuthorizeReqV3:MsgHead
-	{		public string data;
+	{
+		public protoAuthorizeReqV3()
+		{
+			protocol_id = (uint)MsgType.PROTO_AUTHREQ_AUTHORIZE_V3;
+		}
+
+		public string data;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
@@ -378,6 +404,11 @@ namespace FishStructs
 	/// </summary>
 	public class protoAuthorizeReqV4:MsgHead
 	{
+		public protoAuthorizeReqV4()
+		{
+			protocol_id = (uint)MsgType.PROTO_AUTHREQ_AUTHORIZE_V4;
+		}
+
 		public string data;
 		public string extend;
 		

@@ -47,6 +47,11 @@ namespace FishStructs
 	/// </summary>
 	public class OutGameRequest : MsgHead
 	{
+		public OutGameRequest()
+		{
+			protocol_id = (uint)MsgType.OUTGAMEREQUEST;
+		}
+
 		public uint uin;
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -69,6 +74,15 @@ namespace FishStructs
 	{
 		public uint uin;
 		
+		public OutGameRespone()
+		{
+		}
+
+		public OutGameRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
 		{
@@ -97,6 +111,15 @@ namespace FishStructs
 		public uint bullet;
 		public uint gunid;
 		
+		public PlayerInfoChangeRespone()
+		{
+		}
+
+		public PlayerInfoChangeRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
 		{
@@ -138,6 +161,15 @@ namespace FishStructs
 		public short gunid;
 		public uint score;
 		
+		public PlayerJoinRespone()
+		{
+		}
+
+		public PlayerJoinRespone(byte[] data) : this()
+		{
+			getData(new ByteArray(data));
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void packData(ByteArray ba)
 		{
@@ -283,8 +315,8 @@ namespace FishStructs
 		/// Both lists are read into with Add, so a reused message keeps earlier entries unless the
 		/// lists are cleared first.
 		/// </summary>
-		public List<DiscountGift> gift_list;
-		public List<DiscountGift> gift_next;
+		public List<DiscountGift> gift_list = new List<DiscountGift>();
+		public List<DiscountGift> gift_next = new List<DiscountGift>();
 		public byte activity;
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,4 +1,4 @@
-namespace IxbeRa
+namespace QWData
 {
     /// <summary>
     /// Plain data holder; every uint property defaults to zero until set.

@@ -1,9 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using QCommon.Base;
 using UnityEngine;
 
-namespace IxbeRa
+namespace QWData
 {
     /// <summary>
     /// Client-side state for the minesweeper red envelope event. The list and queue fields are only
@@ -60,7 +59,7 @@ namespace IxbeRa
         }
 
         //排行榜
-        private List<MinesweeperRankModel> _minesweeperRank;
+        private List<MinesweeperRankModel> _minesweeperRank = new List<MinesweeperRankModel>();
 
         public List<MinesweeperRankModel> MinesweeperRank
         {
@@ -71,7 +70,7 @@ namespace IxbeRa
         }
 
         //可选红包数量
-        private List<uint> _redEnvelopeAmount;
+        private List<uint> _redEnvelopeAmount = new List<uint>();
 
         public List<uint> RedEnvelopeAmount
         {
@@ -82,7 +81,7 @@ namespace IxbeRa
         }
 
         //红包池
-        private List<RedEnvelopePoolModel> _redEnvelopePool;
+        private List<RedEnvelopePoolModel> _redEnvelopePool = new List<RedEnvelopePoolModel>();
 
         public List<RedEnvelopePoolModel> RedEnvelopePool
         {
@@ -104,7 +103,7 @@ namespace IxbeRa
         public uint MaxValue { get; set; }
 
         //红包流水
-        private List<RedEnvelopeRecordModel> _sendRedEnvelopeList;
+        private List<RedEnvelopeRecordModel> _sendRedEnvelopeList = new List<RedEnvelopeRecordModel>();
 
         public List<RedEnvelopeRecordModel> SendRedEnvelopeList
         {
@@ -114,7 +113,7 @@ namespace IxbeRa
             }
         }
 
-        private List<RedEnvelopeRecordModel> _receiveRedEnvelopeList;
+        private List<RedEnvelopeRecordModel> _receiveRedEnvelopeList = new List<RedEnvelopeRecordModel>();
 
         public List<RedEnvelopeRecordModel> ReceiveRedEnvelopeList
         {
@@ -124,7 +123,7 @@ namespace IxbeRa
             }
         }
 
-        private List<RedEnvelopeRecordModel> _stepRedEnvelopeList;
+        private List<RedEnvelopeRecordModel> _stepRedEnvelopeList = new List<RedEnvelopeRecordModel>();
 
         public List<RedEnvelopeRecordModel> StepRedEnvelopeList
         {
@@ -137,7 +136,7 @@ namespace IxbeRa
         public RedEnvelopeRecordType CurRecordType { get; set; }
 
         //抢走通知
-        private RedEnvelopeRecordModel _robRedEnvelopNotice;
+        private RedEnvelopeRecordModel _robRedEnvelopNotice = new RedEnvelopeRecordModel();
 
         public RedEnvelopeRecordModel RobRedEnvelopNotice
         {
@@ -148,7 +147,7 @@ namespace IxbeRa
         }
 
         //游戏相关
-        private Queue<string> _stepNameList;
+        private Queue<string> _stepNameList = new Queue<string>();
         /// <summary>
         /// A queue, so step names are consumed in the order they were added.
         /// </summary>
@@ -164,7 +163,7 @@ namespace IxbeRa
 
         public string RedEnvelopeExpiredNotice { get; set; }
 
-        private List<ReceiveRedEnvelopeModel> _receiveList;
+        private List<ReceiveRedEnvelopeModel> _receiveList = new List<ReceiveRedEnvelopeModel>();
 
         public List<ReceiveRedEnvelopeModel> ReceiveList
         {
@@ -174,7 +173,7 @@ namespace IxbeRa
             }
         }
 
-        private List<Vector3> _playerPositionList;
+        private List<Vector3> _playerPositionList = new List<Vector3>();
 
         /// <summary>
         /// The property name keeps its spelling as is. It exposes the same list object as the

@@ -1,4 +1,4 @@
-namespace IxbeRa
+namespace QWData
 {
     /// <summary>
     /// One coin ranking row. Uin identifies the player.

@@ -1,6 +1,5 @@
-using QCommon.Base;
 
-namespace IxbeRa
+namespace QWData
 {
     /// <summary>
     /// One player's claim on an envelope, holding the amount received and the amount paid.

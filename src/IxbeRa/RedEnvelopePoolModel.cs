@@ -1,6 +1,5 @@
-using QCommon.Base;
 
-namespace IxbeRa
+namespace QWData
 {
     public class RedEnvelopePoolModel
     {

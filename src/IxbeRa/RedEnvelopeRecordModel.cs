@@ -1,4 +1,4 @@
-namespace IxbeRa
+namespace QWData
 {
     /// <summary>
     /// One entry in the sent, received or step records. RecordType indicates which of these it is.
@@ -18,7 +18,7 @@ namespace IxbeRa
         public RedEnvelopeRecordType RecordType { get; set; }
         
         //具体信息
-        private RedEnvelopePoolModel _redEnvelopeInfo;
+        private RedEnvelopePoolModel _redEnvelopeInfo = new RedEnvelopePoolModel();
         /// <summary>
         /// RedEnvelopeInfo and ReceiveInfo have no setter here, so they stay null unless assigned
         /// from inside the class.
@@ -27,7 +27,7 @@ namespace IxbeRa
         {
             get { return this._redEnvelopeInfo;}
         }
-        private ReceiveRedEnvelopeModel _receiveInfo;
+        private ReceiveRedEnvelopeModel _receiveInfo = new ReceiveRedEnvelopeModel();
         public ReceiveRedEnvelopeModel ReceiveInfo
         {
             get { return this._receiveInfo; }

@@ -1,4 +1,4 @@
-namespace IxbeRa
+namespace QWData
 {
     /// <summary>
     /// Carries only the id of an envelope to remove from the pool.

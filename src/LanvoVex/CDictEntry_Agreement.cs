@@ -1,5 +1,4 @@
 using LitJson;
-using QLibrary;
 
 namespace LanvoVex
 {

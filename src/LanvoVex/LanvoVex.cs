@@ -1,5 +1,5 @@
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using L = LitJson;
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ namespace LanvoVex
     {
         String _filename;
         String _filePath;
-        Dictionary<UInt32, T> _dataDict;
+        Dictionary<UInt32, T> _dataDict = new Dictionary<UInt32, T>();
 
         public String filename
         {
@@ -84,7 +84,7 @@ namespace LanvoVex
     {
         String _filename;
         String _filePath;
-        Dictionary<UInt32, List<T>> _dataDictList;
+        Dictionary<UInt32, List<T>> _dataDictList = new Dictionary<UInt32, List<T>>();
 
         public String filename
         {
@@ -154,7 +154,7 @@ namespace LanvoVex
     {
         String _filename;
         String _filePath;
-        List<T> _dataList;
+        List<T> _dataList = new List<T>();
 
         public String filename
         {
@@ -209,9 +209,9 @@ namespace LanvoVex
 
     public class DictManager : ManagerBase<DictManager, IDictManager>, IDictManager
     {
-        ObjMgrDict<IDictListBase> _dictList;
-        ObjMgrDict<IDictDictBase> _dictDict;
-        ObjMgrDict<IDictDictListBase> _dictDictList;
+        ObjMgrDict<IDictListBase> _dictList = new ObjMgrDict<IDictListBase>();
+        ObjMgrDict<IDictDictBase> _dictDict = new ObjMgrDict<IDictDictBase>();
+        ObjMgrDict<IDictDictListBase> _dictDictList = new ObjMgrDict<IDictDictListBase>();
 
         public override void Clear()
         {
@@ -535,7 +535,7 @@ namespace LanvoVex
 
     public class DictMultParams
     {
-        List<DictParam> _paramList;
+        List<DictParam> _paramList = new List<DictParam>();
 
         public void addParam(Enum key, object param)
         {

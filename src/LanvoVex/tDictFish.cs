@@ -55,6 +55,20 @@ namespace LanvoVex
 			Description=18, 
         }
 
+        /// <summary>
+        /// Values of the Type column that SceneInfo filters on; Chest and BOAT are the numbers of the
+        /// global FishType, the others lie above its range.
+        /// </summary>
+        public enum FishType
+        {
+            Chest = 7,
+            BOAT = 10,
+            BOSS = 16,
+            Ticket = 17,
+            Dec = 18,
+            BombBoss = 19,
+        }
+
         private int _FishTypeID;
 		public int FishTypeID { [MethodImpl(MethodImplOptions.NoInlining)] get {return _FishTypeID;}}
         private string _Name;

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using LitJson;
-using QLibrary;
 
 namespace LanvoVex
 {

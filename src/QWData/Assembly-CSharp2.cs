@@ -10,7 +10,7 @@ namespace QWData
     public class ResultModel
     {
         public uint DoType { get; set; } //竞猜卡类型
-        public List<uint> DoRewardList;//获得的奖励Id
+        public List<uint> DoRewardList = new List<uint>();//获得的奖励Id
     }
 
     /// <summary>

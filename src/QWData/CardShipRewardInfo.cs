@@ -26,7 +26,7 @@ namespace QWData
         /// <summary>
         /// 牌面信息列表
         /// </summary>
-        private List<CardInfoModel> _cardList;
+        private List<CardInfoModel> _cardList = new List<CardInfoModel>();
 
         public int Score { get { return _score; } }
         

@@ -1,8 +1,7 @@
 using System;
 using QWLib;
-using QWLibEx;
-using Utf8Json;
-using QWLib.Utility;
+using static QWLib.Utility;
+using ValbeRo;
 namespace QWData
 {
 	public class DataActivityBase<T> : IDataModule, IManager where T : class, IDataModule, new()

@@ -6,7 +6,7 @@ namespace QWData
 {
     public class DataBackpack : DataModule<DataBackpack>
     {
-        List<BackpackItemInfoModel> _backpackItemInfoModelList;
+        List<BackpackItemInfoModel> _backpackItemInfoModelList = new List<BackpackItemInfoModel>();
         public List<BackpackItemInfoModel> backpackItemInfoModelList
         {
             get { return _backpackItemInfoModelList; }

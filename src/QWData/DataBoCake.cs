@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWData
 {
@@ -117,7 +117,7 @@ namespace QWData
             get { return _endTime.ToString("yyyy.MM.dd HH:mm:ss"); }
         }
         
-        private List<BoCakeHistoryItemModel> _boCakeHistoryList;
+        private List<BoCakeHistoryItemModel> _boCakeHistoryList = new List<BoCakeHistoryItemModel>();
         public List<BoCakeHistoryItemModel> BoCakeHistoryList
         {
             get { return _boCakeHistoryList; }
@@ -176,7 +176,7 @@ namespace QWData
             _receiveRewardCount = number;
         }
 
-        private List<string> _unReceiveDoIdList;
+        private List<string> _unReceiveDoIdList = new List<string>();
         public List<string> unReceiveDoIdList
         {
             get { return _unReceiveDoIdList; }
@@ -188,7 +188,7 @@ namespace QWData
         public uint result;
         public BoCakeResult Type;
         public uint RewardId;
-        public List<int> DiceIndex;
+        public List<int> DiceIndex = new List<int>();
 
         public int ReceiveId;
     }

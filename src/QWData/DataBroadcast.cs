@@ -1,4 +1,3 @@
-using QWCommon;
 using QWData;
 using System.Collections.Generic;
 using QWLib;
@@ -19,12 +18,12 @@ namespace QWData
     /// </summary>
     public class DataBroadcast : DataModule<DataBroadcast>
     {
-        private DataBroadcastList _catchFish;
-        private DataBroadcastList _mall;
+        private DataBroadcastList _catchFish = new DataBroadcastList();
+        private DataBroadcastList _mall = new DataBroadcastList();
         private DataBroadcastList _vipCatch;
         // 记录滚动广告总次数
         private int count;
-        private List<string> _healthMsg;
+        private List<string> _healthMsg = new List<string>();
 
         public override void Init()
         {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using QWLib;
-using QWCommon;
 
 namespace QWData
 {
@@ -9,8 +8,8 @@ namespace QWData
     /// </summary>
     public class DataBroadcastList
     {
-        private Queue<string> _newList;
-        private Queue<string> _historyList;
+        private Queue<string> _newList = new Queue<string>();
+        private Queue<string> _historyList = new Queue<string>();
         private int _historyCount;
         private int _cacheCount;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using ValbeRo;
 
 namespace QWData
 {
@@ -13,7 +14,7 @@ namespace QWData
     {
         #region 数据成员
         /// <summary>数据模块管理</summary>
-        private ObjMgrDict<IDataModule> _dataMoudle;
+        private ObjMgrDict<IDataModule> _dataMoudle = new ObjMgrDict<IDataModule>();
         #endregion
 
         #region 公共方法
@@ -62,7 +63,7 @@ namespace QWData
     public class DataListModule<T1, T2> : DataModule<T1> where T1 : class, IDataModule, new()
                                                          where T2 : class, new()
     {
-        protected List<T2> _dataList;
+        protected List<T2> _dataList = new List<T2>();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void AddData(T2 data)
@@ -108,7 +109,7 @@ namespace QWData
     public class DataDictModule<T1, T2> : DataModule<T1> where T1 : class, IDataModule, new()
                                                          where T2 : class, new()
     {
-        protected Dictionary<object, T2> _dataDict;
+        protected Dictionary<object, T2> _dataDict = new Dictionary<object, T2>();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void AddData(object param, T2 data)

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine;
 
 namespace QWData{
@@ -122,7 +122,7 @@ public class DataCheckInGame : DataModule<DataCheckInGame>
     }
 
     /// <summary>打卡数据列表(今日期数、奖池奖金)</summary>
-    private List<CheckInModel> _checkInDataList;
+    private List<CheckInModel> _checkInDataList = new List<CheckInModel>();
     public List<CheckInModel> CheckInDataList
     {
         get { return _checkInDataList;}
@@ -145,7 +145,7 @@ public class DataCheckInGame : DataModule<DataCheckInGame>
     }
 
     /// <summary>购买次数上限集合</summary>
-    private List<string> _maxTimes;
+    private List<string> _maxTimes = new List<string>();
     public List<string> MaxTimes
     {
         get { return _maxTimes; }

@@ -1,6 +1,6 @@
 using System;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 namespace QWData{
 
 /// <summary>打卡数据</summary>
@@ -129,7 +129,7 @@ namespace QWData{
     /// <summary>成功次数</summary>
     private string _successTimes;
     /// <summary>打卡历史每期信息(期数、报名人数、报名费、收获金币、盈亏比)</summary>
-    private System.Collections.Generic.List<CheckInHistoryItemModel> _checkInHistoryItemList;
+    private System.Collections.Generic.List<CheckInHistoryItemModel> _checkInHistoryItemList = new System.Collections.Generic.List<CheckInHistoryItemModel>();
 
     public string TotalInput
     {

@@ -1,11 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using XGUI;
 using QWLib;
-using Protocol.Data_Msg;
-using Protocol.Request_Msg;
-using Protocol.Bignum_Msg;
-using Protocol.Response_Msg;
 using LanvoVex;
 
 namespace QWData

@@ -10,10 +10,10 @@ namespace QWData
     /// </summary>
     public class DataDailyTaskRevision : DataActivityBase<DataDailyTaskRevision>
     {
-        private List<int> _drawList;
-        private List<uint> _rewardList;
-        private List<DailyTaskModel> _taskList;
-        public List<DailyTaskModel> _boxList;
+        private List<int> _drawList = new List<int>();
+        private List<uint> _rewardList = new List<uint>();
+        private List<DailyTaskModel> _taskList = new List<DailyTaskModel>();
+        public List<DailyTaskModel> _boxList = new List<DailyTaskModel>();
 
         public uint TotalActiveValue { get; set; }
         public uint RemainingActiveValue { get; set; }

@@ -1,4 +1,3 @@
-using PELTENOR;
 using QWLib;
 
 namespace QWData

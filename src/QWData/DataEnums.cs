@@ -5,6 +5,7 @@ namespace QWData {
     /// </summary>
     public enum AreaType {
         Unknown = -1,
+        UNKNOWN = Unknown,
         Normal = 0,
         Arena = 2,
     }
@@ -156,6 +157,7 @@ namespace QWData {
     public enum GameTypeEnum {
         Unknow = -1,
         AppActivity = 0,
+        OpActivity = AppActivity,
         H5 = 1,
         AppOther = 2,
     }
@@ -204,6 +206,7 @@ namespace QWData {
         Trumpet = 4,
         Card = 5,
         Entity = 6,
+        TimeLimited = 7,
     }
 
     public enum MineswweperNoticeType {
@@ -260,6 +263,7 @@ namespace QWData {
         NoticeCatchCardShipForPersonal = 1,
         NoticeTreasureShipAward = 2,
         NoticeCardShipReward = 3,
+        NoticeCardShipStart = 4,
     }
 
     public enum PointsDrawNoticeType {
@@ -330,6 +334,7 @@ namespace QWData {
     public enum RewardType {
         GetRewardWar = 0,
         GetRewardBox = 1,
+        RetryPrize = 2,
         Unknow = 10000,
     }
 
@@ -362,10 +367,12 @@ namespace QWData {
     public enum SelectedGoodsType {
         GoodsHot = 0,
         GoodsNormal = 1,
+        Goods = 2,
     }
 
     public enum StateItem {
         SignUp = 0,
+        Start = SignUp,
         SignIn = 1,
         Reward = 2,
         End = 3,
@@ -375,6 +382,8 @@ namespace QWData {
 
     public enum StateUserItem {
         UserNoSignUp = 0,
+        UserNone = UserNoSignUp,
+        None = UserNoSignUp,
         UserSignUp = 1,
         UserWaitingSignIn = 2,
         UserSignIn = 3,
@@ -435,6 +444,7 @@ namespace QWData {
 
     public enum ThemeType {
         Type_Theme = 0,
+        BASE = Type_Theme,
         Type_LuckyCat = 1,
         Type_SevenDaysRecharge = 2,
         Type_SignIn = 3,
@@ -461,7 +471,9 @@ namespace QWData {
     /// before the paid availability states.
     /// </summary>
     public enum TurntableStatusEnum {
+        Normal = -1,
         FreeAvailable = 0,
+        FreeCanDraw = FreeAvailable,
         FreeUnAvailable = 1,
         FreeReceived = 2,
         Unpaid = 3,

@@ -16,7 +16,7 @@ namespace QWData{
 		/// <summary>
 		/// No setter and never assigned here, so this list starts as null.
 		/// </summary>
-		private System.Collections.Generic.List<QWData.SuggestHistroyModel> _suggestHistroyList ;
+		private System.Collections.Generic.List<QWData.SuggestHistroyModel> _suggestHistroyList = new System.Collections.Generic.List<QWData.SuggestHistroyModel>();
 		public System.Collections.Generic.List<QWData.SuggestHistroyModel> SuggestHistroyList{
 			get{ return 	_suggestHistroyList ;}
 		}

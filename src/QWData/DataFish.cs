@@ -55,6 +55,14 @@ namespace QWData
         public uint index { get { return _index; } }
         public int angle { get { return _angle; } }
 
+        public DataFish(uint shoalid, uint formationId, uint index)
+        {
+            _shoalid = shoalid;
+            _formationId = formationId;
+            _index = index;
+            _id = getFishid(shoalid, formationId, index);
+        }
+
         public void setTypeid(uint type)
         {
             _typeid = type;

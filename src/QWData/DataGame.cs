@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using QWLib;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using LPLibs.DefaultLibrary.Tools;
 
 namespace QWData
 {
@@ -98,7 +97,7 @@ namespace QWData
         }
 
         //包厢
-        private RoomInfo _room;
+        private RoomInfo _room = new RoomInfo();
 
         /// <summary>
         /// 包厢信息
@@ -106,7 +105,7 @@ namespace QWData
         public IRoomInfo room { [MethodImplAttribute(MethodImplOptions.NoInlining)]get { return _room; } }
 
         //场景
-        private SceneInfo _scene;
+        private SceneInfo _scene = new SceneInfo();
 
         /// <summary>
         /// 场景信息

@@ -1,6 +1,6 @@
 using LitJson;
 using QWData;
-using QWLib.Utility;
+using static QWLib.Utility;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -83,7 +83,7 @@ public class DataGiveIDHistory : DataModule<DataGiveIDHistory>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	void Save()
 	{
-		SettingTool.DeleteKey("GiveUinKey");
+		QWLib.Utility.SettingTool.DeleteKey("GiveUinKey");
 		int index = 0;
 		LitJson.JsonData jsData = new LitJson.JsonData();
 		foreach (var userInfo in _giveUinList)
@@ -98,14 +98,14 @@ public class DataGiveIDHistory : DataModule<DataGiveIDHistory>
 			jsData.Add(inData);
 		}
 
-		SettingTool.Save("GiveUinKey", jsData.ToJson());
+		QWLib.Utility.SettingTool.Save("GiveUinKey", jsData.ToJson());
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	void Read()
 	{
 		_giveUinList.Clear();
-		string giveUinKey = SettingTool.ReadString("GiveUinKey", string.Empty);
+		string giveUinKey = QWLib.Utility.SettingTool.ReadString("GiveUinKey", string.Empty);
 		if (giveUinKey.IsNullOrEmpty())
 		{
 			return;

@@ -1,5 +1,5 @@
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine;
 
 namespace QWData

@@ -19,13 +19,13 @@ namespace QWData
         public UInt32 BestQualityNum { get; set; }
         public UInt32 LuckyCardNum { get; set; }
 
-        private List<GoldCallingRewardModel> _rewardList;
+        private List<GoldCallingRewardModel> _rewardList = new List<GoldCallingRewardModel>();
         /// <summary>
         /// Exposed without a setter; the lists are filled only through the private fields.
         /// </summary>
         public List<GoldCallingRewardModel> RewardList { get { return _rewardList; } }
 
-        private ResultModel _doResult;
+        private ResultModel _doResult = new ResultModel();
         public ResultModel DoResult { get { return _doResult; } }
 
         public bool IsBest { get; set; }

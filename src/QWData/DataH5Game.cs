@@ -17,13 +17,13 @@ namespace QWData
         /// <summary>
         /// 消耗
         /// </summary>
-        private List<CurrencyData> _costList;
+        private List<CurrencyData> _costList = new List<CurrencyData>();
         public List<CurrencyData> costList => _costList;
 
         /// <summary>
         /// 限制
         /// </summary>
-        private List<CurrencyData> _limitList;
+        private List<CurrencyData> _limitList = new List<CurrencyData>();
         public List<CurrencyData> limitList => _limitList;
 
         #endregion

@@ -1,4 +1,4 @@
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine;
 
 // 大厅相关

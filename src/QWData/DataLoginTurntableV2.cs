@@ -36,7 +36,7 @@ namespace QWData
         /// <summary>
         /// 免费转盘抽奖结果
         /// </summary>
-        private AwardResultModel _freeAwardResult;
+        private AwardResultModel _freeAwardResult = new AwardResultModel();
         /// <summary>
         /// 免费转盘抽奖结果
         /// </summary>
@@ -45,7 +45,7 @@ namespace QWData
         /// <summary>
         /// 付费转盘抽奖结果
         /// </summary>
-        private AwardResultModel _payAwardResult;
+        private AwardResultModel _payAwardResult = new AwardResultModel();
         /// <summary>
         /// 付费转盘抽奖结果
         /// </summary>

@@ -49,7 +49,7 @@ namespace QWData
 
     public class DataMail : DataModule<DataMail>
     {
-        private List<MailItem> _mailList;
+        private List<MailItem> _mailList = new List<MailItem>();
 
         public uint TotalPages { get; set; }                    //获取总页码数
         public uint CurrentPage { get; set; }                   //获取当前列表数据显示的页码

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using LitJson;
 using QWData;
-using QWLib.Ext;
-using QWMass;
-using QWALMass.DataFormula;
 using QWLib;
 
 namespace QWData
@@ -12,7 +9,7 @@ namespace QWData
     {
         public SelectedGoodsType SelectType { get; set; } = SelectedGoodsType.Goods;
         
-        private ExchangerOrderDataModel _exchangerOrderData;
+        private ExchangerOrderDataModel _exchangerOrderData = new ExchangerOrderDataModel();
 
         public ExchangerOrderDataModel ExchangerOrderData => _exchangerOrderData;
     }
@@ -65,7 +62,7 @@ namespace QWData
         /// Neither the list nor the paging fields are filled in this class; callers assign
         /// Totalpages and PageIndex through the setters.
         /// </summary>
-        private List<ExchangeOrderInfo> _exchangeOrderList;
+        private List<ExchangeOrderInfo> _exchangeOrderList = new List<ExchangeOrderInfo>();
         private uint _totalpages;
         private uint _pageIndex;
         public List<ExchangeOrderInfo> ExchangeOrderList => _exchangeOrderList;
@@ -187,5 +184,15 @@ namespace QWData
         public int TodayQuota { get => todayQuota; set => todayQuota = value; }
         public int VipQuota { get => vipQuota; set => vipQuota = value; }
         public int LeftQuota { get => leftQuota; set => leftQuota = value; }
+
+        /// <summary>
+        /// One entry of the quota_list reply's quota array.
+        /// </summary>
+        public QuotaInfoModel(JsonData data)
+        {
+            vip = data.GetUInt("vip");
+            todayQuota = data.GetInt("todayQuota");
+            vipQuota = data.GetInt("vipQuota");
+        }
     }
 }

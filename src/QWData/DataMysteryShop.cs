@@ -8,13 +8,13 @@ namespace QWData
     /// </summary>
     public class DataMysteryShop : DataModule<DataMysteryShop>
     {
-        private DictQuotaInfoScale _exchangeScale;
-        private List<GoodsModel> hotGoodsList;
-        private List<GoodsModel> normalGoodsList;
+        private DictQuotaInfoScale _exchangeScale = new DictQuotaInfoScale();
+        private List<GoodsModel> hotGoodsList = new List<GoodsModel>();
+        private List<GoodsModel> normalGoodsList = new List<GoodsModel>();
         private string accelerateOrderId = "";
         private ShippingAddressInfo _shippingAddressInfo;
-        private ShopQuotaInfo _shopQuotaInfo;
-        private List<QuotaInfoModel> _quotaInfoList;
+        private ShopQuotaInfo _shopQuotaInfo = new ShopQuotaInfo();
+        private List<QuotaInfoModel> _quotaInfoList = new List<QuotaInfoModel>();
         public DictQuotaInfoScale ExchangeScale => _exchangeScale;
 
         public List<GoodsModel> HotGoodsList => hotGoodsList;

@@ -15,6 +15,15 @@ namespace QWData
         // 历史消息队列
         private List<BroadcastModel> _historyList;
 
+        public DataNewBroadcastList(BroadcastPos pos, int historyCount, int cacheCount = 0)
+        {
+            _pos = pos;
+            _historyCount = historyCount;
+            _cacheCount = cacheCount;
+            _newList = new List<BroadcastModel>();
+            _historyList = new List<BroadcastModel>();
+        }
+
         // 添加新的内容
         public void AddNewItem(BroadcastModel item)
         {

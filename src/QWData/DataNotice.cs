@@ -57,7 +57,7 @@ namespace QWData
     }
     public class DataNotice : DataModule<DataNotice>
     {
-      private List<NoticeItem> _itemList;
+      private List<NoticeItem> _itemList = new List<NoticeItem>();
 
       public void add(NoticeItem item)
       {

@@ -1,7 +1,5 @@
 using QWLib;
 using System.Collections.Generic;
-using Utf8Json;
-using QWLibEx;
 namespace QWData
 {
 	/// <summary>
@@ -9,7 +7,7 @@ namespace QWData
 	/// </summary>
 	public class DataOpActivity : DataModule<DataOpActivity>
 	{
-		private List<OpActivityInfoModel> _opActivityList = default;
+		private List<OpActivityInfoModel> _opActivityList = new List<OpActivityInfoModel>();
 		public List<OpActivityInfoModel> OpActivityList
 		{
 			get
@@ -18,7 +16,7 @@ namespace QWData
 			}
 		}
 
-		public Dictionary<OpActivityType, OpActivityDetailModel> _opActivityDetailDic = default;
+		public Dictionary<OpActivityType, OpActivityDetailModel> _opActivityDetailDic = new Dictionary<OpActivityType, OpActivityDetailModel>();
 		public Dictionary<OpActivityType, OpActivityDetailModel> OpActivityDetailDic
 		{
 			get

@@ -18,12 +18,12 @@ namespace QWData
         /// <summary>
         /// 猜牌结果
         /// </summary>
-        private GuessResultModel _guessResult;
+        private GuessResultModel _guessResult = new GuessResultModel();
         
         /// <summary>
         /// 牌桌位置列表
         /// </summary>
-        protected List<Vector3> _cardPointList;
+        protected List<Vector3> _cardPointList = new List<Vector3>();
 
         override public void Init()
         {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Torbedex.Util;
 using FishStructs;
-using ProtosEnum;
 
 namespace QWData
 {
@@ -11,24 +9,24 @@ namespace QWData
     /// </summary>
     public class DataProps : DataModule<DataProps>
     {
-        List<uint> _gunIdList;
+        List<uint> _gunIdList = new List<uint>();
         /// <summary>
         /// 炮弹
         /// </summary>
-        List<BackpackItemInfoModel> _gunList;
-        List<uint> _torpedoIdList;
+        List<BackpackItemInfoModel> _gunList = new List<BackpackItemInfoModel>();
+        List<uint> _torpedoIdList = new List<uint>();
         /// <summary>
         /// 鱼雷
         /// </summary>
-        List<BackpackItemInfoModel> _torpedoList;
-        List<uint> _gameTorpedoIdList;
+        List<BackpackItemInfoModel> _torpedoList = new List<BackpackItemInfoModel>();
+        List<uint> _gameTorpedoIdList = new List<uint>();
         /// <summary>
         /// 刷新玩法鱼雷列表
         /// </summary>
-        List<BackpackItemInfoModel> _gameTorpedoList;
+        List<BackpackItemInfoModel> _gameTorpedoList = new List<BackpackItemInfoModel>();
         BackpackItemInfoModel _skillLock;
         BackpackItemInfoModel _skillFrozen;
-        List<ItemCompoundNeedInfo> _itemCompoundNeedInfoList;
+        List<ItemCompoundNeedInfo> _itemCompoundNeedInfoList = new List<ItemCompoundNeedInfo>();
 
         public List<uint> GunIdList { get { return _gunIdList; } }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using LitJson;
 using QWLib;
 using QWPacket;
 
@@ -13,7 +14,7 @@ namespace QWData
         private int _status;
         private DateTime _beginTime;
         private DateTime _endTime;
-        private List<RechargeFundModel> _fundList;
+        private List<RechargeFundModel> _fundList = new List<RechargeFundModel>();
 
         /// <summary>
         /// A status of 1 ends the event early: Available then returns false whatever the time
@@ -121,6 +122,28 @@ namespace QWData
         private int _status;
         private List<RechargeFundDayModel> _list;
 
+        /// <summary>
+        /// One entry of the recharge_fund_list reply's itemlist, keys in the recharge server's
+        /// snake_case; "list" holds the days.
+        /// </summary>
+        public RechargeFundModel(JsonData data)
+        {
+            _rechargeID = data.GetUInt("recharge_id");
+            _name = data.GetString("name");
+            _rmb = data.GetUInt("rmb");
+            _rebate = data.GetInt("rebate");
+            _status = data.GetInt("status");
+            _list = new List<RechargeFundDayModel>();
+            JsonData days = data.GetJsonData("list");
+            if (days != null && days.IsArray)
+            {
+                for (int i = 0; i < days.Count; i++)
+                {
+                    _list.Add(new RechargeFundDayModel(days[i]));
+                }
+            }
+        }
+
         public uint RechargeID
         {
             get { return _rechargeID; }
@@ -217,6 +240,13 @@ namespace QWData
         private int _day;
         private int _coin;
         private int _status;
+
+        public RechargeFundDayModel(JsonData data)
+        {
+            _day = data.GetInt("day");
+            _coin = data.GetInt("coin");
+            _status = data.GetInt("status");
+        }
 
         public int Day
         {

@@ -1,5 +1,4 @@
 using QWLib;
-using QWBase;
 using System.Runtime.CompilerServices;
 
 namespace QWData
@@ -17,7 +16,7 @@ namespace QWData
     // 用户数据
     public class DataRealName : DataModule<DataRealName>
     {
-        RealNameData realNameData;
+        RealNameData realNameData = new RealNameData();
         // 是否显示验证按钮
         bool _isShow = false;
         public bool ShowIdentificationBtn = false;

@@ -1,10 +1,7 @@
 using System.Runtime.CompilerServices;
 using LitJson;
 using QWLib;
-using QWUtilities;
-using JALVEDOR.Tools;
 using UnityEngine;
-using QWSDK;
 
 namespace QWData
 {

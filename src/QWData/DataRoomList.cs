@@ -1,7 +1,6 @@
-using QWLib.Core;
 using System.Collections.Generic;
 using System.Linq;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWData
 {
@@ -146,8 +145,8 @@ namespace QWData
             _areaList.Clear();
         }
 
-        private Dictionary<uint, RoomItem> _roomList;
+        private Dictionary<uint, RoomItem> _roomList = new Dictionary<uint, RoomItem>();
 
-        private List<AreaItem> _areaList;
+        private List<AreaItem> _areaList = new List<AreaItem>();
     }
 }

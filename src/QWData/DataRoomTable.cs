@@ -11,7 +11,7 @@ namespace QWData
 		/// </summary>
 		public uint HighRoomID { get; set; }   //高级房的ID
 
-        List<RoomTable> _tableList;
+        List<RoomTable> _tableList = new List<RoomTable>();
 
         public override void Clear()
         {

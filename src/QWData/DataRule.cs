@@ -1,14 +1,14 @@
 using System.Collections.Generic;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine;
 
 namespace QWData
 {
     public class DataRule : DataModule<DataRule>
     {
-        private Dictionary<RuleType, string> _ruleList;
+        private Dictionary<RuleType, string> _ruleList = new Dictionary<RuleType, string>();
 
-        private Dictionary<ThemeType,string> _themeTypeList;
+        private Dictionary<ThemeType,string> _themeTypeList = new Dictionary<ThemeType,string>();
 
         public Dictionary<RuleType, string> RuleList => _ruleList;
 
@@ -40,13 +40,13 @@ namespace QWData
 
         public void SetThemeCacheUrl(ThemeType type, string url)
         {
-            SettingTool.Save(GetThemeCacheKey(type),url);
+            QWLib.Utility.SettingTool.Save(GetThemeCacheKey(type),url);
         }
 
         public string GetThemeCacheUrl(ThemeType type)
         {
             // Returns an empty string when nothing was saved for this type.
-            return SettingTool.ReadString(GetThemeCacheKey(type), string.Empty);
+            return QWLib.Utility.SettingTool.ReadString(GetThemeCacheKey(type), string.Empty);
         }
 
         /// <summary>

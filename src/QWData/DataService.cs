@@ -6,7 +6,7 @@ namespace QWData
 {
     public class DataService :DataModule<DataService>
     {
-        private List<ServiceInfoCell> _serviceInfoList;
+        private List<ServiceInfoCell> _serviceInfoList = new List<ServiceInfoCell>();
 
         public string openTime;
 

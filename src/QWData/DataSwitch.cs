@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWData
 {
@@ -11,7 +11,7 @@ namespace QWData
     /// </summary>
     public class DataSwitch : DataModule<DataSwitch>
     {
-        private Dictionary<uint, uint> _dataList;
+        private Dictionary<uint, uint> _dataList = new Dictionary<uint, uint>();
 
         private List<int> _switchDefineArr;
 
@@ -46,7 +46,7 @@ namespace QWData
         {
             foreach (var item in _switchDefineArr)
             {
-                SettingTool.DeleteKey(GetCacheKey(item));
+                QWLib.Utility.SettingTool.DeleteKey(GetCacheKey(item));
             }
         }
 
@@ -57,11 +57,11 @@ namespace QWData
         public void add(uint key, uint value)
         {
             _dataList[key] = value;
-            SettingTool.DeleteKey(GetCacheKey((int)key));
+            QWLib.Utility.SettingTool.DeleteKey(GetCacheKey((int)key));
             // SwitchDefine里面的需要缓存
             if (_switchDefineArr.Contains((int)key))
             {
-                SettingTool.Save(GetCacheKey((int)key), value);
+                QWLib.Utility.SettingTool.Save(GetCacheKey((int)key), value);
             }
         }
 
@@ -106,7 +106,7 @@ namespace QWData
             {
                 // Falls back to the cached value, then to defaultValue stored as 1 for true and 0
                 // for false.
-                return SettingTool.ReadInt(GetCacheKey((int)key), Convert.ToInt32(defaultValue)) == 1;
+                return QWLib.Utility.SettingTool.ReadInt(GetCacheKey((int)key), Convert.ToInt32(defaultValue)) == 1;
             }
         }
 

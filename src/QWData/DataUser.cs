@@ -1,6 +1,4 @@
 using System;
-using err = QWLib.QWError;
-using QWBase;
 using QWLib;
 using System.Runtime.CompilerServices;
 

@@ -6,7 +6,7 @@ namespace QWData
 {
     public class DataVip : DataModule<DataVip>
     {
-        private List<tDictVip> _vipList;
+        private List<tDictVip> _vipList = new List<tDictVip>();
 
         /// <summary>
         /// A null dictionary list leaves _vipList as it was.

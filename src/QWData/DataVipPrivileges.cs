@@ -1,9 +1,6 @@
-using Solarized.Data;
-using Solarized.Util;
 using LanvoVex;
 using QWLib;
 using QWData;
-using QWText = QWLib.QWText;
 namespace QWData
 {
 	public class DataVipPrivileges : DataModule<DataVipPrivileges>

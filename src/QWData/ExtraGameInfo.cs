@@ -23,8 +23,8 @@ namespace QWData
         public int      GameNotice;                 //游戏公告
         public int      ConditionVip;               //开始条件-VIP
         public int      ConditionLevel;             //开始条件-等级
-        private List<CurrencyData>     _costList;   //开始消耗
-        private List<CurrencyData>     _conditionList;   //开放条件
+        private List<CurrencyData>     _costList = new List<CurrencyData>();   //开始消耗
+        private List<CurrencyData>     _conditionList = new List<CurrencyData>();   //开放条件
         /// <summary>
         /// Returns the stored list itself, so callers can change its contents; it stays null unless
         /// assigned elsewhere.

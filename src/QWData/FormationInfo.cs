@@ -6,7 +6,7 @@ namespace QWData
     public class FormationInfo
     {
         private uint _id;
-        private List<uint> _fishList;
+        private List<uint> _fishList = new List<uint>();
 
         public uint id
         {

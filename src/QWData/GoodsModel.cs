@@ -1,4 +1,5 @@
 using QWLib;
+using LitJson;
 
 namespace QWData
 {
@@ -45,6 +46,35 @@ namespace QWData
         public long resupplyTime;          // 补给镐包重置间隔（秒）
         public int costRmb;                // 补给镐包重置需付费（话费券）
         public int rechargeID;             // 补给镐每日续充值编号id
+
+        /// <summary>
+        /// One entry of the shop_list reply's shoplist; the keys are the field names.
+        /// </summary>
+        public GoodsModel(JsonData data)
+        {
+            itemId = data.GetString("itemId");
+            itemName = data.GetString("itemName");
+            itemType = data.GetInt("itemType");
+            goodsStyle = data.GetInt("goodsStyle");
+            price = data.GetString("price");
+            discount = data.GetString("discount");
+            startTime = data.GetLong("startTime");
+            endTime = data.GetLong("endTime");
+            amount = data.GetInt("amount");
+            status = data.GetInt("status");
+            postion = data.GetInt("postion");
+            url = data.GetString("url");
+            description = data.GetString("description");
+            score = data.GetInt("score");
+            sotckQuantity = data.GetInt("sotckQuantity");
+            vipDiscount = data.GetInt("vipDiscount");
+            realCoin = data.GetInt("realCoin");
+            quota = data.GetInt("quota");
+            resupplyStartTime = data.GetLong("resupplyStartTime");
+            resupplyTime = data.GetLong("resupplyTime");
+            costRmb = data.GetInt("costRmb");
+            rechargeID = data.GetInt("rechargeID");
+        }
     }
 
     /// <summary>

@@ -57,11 +57,11 @@ namespace QWData
         public int CurrentGear { get; set; }
 
         //gear info
-        List<GearInformationModel> _gearInfo;
+        List<GearInformationModel> _gearInfo = new List<GearInformationModel>();
         public List<GearInformationModel> GearInfo { get { return _gearInfo; } }
 
         //score
-        public List<float> GearScore;
+        public List<float> GearScore = new List<float>();
 
         //select gear
         public int CurrentSelectGear { get; set; }
@@ -86,7 +86,7 @@ namespace QWData
         uint _condition;
         public uint Condition { get { return _condition; } }
         //reward list
-        List<PointsDrawRewardModel> _rewardList;
+        List<PointsDrawRewardModel> _rewardList = new List<PointsDrawRewardModel>();
         public List<PointsDrawRewardModel> RewardList { get { return _rewardList; } }
 
         /// <summary>
@@ -136,6 +136,6 @@ namespace QWData
         public uint Result;
         public uint SelectNumber;
 
-        public List<uint> RewardList;
+        public List<uint> RewardList = new List<uint>();
     }
 }

@@ -14,7 +14,7 @@ namespace QWData
         public uint DiamondNumber { get; set; }
         public uint LotteryNumber { get; set; }
 
-        private List<PrizePoolWarOtherRewardModel> _otherRewardList;
+        private List<PrizePoolWarOtherRewardModel> _otherRewardList = new List<PrizePoolWarOtherRewardModel>();
         /// <summary>
         /// Read-only property that hands out the list itself, so callers that add or remove items
         /// change this model's list.

@@ -1,8 +1,7 @@
-using Assets.Scripts.Utility;
 using QWData;
 using LanvoVex;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using System;
 using System.Collections.Generic;
 
@@ -77,16 +76,16 @@ namespace QWData
         /// <summary>
         /// 人员列表(RoomUser)
         /// </summary>
-        private Dictionary<UserSeat, RoomUser> _userList;
+        private Dictionary<UserSeat, RoomUser> _userList = new Dictionary<UserSeat, RoomUser>();
         /// <summary>
         /// 玩家炮皮肤<uin,equipid>
         /// </summary>
-        private Dictionary<uint, SeatGunSkinType> _userItemInfoList;
+        private Dictionary<uint, SeatGunSkinType> _userItemInfoList = new Dictionary<uint, SeatGunSkinType>();
 
         /// <summary>
         /// 玩家自己可购买的炮台列表
         /// </summary>
-        private List<tDictGun> _selfGunList;
+        private List<tDictGun> _selfGunList = new List<tDictGun>();
 
         /// <summary>
         /// 是否展示随机抽奖

@@ -10,6 +10,12 @@ namespace QWData
 
 		/// <summary> 元宝数量 </summary>
 		public uint coinCount;
+
+		public RoomTableUser(string name, uint coinCount)
+		{
+			this.name = name;
+			this.coinCount = coinCount;
+		}
     }
 
 	/// <summary> 房间台子数据 </summary>
@@ -22,7 +28,7 @@ namespace QWData
 		/// Holds at most one user per seat; a later addUser for the same seat replaces the earlier
 		/// one.
 		/// </summary>
-		private Dictionary<UserSeat, RoomTableUser> _userList;
+		private Dictionary<UserSeat, RoomTableUser> _userList = new Dictionary<UserSeat, RoomTableUser>();
 
 		/// <summary> 添加房间用户 </summary>
 		/// <param name="seat">用户座位</param>

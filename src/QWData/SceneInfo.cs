@@ -4,9 +4,8 @@ using UnityEngine;
 using System.Linq;
 using LanvoVex;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine.UI;
-using QWUI;
 
 namespace QWData
 {
@@ -258,15 +257,15 @@ namespace QWData
 			if (fish.config.Type == (uint)tDictFish.FishType.BOSS) {
 				return false;//boss鱼 自定义出生方式
 			}else if (fish.config.Type == (uint)tDictFish.FishType.Ticket) {
-				return QWData.DataModule<QWData.DataSwitch>.Instance.SwitchFlag (QWData.SwitchDefine.TICKET_FISH, false);
+				return QWData.DataModule<QWData.DataSwitch>.Instance.SwitchFlag (SwitchDefine.TICKET_FISH, false);
 			}else if (fish.config.Type == (uint)tDictFish.FishType.Chest) {
-				return QWData.DataModule<QWData.DataSwitch>.Instance.SwitchFlag (QWData.SwitchDefine.CHEST_FISH, false);
+				return QWData.DataModule<QWData.DataSwitch>.Instance.SwitchFlag (SwitchDefine.CHEST_FISH, false);
 			}else if (fish.config.Type == (uint)tDictFish.FishType.Dec) {
 				return false;//装饰鱼出生方式
 			}else if (fish.config.Type == (uint)tDictFish.FishType.BombBoss) {
 				return false;
 			}else if (fish.config.Type == (uint)tDictFish.FishType.BOAT) {
-				return QWData.DataModule<QWData.DataSwitch>.Instance.SwitchFlag (QWData.SwitchDefine.BOAT_FISH, false);
+				return QWData.DataModule<QWData.DataSwitch>.Instance.SwitchFlag (SwitchDefine.BOAT_FISH, false);
 			}
 			return true;
 		}

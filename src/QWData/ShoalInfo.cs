@@ -3,9 +3,8 @@ using UnityEngine;
 using System.Linq;
 using LanvoVex;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine.UI;
-using QWUI;
 namespace QWData
 {
 	/// <summary>

@@ -1,5 +1,3 @@
-using err =  QWLib.QWError;
-using QWBase;
 namespace QWData
 {
     /// <summary>

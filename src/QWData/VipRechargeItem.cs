@@ -1,6 +1,6 @@
 using UnityEngine;
 using LitJson;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWData
 {

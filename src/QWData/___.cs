@@ -1,10 +1,5 @@
-using QWLib.Net;
-using Services;
 using System.Collections.Generic;
-using Google.Protobuf;
-using QWLib.Core;
-using CosmosUnity;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWData
 {
@@ -20,8 +15,8 @@ namespace QWData
 
         private OpActivityType _opActivityType;
         private OpActivityInfoModel _opActivityInfoModel;
-        private List<ButtonItemModel> _buttonsList;
-        private List<RewardsItemModel> _rewardsList;
+        private List<ButtonItemModel> _buttonsList = new List<ButtonItemModel>();
+        private List<RewardsItemModel> _rewardsList = new List<RewardsItemModel>();
 
         private long _nextBeginTime;
         private long _stopTime;
@@ -30,13 +25,13 @@ namespace QWData
         private uint _currentPool;
         private uint _prizeNumber;
 
-        private List<MyNumberModel> _myNumbers;
-        private List<BattleChestItemModel> _battleChests;
-        private List<WinningListItemModel> _winningList;
-        private List<HistoryListItemModel> _historyList;
-        private List<HistoryListItemModel> _unreceiveList;
-        private List<PrizePoolWarRechargeModel> _prizePoolWarRechargeList;
-        private PrizePoolWarRewardModel _prizePoolWarReward;
+        private List<MyNumberModel> _myNumbers = new List<MyNumberModel>();
+        private List<BattleChestItemModel> _battleChests = new List<BattleChestItemModel>();
+        private List<WinningListItemModel> _winningList = new List<WinningListItemModel>();
+        private List<HistoryListItemModel> _historyList = new List<HistoryListItemModel>();
+        private List<HistoryListItemModel> _unreceiveList = new List<HistoryListItemModel>();
+        private List<PrizePoolWarRechargeModel> _prizePoolWarRechargeList = new List<PrizePoolWarRechargeModel>();
+        private PrizePoolWarRewardModel _prizePoolWarReward = new PrizePoolWarRewardModel();
         #endregion
 
         #region PublicProperty

@@ -43,7 +43,7 @@ namespace QWLib
             return Utility.GetMD5(builder.ToString());
         }
 
-        Dictionary<UserInfoUpdateOperateCodeType, string> _dictChgValue;
+        Dictionary<UserInfoUpdateOperateCodeType, string> _dictChgValue = new Dictionary<UserInfoUpdateOperateCodeType, string>();
 
         public override void OnLogout()
         {

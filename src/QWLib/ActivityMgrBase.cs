@@ -3,6 +3,7 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using QWPacket;
+using ValbeRo;
 namespace QWLib
 {
 	/// <summary>

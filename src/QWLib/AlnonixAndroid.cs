@@ -1,7 +1,6 @@
 using UnityEngine;
 using MiniJSON;
 using System.Collections.Generic;
-using MobileRuntime;
 using QWData;
 
 namespace QWLib

@@ -1,6 +1,7 @@
 using System;
 
 using QWData;
+using ValbeRo;
 
 namespace QWLib
 {

@@ -4,6 +4,7 @@ using QWLib;
 using System;
 using Beebyte.Obfuscator;
 using UnityEngine.UI;
+using ValbeRo;
 
 namespace QWLib
 {

@@ -1,5 +1,4 @@
 using QWLib;
-using QWConfigData;
 using UnityEngine;
 namespace QWLib
 {

@@ -1,4 +1,4 @@
-using QWLib.Utility;
+using static QWLib.Utility;
 using QWData;
 using QWLib;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MobileRuntime;
 using System.Collections.Generic;
 using MiniJSON;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using UnityEngine;
+using ValbeRo;
 
 namespace QWLib
 {
@@ -19,6 +20,12 @@ namespace QWLib
         private string _name = string.Empty;
         private List<string> _dependList = null;
         public bool CanRelease { get; set; }
+
+        public AssetBundleItem(AssetBundle assetBundle, string name)
+        {
+            _assetBundle = assetBundle;
+            _name = name;
+        }
         public AssetBundle assetBundle
         {
             get { return _assetBundle; }

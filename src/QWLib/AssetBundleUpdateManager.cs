@@ -1,13 +1,11 @@
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using DG.Tweening;
-using ICSharpCode.SharpZipLib.Checksums;
-using QWCommon;
 using QWData;
 using UnityEngine;
 using UnityEngine.UI;
-using AssetBundles;
 using Beebyte.Obfuscator;
+using ValbeRo;
 
 
 namespace QWLib
@@ -18,8 +16,8 @@ namespace QWLib
     /// </summary>
     public class AssetBundleUpdateManager : Singleton<AssetBundleUpdateManager, IAssetBundleUpdateManager> , IAssetBundleUpdateManager
     {
-        AbFilesDownload _downMgr;
-        AbUpdateFilesParse _fileParse;
+        AbFilesDownload _downMgr = new AbFilesDownload();
+        AbUpdateFilesParse _fileParse = new AbUpdateFilesParse();
 
         string _strServerRootUrl;
         string _strManifestName;

@@ -1,14 +1,12 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using QWCommon;
-using AssetBundles;
 
 namespace QWLib
 {
 	public class AtlasManager:ManagerBase<AtlasManager, IAtlasManager>, IAtlasManager
 	{
-		private Dictionary<string, 	Atlas> _atlasDict;
+		private Dictionary<string, 	Atlas> _atlasDict = new Dictionary<string, Atlas>();
 
 		public override void Clear ()
 		{

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using MVProtocol;
-using ProtosEnum;
 using QWPacket;
 using QWData;
 
@@ -12,8 +10,8 @@ namespace QWLib
     /// </summary>
     public class BackpackManager : MonoManagerBase<BackpackManager, IBackpackManager>, IBackpackManager
     {
-        Dictionary<uint, BackpackItemInfoDetailModel> _backpackItemInfoDetailModelDict;
-        Dictionary<uint, OnRecvBackpackItemInfoDetailFunc> _getBackpackItemInfoDetailFuncDict;
+        Dictionary<uint, BackpackItemInfoDetailModel> _backpackItemInfoDetailModelDict = new Dictionary<uint, BackpackItemInfoDetailModel>();
+        Dictionary<uint, OnRecvBackpackItemInfoDetailFunc> _getBackpackItemInfoDetailFuncDict = new Dictionary<uint, OnRecvBackpackItemInfoDetailFunc>();
 
         public override void OnLogin()
         {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using QWData;
-using Utility;
+using static QWLib.Utility;
 
 namespace QWLib
 {

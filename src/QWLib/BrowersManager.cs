@@ -1,4 +1,3 @@
-using QWCommon;
 using UnityEngine;
 using QWData;
 using LitJson;

@@ -1,6 +1,7 @@
 using System.Text;
 using QWData;
 using LitJson;
+using ValbeRo;
 
 namespace QWLib
 {

@@ -32,7 +32,7 @@ namespace QWLib
     public class CancelManager : MonoManagerBase<CancelManager, ICancelManager>, ICancelManager
     {
         private int _index;
-        private List<CancelItem> _listCancelItem;
+        private List<CancelItem> _listCancelItem = new List<CancelItem>();
 
         public bool CanCancel { [MethodImpl(MethodImplOptions.NoInlining)]get; [MethodImpl(MethodImplOptions.NoInlining)]set; }
 

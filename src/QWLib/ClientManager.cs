@@ -13,7 +13,7 @@ namespace QWLib
     public class ClientManager : MonoManagerBase<ClientManager, IClientManager>, IClientManager
     {
         private bool _bGetBaseData;
-        private ClientInfo _client;
+        private ClientInfo _client = Singleton<ClientInfo>.Instance;
         public const uint CONST_VER_CODE = 100007650;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -45,7 +45,7 @@ namespace QWLib
             this._client.source = uint.Parse(instance.GetClientParam("Source"));
             this._client.isTypesdk = uint.Parse(instance.GetClientParam("TypeFlag")) == 1;
             this._client.imei = instance.GetClientDeviceParam("DeviceImei");
-            QWDebug.Debug(this._client.verName + "++" + this._client.channel + "++" + this._client.source + "++" + this._client.isTypesdk + "++" + this._client.isMobile, null);
+            QWDebug.Debug(this._client.verName + "++" + this._client.channel + "++" + this._client.source + "++" + this._client.isTypesdk + "++" + this._client.isMobile);
             // Only a 15-character IMEI that does not start with five zeros is hashed; anything
             // else falls back to Unity's device identifier.
             if (!this._client.imei.IsNullOrEmpty() && (this._client.imei.Length == 15) && !this._client.imei.Substring(0, 5).Equals("00000"))
@@ -143,7 +143,7 @@ namespace QWLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnGetMiitInfo(string info)
         {
-            QWDebug.Debug("OnGetMiitInfo: " + info, null);
+            QWDebug.Debug("OnGetMiitInfo: " + info);
             JsonData data = info.ToJsonData();
             // A missing or unparsable payload still releases the wait below and leaves oaid unset.
             if (!data.IsNullOrDestroyed())
@@ -182,7 +182,7 @@ namespace QWLib
         {
             yield return new WaitForSeconds(1f);
             this._bGetBaseData = true;
-            QWDebug.Debug("OnGetMiitInfo WaitforGetMiitInfo", null);
+            QWDebug.Debug("OnGetMiitInfo WaitforGetMiitInfo");
         }
 
         public IClientInfo client

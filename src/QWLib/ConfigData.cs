@@ -1,5 +1,4 @@
 using UnityEngine;
-using Support;
 using System;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Collections.Generic;
@@ -13,7 +12,7 @@ namespace QWLib
 /// </summary>
 public class ConfigData : Singleton<ConfigData>
 {
-    Dictionary<string, object> _dictData;
+    Dictionary<string, object> _dictData = new Dictionary<string, object>();
 
 	public void Clear()
     {

@@ -5,7 +5,7 @@ namespace QWLib
 {
 public class ConfigManager : ManagerBase<ConfigManager,IConfigManager>, IConfigManager
 {
-    ConfigData _configData;
+    ConfigData _configData = new ConfigData();
 
     public void WriteConfig()
     {

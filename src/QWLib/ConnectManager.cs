@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using Beebyte.Obfuscator;
 using System.Collections.Generic;
+using ValbeRo;
 
 namespace QWLib
 {
@@ -9,8 +10,8 @@ namespace QWLib
     {
         public const int MAX_SERVER_COUNT = 2;
         private int _tryConnetTimes = 0;
-        private Dictionary<ServerType, SRDebugDataGroup> _DebugDict;
-        private Dictionary<ServerType, int> _serverIndexDict;
+        private Dictionary<ServerType, SRDebugDataGroup> _DebugDict = new Dictionary<ServerType, SRDebugDataGroup>();
+        private Dictionary<ServerType, int> _serverIndexDict = new Dictionary<ServerType, int>();
         public bool GameServerAutoReconnect{get;set;}
         private IP_FAMILY _curNetType;
         private string _curIP;

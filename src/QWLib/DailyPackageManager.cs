@@ -1,8 +1,4 @@
 using QWData;
-using Protocol.Request_Msg;
-using Protocol.Response_Msg;
-using Protocol.Bignum_Msg;
-using Protocol.Data_Msg;
 
 namespace QWLib
 {

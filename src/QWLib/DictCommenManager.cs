@@ -11,7 +11,7 @@ namespace QWLib
     public class DictCommenManager : ManagerBase<DictCommenManager, IDictCommenManager>, IDictCommenManager
     {
         private  Dictionary<uint, COMMON_INFO> _commenDict;
-        private Dictionary<uint, OnRecDictCommenFunc> _funcsDict;
+        private Dictionary<uint, OnRecDictCommenFunc> _funcsDict = new Dictionary<uint, OnRecDictCommenFunc>();
 
 
         public override void Init()

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Utility;
+using static QWLib.Utility;
 using DG.Tweening;
 using QWLib;
 using QWPacket;
@@ -14,7 +14,7 @@ namespace QWLib
     /// </summary>
     public class ErrorCodeManager : ManagerBase<ErrorCodeManager, IErrorCodeManager>, IErrorCodeManager
     {
-        private Dictionary<ErrorGroup, Dictionary<int, string>> _dictErrcode = null;
+        private Dictionary<ErrorGroup, Dictionary<int, string>> _dictErrcode = new Dictionary<ErrorGroup, Dictionary<int, string>>();
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string getErrMsg(int code, ErrorGroup group = ErrorGroup.Global)
         {

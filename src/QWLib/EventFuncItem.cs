@@ -8,6 +8,12 @@ namespace QWLib
         private Enum _eventType;
         private OnEventFunc _onFunc;
 
+        public EventFuncItem(Enum eventType, OnEventFunc onFunc)
+        {
+            _eventType = eventType;
+            _onFunc = onFunc;
+        }
+
         /// <summary>
         /// Also unregisters on collection. A second removal leaves the chain unchanged.
         /// </summary>

@@ -9,7 +9,7 @@ namespace QWLib
     /// </summary>
     public class EventFuncList
     {
-        private List<EventFuncItem> _theList;
+        private List<EventFuncItem> _theList = new List<EventFuncItem>();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Register(Enum nEvent, OnEventFunc onFunc)

@@ -9,7 +9,7 @@ namespace QWLib
     /// </summary>
     public class EventGroup
     {
-        private Dictionary<int, OnEventFunc> _eventFuncDic;
+        private Dictionary<int, OnEventFunc> _eventFuncDic = new Dictionary<int, OnEventFunc>();
 
         public int Count
         {

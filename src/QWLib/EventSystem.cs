@@ -11,7 +11,7 @@ namespace QWLib
     /// </summary>
     public class EventSystem : Singleton<EventSystem>
     {
-        private Dictionary<string, EventGroup> _groupList;
+        private Dictionary<string, EventGroup> _groupList = new Dictionary<string, EventGroup>();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static EventGroup GetGroupDict(Enum eventType, bool autoCreate)

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Utility;
+using static QWLib.Utility;
 using QWPacket;
 
 

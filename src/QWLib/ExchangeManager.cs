@@ -1,5 +1,6 @@
 using LitJson;
 using QWData;
+using ValbeRo;
 
 namespace QWLib
 {

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using LitJson;
 using QWData;
 using UnityEngine;
-using Utility;
+using static QWLib.Utility;
+using ValbeRo;
 
 namespace QWLib
 {

@@ -1,5 +1,5 @@
 using QWPacket;
-using Utility;
+using static QWLib.Utility;
 using System;
 using System.Runtime.CompilerServices;
 

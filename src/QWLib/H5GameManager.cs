@@ -6,6 +6,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Text;
 using UnityEngine;
+using ValbeRo;
 
 public class RecvH5GameFunc : RecvMsgBase
 {
@@ -143,7 +144,7 @@ namespace QWLib
 				for (int i = 0; i < costData.Count; i++)
 				{
 					CurrencyData currencyData = new CurrencyData();
-					currencyData.currency = new QWData.Currency((uint)costData[i].GetInt("type"));
+					currencyData.currency = new Currency((uint)costData[i].GetInt("type"));
 					currencyData.num = costData[i].GetInt("value");
 					DataModule<DataH5Game>.Instance.costList.Add(currencyData);
 				}
@@ -154,7 +155,7 @@ namespace QWLib
 				for (int j = 0; j < limitData.Count; j++)
 				{
 					CurrencyData currencyData2 = new CurrencyData();
-					currencyData2.currency = new QWData.Currency((uint)limitData[j].GetInt("type"));
+					currencyData2.currency = new Currency((uint)limitData[j].GetInt("type"));
 					currencyData2.num = limitData[j].GetInt("value");
 					DataModule<DataH5Game>.Instance.limitList.Add(currencyData2);
 				}

@@ -9,7 +9,7 @@ namespace QWLib
     /// </summary>
     public class HttpClientManager : SingletonMonoBehaviorAutoCreateNoDestroy<HttpClientManager>, IHttpClientManager
     {
-        private List<HttpItem> _httpList;
+        private List<HttpItem> _httpList = new List<HttpItem>();
 
         protected override void onAwake()
         {

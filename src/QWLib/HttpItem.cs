@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using System.Runtime.CompilerServices;
-using Utility;
+using static QWLib.Utility;
 
 namespace QWLib
 {

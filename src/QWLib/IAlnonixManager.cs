@@ -8,6 +8,7 @@ namespace QWLib
 	public enum AlnonixResultType
 	{
 		Fail=0,
+		Failed=Fail,
 		Succ=1,
 		Cancel=2,
 	}

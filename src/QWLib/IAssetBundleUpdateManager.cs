@@ -1,4 +1,5 @@
 using UnityEngine;
+using ValbeRo;
 
 namespace QWLib
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ValbeRo;
 namespace QWLib
 {
 	/// <summary>
@@ -19,6 +20,7 @@ namespace QWLib
 		Type_Multi = 2,
 		Type_Sdk_Guest = 3,
 		Type_Wechat = 4,
+		WEIXIN = Type_Wechat,
 	};
 	
 	public interface ILoginManager

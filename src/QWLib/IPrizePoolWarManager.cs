@@ -24,7 +24,7 @@ namespace QWLib
         /// <summary>
         /// 请求 5周年庆典-奖池争霸 领奖
         /// </summary>
-        void ReqOpActiReward(RewardType doIdList, string rewardData);
+        void ReqOpActiReward(RewardType doIdList, string rewardData = "");
 
         /// <summary>
         /// 请求 5周年庆典-奖池争霸 通告

@@ -18,7 +18,7 @@ namespace QWLib
 		/// <summary>
 		/// count is the number shown on the dot.
 		/// </summary>
-		void Show(bool show, int count);
+		void Show(bool show, int count = 0);
 	}
 	
 	public interface IRedDotSender

@@ -9,10 +9,10 @@ namespace QWLib
     /// </summary>
     public class ItemsManager : ManagerBase<ItemsManager, IItemsManager>, IItemsManager
     {
-        Dictionary<uint, ItemInfoModel> _newItemDict;
-        Dictionary<uint, OnRecvItemInfoFunc> _newFuncsDict;
+        Dictionary<uint, ItemInfoModel> _newItemDict = new Dictionary<uint, ItemInfoModel>();
+        Dictionary<uint, OnRecvItemInfoFunc> _newFuncsDict = new Dictionary<uint, OnRecvItemInfoFunc>();
         OnRecvItemInfosFunc _batchQueryCallback = null;
-        Dictionary<uint, OnRecvItemCountFunc> _getCountFuncsDict;
+        Dictionary<uint, OnRecvItemCountFunc> _getCountFuncsDict = new Dictionary<uint, OnRecvItemCountFunc>();
 
         public override void Clear()
         {

@@ -49,6 +49,16 @@ namespace QWLib
     {
         public delegate void LanguageFunc(string value);
 
+        /// <summary>
+        /// Named text keys; each name ends in its key.
+        /// </summary>
+        public static class tag
+        {
+            public const int NET_LOGIN_1044 = 1044;
+            public const int NET_LOGIN_2073 = 2073;
+            public const int NET_LOGIN_10100055 = 10100055;
+        }
+
         private List<LanuageItem> _languageList = new List<LanuageItem>();
         private Dictionary<int, string> _dictLang = new Dictionary<int, string>();
         private Dictionary<string, Sprite> _dicSprite = new Dictionary<string, Sprite>();
@@ -252,6 +262,12 @@ namespace QWLib
         static public string getValueEx(int key)
         {
             return Instance.getString(key);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static public string getValueEx(uint key)
+        {
+            return getValueEx((int)key);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -21,8 +21,8 @@ namespace QWLib
 		}
 
 
-		Dictionary<LOG_LEVEL, bool> _levelDict;
-		List<IEventWriter> _eventerList;
+		Dictionary<LOG_LEVEL, bool> _levelDict = new Dictionary<LOG_LEVEL, bool>();
+		List<IEventWriter> _eventerList = new List<IEventWriter>();
 
 		LOG_LEVEL _level;
 

@@ -5,6 +5,7 @@ using System.Security.Cryptography;
 using QWData;
 using QWPacket;
 using UnityEngine;
+using ValbeRo;
 
 namespace QWLib
 {

@@ -5,6 +5,10 @@ using typeSDK;
 namespace QWLib {
 	public partial class LogoutSDKHandle : SDKHandle {
 		private bool _bIsInSDKLogout = false;
+		public LogoutSDKHandle (bool bIsInSDKLogout) {
+			_bIsInSDKLogout = bIsInSDKLogout;
+		}
+
 		protected override void Init () {
 			typeEventType = TypeEventType.EVENT_LOGOUT;
 			base.Init ();

@@ -8,8 +8,8 @@ namespace QWLib
     public class Manager : Singleton<Manager>
     {
         #region 数据成员
-        private ManagerFunc _mgrFunc;
-        private ManagerList _mgrList;
+        private ManagerFunc _mgrFunc = new ManagerFunc();
+        private ManagerList _mgrList = new ManagerList();
         #endregion
 
         #region 属性访问

@@ -11,8 +11,8 @@ namespace QWLib
     {
         GameObject _root = null;
 
-        MonoObjMgrDict _monomgrList = null;         // AddModule<T> where T : MonoBehaviour, IManager
-        ObjMgrDict<IManager> _mgrList = null;       // AddModule<T> where T : class, IManager, new()
+        MonoObjMgrDict _monomgrList = new MonoObjMgrDict();         // AddModule<T> where T : MonoBehaviour, IManager
+        ObjMgrDict<IManager> _mgrList = new ObjMgrDict<IManager>();       // AddModule<T> where T : class, IManager, new()
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Init(GameObject root)

@@ -5,13 +5,14 @@ using QWData;
 using LitJson;
 using System.Runtime.CompilerServices;
 using System.Text;
+using ValbeRo;
 
 
 namespace QWLib
 {
     public class MysteryShopManager : MonoManagerBase<MysteryShopManager, IMysteryShopManager>,IMysteryShopManager
     {
-        private Dictionary<int, string> _md5Dict;
+        private Dictionary<int, string> _md5Dict = new Dictionary<int, string>();
         private long _serverTime;
 
         private DateTime _startTime;
@@ -59,7 +60,7 @@ namespace QWLib
         {
             //构建url，发起http-get
             var mode = new HttpGetMode(
-                    ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetMysteryShopNoticeURL(), string.Empty);
+                    ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetMysteryShopNoticeURL(), string.Empty);
 
             mode.AddCommonParam();
 
@@ -200,7 +201,7 @@ namespace QWLib
             var url = string.Empty;
 
             var mode = new HttpGetMode(
-                    ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetGoodsListURL(), string.Empty);
+                    ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetGoodsListURL(), string.Empty);
 
             mode.AddCommonParam();
 
@@ -323,7 +324,7 @@ namespace QWLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ReqGoodsDescription(string itemId)
         {
-            var mode = new HttpGetMode(ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetGoodsDescURL(), string.Empty);
+            var mode = new HttpGetMode(ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetGoodsDescURL(), string.Empty);
 
             mode.AddCommonParam();
 
@@ -389,7 +390,7 @@ namespace QWLib
         {
             //构建url，发起http-get
             var mode = new HttpGetMode(
-                    ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetGoodsExchangeCheckURL(), string.Empty);
+                    ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetGoodsExchangeCheckURL(), string.Empty);
 
             mode.AddCommonParam();
             mode.AddParam("itemId", itemId);
@@ -446,7 +447,7 @@ namespace QWLib
         public bool ExchangeGoods(ExchangeGoods order, GoodsModel goodsModel)
         {
             //客户端->物品兑换
-            var mode = new HttpGetMode(ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetGoodsBuyURL(), string.Empty);
+            var mode = new HttpGetMode(ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetGoodsBuyURL(), string.Empty);
             mode.AddCommonParam();
             mode.AddParam("deviceId", Singleton<ClientInfo>.Instance.deviceId);
             mode.AddParam("itemId", order.itemId);
@@ -583,7 +584,7 @@ namespace QWLib
         public bool ReqGoodsExchangeOrderList(uint index = 0)
         {
             //构建url，发起http-get
-            var mode = new HttpGetMode(ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetGoodsExchangeOrderListURL(), string.Empty);
+            var mode = new HttpGetMode(ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetGoodsExchangeOrderListURL(), string.Empty);
 
             //当前页码
             mode.AddParam("pageindex", index + string.Empty);
@@ -658,7 +659,7 @@ namespace QWLib
         public bool ReqChangeOrderStatus(string orderId, int status)
         {
             //构建url，发起http-get
-            var mode = new HttpGetMode(ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetChangeOrerStatusUrl(), string.Empty);
+            var mode = new HttpGetMode(ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetChangeOrerStatusUrl(), string.Empty);
 
             //公共参数
             mode.AddCommonParam();
@@ -703,7 +704,7 @@ namespace QWLib
         public bool ReqRefundOrder(string orderId)
         {
             //构建url，发起http-get
-            var mode = new HttpGetMode(ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetRefundUrl(), string.Empty);
+            var mode = new HttpGetMode(ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetRefundUrl(), string.Empty);
 
             //公共参数
             mode.AddCommonParam();
@@ -737,7 +738,7 @@ namespace QWLib
         public bool ReqCancelAlnonix(string orderId)
         {
             //构建url，发起http-get
-            var mode = new HttpGetMode(ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetCancleAlnonixUrl(), string.Empty);
+            var mode = new HttpGetMode(ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetCancleAlnonixUrl(), string.Empty);
            
             mode.AddCommonParam();
 
@@ -795,7 +796,7 @@ namespace QWLib
         /// </summary>
         public void ReqAddress()
         {
-            var mode = new HttpGetMode(ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetReqAddressUrl(), string.Empty);
+            var mode = new HttpGetMode(ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetReqAddressUrl(), string.Empty);
             mode.AddCommonParam();
 
             var url = mode.GetUrl();
@@ -838,7 +839,7 @@ namespace QWLib
             }
 
             var tempInfo = info;
-            var mode = new HttpGetMode(ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetReqSaveAddressUrl(), string.Empty);
+            var mode = new HttpGetMode(ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetReqSaveAddressUrl(), string.Empty);
             mode.AddCommonParam();
             mode.AddParam("consignee", tempInfo[0]);
             mode.AddParam("mobile", tempInfo[1]);
@@ -883,7 +884,7 @@ namespace QWLib
         #region 兑换额度
         public void ReqUserQuota()
         {
-            var mode = new HttpGetMode(ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetShopUserQuotaURL(), string.Empty);
+            var mode = new HttpGetMode(ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetShopUserQuotaURL(), string.Empty);
             mode.AddCommonParam();
 
             var url = mode.GetUrl();
@@ -926,7 +927,7 @@ namespace QWLib
         /// </summary>
         public void ReqQuotaList()
         {
-            var mode = new HttpGetMode(ManagerBase<QWLib.URLManager, QWLib.IURLManager>.Instance.GetShopQuotaListURL(), string.Empty);
+            var mode = new HttpGetMode(ManagerBase<URLManager, QWLib.IURLManager>.Instance.GetShopQuotaListURL(), string.Empty);
             mode.AddCommonParam();
 
             var url = mode.GetUrl();

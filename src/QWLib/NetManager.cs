@@ -2,6 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Linq;
+using ValbeRo;
 namespace QWLib
 {
     /// <summary>
@@ -141,7 +142,7 @@ namespace QWLib
                 SendMessage(head, ServerType.GAME_SERVER);
                 return;
             }
-            _recvList.Enqueue(packet);
+            lock (_recvList) _recvList.Enqueue(packet);
         }
 
         /// <summary>
@@ -151,16 +152,15 @@ namespace QWLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RecvPacket GetPacket()
         {
-            RecvPacket packet;
-            if (_poolPacket.Count > 0)
+            RecvPacket packet = null;
+            lock (_poolPacket)
             {
-                packet = _poolPacket.Dequeue();
+                if (_poolPacket.Count > 0)
+                {
+                    packet = _poolPacket.Dequeue();
+                }
             }
-            else
-            {
-                packet = new RecvPacket();
-            }
-            return packet;
+            return packet ?? new RecvPacket();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -169,7 +169,7 @@ namespace QWLib
             if (packet != null)
             {
                 packet.Clear();
-                _poolPacket.Enqueue(packet);
+                lock (_poolPacket) _poolPacket.Enqueue(packet);
             }
         }
 
@@ -191,10 +191,10 @@ namespace QWLib
             _clientList.Clear();
         }
 
-        System.Collections.Generic.Queue<RecvPacket> _recvList;
-        System.Collections.Generic.Queue<RecvPacket> _poolPacket;
-        System.Collections.Generic.List<NetClient> _disconnectList;
-        Dictionary<ServerType, NetClient> _clientList;
+        System.Collections.Generic.Queue<RecvPacket> _recvList = new Queue<RecvPacket>();
+        System.Collections.Generic.Queue<RecvPacket> _poolPacket = new Queue<RecvPacket>();
+        System.Collections.Generic.List<NetClient> _disconnectList = new List<NetClient>();
+        Dictionary<ServerType, NetClient> _clientList = new Dictionary<ServerType, NetClient>();
 
         /// <summary>
         /// The inner loop drains the whole receive queue every frame, one packet per DispatchPack
@@ -261,11 +261,15 @@ namespace QWLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         bool DispatchPack()
         {
-            if (_recvList.Count == 0)
+            RecvPacket packet;
+            lock (_recvList)
             {
-                return false;
+                if (_recvList.Count == 0)
+                {
+                    return false;
+                }
+                packet = _recvList.Dequeue();
             }
-            RecvPacket packet = _recvList.Dequeue();
             // If a handler throws, the error is logged and the packet is still recycled, so one
             // bad message does not stop the dispatch loop.
             try

@@ -1,9 +1,7 @@
-#if belnora
 using System;
 using System.Collections.Generic;
 using FishStructs;
 using QWData;
-using Sdk;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
@@ -14,7 +12,7 @@ namespace QWLib
   {
     private RechargeItem curRecharge = null;
     private bool _bInTuzing = false;
-    private Dictionary<uint, AlnonixOnSuccCallback> callbackDict;
+    private Dictionary<uint, AlnonixOnSuccCallback> callbackDict = new Dictionary<uint, AlnonixOnSuccCallback>();
 
     public bool InTuzing
     {
@@ -81,4 +79,3 @@ namespace QWLib
     public bool GoCharge() => !this.GoChargeGuide() && DataModule<DataSwitch>.Instance.SwitchFlag(SwitchDefine.SHOP_BUTTON, false) && !Extension.IsNullOrDestroyed(WindowManager.AddWindow<MarketWindow>(CreateWinMode.CloseCurWin, true, true, (object) null));
   }
 }
-#endif

@@ -16,7 +16,7 @@ namespace QWLib
         /// Keyed by the name passed in or, when that is null or empty, by the short type name, so
         /// two types with the same short name in different namespaces share one slot.
         /// </summary>
-        protected Dictionary<string, T> _moduleList;
+        protected Dictionary<string, T> _moduleList = new Dictionary<string, T>();
         #endregion
 
         #region 公共方法
@@ -112,7 +112,7 @@ namespace QWLib
     {
         #region 数据成员
         protected GameObject _root;
-        protected Dictionary<string, MonoBehaviour> _moduleList;
+        protected Dictionary<string, MonoBehaviour> _moduleList = new Dictionary<string, MonoBehaviour>();
         #endregion
 
         #region 公共方法

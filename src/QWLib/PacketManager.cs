@@ -10,14 +10,13 @@ namespace QWLib
     /// </summary>
     public class PacketManager : ManagerBase<PacketManager, IPacketManager>, IPacketManager
     {
-        private Dictionary<uint, IRecvMsgFactory> _recvMsgtDic = null;
-        private List<IPacketRecver> _recverList = null;
+        private Dictionary<uint, IRecvMsgFactory> _recvMsgtDic = new Dictionary<uint, IRecvMsgFactory>();
+        private List<IPacketRecver> _recverList = new List<IPacketRecver>();
 
         public override void Init()
         {
             base.Init();
-            // Both collections start null and are only cleared here, so they must be assigned
-            // before Init runs or this throws.
+            // Init empties both collections, so handlers registered before it are dropped.
             _recvMsgtDic.Clear();
             _recverList.Clear();
         }
@@ -55,7 +54,7 @@ namespace QWLib
                 // is null and only a warning is logged.
                 var msg = GetUnPacket(type) as RecvMsgBase;
                 if (msg.IsNullOrDestroyed())
-                    QWDebug.Warn(string.Format("recv packet id = {0},cant find func", id), null);
+                    QWDebug.Warn(string.Format("recv packet id = {0},cant find func", id));
                 else
                     result = msg.OnRecv(type, data);
             }
@@ -63,7 +62,7 @@ namespace QWLib
             // Count is taken once, so a receiver added during dispatch is not called for this
             // packet, and one removed during dispatch can shift or overrun the indexes.
             var p = _recverList.Count;
-            for (; i < p; i++)
+            for (; i < p && i < _recverList.Count; i++)
             {
                 var recver = _recverList[i];
                 if (recver.IsNullOrDestroyed())

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using Hedgehog.Json;
 using UnityEngine;
-using Utility;
+using static QWLib.Utility;
 using QWData;
 namespace QWLib
 {
@@ -13,7 +12,7 @@ namespace QWLib
 		/// Positions of caught card ships keyed by fish id, filled by AddDeadFish and drained when
 		/// a card notice for that fish arrives; cleared on leaving the game.
 		/// </summary>
-		Dictionary<uint, Vector3> _cardShipFish;
+		Dictionary<uint, Vector3> _cardShipFish = new Dictionary<uint, Vector3>();
 
 		protected override void OnRecvOpActiDetail( int nEvent, object param )
 		{

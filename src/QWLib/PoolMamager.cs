@@ -1,4 +1,3 @@
-#if belnora
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -37,7 +36,7 @@ namespace QWLib
         }
 
         //初始化这个池子
-        public void init(GameObject prefab, uint number)
+        public void init(GameObject prefab, uint number = 0)
         {
             _prefab = prefab;
             this.Clear();
@@ -187,4 +186,3 @@ namespace QWLib
         }
     }
 }
-#endif

@@ -8,7 +8,7 @@ namespace QWLib
     ///
     public class PoolManager : MonoManagerBase<PoolManager, IPoolManager>, IPoolManager
     {
-        private System.Collections.Generic.Dictionary<string, Pool> _poolList;
+        private System.Collections.Generic.Dictionary<string, Pool> _poolList = new System.Collections.Generic.Dictionary<string, Pool>();
 
         //初始化
         protected override void onAwake()

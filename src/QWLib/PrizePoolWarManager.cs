@@ -3,9 +3,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
-using QWController;
 using QWData;
-using QWController.NetSystem.DataParse;
 
 namespace QWLib
 {
@@ -465,7 +463,7 @@ namespace QWLib
         /// 奖池战-运营领取请求
         /// proto协议: OpActiRewardReq
         /// </summary>
-        public void ReqOpActiReward(RewardType doIdList, string rewardData)
+        public void ReqOpActiReward(RewardType doIdList, string rewardData = "")
         {
             // The reward type goes to the server as its integer value in text form, for example a
             // type with value 2 becomes "2".

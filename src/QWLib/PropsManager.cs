@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using FishStructs;
-using MVProtocol;
-using ProtosEnum;
-using QWCommon;
 using QWPacket;
 
 namespace QWLib

@@ -1,7 +1,7 @@
 using System;
 using QWPacket;
 using LitJson;
-using ProtoMsg;
+using ValbeRo;
 
 namespace QWLib
 {
@@ -58,7 +58,7 @@ namespace QWLib
 			ReqRegisterAccount = 3,
 		}
 
-		internal PwdResetManager()
+		public PwdResetManager()
 		{
 		}
 	

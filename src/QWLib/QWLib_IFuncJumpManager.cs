@@ -11,6 +11,7 @@ namespace QWLib
         Unkown = 0,
         ExternalJump = 100,
         InternalJump = 101,
+        OpenWebView = InternalJump, // the in-app web view
         QuickStart = 102,
         FunctionJump = 200,
         FunctionJumpSubWindow = 201,

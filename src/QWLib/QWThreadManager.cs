@@ -17,7 +17,7 @@ namespace QWLib
         /// </summary>
         static bool bQuit;
 
-        List<Thread> _threadList;
+        List<Thread> _threadList = new List<Thread>();
 
         public void CreateThread(OnThreadProcParam thefunc, object theparam)
         {

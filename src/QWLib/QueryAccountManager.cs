@@ -2,6 +2,7 @@ using QWLib;
 using LitJson;
 using UnityEngine;
 using System.Collections.Generic;
+using ValbeRo;
 
 namespace QWLib {
 public class QueryAccountManager : MonoManagerBase<QueryAccountManager, IQueryAccountManager>,IQueryAccountManager{

@@ -55,17 +55,15 @@ namespace QWLib
 
             // The root must be a JSON object. Each member value is expected to be a one-element
             // array.
-            var rawObj = all.Inst_Object;
-
-            foreach (var item in rawObj)
+            foreach (string key in all.Keys)
             {
-                JsonData v = item.Value;
+                JsonData v = all[key];
                 // Members whose array does not hold exactly one element are skipped without
                 // notice, for example {"a":[1,2]}. Values are stored as strings, for example
                 // {"Volume":["5"]} becomes "volume" → "5".
                 if (v.Count == 1)
                 {
-                    ConfigManager.Instance.setValue(item.Key, v[0].ToString());
+                    ConfigManager.Instance.setValue(key, v[0].ToString());
                 }
             }
 

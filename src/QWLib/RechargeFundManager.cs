@@ -1,6 +1,7 @@
 using LitJson;
 using QWData;
 using System.Runtime.CompilerServices;
+using ValbeRo;
 
 namespace QWLib
 {

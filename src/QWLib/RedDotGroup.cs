@@ -13,7 +13,7 @@ namespace QWLib
 
     public class RedDotGroupInfo
     {
-        private Dictionary<int, RedDotItem> _dataDict;
+        private Dictionary<int, RedDotItem> _dataDict = new Dictionary<int, RedDotItem>();
         private int _redDotCount;
 
         public RedDotItem GetDataItem(int type)

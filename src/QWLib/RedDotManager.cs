@@ -16,7 +16,7 @@ namespace QWLib
        /// Lookup table for per-type switch settings; a type with no entry reads as
        /// SwitchDefine.None.
        /// </summary>
-       private Dictionary<RedDotType, SwitchDefine> redDotSwtich;
+       private Dictionary<RedDotType, SwitchDefine> redDotSwtich = new Dictionary<RedDotType, SwitchDefine>();
 
         public SwitchDefine GetReddotSwitch(RedDotType type)
         {
@@ -294,9 +294,9 @@ namespace QWLib
         }
 
 
-        private Dictionary<int, List<IRedDotRecver>> _recverDict;
+        private Dictionary<int, List<IRedDotRecver>> _recverDict = new Dictionary<int, List<IRedDotRecver>>();
 
-        private Dictionary<RedDotGroup, RedDotGroupInfo> _redDotGroup;
+        private Dictionary<RedDotGroup, RedDotGroupInfo> _redDotGroup = new Dictionary<RedDotGroup, RedDotGroupInfo>();
 
         private bool _hasReqReddotInfo = false;
     }

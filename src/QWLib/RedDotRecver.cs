@@ -67,7 +67,7 @@ namespace QWLib
             Show(item.show, item.number);
         }
 
-        public void Show(bool show,int count)
+        public void Show(bool show,int count = 0)
         {
             isShow = show;
             // The incoming count is discarded, so the number text is always emptied.

@@ -9,6 +9,11 @@ namespace QWLib
 
         public OnSendEvent func;
 
+        public RedDotSender(int type)
+        {
+            _type = type;
+        }
+
         public void sendShow(bool show, int count)
         {
             if (func != null)

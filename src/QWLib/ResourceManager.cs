@@ -1,3 +1,4 @@
+using ValbeRo;
 namespace QWLib
 {
     /// <summary>

@@ -90,6 +90,48 @@ namespace QWLib
         public List<RewardItem> rewardItems;    //奖励各项
         public RewardItem rewardItem;  //页面显示单个奖励
 
+        public RewardData(LanvoVex.tDictReward config)
+        {
+            ID = config.REWARD_ID;
+            roomID = config.ROOM_ID;
+            rank = getRewardRankList(config.RANKINGS);
+            items = getRewardItemList(config.ITEM_SETS);
+            ticket = config.TICKET_NUM;
+            gold = config.COIN_NUM;
+            diamond = config.DIAMOND_NUM;
+            rewardItems = new List<RewardItem>();
+            makeRewardItems();
+        }
+
+        public RewardData(FishStructs.DictReward reward)
+        {
+            ID = (int)reward.reward_id;
+            roomID = (int)reward.room_id;
+            rank = getRewardRankList(reward.rankings);
+            items = getRewardItemList(reward.item_sets);
+            ticket = (int)reward.ticket_num;
+            gold = (int)reward.coin_num;
+            diamond = (int)reward.diamond_num;
+            rewardItems = new List<RewardItem>();
+            makeRewardItems();
+        }
+
+        /// <summary>
+        /// Copy that shares the lists of the original; callers change only the currency amounts.
+        /// </summary>
+        public RewardData(RewardData other)
+        {
+            ID = other.ID;
+            roomID = other.roomID;
+            rank = other.rank;
+            items = other.items;
+            ticket = other.ticket;
+            gold = other.gold;
+            diamond = other.diamond;
+            rewardItems = other.rewardItems;
+            rewardItem = other.rewardItem;
+        }
+
         /// <summary>
         /// Turns "1;2;3" into [1, 2, 3]; a non-numeric or empty segment such as "1;;3" throws
         /// FormatException.

@@ -4,8 +4,6 @@ using UnityEngine.SceneManagement;
 using DG.Tweening;
 using LitJson;
 using QWData;
-using QWUtilities;
-using JALVEDOR.Tools;
 using UnityEngine.UI;
 
 namespace QWLib

@@ -10,6 +10,14 @@ namespace QWLib
     {
         protected TypeEventType typeEventType;
 
+        /// <summary>
+        /// Each handle starts listening as soon as it is made; subclasses pick the event in Init.
+        /// </summary>
+        public SDKHandle()
+        {
+            Init();
+        }
+
         protected virtual void Init()
         {
             U3DTypeSDK.Instance.AddEventDelegate(this.typeEventType, this.callback);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WT;
 
 namespace QWLib
 {    
@@ -11,6 +10,11 @@ namespace QWLib
     {
         public string GroupName;
         private Dictionary<string, object> _dataList;
+
+        public SRDebugDataGroup(string groupName)
+        {
+            GroupName = groupName;
+        }
 
         public void AddData(string key, object data)
         {

@@ -1,6 +1,6 @@
-using WT;
 using UnityEngine;
 using System.Collections;
+using ValbeRo;
 
 namespace QWLib
 {
@@ -15,7 +15,7 @@ namespace QWLib
 		public string sdkAccount { get; set; }
 		public string sdkExtend { get; set; }
 
-		private ClientInfo _client;
+		private ClientInfo _client = Singleton<ClientInfo>.Instance;
 		public IClientInfo client
 		{
 			get { return _client; }

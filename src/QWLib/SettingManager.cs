@@ -1,4 +1,4 @@
-using Utility;
+using static QWLib.Utility;
 using UnityEngine.SceneManagement;
 
 namespace QWLib
@@ -18,14 +18,14 @@ namespace QWLib
         public override void Init()
         {
             // With nothing saved yet, the joystick type falls back to the enum value cast from 0.
-            _type = (JoyStickType)SettingTool.ReadInt("joyStickFlag", 0);
+            _type = (JoyStickType)Utility.SettingTool.ReadInt("joyStickFlag", 0);
         }
 
         public void SetInputType(JoyStickType type)
         {
             _type = type;
             // Saved before the scene check, so the choice persists even when applied later.
-            SettingTool.Save("joyStickFlag", (int)type);
+            Utility.SettingTool.Save("joyStickFlag", (int)type);
             Scene scene = SceneManager.GetActiveScene();
             // Only the scene named "Game" has a live input manager to update; elsewhere the choice
             // is only stored.

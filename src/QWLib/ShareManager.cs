@@ -7,6 +7,7 @@ using System.IO;
 using Beebyte.Obfuscator;
 using QWData;
 using LitJson;
+using ValbeRo;
 
 namespace QWLib
 {

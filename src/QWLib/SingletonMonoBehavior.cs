@@ -10,8 +10,7 @@ namespace QWLib {
 		[MethodImpl(MethodImplOptions.NoInlining)] protected SingletonMonoBehavior() {}
 
 		// getter
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static T		Instance	{ get{ return s_instance; } }
+		public static T		Instance	{ [MethodImpl(MethodImplOptions.NoInlining)] get{ return s_instance; } }
 
 
 		// クラスが新規生成されたときの初期化
@@ -72,8 +71,7 @@ namespace QWLib {
 		[MethodImpl(MethodImplOptions.NoInlining)] protected SingletonMonoBehavior() {}
 
 		// getter
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static IT		Instance	{ get{ return s_instance; } }
+		public static IT		Instance	{ [MethodImpl(MethodImplOptions.NoInlining)] get{ return s_instance; } }
     
     
 		// クラスが新規生成されたときの初期化
@@ -129,7 +127,7 @@ namespace QWLib {
 		[MethodImpl(MethodImplOptions.NoInlining)] protected SingletonMonoBehaviorNoDestroy() {}
 
 		// getter
-		[MethodImpl(MethodImplOptions.NoInlining)] public static T	Instance				{ get{ return s_instance; } }
+		public static T	Instance				{ [MethodImpl(MethodImplOptions.NoInlining)] get{ return s_instance; } }
 
 		// インスタンスが生成されているか
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -179,7 +177,7 @@ namespace QWLib {
 		[MethodImpl(MethodImplOptions.NoInlining)] protected SingletonMonoBehaviorNoDestroy() {}
 
 		// getter
-		[MethodImpl(MethodImplOptions.NoInlining)] public static IT			Instance				{ get{ return s_instance; } }
+		public static IT			Instance				{ [MethodImpl(MethodImplOptions.NoInlining)] get{ return s_instance; } }
 
 		// インスタンスが生成されているか
 		[MethodImpl(MethodImplOptions.NoInlining)]

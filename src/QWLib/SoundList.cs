@@ -11,9 +11,9 @@ namespace QWLib
     /// </summary>
     public class SoundList : QWMonoBehaviour
     {
-        private Dictionary<string, AudioClip> _clipList;
+        private Dictionary<string, AudioClip> _clipList = new Dictionary<string, AudioClip>();
 
-        private Stack<AudioSource> _audioList;
+        private Stack<AudioSource> _audioList = new Stack<AudioSource>();
 
         public bool play(string name, float volume = 1)
         {

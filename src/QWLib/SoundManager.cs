@@ -1,4 +1,5 @@
 using UnityEngine;
+using ValbeRo;
 
 namespace QWLib
 {
@@ -10,7 +11,7 @@ namespace QWLib
     {
         private AudioListener _listener;
 
-        private SoundConfig _config;
+        private SoundConfig _config = new SoundConfig();
 
         private AudioSource _backAudio;
 

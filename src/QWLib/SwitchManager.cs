@@ -1,13 +1,8 @@
 using UnityEngine;
-using DebugTools;
 using QWData;
 using QWPacket;
 using FishStructs;
-using Spine.Unity;
-using QWUI;
 using DG.Tweening;
-using static Log;
-using QWUI.View;
 
 
 

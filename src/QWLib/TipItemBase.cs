@@ -1,9 +1,7 @@
-using DebugTools;
 using DG.Tweening;
 using FishStructs;
 using System;
 using System.Linq;
-using static Log;
 using UnityEngine;
 
 

@@ -1,6 +1,5 @@
 using QWLib;
 using UnityEngine;
-using static Log;
 
 
 

@@ -1,7 +1,6 @@
 using QWLib;
 using UnityEngine;
 using DG.Tweening;
-using static Log;
 using Beebyte.Obfuscator;
 
 

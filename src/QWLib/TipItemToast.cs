@@ -1,7 +1,4 @@
-using QWUI.View;
-using DebugTools;
 using UnityEngine;
-using static Log;
 
 
 

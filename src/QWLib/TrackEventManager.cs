@@ -1,11 +1,11 @@
 using LitJson;
-using QW_Lib.Runtime.Utility;
 using QWData;
 using System;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Networking;
-using Utility;
+using static QWLib.Utility;
+using ValbeRo;
 
 namespace QWLib
 {
@@ -174,7 +174,7 @@ namespace QWLib
             // The body is the UTF-8 bytes of the JSON with a 10 second timeout. The result is only
             // logged, and a failed post is never retried.
             SingletonMonoBehaviorAutoCreateNoDestroy<HttpClientManager>.Instance.reqHttpPost(url,
-                10f, System.Text.Encoding.UTF8.GetBytes(json), null, (HttpResult ret, object result) =>
+                10f, System.Text.Encoding.UTF8.GetBytes(json), null, (HttpResult ret, string result) =>
                 {
                     Debug.Log("TrackEvent: \r\n" + ret + ":" + result);
                 });

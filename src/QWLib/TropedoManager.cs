@@ -1,6 +1,5 @@
 using QWData;
-using QWLib.Tool;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWLib
 {

@@ -1,7 +1,7 @@
 using QWLib;
 using QWData;
 using UnityEngine;
-using QWConfigData;
+using ValbeRo;
 
 namespace QWLib
 {

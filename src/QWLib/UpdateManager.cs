@@ -1,11 +1,9 @@
 using System;
 using System.Collections;
-using SGF;
-using SGF.Network;
 using UnityEngine;
-using Protocol;
 using QWLib;
 using QWPacket;
+using ValbeRo;
 
 namespace QWLib
 {

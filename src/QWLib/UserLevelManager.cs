@@ -35,14 +35,14 @@ namespace QWLib
 			// scene effect plays.
 			if (msg.rewardId != 0u)
 			{
-				ManagerBase<RewardManager, IRewardManager>.Instance.getReward(msg.rewardId, delegate(object data)
+				ManagerBase<RewardManager, IRewardManager>.Instance.getReward(msg.rewardId, delegate(RewardData data)
 				{
 					EventSystem.SendEvent(Event_GAME.userLevelUp, data);
 				});
 			}
 			else
 			{
-				this.GameController.getSceneMgr().LevelUpEffectMgr.playEffect(msg.level);
+				GameController.getSceneMgr().LevelUpEffectMgr.playEffect(msg.level);
 			}
 		}
 

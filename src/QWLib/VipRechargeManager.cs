@@ -4,14 +4,15 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using QWData;
+using ValbeRo;
 
 namespace QWLib
 {
     public class VipRechargeManager : ManagerBase<VipRechargeManager, IVipRechargeManager>, IVipRechargeManager
     {
         private string _cachePath;
-        private Dictionary<VipRechargeType, List<VipRechargeItem>> _rechargeItemsDict;
-        private Dictionary<VipRechargeType, string> _md5Dict;
+        private Dictionary<VipRechargeType, List<VipRechargeItem>> _rechargeItemsDict = new Dictionary<VipRechargeType, List<VipRechargeItem>>();
+        private Dictionary<VipRechargeType, string> _md5Dict = new Dictionary<VipRechargeType, string>();
 
         public override void Clear()
         {

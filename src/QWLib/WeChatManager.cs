@@ -2,14 +2,14 @@ using UnityEngine;
 using System;
 using LitJson;
 using QWData;
-using QWCommon;
+using ValbeRo;
 
 namespace QWLib {
     public class WeChatManager : MonoManagerBase<WeChatManager, IWeChatManager>, IWeChatManager {
 
         private bool _bAuth;
         private bool _bCheck;
-        private WeChatInfo _weChatInfo;
+        private WeChatInfo _weChatInfo = new WeChatInfo();
 
         public override void Init() {
             base.Init();

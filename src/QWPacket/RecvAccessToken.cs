@@ -3,8 +3,6 @@ using QWLib;
 using QWPacket;
 
 using UnityEngine;
-using ZUGCPECS;
-using PRINEMEXMessage;
 namespace QWPacket
 {
 	/// <summary>

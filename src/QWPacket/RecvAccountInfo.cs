@@ -3,7 +3,6 @@ using QWLib;
 using QWPacket;
 
 using UnityEngine;
-using ZUGCPECS;
 namespace QWPacket
 {
 public class RecvAccountInfo : RecvMsgBase

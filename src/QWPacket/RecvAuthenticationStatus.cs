@@ -1,15 +1,11 @@
-using ZUGCPECS;
 using FishStructs;
 using QWData;
 using UnityEngine;
 using QWPacket;
 using QWLib;
-using PRINEMEXMessage;
-using PRINEMEXMessage.Client;
 using DG.Tweening;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using QWSound;
 
 namespace QWPacket
 {

@@ -1,5 +1,4 @@
 using FishStructs;
-using ProtosEnum;
 using QWLib;
 
 namespace QWPacket

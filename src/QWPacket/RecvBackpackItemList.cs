@@ -1,7 +1,7 @@
 using System;
 using QWLib;
 using QWData;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWPacket
 {

@@ -1,7 +1,6 @@
 using LanvoVex;
 using QWData;
 using QWLib;
-using QWPool;
 using UnityEngine;
 
 namespace QWPacket

@@ -1,5 +1,4 @@
 using QWLib;
-using Thrift.Protocol;
 using UnityEngine;
 
 namespace QWPacket

@@ -1,6 +1,5 @@
 using QWData;
 using QWLib;
-using Thrift.Protocol;
 using UnityEngine;
 
 namespace QWPacket

@@ -1,8 +1,7 @@
 using LanvoVex;
 using QWData;
 using QWLib;
-using QWPool;
-using QWLib.Utility;
+using static QWLib.Utility;
 using UnityEngine;
 
 namespace QWPacket

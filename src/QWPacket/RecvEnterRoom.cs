@@ -1,7 +1,6 @@
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 using QWData;
-using QuabeNex.FiGame2D.UI;
 using QWPacket;
 
 namespace QWPacket

@@ -1,7 +1,5 @@
 using QWLib;
 using FishStructs;
-using DebugTools;
-using static Log;
 
 
 

@@ -1,7 +1,6 @@
 using QWData;
 using QWLib;
 using LanvoVex;
-using QWPool;
 using UnityEngine;
 
 namespace QWPacket

@@ -1,6 +1,6 @@
 using QWLib;
 using QWData;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWPacket
 {

@@ -21,7 +21,7 @@ namespace QWPacket
         /// <summary>
         /// Each request has its own instance, created per call by sendReq.
         /// </summary>
-        private protoLanguageRequest _msg;
+        private protoLanguageRequest _msg = new protoLanguageRequest();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void sendReq(uint languageId)

@@ -1,8 +1,7 @@
-using Utf8Json;
 using QWLib;
 using FishStructs;
 using QWNet;
-using QWLib.Utility;
+using static QWLib.Utility;
 using QWData;
 
 namespace QWPacket

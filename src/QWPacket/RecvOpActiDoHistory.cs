@@ -1,8 +1,7 @@
-using Utf8Json;
 using QWLib;
 using FishStructs;
 using QWNet;
-using QWLib.Utility;
+using static QWLib.Utility;
 using QWData;
 
 namespace QWPacket
@@ -16,7 +15,7 @@ namespace QWPacket
         {
             // This response comes from QWNet, not FishStructs, so its item type is
             // QWNet.OperateActivityResult.
-            QWNet.protoOpActiDoHistoryResponse protos = new protoOpActiDoHistoryResponse(msgdata);
+            QWNet.protoOpActiDoHistoryResponse protos = new QWNet.protoOpActiDoHistoryResponse(msgdata);
             OpActivityDoHistoryModel data = new OpActivityDoHistoryModel();
             data.acti_id = protos.acti_id;
             data.history_result = protos.history_result;

@@ -1,9 +1,8 @@
-using Utf8Json;
 using QWLib;
 using QWNet;
 
 using FishStructs;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWPacket
 {
@@ -15,7 +14,7 @@ namespace QWPacket
         protected override bool OnRecv()
         {
 
-            QWNet.protoOpActiNoticeResponse protos = new protoOpActiNoticeResponse(msgdata);
+            QWNet.protoOpActiNoticeResponse protos = new QWNet.protoOpActiNoticeResponse(msgdata);
             OpActivityNoticeModel opActivityNoticeModel = new OpActivityNoticeModel();
             opActivityNoticeModel.acti_id = protos.acti_id;
             // The list reference is copied as it is, so listeners share the proto's list and no

@@ -1,8 +1,7 @@
-using Utf8Json;
 using QWLib;
 using FishStructs;
 using QWNet;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWPacket
 {
@@ -13,7 +12,7 @@ namespace QWPacket
 
         protected override bool OnRecv()
         {
-            QWNet.protoOpActiRewardResponse protos = new protoOpActiRewardResponse(msgdata);
+            QWNet.protoOpActiRewardResponse protos = new QWNet.protoOpActiRewardResponse(msgdata);
             OpActivityRewardModel data = new OpActivityRewardModel();
             data.acti_id = protos.acti_id;
             data.do_idlist = protos.do_idlist;

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Text;
-using QWCommon;
 using QWLib;
 using DG.Tweening;
 

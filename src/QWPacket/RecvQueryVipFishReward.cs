@@ -1,6 +1,7 @@
 using UnityEngine;
 using QWLib;
 using QWPacket;
+using QWData;
 
 namespace QWPacket
 {

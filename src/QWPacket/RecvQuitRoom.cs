@@ -2,7 +2,6 @@ using System;
 using QWData;
 using QWLib;
 using LanvoVex;
-using QWPool;
 using UnityEngine;
 
 namespace QWPacket

@@ -2,7 +2,7 @@ using FishStructs;
 using UnityEngine;
 using QWLib;
 using QWData;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWPacket
 {

@@ -3,7 +3,7 @@ using QWData;
 using LanvoVex;
 using FishStructs;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 namespace QWPacket
 {
 	/// <summary>

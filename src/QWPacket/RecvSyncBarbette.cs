@@ -2,7 +2,7 @@ using System;
 using FishStructs;
 using QWData;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWPacket
 {

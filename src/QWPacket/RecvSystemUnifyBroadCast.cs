@@ -1,7 +1,7 @@
 using FishStructs;
 using QWData;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWPacket
 {
@@ -15,11 +15,11 @@ namespace QWPacket
             BroadcastModel data = new BroadcastModel();
             // Unrecognised func values map to Unknow, which the queues' switch does not list, so
             // those broadcasts are never queued. An unknown style falls back to Normal.
-            data.func = EnumTool.GetEnumValue<BroadcastFunc>(model.func, BroadcastFunc.Unknow);
+            data.func = EnumTool.GetEnumValue<BroadcastFunc>((int)model.func, BroadcastFunc.Unknow);
             // postion is stored unchanged as the bit mask that each queue tests against its own
             // position.
-            data.pos = model.postion;
-            data.style = EnumTool.GetEnumValue<BroadcastStyle>(model.style, BroadcastStyle.Normal);
+            data.pos = (int)model.postion;
+            data.style = EnumTool.GetEnumValue<BroadcastStyle>((int)model.style, BroadcastStyle.Normal);
 
             // 单条数据
             data.content = model.content;

@@ -1,8 +1,6 @@
 using QWLib;
 using FishStructs;
-using DebugTools;
 using QWData;
-using static Log;
 
 
 

@@ -1,6 +1,5 @@
 using FishStructs;
 using QWLib;
-using QWUI;
 
 namespace QWPacket
 {

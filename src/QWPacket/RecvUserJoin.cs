@@ -1,7 +1,7 @@
 using FishStructs;
 using QWData;
 using QWLib;
-using QWLib.Utility;
+using static QWLib.Utility;
 
 namespace QWPacket
 {

@@ -25,6 +25,6 @@ namespace QWPacket
         /// <summary>
         /// One entry per killed fish, with the score it gave.
         /// </summary>
-        public List<HitFishScore> fishs;
+        public List<HitFishScore> fishs = new List<HitFishScore>();
     }
 }

@@ -1,11 +1,7 @@
  using System;
- using Solarized.Config;
- using Solarized.Data;
- using Solarized.Util;
  using UnityEngine;
 using QWLib;
 using QWData;
-using QWText = QWLib.QWText;
 using FishStructs;
  namespace QWPacket
  {

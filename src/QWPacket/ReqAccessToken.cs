@@ -6,5 +6,11 @@ namespace QWPacket
     /// </summary>
     public class ReqAccessToken:ReqMsgBase
     {
+        public ReqAccessToken()
+        {
+            FishStructs.GiftShopLoginRequest req = new FishStructs.GiftShopLoginRequest();
+            req.uin = QWData.DataModule<QWData.DataUser>.Instance.uin;
+            msg = req;
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace QWPacket
     /// </summary>
     public class ReqAlnonixResult : QWLib.ReqMsgBase
     {
-        private FishStructs.BuyRetDiscountGiftRequest _msg;
+        private FishStructs.BuyRetDiscountGiftRequest _msg = new FishStructs.BuyRetDiscountGiftRequest();
 
         /// <summary>
         /// 发送请求

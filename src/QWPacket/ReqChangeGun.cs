@@ -7,7 +7,7 @@ namespace QWPacket
     // 切换炮座请求
     public class ReqChangeGun : ReqMsgBase
     {
-        private FishStructs.ChangeGunRequest _msg;
+        private FishStructs.ChangeGunRequest _msg = new FishStructs.ChangeGunRequest();
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void send(UInt32 gunId)
         {

@@ -10,7 +10,7 @@ namespace QWPacket
         /// <summary>
         /// The same request struct is reused and overwritten on every send.
         /// </summary>
-        private FishStructs.ChangeSeatRequest _msg;
+        private FishStructs.ChangeSeatRequest _msg = new FishStructs.ChangeSeatRequest();
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void send(UInt32 roomId, UInt32 tableId, byte seatId)
         {

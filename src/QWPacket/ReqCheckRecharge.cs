@@ -7,7 +7,7 @@ namespace QWPacket
     /// </summary>
     public class ReqCheckRecharge : QWLib.ReqMsgBase
     {
-        private FishStructs.RechargeCheckExRequest _msg;
+        private FishStructs.RechargeCheckExRequest _msg = new FishStructs.RechargeCheckExRequest();
 
         /// <summary>
         /// 发送请求

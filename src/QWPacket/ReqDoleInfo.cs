@@ -7,7 +7,7 @@ namespace QWPacket
 		/// <summary>
 		/// Sent without setting any fields on the request.
 		/// </summary>
-		private FishStructs.AccountALMSInfoRequest _msg;
+		private FishStructs.AccountALMSInfoRequest _msg = new FishStructs.AccountALMSInfoRequest();
 
 		public void sendReq()
 		{

@@ -7,7 +7,7 @@ namespace QWPacket
 		/// <summary>
 		/// Sent without setting any fields on the request.
 		/// </summary>
-		private FishStructs.AccountALMSRequest _msg;
+		private FishStructs.AccountALMSRequest _msg = new FishStructs.AccountALMSRequest();
 
 		public void sendReq()
 		{

@@ -5,7 +5,7 @@ namespace QWPacket
 {
 	public class ReqHeartBeat : ReqMsgBase
 	{
-		private FishStructs.ClientHeartbeatRequest _msg;
+		private FishStructs.ClientHeartbeatRequest _msg = new FishStructs.ClientHeartbeatRequest();
 
 		/// <summary>
 		/// Returns the same tick value written into the message, so the caller can later measure

@@ -4,7 +4,7 @@ namespace QWPacket
 {
 	public class ReqHeartBeatPause : ReqMsgBase
 	{
-		private FishStructs.protoPauseHeartbeatRequest _msg;
+		private FishStructs.protoPauseHeartbeatRequest _msg = new FishStructs.protoPauseHeartbeatRequest();
 
 		/// <summary>
 		/// Sent while the application is in the background, with automatic fire switched off.

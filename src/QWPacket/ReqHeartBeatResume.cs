@@ -4,7 +4,7 @@ namespace QWPacket
 {
 	public class ReqHeartBeatResume : ReqMsgBase
 	{
-		private FishStructs.protoResumeHeartbeatRequest _msg;
+		private FishStructs.protoResumeHeartbeatRequest _msg = new FishStructs.protoResumeHeartbeatRequest();
 
 		/// <summary>
 		/// Sent on every resume, including recovery from a warning.

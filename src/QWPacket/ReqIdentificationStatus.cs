@@ -6,6 +6,13 @@ namespace QWPacket
 {
     public partial class ReqIdentificationStatus:ReqMsgBase
     {
+        public ReqIdentificationStatus()
+        {
+            FishStructs.protoHallQueryIdInfoRequest req = new FishStructs.protoHallQueryIdInfoRequest();
+            req.uin = DataModule<DataUser>.Instance.uin;
+            msg = req;
+        }
+
         public void req()
         {
             // Sends the msg member as it stands on this class.

@@ -51,7 +51,7 @@ namespace QWPacket
             }
 
             channel = accout.channel;
-            if (QWLib.Extension.IsNullOrEmpty(channel))
+            if (Extension.IsNullOrEmpty(channel))
             {
                 channel = ClientInfo.Instance.channel;
             }

@@ -13,7 +13,7 @@ namespace QWPacket
 {
     public class ReqLoginV4 : ReqMsgBase
     {
-        private protoAuthorizeReqV4 _loginmsg;
+        private protoAuthorizeReqV4 _loginmsg = new protoAuthorizeReqV4();
 
         /// <summary>
         /// Returns false for a null or destroyed account, otherwise the result of queuing the send
@@ -140,10 +140,10 @@ namespace QWPacket
 
             _loginmsg.extend = QWLib.ManagerBase<QWLib.LoginManager, QWLib.ILoginManager>.Instance.EncryptData(accout.extend);
 
-            QWDebug.Info(_loginmsg.extend, null);
+            QWDebug.Info(_loginmsg.extend);
 
             // After 10 seconds without a reply, OnTimeOut offers an automatic relogin.
-            return WaitSend(ServerType.GAME_SERVER, 10.0f, OnTimeOut);
+            return WaitSend(_loginmsg, ServerType.GAME_SERVER, 10.0f, OnTimeOut);
         }
 
         void OnTimeOut()

@@ -6,6 +6,16 @@ namespace QWPacket
 {
     public class ReqMailExList : ReqMsgBase
     {
+        /// <summary>
+        /// The first page, as queued after login; req(index) replaces it.
+        /// </summary>
+        public ReqMailExList()
+        {
+            MailListRequestEx req = new MailListRequestEx();
+            req.uin = DataModule<DataUser>.Instance.uin;
+            msg = req;
+        }
+
         public void req(uint index)
         {
             MailListRequestEx msg = new MailListRequestEx();

@@ -1,6 +1,7 @@
 using QWData;
 using FishStructs;
 using System.Collections.Generic;
+using QWLib;
 
 namespace QWPacket
 {

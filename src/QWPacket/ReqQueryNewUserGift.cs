@@ -6,6 +6,15 @@ namespace QWPacket
 
     public class ReqQueryNewUserGift : ReqMsgBase
     {
+        /// <summary>
+        /// Sets msg for the send queued after login, which calls Send(ServerType) on a new
+        /// instance.
+        /// </summary>
+        public ReqQueryNewUserGift()
+        {
+            msg = new protoNewUserGiftStatusRequest { uin = DataModule<DataUser>.Instance.uin };
+        }
+
         public void req()
         {
             protoNewUserGiftStatusRequest request = new protoNewUserGiftStatusRequest

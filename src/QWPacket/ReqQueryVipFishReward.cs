@@ -8,6 +8,11 @@ namespace QWPacket
     /// </summary>
     public class ReqQueryVipFishReward : ReqMsgBase
     {
-        
+        public ReqQueryVipFishReward()
+        {
+            FishStructs.QueryVipFishRewardRequest req = new FishStructs.QueryVipFishRewardRequest();
+            req.uin = QWData.DataModule<QWData.DataUser>.Instance.uin;
+            msg = req;
+        }
     }
 }

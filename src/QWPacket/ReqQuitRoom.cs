@@ -9,7 +9,7 @@ namespace QWPacket
         /// <summary>
         /// The quit message is sent with its default fields.
         /// </summary>
-        private FishStructs.OutGameRequest _msg;
+        private FishStructs.OutGameRequest _msg = new FishStructs.OutGameRequest();
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void quit()
         {

@@ -1,7 +1,6 @@
 using FishStructs;
 using QWLib;
 using QWPacket;
-using FishPacketProcess;
 using UnityEngine;
 
 namespace QWPacket

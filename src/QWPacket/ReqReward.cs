@@ -2,7 +2,7 @@ namespace QWPacket
 {
     public class ReqReward : QWLib.ReqMsgBase
     {
-        FishStructs.protoQueryDictRewardRequest _msg;
+        FishStructs.protoQueryDictRewardRequest _msg = new FishStructs.protoQueryDictRewardRequest();
         public void send(string strid, uint type, uint reqId)
         {
             // The same message struct is reused, so every send overwrites all three fields.

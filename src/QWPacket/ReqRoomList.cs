@@ -6,7 +6,7 @@ namespace QWPacket
 {
 	public class ReqRoomList : ReqMsgBase
 	{
-		RoomListRequest _roomList;
+		RoomListRequest _roomList = new RoomListRequest();
 		
 	
 		/// <summary>

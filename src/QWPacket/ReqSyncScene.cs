@@ -6,7 +6,7 @@ namespace QWPacket
     // 请求同步场景信息
     public class ReqSyncScene : ReqMsgBase
     {
-        private FishStructs.SyncSceneRequest _msg;
+        private FishStructs.SyncSceneRequest _msg = new FishStructs.SyncSceneRequest();
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void sendReq()
         {

@@ -1,7 +1,6 @@
 using FishStructs;
 using QWLib;
 using UnityEngine;
-using static Log;
 
 
  namespace  QWPacket

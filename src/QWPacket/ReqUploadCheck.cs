@@ -19,6 +19,6 @@ namespace QWPacket
 			reqUploadCheck.sendRequest();
 		}
 
-		private protoReqGetUploadToken req;
+		private protoReqGetUploadToken req = new protoReqGetUploadToken();
 	}
 }

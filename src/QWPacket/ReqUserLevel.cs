@@ -5,6 +5,13 @@ namespace QWPacket
 {
 	public class ReqUserLevel : ReqMsgBase
 	{
+		public ReqUserLevel()
+		{
+			protoUserLevelRequest req = new protoUserLevelRequest();
+			req.uin = QWData.DataModule<QWData.DataUser>.Instance.uin;
+			msg = req;
+		}
+
 		public void sendReq()
 		{
 			// The request carries no body, only the message type.

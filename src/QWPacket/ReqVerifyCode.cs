@@ -1,7 +1,3 @@
- using Solarized.Config;
- using Solarized.Data;
- using Solarized.Util;
-using QWText = QWLib.QWText;
 using QWLib;
 using FishStructs;
 namespace QWPacket

@@ -1,5 +1,4 @@
 using FishStructs;
-using QWShareData;
 using QWData;
 using QWLib;
 
@@ -7,7 +6,7 @@ namespace QWPacket
 {
     public class ReqtDictCommen : ReqMsgBase
     {
-        protoCommonDictRequest req;
+        protoCommonDictRequest req = new protoCommonDictRequest();
         private void sendRequest(uint typeId)
         {
             // Each request carries the current user's uin and the wanted id and always goes to the

@@ -61,7 +61,7 @@ namespace QWPacket
                 // scene rather than the current one.
                 QWLib.SingletonMonoBehaviorNoDestroy<MainController, IMainController>.Instance.JumpErrorScene(() =>
                 {
-                    QWLib.LoginAccount.clearSave();//clear login account name..
+                    ValbeRo.LoginAccount.clearSave();//clear login account name..
 
                     MessageNotify.Instance.setButton(MessageNotify.ButtonType.Confirm, LanguageManager.getValueEx(LanguageManager.tag.NET_LOGIN_10100055), ManagerBase<LoginManager, ILoginManager>.Instance.ChangeUser);
                     MessageNotify.Instance.showNotify(ManagerBase<ErrorCodeManager, IErrorCodeManager>.Instance.getErrMsg(msg.errcode, ErrorGroup.AuthErrorCode), string.Empty, false, true);

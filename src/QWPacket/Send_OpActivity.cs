@@ -9,6 +9,12 @@ namespace QWPacket
     /// </summary>
     public class ReqOpActiList : ReqMsgBase
     {
+        public ReqOpActiList()
+        {
+            protoOpActiListRequest tmpMsg = new protoOpActiListRequest();
+            tmpMsg.uin = DataUser.Instance.uin;
+            msg = tmpMsg;
+        }
     }
 
     /// <summary>

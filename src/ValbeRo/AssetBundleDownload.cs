@@ -1,5 +1,6 @@
 using UnityEngine;
 using ValbeRo;
+using QWLib;
 
 namespace ValbeRo
 {

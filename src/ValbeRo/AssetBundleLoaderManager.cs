@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using ValbeRo;
+using QWLib;
 
 namespace ValbeRo
 {
@@ -20,8 +21,8 @@ namespace ValbeRo
         }
         public string RootPath { get { return _assetbudlePath; } }
         private AssetBundleManifest _manifest = null;
-        private Dictionary<string, AssetBundleItem> _dictAssetBundleList;
-        private List<string> _preLoadABList;
+        private Dictionary<string, AssetBundleItem> _dictAssetBundleList = new Dictionary<string, AssetBundleItem>();
+        private List<string> _preLoadABList = new List<string>();
 
         public override void Clear()
         {

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System.Security;
+using QWLib;
 
 namespace ValbeRo
 {

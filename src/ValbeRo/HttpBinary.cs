@@ -1,9 +1,19 @@
 using UnityEngine;
+using QWLib;
 
 namespace ValbeRo
 {
     public class HttpBinary : HttpFile
     {
+        /// <summary>
+        /// UseCache is set before SetUrl, which reads it to pick the cached file.
+        /// </summary>
+        public HttpBinary(string url, bool bUseCache)
+        {
+            _bUseCache = bUseCache;
+            SetUrl(url);
+        }
+
         protected override void onRecvData()
         {
             // Missing bytes are reported as an error and nothing is saved.

@@ -3,6 +3,7 @@ using System.Linq;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
+using QWLib;
 
 namespace ValbeRo
 {

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using ICSharpCode.SharpZipLib.Zip;
+using QWLib;
 
 namespace ValbeRo
 {
@@ -11,6 +12,12 @@ namespace ValbeRo
     public class HttpZip : HttpBinary
     {
         public string outputPath;
+
+        public HttpZip(string url, bool bUseCache)
+            : base(url, bUseCache)
+        {
+        }
+
         protected override void onRecvData()
         {
             // An empty outputPath, or a folder that cannot be created, returns without any
@@ -60,7 +67,7 @@ namespace ValbeRo
         /// <summary>
         /// 解压
         /// </summary>
-        private bool UnzipFile(Stream _inputStream, string _outputPath, string _password = null)
+        internal static bool UnzipFile(Stream _inputStream, string _outputPath, string _password = null)
         {
             if (_inputStream == null)
             {

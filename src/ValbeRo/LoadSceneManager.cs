@@ -1,13 +1,12 @@
 using System.Collections;
 using UnityEngine;
+using QWLib;
 
 namespace ValbeRo
 {
-    public delegate void LoadSceneFinish();
-    
     /// <summary>
-    /// Holds the scene id to path table and tracks the scene being loaded and the current one; the
-    /// table is never filled here, so changeScene returns false until it is set.
+    /// Holds the scene id to path table and tracks the scene being loaded and the current one; Init
+    /// fills the table with each scene id's own name.
     /// </summary>
     public class LoadSceneManager : MonoManagerBase<LoadSceneManager, ISceneManager>, ISceneManager
     {
@@ -17,6 +16,15 @@ namespace ValbeRo
         private System.Collections.Generic.Dictionary<SCENE, string> _scenetList;
         private SCENE _loadScene;
         private SCENE _curScene;
+
+        public override void Init()
+        {
+            base.Init();
+            // Each scene is built under its id's name, e.g. SCENE.HALL_1 loads "HALL_1".
+            _scenetList = new System.Collections.Generic.Dictionary<SCENE, string>();
+            foreach (SCENE scene in System.Enum.GetValues(typeof(SCENE)))
+                if (scene != SCENE.NONE) _scenetList[scene] = scene.ToString();
+        }
         
         public bool changeScene(SCENE next)
         {

@@ -1,6 +1,7 @@
 namespace ValbeRo
 {
-    using Utility;
+    using static QWLib.Utility;
+    using QWLib;
 
     public class LoginAccount : ILoginAccount
     {

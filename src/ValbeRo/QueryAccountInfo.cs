@@ -1,4 +1,5 @@
 using System;
+using QWLib;
 
 namespace ValbeRo
 {

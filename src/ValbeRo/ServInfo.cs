@@ -1,8 +1,9 @@
 using System.Runtime.CompilerServices;
 using System;
 using System.Collections.Generic;
-using Utility;
+using static QWLib.Utility;
 using UnityEngine;
+using QWLib;
 
 namespace ValbeRo
 {
@@ -14,7 +15,7 @@ namespace ValbeRo
 		public int nPort;
 		public ServerType nType;
 		public bool autoReconn;
-		public List<int> portList;
+		public List<int> portList = new List<int>();
 
 		public IP_FAMILY ipFamily
 		{

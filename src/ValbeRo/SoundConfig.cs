@@ -1,7 +1,6 @@
-using Utility;
-
 namespace ValbeRo
 {
+    using static QWLib.Utility;
     public class SoundConfig
     {
         private bool _isMute;

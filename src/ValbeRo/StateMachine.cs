@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using QWLib;
 
 namespace ValbeRo
 {
@@ -15,6 +16,15 @@ namespace ValbeRo
         protected CState _CurState = null;
         protected Dictionary<System.Enum, OnEventFunc> _eventFuncList = null;
         private System.Object _context = null;
+
+        public StateMachine()
+        {
+        }
+
+        public StateMachine(System.Object context)
+        {
+            _context = context;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public T getCurState<T>() where T : CState

@@ -1,4 +1,5 @@
 using UnityEngine;
+using QWLib;
 
 namespace ValbeRo
 {
@@ -12,15 +13,15 @@ namespace ValbeRo
 			}
 		}
 
-		private SRDebugDataGroup _debug;
+		private SRDebugDataGroup _debug = new SRDebugDataGroup("URLManager");
 
-		private UrlServer _urlGoodsServer;
+		private UrlServer _urlGoodsServer = new UrlServer();
 
-		private UrlServer _urlObdalixServer;
+		private UrlServer _urlObdalixServer = new UrlServer();
 
-		private UrlServer _urlObdalixServer_1;
+		private UrlServer _urlObdalixServer_1 = new UrlServer();
 
-		private UrlServer _urlQueryAccountServer;
+		private UrlServer _urlQueryAccountServer = new UrlServer();
 
 		private int _obdalixServerIndex;
 

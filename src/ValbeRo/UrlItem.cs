@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using QWLib;
 
 namespace ValbeRo
 {

@@ -1,12 +1,13 @@
+using QWLib;
 namespace ValbeRo
 {
 	public class UrlServer
 	{
 		private string _name;
 
-		public UrlItem http;
+		public UrlItem http = new UrlItem();
 
-		public UrlItem https;
+		public UrlItem https = new UrlItem();
 
 		public void WriteDebug(SRDebugDataGroup debug)
 		{

@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Runtime.CompilerServices;
 
-namespace ValbeRo
+namespace QWLib
 {
 	public static class Utility
 	{

@@ -1,6 +1,7 @@
 namespace ValbeRo
 {
     using UnityEngine;
+    using QWLib;
     public class SDKAttName : U3DTypeAttName
     {
         public const string SOURCE = "Source";

@@ -1,0 +1,17 @@
+// Starts the game as Unity's player would: the first scene, then frames until the game quits or the
+// time limit (seconds, first argument; default 30) passes.
+using System;
+using System.Globalization;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 30f;
+        Scenes.Start();
+        Host.RunUntil(() => Host.QuitRequested, seconds);
+        System.Console.WriteLine("example: stopped after " + Time.realtimeSinceStartup.ToString("0.0", CultureInfo.InvariantCulture) + " s in scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + (Host.QuitRequested ? " (game quit)" : ""));
+        return 0;
+    }
+}

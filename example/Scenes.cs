@@ -1,0 +1,58 @@
+// The host's part of the program, as Unity's player does it: the first scene's objects and, when a
+// scene loads, that scene's root object with its controller. Engine scenes are not written; their
+// roots are blank placeholders, as art that isn't here.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Scenes
+{
+    /// <summary>Each scene's controller, by the scene's name.</summary>
+    public static readonly Dictionary<string, Type> Controllers = new Dictionary<string, Type>
+    {
+        { "LOGO", typeof(LogoController) },
+        { "UPDATE", typeof(UpdateController) },
+        { "AUTOLOGIN", typeof(AutoLoginController) },
+        { "LOGIN", typeof(LoginController) },
+        { "LOGIN_SDKANDGUEST", typeof(LoginController_SdkAndGuest) },
+        { "LOGIN_WECHAT", typeof(LoginWechatController) },
+        { "HALL", typeof(HallController) },
+        { "HALL_1", typeof(HallController) },
+        { "GAME", typeof(GameController) },
+        { "LOADING", typeof(LoadingController) },
+        { "IDLE", typeof(IdleController) },
+    };
+
+    /// <summary>The first scene: the MainController root with its GlobalUI child, and the StartPanel.</summary>
+    public static void Start()
+    {
+        Host.SceneBuilder = BuildScene;
+        Host.StartScene("START");
+    }
+
+    static GameObject BuildScene(string name)
+    {
+        if (name == "START")
+        {
+            GameObject main = Placeholder("MainController");
+            main.transform.Find("GlobalUI");
+            main.AddComponent<MainController>();
+            GameObject start = Placeholder("StartPanel");
+            start.AddComponent<StartPanel>();
+            return start;
+        }
+        GameObject root = Placeholder(name);
+        if (Controllers.TryGetValue(name, out Type controller))
+        {
+            root.AddComponent(controller);
+        }
+        return root;
+    }
+
+    static GameObject Placeholder(string name)
+    {
+        GameObject go = new GameObject(name);
+        Host.MakePlaceholder(go);
+        return go;
+    }
+}

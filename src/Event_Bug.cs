@@ -1,0 +1,10 @@
+/// <summary>
+/// Feedback (bug report) events.
+/// </summary>
+public enum Event_Bug
+{
+    OnRecvSuggestSubmit,
+    OnRecvSuggestHistory,
+    OnRecvSuggestNumber,
+    ShowMyNote,
+}

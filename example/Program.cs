@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 public static class Program
 {
@@ -10,6 +11,9 @@ public static class Program
     {
         float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 30f;
         Scenes.Start();
+        GameObject player = new GameObject("Player");
+        Object.DontDestroyOnLoad(player);
+        player.AddComponent<Player>();
         Host.RunUntil(() => Host.QuitRequested, seconds);
         System.Console.WriteLine("example: stopped after " + Time.realtimeSinceStartup.ToString("0.0", CultureInfo.InvariantCulture) + " s in scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + (Host.QuitRequested ? " (game quit)" : ""));
         return 0;

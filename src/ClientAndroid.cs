@@ -11,6 +11,18 @@ public class ClientAndroid : Singleton<ClientAndroid>
     private string ClientParam;
     private string ClientDeviceParam;
 
+    protected override void Init()
+    {
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        {
+            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                ClientParam = jo.Call<string>("GetClientParam");
+                ClientDeviceParam = jo.Call<string>("GetClientDeviceParam");
+            }
+        }
+    }
+
     /// <summary>
     /// Returns false only when the Java call throws; true means the request was sent, and the
     /// result arrives later through the named callback.

@@ -108,8 +108,8 @@ public class MainController : SingletonMonoBehaviorNoDestroy<MainController, IMa
         yield return null;
         yield return new WaitForEndOfFrame();
         MainControllerInit.beforeInit();
-        Singleton<Manager>.Instance.MgrList.AddMonoManager<ClientManager>();
         InitMgrList();
+        Singleton<Manager>.Instance.MgrList.AddMonoManager<ClientManager>();
     }
 
     void InitMgrList()

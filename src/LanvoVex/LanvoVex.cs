@@ -10,7 +10,7 @@ namespace LanvoVex
 {
     public class DictDictBase<T> : IDictDictBase where T : class, IDictBase, new()
     {
-        String _filename;
+        String _filename = typeof(T).Name;
         String _filePath;
         Dictionary<UInt32, T> _dataDict = new Dictionary<UInt32, T>();
 
@@ -82,7 +82,7 @@ namespace LanvoVex
 
     public class DictDictListBase<T> : IDictDictListBase where T : class, IDictBase, new()
     {
-        String _filename;
+        String _filename = typeof(T).Name;
         String _filePath;
         Dictionary<UInt32, List<T>> _dataDictList = new Dictionary<UInt32, List<T>>();
 
@@ -152,7 +152,7 @@ namespace LanvoVex
 
     public class DictListBase<T> : IDictListBase where T : class, IDictBase, new()
     {
-        String _filename;
+        String _filename = typeof(T).Name;
         String _filePath;
         List<T> _dataList = new List<T>();
 

@@ -10,7 +10,7 @@ namespace QWLib
      */
     public class DictCommenManager : ManagerBase<DictCommenManager, IDictCommenManager>, IDictCommenManager
     {
-        private  Dictionary<uint, COMMON_INFO> _commenDict;
+        private  Dictionary<uint, COMMON_INFO> _commenDict = new Dictionary<uint, COMMON_INFO>();
         private Dictionary<uint, OnRecDictCommenFunc> _funcsDict = new Dictionary<uint, OnRecDictCommenFunc>();
 
 

@@ -37,6 +37,14 @@ namespace QWLib
         public static bool IsCreatedInstance() { return !Extension.IsNullOrDestroyed(s_instance); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public ManagerBase()
+        {
+            // Registers for event fan-out, as MonoManagerBase does when it wakes; the finalizer
+            // below removes it again.
+            Singleton<Manager>.Instance.MgrFunc.AddManager(this);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         ~ManagerBase()
         {
             // Runs on the finalizer thread whenever the collector picks it up, so unsubscribing

@@ -46,6 +46,17 @@ namespace UnityEngine
             return o;
         }
 
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            var all = FindObjectsOfType<T>();
+            return all.Length > 0 ? all[0] : null;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var list = new System.Collections.Generic.List<T>();
+            foreach (var root in Host.Roots()) list.AddRange(root.GetComponentsInChildren<T>(false));
+            return list.ToArray();
+        }
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj) Host.ScheduleDestroy(obj, t); }
         public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }

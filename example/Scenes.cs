@@ -23,6 +23,12 @@ public static class Scenes
         { "IDLE", typeof(IdleController) },
     };
 
+    /// <summary>The components that each scene holds below its root (by path), as the scene file places them.</summary>
+    public static readonly Dictionary<string, (string path, Type type)[]> Panels = new Dictionary<string, (string, Type)[]>
+    {
+        { "HALL", new[] { ("MainPanel", typeof(HallMainPanel)), ("MainPanel/TopPanel", typeof(HallTopPanel)), ("MainPanel/ButtonList", typeof(HallButtonList)), ("MainPanel/RoomListPanel", typeof(HallRoomListPanel)) } },
+    };
+
     /// <summary>The first scene: the MainController root with its GlobalUI child, and the StartPanel.</summary>
     public static void Start()
     {
@@ -45,6 +51,13 @@ public static class Scenes
         if (Controllers.TryGetValue(name, out Type controller))
         {
             root.AddComponent(controller);
+        }
+        if (Panels.TryGetValue(name == "HALL_1" ? "HALL" : name, out var panels))
+        {
+            foreach (var (path, type) in panels)
+            {
+                root.transform.Find(path).gameObject.AddComponent(type);
+            }
         }
         return root;
     }

@@ -1,4 +1,5 @@
-using UnityEngine;
+using System.Linq;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -6,10 +7,20 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void MainControllerBuildsTheManagersOnTheFrameLoop()
+    public void StartRunsThroughLogoToTheUpdateCheckAndOffersEnterGame()
     {
-        Scenes.Start();
-        bool built = Host.RunUntil(() => GameObject.Find("GlobalManagers") != null, 5f);
-        Assert.True(built);
+        Game.StartToUpdate();
+        Assert.NotNull(UpdateController.Instance);
+        Assert.True(Game.Wait(() => Game.Active(Game.Find<UpdatePanel>(), "EnterGame") || Game.Scene != "UPDATE", 20));
+    }
+
+    [Fact]
+    public void GuestLoginReachesTheHallWithTheServersAccount()
+    {
+        Game.ToHall();
+        var account = Game.Server.State.Accounts.Values.Single();
+        HallTopPanel top = Game.Find<HallTopPanel>();
+        Assert.Equal(account.Nick, Game.Child<Text>(top, "UserInfo/UserName").text);
+        Assert.Equal(GlobalTool.formateMoney(account.Coin, GlobalTool.FormateMoneyType.TypeChinessForShort), Game.Child<Text>(top, "TopList/GoldCoin/Coin").text);
     }
 }

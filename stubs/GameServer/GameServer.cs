@@ -14,7 +14,7 @@ using FishStructs;
 
 namespace GameServerStub
 {
-    public sealed class GameServer : IDisposable
+    public sealed partial class GameServer : IDisposable
     {
         public const int DefaultUpdatePort = 17001;
         public const int DefaultGamePort = 17002;
@@ -238,7 +238,27 @@ namespace GameServerStub
             RegisterLogin();
             RegisterAfterLogin();
             RegisterHall();
+            RegisterLoginJobs();
+            RegisterAccount();
+            RegisterHallMisc();
+            RegisterBag();
+            RegisterShop();
+            RegisterActivities();
+            RegisterHallExtra();
+            RegisterGame();
+            RegisterGameSkills();
         }
+
+        // Each group of jobs registers its handlers in a file of its own (Jobs<Group>.cs).
+        partial void RegisterLoginJobs();
+        partial void RegisterAccount();
+        partial void RegisterHallMisc();
+        partial void RegisterBag();
+        partial void RegisterShop();
+        partial void RegisterActivities();
+        partial void RegisterHallExtra();
+        partial void RegisterGame();
+        partial void RegisterGameSkills();
 
         List<SwitchData> SwitchList()
         {

@@ -13,7 +13,7 @@ using System.Threading;
 
 namespace GameServerStub
 {
-    internal sealed class Http
+    internal sealed partial class Http
     {
         readonly GameServer _server;
         HttpListener _listener;
@@ -190,8 +190,30 @@ namespace GameServerStub
                 lock (_heads) _heads[file] = posted;
                 return new Dictionary<string, object> { { "code", "0" }, { "url", "http://127.0.0.1:" + _port + "/head/" + file } };
             }
-            return null;
+            object more = null;
+            if (more == null) AnswerLoginJobs(p, q, posted, ref more);
+            if (more == null) AnswerAccount(p, q, posted, ref more);
+            if (more == null) AnswerHallMisc(p, q, posted, ref more);
+            if (more == null) AnswerBag(p, q, posted, ref more);
+            if (more == null) AnswerShop(p, q, posted, ref more);
+            if (more == null) AnswerActivities(p, q, posted, ref more);
+            if (more == null) AnswerHallExtra(p, q, posted, ref more);
+            if (more == null) AnswerGame(p, q, posted, ref more);
+            if (more == null) AnswerGameSkills(p, q, posted, ref more);
+            return more;
         }
+
+        // Each group of jobs answers its web paths in a file of its own (Jobs<Group>.cs).
+        partial void AnswerLoginJobs(string path, Dictionary<string, string> q, byte[] posted, ref object answer);
+        partial void AnswerAccount(string path, Dictionary<string, string> q, byte[] posted, ref object answer);
+        partial void AnswerHallMisc(string path, Dictionary<string, string> q, byte[] posted, ref object answer);
+        partial void AnswerBag(string path, Dictionary<string, string> q, byte[] posted, ref object answer);
+        partial void AnswerShop(string path, Dictionary<string, string> q, byte[] posted, ref object answer);
+        partial void AnswerActivities(string path, Dictionary<string, string> q, byte[] posted, ref object answer);
+        partial void AnswerHallExtra(string path, Dictionary<string, string> q, byte[] posted, ref object answer);
+        partial void AnswerGame(string path, Dictionary<string, string> q, byte[] posted, ref object answer);
+        partial void AnswerGameSkills(string path, Dictionary<string, string> q, byte[] posted, ref object answer);
+
 
         /// <summary>The price list of one recharge type, with an md5 of its content so the client can cache it.</summary>
         object RechargeItems(Dictionary<string, string> q)

@@ -95,7 +95,7 @@ namespace GameServerStub
         public int Money;
     }
 
-    public sealed class State
+    public sealed partial class State
     {
         /// <summary>Salts and keys as the client names them (placeholders stay as they are).</summary>
         public const string LoginSignSalt = "SIGN_SALT_PLACEHOLDER";

@@ -15,7 +15,8 @@ public static class Game
 
     public static string Scene => SceneManager.GetActiveScene().name;
 
-    /// <summary>Starts the server and the game once (fresh player data), and runs to the UPDATE scene.</summary>
+    /// <summary>Starts the server (on free ports) and the game once, with fresh player data and a config asset
+    /// that points at those ports, and runs to the UPDATE scene.</summary>
     public static void StartToUpdate()
     {
         if (s_started) return;
@@ -24,18 +25,31 @@ public static class Game
         if (log != null) Console.SetOut(new StreamWriter(log) { AutoFlush = true });
         string root = AppContext.BaseDirectory;
         while (!Directory.Exists(Path.Combine(root, "Assets", "StreamingAssets"))) root = Path.GetDirectoryName(root);
-        Host.DataPath = Path.Combine(root, "Assets");
-        string data = Path.Combine(Path.GetTempPath(), "fishing-tests-" + Environment.ProcessId + "-" + DateTime.Now.Ticks);
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", data);
-        StartServer(null);
+        string temp = Path.Combine(Path.GetTempPath(), "fishing-tests-" + Environment.ProcessId + "-" + DateTime.Now.Ticks);
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", Path.Combine(temp, "PersistentData"));
+        Server = new GameServer(0, 0, 0) { Log = null };
+        Server.Start();
+        Host.DataPath = Path.Combine(temp, "Assets");
+        Directory.CreateDirectory(Path.Combine(Host.DataPath, "StreamingAssets"));
+        Directory.CreateSymbolicLink(Path.Combine(Host.DataPath, "Resources"), Path.Combine(root, "Assets", "Resources"));
+        foreach (string file in Directory.GetFiles(Path.Combine(root, "Assets", "StreamingAssets")))
+        {
+            string text = File.ReadAllText(file);
+            if (Path.GetFileName(file) == "c6er23bc121g7yuy554o0t")
+            {
+                text = AndroidFileEncrypt.AESEncrypt(AndroidFileEncrypt.AESDecrypt(text).Replace("17001", Server.UpdatePort.ToString())
+                    .Replace("17002", Server.GamePort.ToString()).Replace("17080", Server.HttpPort.ToString()));
+            }
+            File.WriteAllText(Path.Combine(Host.DataPath, "StreamingAssets", Path.GetFileName(file)), text);
+        }
         Scenes.Start();
         Assert.True(Wait(() => Scene == "UPDATE" && Find<UpdatePanel>() != null, 20), "UPDATE scene");
     }
 
-    public static void StartServer(State state)
+    /// <summary>Starts a server again on the same ports, keeping the state (after a test stopped it).</summary>
+    public static void RestartServer()
     {
-        Server = new GameServer(state: state);
-        Server.Log = null;
+        Server = new GameServer(Server.UpdatePort, Server.GamePort, Server.HttpPort, Server.State) { Log = null };
         Server.Start();
     }
 

@@ -23,8 +23,7 @@ public static class Game
         s_started = true;
         string log = Environment.GetEnvironmentVariable("GAME_TEST_LOG");
         if (log != null) Console.SetOut(new StreamWriter(log) { AutoFlush = true });
-        string root = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(root, "Assets", "StreamingAssets"))) root = Path.GetDirectoryName(root);
+        string root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(SourceFile()), "..", ".."));
         string temp = Path.Combine(Path.GetTempPath(), "fishing-tests-" + Environment.ProcessId + "-" + DateTime.Now.Ticks);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", Path.Combine(temp, "PersistentData"));
         Server = new GameServer(0, 0, 0) { Log = null };
@@ -66,6 +65,8 @@ public static class Game
         Assert.True(Wait(() => Scene == "HALL" && Find<HallTopPanel>() != null, 30), "HALL scene");
         Frames(5);
     }
+
+    static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = "") => path;
 
     public static T Find<T>() where T : Component => Object.FindObjectOfType<T>();
 

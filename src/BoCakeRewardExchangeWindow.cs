@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using QWLib;
 using QWData;
-using QWNet;
 
 /// <summary>
 /// Phone-number form for claiming a top-up card prize; _data carries the "type|doId" string built

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using QWLib;
 using QWData;
-using QWNet;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

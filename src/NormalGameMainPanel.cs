@@ -2,7 +2,6 @@ using QWLib;
 using UnityEngine;
 using UnityEngine.UI;
 using Beebyte.Obfuscator;
-using QWNet;
 using QWData;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using QWLib;
 using FishStructs;
-using QWNet;
 using static QWLib.Utility;
 
 namespace QWPacket

@@ -1,6 +1,5 @@
 using QWLib;
 using FishStructs;
-using QWNet;
 using static QWLib.Utility;
 using QWData;
 
@@ -13,16 +12,16 @@ namespace QWPacket
 
         protected override bool OnRecv()
         {
-            // This response comes from QWNet, not FishStructs, so its item type is
-            // QWNet.OperateActivityResult.
-            QWNet.protoOpActiDoHistoryResponse protos = new QWNet.protoOpActiDoHistoryResponse(msgdata);
+            // The response is FishStructs', so its item type is
+            // FishStructs.OperateActivityResult.
+            FishStructs.protoOpActiDoHistoryResponse protos = new FishStructs.protoOpActiDoHistoryResponse(msgdata);
             OpActivityDoHistoryModel data = new OpActivityDoHistoryModel();
             data.acti_id = protos.acti_id;
             data.history_result = protos.history_result;
             for (int i = 0; i < protos.do_result.Count; i++)
             {
                 OperateActivityResult resultTemp = new OperateActivityResult();
-                QWNet.OperateActivityResult resultExTemp = protos.do_result[i];
+                FishStructs.OperateActivityResult resultExTemp = protos.do_result[i];
                 resultTemp.do_id = resultExTemp.do_id;
                 resultTemp.do_time = resultExTemp.do_time;
                 resultTemp.status = resultExTemp.status;

@@ -1,5 +1,4 @@
 using QWLib;
-using QWNet;
 
 using FishStructs;
 using static QWLib.Utility;
@@ -14,7 +13,7 @@ namespace QWPacket
         protected override bool OnRecv()
         {
 
-            QWNet.protoOpActiNoticeResponse protos = new QWNet.protoOpActiNoticeResponse(msgdata);
+            FishStructs.protoOpActiNoticeResponse protos = new FishStructs.protoOpActiNoticeResponse(msgdata);
             OpActivityNoticeModel opActivityNoticeModel = new OpActivityNoticeModel();
             opActivityNoticeModel.acti_id = protos.acti_id;
             // The list reference is copied as it is, so listeners share the proto's list and no

@@ -1,6 +1,5 @@
 using QWLib;
 using FishStructs;
-using QWNet;
 using static QWLib.Utility;
 
 namespace QWPacket
@@ -12,7 +11,7 @@ namespace QWPacket
 
         protected override bool OnRecv()
         {
-            QWNet.protoOpActiRewardResponse protos = new QWNet.protoOpActiRewardResponse(msgdata);
+            FishStructs.protoOpActiRewardResponse protos = new FishStructs.protoOpActiRewardResponse(msgdata);
             OpActivityRewardModel data = new OpActivityRewardModel();
             data.acti_id = protos.acti_id;
             data.do_idlist = protos.do_idlist;

@@ -332,6 +332,7 @@ namespace FishStructs
         public uint result;
         public uint acti_id;
         public string do_idlist;
+        public uint rewardId;
         public protoOpActiRewardResponse()
         {
         }
@@ -347,6 +348,7 @@ namespace FishStructs
             ba.write(result);
             ba.write(acti_id);
             ba.write(do_idlist);
+            ba.write(rewardId);
             packTail(ba);
         }
         public override void getData(ByteArray ba)
@@ -355,6 +357,7 @@ namespace FishStructs
             ba.read(ref result);
             ba.read(ref acti_id);
             ba.read(ref do_idlist);
+            ba.read(ref rewardId);
         }
     }
     /// <summary>

@@ -7,7 +7,7 @@ public class FishEffect : QWMonoBehaviour
 {
 	private List<UnityEngine.Transform> _bodys = new List<UnityEngine.Transform>();
 
-	public List<UnityEngine.Collider2D> _bodyColliders;
+	public List<UnityEngine.Collider2D> _bodyColliders = new List<UnityEngine.Collider2D>();
 
 	private List<UnityEngine.Animator> _bodyHPAnimators = new List<UnityEngine.Animator>();
 

@@ -7,6 +7,11 @@ using UnityEngine;
 /// </summary>
 public class FrozenSkill : SkillBase
 {
+    public FrozenSkill()
+    {
+        type = PropsType.TYPE_FROZEN_FISH_SKILL;
+    }
+
     public override BackpackItemInfoModel GetData()
     {
         return DataProps.Instance.SkillFrozen;

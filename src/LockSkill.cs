@@ -4,6 +4,11 @@ using UnityEngine;
 
 public class LockSkill : SkillBase
 {
+    public LockSkill()
+    {
+        type = PropsType.TYPE_LOCK_FISH_SKILL;
+    }
+
     public override BackpackItemInfoModel GetData()
     {
         return DataProps.Instance.SkillLock;

@@ -7,7 +7,7 @@ using QWData;
 public class ProductIdMgr : Singleton<ProductIdMgr>
 {
     private Dictionary<string, string> _dict = new Dictionary<string, string>();
-    private string _productPath;
+    private string _productPath = "Json";
 
     protected override void Init()
     {

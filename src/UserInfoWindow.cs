@@ -31,9 +31,7 @@ public class UserInfoWindow : WindowBase
         btnRealName = _transform.FindChild("window/tableBtnList/btnRealName").gameObject;
         _toggleUserInfo = UITools.findChild<Toggle>(_window, "tableBtnList/btnBind");
         _toggleRealName = UITools.findChild<Toggle>(_window, "tableBtnList/btnRealName");
-        // This looks up the same child path as _toggleRealName, so the setting toggle and the
-        // real-name toggle are one object here.
-        _toggleSetting = UITools.findChild<Toggle>(_window, "tableBtnList/btnRealName");
+        _toggleSetting = UITools.findChild<Toggle>(_window, "tableBtnList/btnSetting");
         // All toggles share one handler that reads every isOn flag, so the order of checks decides
         // which tab wins if several are on.
         _toggleUserInfo.onValueChanged.AddListener(value => OnToggleValueChanged(value));

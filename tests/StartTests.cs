@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine.UI;
 using Xunit;
 
@@ -18,7 +17,7 @@ public class StartTests
     public void GuestLoginReachesTheHallWithTheServersAccount()
     {
         Game.ToHall();
-        var account = Game.Server.State.Accounts.Values.Single();
+        var account = Game.Server.State.Find(QWData.DataUser.Instance.uin);
         HallTopPanel top = Game.Find<HallTopPanel>();
         Assert.Equal(account.Nick, Game.Child<Text>(top, "UserInfo/UserName").text);
         Assert.Equal(GlobalTool.formateMoney(account.Coin, GlobalTool.FormateMoneyType.TypeChinessForShort), Game.Child<Text>(top, "TopList/GoldCoin/Coin").text);

@@ -72,6 +72,21 @@ namespace FishStructs
 			getData(new ByteArray(data));
 		}
 
+		public override void packData(ByteArray ba)
+		{
+			this.packHeader(ba);
+			ba.write(this.type);
+			ba.write(this.data);
+			this.packTail(ba);
+		}
+
+		public override void getData(ByteArray ba)
+		{
+			this.getHeader(ba);
+			ba.read(ref this.type);
+			ba.read(ref this.data);
+		}
+
 	}
 }
 namespace FishStructs

@@ -14,7 +14,7 @@ namespace FishStructs
 		protocol_id = (uint)MsgType.PRESENT_CHECK_REQUEST;
 	}
 
-	public uint uin;	public uint type;	public List<PresentInfo> vecPresent;
+	public uint uin;	public uint type;	public List<PresentInfo> vecPresent = new List<PresentInfo>();
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	 public override void packData(ByteArray ba)
         {

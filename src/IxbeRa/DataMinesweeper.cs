@@ -5,13 +5,12 @@ using UnityEngine;
 namespace QWData
 {
     /// <summary>
-    /// Client-side state for the minesweeper red envelope event. The list and queue fields are only
-    /// read here, so callers must allow for null until something elsewhere fills them.
+    /// Client-side state for the minesweeper red envelope event.
     /// </summary>
     public class DataMinesweeper : DataModule<DataMinesweeper>
     {
 
-        private OpActivityType _opActivityType;
+        private OpActivityType _opActivityType = OpActivityType.Minesweeper;
 
         //活动相关
         private OpActivityInfoModel _opActivityInfoModel;

@@ -13,6 +13,7 @@ namespace QWPacket
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void quit()
         {
+            _msg.uin = QWData.DataModule<QWData.DataUser>.Instance.uin;
             this.Send(_msg, ServerType.GAME_SERVER);
         }
 

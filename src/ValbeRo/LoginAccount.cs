@@ -24,7 +24,7 @@ namespace ValbeRo
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         private bool isCache_k__BackingField;
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private string extend_k__BackingField;
+        private string extend_k__BackingField = string.Empty;
 
         public int sdkType
         {

@@ -4,7 +4,8 @@ using System.Runtime.CompilerServices;
 using ValbeRo;
 namespace ValbeRo {
     public class TestTradChinese {
-        private int[] big5_unicode;
+        // The table's codes are not in the source; empty, the check finds no traditional character.
+        private int[] big5_unicode = new int[0];
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isInclude(string strValue) {

@@ -16,6 +16,11 @@ namespace ValbeRo
 
 		private int _port;
 
+		public UrlItem(string header)
+		{
+			_header = header;
+		}
+
 		public void InitServ(string url)
 		{
 			url = url.ToLower();

@@ -5,9 +5,9 @@ namespace ValbeRo
 	{
 		private string _name;
 
-		public UrlItem http = new UrlItem();
+		public UrlItem http = new UrlItem("http");
 
-		public UrlItem https = new UrlItem();
+		public UrlItem https = new UrlItem("https");
 
 		public void WriteDebug(SRDebugDataGroup debug)
 		{

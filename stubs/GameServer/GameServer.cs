@@ -295,10 +295,17 @@ namespace GameServerStub
                 s.Send(MsgType.UPD_NOTICE_RESPONE, new UpdateSvrNoticeRespone { data = list });
             });
 
-            // No theme, rule page or ad is configured, so the UI dictionary is empty.
+            // No theme is configured; the agreement pages (JobsLoginJobs) and the ad (entry type 10000, when State names one) are.
             On<protoQueryDictUpdateUiRequest>(MsgType.PROTO_REQ_QUERY_DICT_UPDATE_UI, (s, req) =>
             {
-                s.Send(MsgType.PROTO_RSP_QUERY_DICT_UPDATE_UI, new protoQueryDictUpdateUiResponse());
+                protoQueryDictUpdateUiResponse rsp = new protoQueryDictUpdateUiResponse();
+                lock (State.Lock)
+                {
+                    if (State.AdUrl.Length > 0)
+                        rsp.ui_info.Add(new UpdateUiInfo { type = 10000, language = 0, name = "ad", url = State.AdUrl, action = State.AdAction, content = State.AdContent });
+                }
+                AddRulePages(rsp.ui_info);
+                s.Send(MsgType.PROTO_RSP_QUERY_DICT_UPDATE_UI, rsp);
             });
 
             // A package is listed only for a client older than the current version.
@@ -521,8 +528,11 @@ namespace GameServerStub
 
             On<QueryVipFishRewardRequest>(MsgType.QUERY_VIPFISHREWARD_REQUEST, (s, req) =>
             {
-                // Tickets won from VIP fish: none until the player has played in a room.
-                s.Send(MsgType.QUERY_VIPFISHREWARD_RESPONE, new QueryVipFishRewardRespone { ticket = 0 });
+                // Tickets won from VIP fish, kept per account (none until the player has won some).
+                Account a = Who(s, req.uin);
+                uint ticket = 0;
+                lock (State.Lock) if (a != null) State.FishRewardTickets.TryGetValue(a.Uin, out ticket);
+                s.Send(MsgType.QUERY_VIPFISHREWARD_RESPONE, new QueryVipFishRewardRespone { ticket = ticket });
             });
 
             On<MailListRequestEx>(MsgType.MAILLIST_REQUEST_EX, (s, req) => SendMailList(s, Who(s, req.uin), req.pageindex));
@@ -541,8 +551,8 @@ namespace GameServerStub
 
             On<protoOpActiListRequest>(MsgType.PROTO_OP_ACTI_LIST_REQUEST, (s, req) =>
             {
-                // No operating activity runs on this server.
-                s.Send(MsgType.PROTO_OP_ACTI_LIST_RESPONSE, new protoOpActiListResponse());
+                // The operating activities of State.Activities (JobsActivities.cs).
+                s.Send(MsgType.PROTO_OP_ACTI_LIST_RESPONSE, new protoOpActiListResponse { acti_list = ActivityList() });
             });
 
             On<protoUserLevelRequest>(MsgType.USER_LEVEL_REQUEST, (s, req) =>
@@ -630,16 +640,8 @@ namespace GameServerStub
 
             On<protoUserTotalOnlineRequest>(MsgType.USER_TOTAL_ONLINE_REQUEST, (s, req) =>
             {
-                // Anti-addiction: adults are free; others by hours online in this session
-                // (1 one hour, 2 two hours, 3 half profit, 4 no profit).
-                Account a = Who(s, req.uin);
-                int status = 0;
-                if (a != null && a.IdStatus != 2)
-                {
-                    double hours = (DateTime.Now - s.LoginTime).TotalHours;
-                    status = hours >= 5 ? 4 : hours >= 3 ? 3 : hours >= 2 ? 2 : hours >= 1 ? 1 : 0;
-                }
-                s.Send(MsgType.USER_TOTAL_ONLINE_NOTIFY, new protoUserTotalOnlineNotify { status = status, take_of = (byte)(status >= 3 ? 1 : 0), reserve1 = "" });
+                // Anti-addiction status from the hours online today (JobsAccount.cs).
+                SendOnlineStatus(s, Who(s, req.uin));
             });
 
             On<UserCurrencyRequest>(MsgType.USER_CURRENCY_REQUEST, (s, req) =>
@@ -682,10 +684,11 @@ namespace GameServerStub
                 uint result = 0, status = 0;
                 string id = req.idNo ?? "";
                 int birthYear;
-                if (a == null)
-                    result = 2;
-                else if (id.Length != 18 || !int.TryParse(id.Substring(6, 4), out birthYear))
+                // The client's codes: 1 already verified, 2 bad ID number, 3 bad name.
+                if (a == null || a.IdStatus == 2 || a.IdStatus == 4)
                     result = 1;
+                else if (id.Length != 18 || !int.TryParse(id.Substring(6, 4), out birthYear))
+                    result = 2;
                 else if ((req.name ?? "").Length < 2)
                     result = 3;
                 else
@@ -741,13 +744,10 @@ namespace GameServerStub
             {
                 Account a = Who(s, req.uin);
                 Mail m = a == null ? null : a.Mails.Find(x => x.Id == req.mail_id);
-                int result = 0;
+                // As MailManager reads it: 1 taken, 0 a mail without reward (marked done), -1 no such mail or taken before.
+                int result = -1;
                 uint coin = 0, ticket = 0, money = 0;
-                if (m == null)
-                    result = 1;
-                else if (m.Received)
-                    result = 2;
-                else
+                if (m != null && !m.Received)
                 {
                     lock (State.Lock)
                     {
@@ -755,9 +755,10 @@ namespace GameServerStub
                         coin = m.Coin; ticket = m.Ticket; money = m.Money;
                         a.Coin += coin; a.Ticket += ticket; a.Diamond += money;
                     }
+                    result = (coin | ticket | money) != 0 ? 1 : 0;
                 }
                 s.Send(MsgType.RECEIVE_MAIL_REWARD_RESPONE, new ReceiveMailRewardRespone { result = result, coin = coin, ticket = ticket, money = money, items = "" });
-                if (result == 0)
+                if (result == 1)
                     SendCurrency(s, a);
             });
 
@@ -846,10 +847,11 @@ namespace GameServerStub
 
             On<ResetPasswdNewRequest>(MsgType.RESET_PASSWD_NEW_REQUEST, (s, req) =>
             {
+                // -2: no account has this phone bound (the client's PhoneNumUnBinded); 1: wrong code.
                 Account a = State.FindByMobile(req.msisdn ?? "");
                 int result = 0;
                 if (a == null)
-                    result = 2;
+                    result = -2;
                 else if (!TakeCode(req.msisdn, req.verify_code))
                     result = 1;
                 else

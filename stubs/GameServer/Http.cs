@@ -154,7 +154,7 @@ namespace GameServerStub
                         // The order is made and stays unpaid: payment is the pay SDK's, which answers "not paid".
                         int id = Interlocked.Increment(ref _nextOrder);
                         string rid;
-                        q.TryGetValue("recharge_id", out rid);
+                        q.TryGetValue("rechargeid", out rid);
                         return new Dictionary<string, object> { { "Result", "0" }, { "orderid", "L" + DateTime.Now.ToString("yyyyMMddHHmmss") + id }, { "extend", new Dictionary<string, object>() }, { "Wareid", rid ?? "" } };
                     }
                 case "/applepay.aspx":
@@ -174,8 +174,9 @@ namespace GameServerStub
                         return new Dictionary<string, object> { { "code", "0" }, { "result", 0 }, { "list", list } };
                     }
                 case "/fish/recharge_fund_list":
+                    return RechargeFundList(q);
                 case "/fish/receive_fund":
-                    return new Dictionary<string, object> { { "code", "1" }, { "msg", "no fund" } };
+                    return ReceiveFund(q);
             }
             if (p.StartsWith("/upload") || p == "/")
             {

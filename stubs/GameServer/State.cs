@@ -230,7 +230,7 @@ namespace GameServerStub
                     Title = title,
                     Content = content,
                     Type = (coin | ticket | money) != 0 ? 1 : 0,
-                    SendTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
+                    SendTime = DateTime.Now.ToString("yyyyMMddHHmmss"),
                     Coin = coin,
                     Ticket = ticket,
                     Money = money,

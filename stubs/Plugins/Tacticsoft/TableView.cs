@@ -111,7 +111,7 @@ namespace Tacticsoft
             }
         }
 
-        /// <summary>Rows that meet the view; every row when the view has no height yet.</summary>
+        /// <summary>Rows that meet the view (a row of no height at its top edge too); every row when the view has no height yet.</summary>
         void VisibleRange(out int first, out int last)
         {
             first = 0;
@@ -125,7 +125,7 @@ namespace Tacticsoft
             for (int i = 0; i < _rowHeights.Length; i++)
             {
                 float bottom = top + _rowHeights[i];
-                if (bottom > scrollY && top < scrollY + viewHeight)
+                if (bottom >= scrollY && top < scrollY + viewHeight)
                 {
                     if (first < 0) first = i;
                     last = i;

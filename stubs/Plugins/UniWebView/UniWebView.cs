@@ -2,7 +2,7 @@
 // (Assembly-CSharp), since its enums (UniWebViewTransitionEdge, UniWebViewContentInsetAdjustmentBehavior)
 // are there, in src/UniWebViewType.cs. A web view is a host this machine lacks: Load reports the page
 // as started and then finished (status 200); Show/Hide keep the visible flag and run their completion;
-// EvaluateJavaScript has no page to run in and only logs.
+// EvaluateJavaScript has no page to run in and only logs; a page's messages are handed in with PageSends.
 using System;
 using UnityEngine;
 
@@ -84,6 +84,13 @@ public class UniWebView : MonoBehaviour
     public void EvaluateJavaScript(string jsString)
     {
         Debug.Log("UniWebView: evaluate " + jsString);
+    }
+
+    /// <summary>The page's part (a test stands in for it): the page sends a "uniwebview://path?query" message.</summary>
+    public void PageSends(string rawMessage)
+    {
+        if (OnMessageReceived != null)
+            OnMessageReceived(this, new UniWebViewMessage(rawMessage));
     }
 }
 

@@ -209,11 +209,15 @@ namespace UnityEngine
             var go = new GameObject(name, true, typeof(RectTransform)) { IsPlaceholder = true };
             foreach (var line in classNames)
             {
+                // "Class" puts a component on the root; "child/path Class" on that child.
                 string cls = line.Trim();
                 if (cls.Length == 0 || cls.StartsWith("#")) continue;
+                int space = cls.LastIndexOf(' ');
+                var target = space < 0 ? go : go.transform.Find(cls.Substring(0, space).Trim()).gameObject;
+                cls = cls.Substring(space + 1);
                 var t = FindType(cls);
                 if (t == null) Debug.LogWarning("Prefab " + name + ": no class " + cls);
-                else go.AddComponent(t);
+                else target.AddComponent(t);
             }
             return go;
         }

@@ -1,0 +1,320 @@
+// Stand-in for the game server's in-room extras: the lock and frozen skills (items used in the room),
+// torpedoes fired in the room, the energy gun (double reward), diamonds dropped by fish and the dole
+// (relief coins for a broke player). Every reply is computed from the request and State.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using FishStructs;
+
+namespace GameServerStub
+{
+    public sealed partial class State
+    {
+        /// <summary>Skill item (8000001 lock, 8000002 frozen) → how long it lasts, in ms.</summary>
+        public Dictionary<uint, uint> SkillMs = new Dictionary<uint, uint> { { 8000001, 30000 }, { 8000002, 10000 } };
+        /// <summary>Coins a player's catches must add up to for the energy gun, and how long it lasts (ms);
+        /// while it lasts every catch pays double.</summary>
+        public uint EnergyNeed = 5000;
+        public int EnergyMs = 20000;
+        /// <summary>uin → coins caught towards the energy gun; uin → end of a running energy gun.</summary>
+        public Dictionary<uint, uint> Energy = new Dictionary<uint, uint>();
+        public Dictionary<uint, DateTime> EnergyUntil = new Dictionary<uint, DateTime>();
+        /// <summary>Fish type → diamonds it drops when caught.</summary>
+        public Dictionary<uint, uint> DiamondFish = new Dictionary<uint, uint>();
+        /// <summary>Coins a dole gives, the doles a day, and the purse below which one is given.</summary>
+        public uint DoleMoney = 3000;
+        public uint DoleTimes = 4;
+        public uint DoleBelow = 1;
+        /// <summary>uin → doles taken today.</summary>
+        public Dictionary<uint, uint> Doles = new Dictionary<uint, uint>();
+        /// <summary>uin → fish the player's lock skill follows (0 none).</summary>
+        public Dictionary<uint, uint> Locked = new Dictionary<uint, uint>();
+    }
+
+    public sealed partial class GameServer
+    {
+        partial void RegisterGameSkills()
+        {
+            lock (State.Lock)
+            {
+                State.Switches.TryAdd(1506500, 1);   // FISHING_SKILLS (lock / frozen buttons)
+                State.Switches.TryAdd(9000026, 1);   // SEND_PROPEDO (torpedo button in the room)
+                State.Switches.TryAdd(1200, 1);      // SHOP_BUTTON (recharge button in the room)
+                State.Switches.TryAdd(1900, 1);      // DIAMOND (diamonds dropped by fish)
+                State.Switches.TryAdd(10002, 1);     // DIAMOND_EXCHANGE (catch-diamond settlement)
+                State.BagItems.TryAdd(8000002, new BagItem { Id = 8000002, Class = 5, Name = "Frozen", Desc = "Freezes the fish.", BuyPrice = 2, BuyCurrency = 1, Buyable = true });
+                State.BagItems.TryAdd(4000007, new BagItem { Id = 4000007, Class = 5, Name = "Game torpedo", Desc = "Blows up the fish on screen.", SellPrice = 20000, SellCurrency = 2 });
+                if (State.CommonDicts.TryGetValue(1041, out COMMON_INFO dict) && string.IsNullOrEmpty(dict.param3))
+                    dict.param3 = "4000007";
+            }
+
+            // A skill item used in the room: one is taken, the skill runs for its time (the client's
+            // cool-down); frozen also stops the table's scene for that time.
+            On<protoUseItemRequest>(MsgType.USE_ITEM_REQUEST, (s, req) =>
+            {
+                Account a = Who(s, req.uin);
+                Seated me = null;
+                uint ms = 0;
+                int result = 0;
+                lock (State.Lock)
+                {
+                    if (a == null || !State.InRoom.TryGetValue(a.Uin, out me) || !State.SkillMs.TryGetValue(req.itemTypeId, out ms))
+                        result = 1;
+                    else if (req.num == 0 || State.ItemCount(a, req.itemTypeId) < req.num)
+                        result = 2;
+                    else
+                        State.AddItem(a, req.itemTypeId, -req.num);
+                }
+                s.Send(MsgType.USE_ITEM_RESPONSE, new protoUseItemResponse { result = result, itemTypeId = req.itemTypeId, num = req.num });
+                if (result != 0)
+                    return;
+                PushItemCounts(a, req.itemTypeId);
+                s.Send(MsgType.USER_SKILL_DURATION_NOTIFY, new protoUserSkillDurationNotify { uin = a.Uin, item_typeid = req.itemTypeId, cd = ms, duration = ms });
+                if (req.itemTypeId == 8000002)
+                    Freeze(me.Table, ms);
+                else
+                    After(ms, () => EndLock(a.Uin));
+            });
+
+            // The locking player's target, told to the others at the table.
+            On<protoUserTrackFishNotify>(MsgType.USER_TRACK_FISH_NOTIFY, (s, req) =>
+            {
+                Account a = Who(s, req.uin);
+                Seated me;
+                lock (State.Lock)
+                {
+                    if (a == null || !State.InRoom.TryGetValue(a.Uin, out me))
+                        return;
+                    State.Locked[a.Uin] = req.fishInsId;
+                }
+                ToOthers(me.Table, a.Uin, MsgType.USER_TRACK_FISH_NOTIFY_SYNC, () => new protoUserTrackFishNotify { uin = a.Uin, fishInsId = req.fishInsId });
+            });
+
+            // A torpedo takes the listed fish that still live; it pays its worth (sell price), shared by them.
+            On<protoUseTorpedoItemRequest>(MsgType.USE_TORPEDO_ITEM_REQUEST, (s, req) =>
+            {
+                Account a = Who(s, req.uin);
+                Seated me = null;
+                int result = 0;
+                protoUseTorpedoItemSync sync = new protoUseTorpedoItemSync();
+                lock (State.Lock)
+                {
+                    BagItem def = Def(req.itemTypeId);
+                    if (a == null || !State.InRoom.TryGetValue(a.Uin, out me) || def == null)
+                        result = 1;
+                    else if (State.ItemCount(a, req.itemTypeId) < 1)
+                        result = 10180011;
+                    else
+                    {
+                        State.AddItem(a, req.itemTypeId, -1);
+                        GameTable t = me.Table;
+                        Dictionary<uint, uint> fish = State.SceneFish.TryGetValue(t.SceneId, out Dictionary<uint, uint> f) ? f : new Dictionary<uint, uint>();
+                        List<uint> hit = req.vecFishInsId.Distinct().Where(id => fish.ContainsKey(id) && !t.Dead.Contains(id)).ToList();
+                        uint share = hit.Count > 0 ? def.SellPrice / (uint)hit.Count : 0;
+                        foreach (uint id in hit)
+                        {
+                            t.Dead.Add(id);
+                            t.Hits.Remove(id);
+                            sync.vecDeathFish.Add(new FishHitData { fishid = id, score = share });
+                        }
+                        a.Coin += share * (uint)hit.Count;
+                        sync.uin = a.Uin;
+                        sync.itemTypeId = req.itemTypeId;
+                        sync.gunId = me.GunId;
+                    }
+                }
+                s.Send(MsgType.USE_TORPEDO_ITEM_RESPONSE, new protoUseTorpedoItemResponse { result = result, itemTypeId = req.itemTypeId, num = result == 0 ? 1u : 0u });
+                if (result != 0)
+                    return;
+                s.Send(MsgType.USE_TORPEDO_TIEM_SYNC, sync);
+                ToOthers(me.Table, a.Uin, MsgType.USE_TORPEDO_TIEM_SYNC, () => new protoUseTorpedoItemSync { uin = sync.uin, itemTypeId = sync.itemTypeId, gunId = sync.gunId, vecDeathFish = sync.vecDeathFish });
+                PushItemCounts(a, req.itemTypeId);
+                PlayerInfoChange(me);
+            });
+
+            On<AccountALMSInfoRequest>(MsgType.ACCOUNTALMSINFOREQUEST, (s, req) =>
+            {
+                Account a = s.Account;
+                if (a == null)
+                    return;
+                uint used;
+                lock (State.Lock) State.Doles.TryGetValue(a.Uin, out used);
+                s.Send(MsgType.ACCOUNTALMSINFORESPONE, new AccountALMSInfoRespone { alms = used, money = State.DoleMoney });
+            });
+
+            // A dole is given only to a broke player with doles left today; the coins reach the seat by the info change.
+            On<AccountALMSRequest>(MsgType.ACCOUNTALMSREQUEST, (s, req) =>
+            {
+                Account a = s.Account;
+                if (a == null)
+                    return;
+                uint used, money = 0;
+                Seated me;
+                bool inRoom;
+                lock (State.Lock)
+                {
+                    State.Doles.TryGetValue(a.Uin, out used);
+                    if (used < State.DoleTimes && a.Coin < State.DoleBelow)
+                    {
+                        used++;
+                        State.Doles[a.Uin] = used;
+                        money = State.DoleMoney;
+                        a.Coin += money;
+                    }
+                    inRoom = State.InRoom.TryGetValue(a.Uin, out me);
+                }
+                s.Send(MsgType.ACCOUNTALMSRESPONE, new AccountALMSRespone { alms = used, money = money });
+                if (money == 0)
+                    return;
+                SendCurrency(s, a);
+                if (inRoom)
+                    PlayerInfoChange(me);
+            });
+
+            // The hit handler of the room (JobsGame) scores the catch; after it, the catch charges the
+            // energy gun (or is paid again while it runs) and diamond fish drop their diamonds.
+            Action<Session, byte[]> hitFish = _handlers[(uint)MsgType.HITFISHREQUEST];
+            _handlers[(uint)MsgType.HITFISHREQUEST] = (s, frame) =>
+            {
+                Account a = s.Account;
+                Seated me;
+                uint coin;
+                HashSet<uint> dead;
+                lock (State.Lock)
+                {
+                    if (a == null || !State.InRoom.TryGetValue(a.Uin, out me))
+                    {
+                        hitFish(s, frame);
+                        return;
+                    }
+                    coin = a.Coin;
+                    dead = new HashSet<uint>(me.Table.Dead);
+                }
+                hitFish(s, frame);
+                AfterCatch(s, a, me, coin, dead);
+            };
+        }
+
+        void AfterCatch(Session s, Account a, Seated me, uint coinBefore, HashSet<uint> deadBefore)
+        {
+            List<(uint fish, uint money)> diamonds = new List<(uint, uint)>();
+            bool ready = false, doubled = false;
+            uint lastFish = 0;
+            lock (State.Lock)
+            {
+                if (a.Coin <= coinBefore)
+                    return;
+                uint won = a.Coin - coinBefore;
+                Dictionary<uint, uint> fish = State.SceneFish.TryGetValue(me.Table.SceneId, out Dictionary<uint, uint> f) ? f : new Dictionary<uint, uint>();
+                foreach (uint id in me.Table.Dead.Where(id => !deadBefore.Contains(id)))
+                {
+                    lastFish = id;
+                    if (fish.TryGetValue(id, out uint type) && State.DiamondFish.TryGetValue(type, out uint money) && money > 0)
+                    {
+                        diamonds.Add((id, money));
+                        a.Diamond += money;
+                    }
+                }
+                if (State.EnergyUntil.TryGetValue(a.Uin, out DateTime until) && until > DateTime.Now)
+                {
+                    a.Coin += won;
+                    doubled = true;
+                }
+                else
+                {
+                    State.Energy.TryGetValue(a.Uin, out uint energy);
+                    energy += won;
+                    ready = energy >= State.EnergyNeed;
+                    State.Energy[a.Uin] = ready ? 0 : energy;
+                    if (ready)
+                        State.EnergyUntil[a.Uin] = DateTime.Now.AddMilliseconds(State.EnergyMs);
+                }
+            }
+            foreach ((uint fishId, uint money) in diamonds)
+                s.Send(MsgType.USER_GAIN_MONEY_NOTIFY, new protoUserGainMoneyNotify { uin = a.Uin, money = money, fishInsId = fishId });
+            if (diamonds.Count > 0)
+                SendCurrency(s, a);
+            if (doubled)
+                PlayerInfoChange(me);
+            if (!ready)
+                return;
+            short seat = (short)me.Seat;
+            int ms = State.EnergyMs;
+            ToTable(me.Table, MsgType.PROTO_DOUBLE_REWARD_READY, () => new protoDoubleRewardReady { seatId = seat, fishInsId = lastFish });
+            ToTable(me.Table, MsgType.PROTO_DOUBLE_REWARD, () => new protoDoubleRewardNotice { seatId = seat, timeLeft = ms });
+            After((uint)ms, () =>
+            {
+                lock (State.Lock)
+                {
+                    State.EnergyUntil.Remove(a.Uin);
+                    if (!State.InRoom.TryGetValue(a.Uin, out Seated now) || now.Table != me.Table)
+                        return;
+                    seat = (short)now.Seat;
+                }
+                ToTable(me.Table, MsgType.PROTO_DOUBLE_REWARD, () => new protoDoubleRewardNotice { seatId = seat, timeLeft = 0 });
+            });
+        }
+
+        /// <summary>Stops the table's scene for ms (state 0), then runs it on from where it stood (state 1).</summary>
+        void Freeze(GameTable t, uint ms)
+        {
+            DateTime from = DateTime.Now;
+            uint sceneId, used;
+            lock (State.Lock)
+            {
+                sceneId = t.SceneId;
+                used = (uint)(from - t.SceneStart).TotalMilliseconds;
+            }
+            ToTable(t, MsgType.SCENESTATERESPONE, () => new SceneStateRespone { sceneid = sceneId, usetime = used, state = 0 });
+            After(ms, () =>
+            {
+                lock (State.Lock)
+                {
+                    t.SceneStart += DateTime.Now - from;
+                    used = (uint)(DateTime.Now - t.SceneStart).TotalMilliseconds;
+                }
+                ToTable(t, MsgType.SCENESTATERESPONE, () => new SceneStateRespone { sceneid = sceneId, usetime = used, state = 1 });
+            });
+        }
+
+        /// <summary>The lock skill's time is over: the others stop seeing the player's lock.</summary>
+        void EndLock(uint uin)
+        {
+            Seated me;
+            lock (State.Lock)
+            {
+                State.Locked.Remove(uin);
+                if (!State.InRoom.TryGetValue(uin, out me))
+                    return;
+            }
+            ToOthers(me.Table, uin, MsgType.USER_TRACKSKILL_END_NOTIFY, () => new protoUserTrackSkillEndNotify { uin = uin });
+        }
+
+        /// <summary>Sends a fresh message to every player at the table.</summary>
+        void ToTable(GameTable table, MsgType id, Func<MsgHead> make)
+        {
+            ToOthers(table, 0, id, make);
+        }
+
+        /// <summary>Runs a server-side end (of a skill, freeze or energy gun) after ms; kept here so the timer lives.</summary>
+        readonly HashSet<Timer> _timers = new HashSet<Timer>();
+
+        void After(uint ms, Action run)
+        {
+            Timer timer = null;
+            lock (_timers)
+            {
+                timer = new Timer(_ =>
+                {
+                    lock (_timers) _timers.Remove(timer);
+                    timer.Dispose();
+                    if (!_stopped)
+                        run();
+                }, null, Timeout.Infinite, Timeout.Infinite);
+                _timers.Add(timer);
+                timer.Change(ms, Timeout.Infinite);
+            }
+        }
+    }
+}

@@ -1,0 +1,373 @@
+// Jobs 41-47: the operating activities of the hall (check-in, daily tasks, login turntable, BoCake,
+// prize-pool war, gold calling, minesweeper), run from the hall against the server stand-in.
+using System.Linq;
+using GameServerStub;
+using QWData;
+using QWLib;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ActivitiesTests
+{
+    /// <summary>A component the window's prefab places on a child (the prefab file names root components only),
+    /// with the values the prefab sets on it before it wakes.</summary>
+    static T Placed<T>(Component window, string path, System.Action<T> serialized = null) where T : Component
+    {
+        GameObject go = window.transform.Find(path).gameObject;
+        bool active = go.activeSelf;
+        go.SetActive(false);
+        T c = go.AddComponent<T>();
+        serialized?.Invoke(c);
+        go.SetActive(active);
+        return c;
+    }
+
+    static void Close(Component window)
+    {
+        Game.Tap(window, "btnClose");
+        Assert.True(Game.Wait(() => window == null || !window.gameObject.activeInHierarchy, 5), "window closed");
+    }
+
+    static Account Me => Game.Server.State.Accounts.Values.Single();
+
+    /// <summary>The text of the message box, null while none is shown.</summary>
+    static string Notice()
+    {
+        MessageNotify m = Game.Find<MessageNotify>();
+        return m == null || !Game.Active(m, "window") ? null : Game.Child<Text>(m, "window/TextInfo/context").text;
+    }
+
+    static void AnswerNotice(int key, string button)
+    {
+        string want = LanguageManager.getValueEx(key);
+        Assert.True(Game.Wait(() => Notice() == want, 5), "notice " + key + ", shown: " + Notice());
+        Game.Tap(Game.Find<MessageNotify>(), "window/Icon/" + button);
+    }
+
+    /// <summary>Opens the check-in window on the coin tab with the given day boards placed.</summary>
+    static CheckInGameWindow OpenCheckIn(System.Action<CheckInGameWindow> place)
+    {
+        HallButtonList hall = Game.Find<HallButtonList>();
+        Assert.True(Game.Wait(() => Game.Active(hall, "btnCheckInGame"), 10), "check-in button shown");
+        Game.Tap(hall, "btnCheckInGame");
+        Assert.True(Game.Wait(() => Game.Find<CheckInGameWindow>() != null, 5));
+        CheckInGameWindow win = Game.Find<CheckInGameWindow>();
+        place(win);
+        Game.Frames(2);
+        RetapGold(win);
+        return win;
+    }
+
+    /// <summary>Taps the coin tab again (it asks for the detail).</summary>
+    static void RetapGold(CheckInGameWindow win)
+    {
+        Toggle gold = Game.Child<Toggle>(win, "window/ToggleList/Viewport/Content/ToggGold");
+        gold.isOn = false;
+        gold.isOn = true;
+    }
+
+    [Fact]
+    public void CheckInBuysSharesOfTodaysPeriodFromTheHall()
+    {
+        Game.ToHall();
+        lock (Game.Server.State.Lock)
+            Game.Server.State.CheckIns.Remove((Me.Uin, 15u, int.Parse(System.DateTime.Today.ToString("yyyyMMdd"))));
+        HallButtonList hall = Game.Find<HallButtonList>();
+        Assert.True(Game.Wait(() => Game.Active(hall, "btnCheckInGame"), 10), "check-in button shown");
+        uint coin = Me.Coin;
+        Game.Tap(hall, "btnCheckInGame");
+        Assert.True(Game.Wait(() => Game.Find<CheckInGameWindow>() != null, 5));
+        CheckInGameWindow win = Game.Find<CheckInGameWindow>();
+        CheckInDay1 day1 = Placed<CheckInDay1>(win, "window/ArenaRooms/RoomList/Day1");
+        Game.Frames(2);
+        // Tap the coin tab again so the board that now listens gets the detail.
+        Toggle gold = Game.Child<Toggle>(win, "window/ToggleList/Viewport/Content/ToggGold");
+        gold.isOn = false;
+        gold.isOn = true;
+        Assert.True(Game.Wait(() => Game.Active(day1, "Buy"), 10), "Buy shown");
+        Assert.Equal("1000", Game.Child<Text>(day1, "Buy/Text1").text);
+        Game.Tap(day1, "Buy");
+        Assert.True(Game.Wait(() => Game.Find<CheckInGiveWindow>() != null, 5));
+        CheckInGiveWindow give = Game.Find<CheckInGiveWindow>();
+        Game.Tap(give, "window/Exchange/BtnAdd");
+        Game.Tap(give, "window/Exchange/BtnAdd");
+        Game.Tap(give, "window/BtnExchange");
+        Assert.True(Game.Wait(() => Me.Coin == coin - 2000, 10), "two shares paid");
+        string today = System.DateTime.Today.ToString("yyyyMMdd");
+        Assert.True(Game.Wait(() => Game.Child<Text>(day1, "Purchased").text == string.Format(LanguageManager.getValueEx(10540056), "2/5"), 10));
+        Assert.Equal(2u, Game.Server.State.CheckIns[(Me.Uin, 15u, int.Parse(today))].Bought);
+        Close(win);
+    }
+
+    [Fact]
+    public void DailyTaskChestOfReachedActivityPaysItsReward()
+    {
+        Game.ToHall();
+        lock (Game.Server.State.Lock)
+            Game.Server.State.DailyChestsTaken.Remove((Me.Uin, 11u));
+        HallButtonList hall = Game.Find<HallButtonList>();
+        Assert.True(Game.Wait(() => Game.Active(hall, "btnDailyTaskRevision"), 10), "daily task button shown");
+        uint coin = Me.Coin;
+        Game.Tap(hall, "btnDailyTaskRevision");
+        Assert.True(Game.Wait(() => Game.Find<DailyTaskRevisionWindow>() != null, 5));
+        DailyTaskRevisionWindow win = Game.Find<DailyTaskRevisionWindow>();
+        // The login task is done: 20 activity, enough for the first chest.
+        Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/DailyTask/CurrActivity/QWText").text == "20", 10));
+        Component chest = win.transform.Find("window/DailyTask/TaskSlider/ChestList/Chest0");
+        Assert.True(Game.Wait(() => Game.Active(chest, "ChestOn"), 10), "first chest can be opened");
+        Component chest2 = win.transform.Find("window/DailyTask/TaskSlider/ChestList/Chest1");
+        Assert.True(Game.Wait(() => Game.Active(chest2, "ChestOff") && !Game.Active(chest2, "ChestOn"), 10), "second chest (60) closed");
+        Game.Tap(chest, "ChestOn");
+        Assert.True(Game.Wait(() => Me.Coin == coin + 500, 10), "chest reward paid");
+        Assert.True(Game.Wait(() => Game.Active(chest, "ChestReceived"), 10), "chest shown as taken");
+        Close(win);
+    }
+
+    [Fact]
+    public void LoginTurntableFreeSpinPaysItsTotal()
+    {
+        Game.ToHall();
+        lock (Game.Server.State.Lock)
+            Game.Server.State.Turntables.Remove(Me.Uin);
+        HallButtonList hall = Game.Find<HallButtonList>();
+        Assert.True(Game.Wait(() => Game.Active(hall, "btnTurntableV2"), 10), "turntable button shown");
+        uint coin = Me.Coin;
+        Game.Tap(hall, "btnTurntableV2");
+        Assert.True(Game.Wait(() => Game.Find<LoginTurntableV2Window>() != null, 5));
+        LoginTurntableV2Window win = Game.Find<LoginTurntableV2Window>();
+        Assert.True(Game.Wait(() => DataLoginTurntableV2.Instance.RewardList != null, 10), "detail read");
+        // The wheels show once the detail has come (they sit under FreeTurntable, which it switches on).
+        FreeMainTurntableLayout wheel = Placed<FreeMainTurntableLayout>(win, "window/FreeTurntable/TurntableGreen", w => { w.CONST_COUNT = 8; w.index = TurntableIndexEnum.FreeFirst; });
+        CountLayout count = Placed<CountLayout>(win, "window/Count");
+        Game.Frames(2);
+        Assert.Equal("100", Game.Child<Text>(wheel, "TurntableBg/Commodity/Commodity1/Nub").text);
+        Game.Tap(wheel, "Circle");
+        Assert.True(Game.Wait(() => Game.Child<Button>(count, "btnReceive").interactable && Game.Child<Text>(count, "btnReceive/Receive").text != "", 20), "spin stopped, total shown");
+        TurntableDay day = Game.Server.State.Turntables[Me.Uin];
+        Assert.Equal(1, day.Status);
+        Assert.Equal(day.Total.ToString(), Game.Child<Text>(count, "btnReceive/Receive").text);
+        Game.Tap(count, "btnReceive");
+        Assert.True(Game.Wait(() => Me.Coin == coin + day.Total, 10), "spin total paid");
+        Assert.Equal(3, day.Status);
+        Close(win);
+    }
+
+    [Fact]
+    public void BoCakeRollOfThreeFoursWinsAndTakesItsReward()
+    {
+        Game.ToHall();
+        HallButtonList hall = Game.Find<HallButtonList>();
+        Assert.True(Game.Wait(() => Game.Active(hall, "btnBoCake"), 10), "BoCake button shown");
+        uint coin = Me.Coin;
+        lock (Game.Server.State.Lock)
+        {
+            Game.Server.State.BoCakeTickets[Me.Uin] = 3;
+            Game.Server.State.BoCakeNextDice = new[] { 4, 4, 4, 1, 2, 3 };
+        }
+        Game.Tap(hall, "btnBoCake");
+        Assert.True(Game.Wait(() => Game.Find<BoCakeWindow>() != null, 5));
+        BoCakeWindow win = Game.Find<BoCakeWindow>();
+        Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/BowlListWin/BoLottery/MyLottery").text == "3", 10), "tickets shown");
+        // Skip the dice animation, then roll.
+        Game.Child<Toggle>(win, "window/BowlListWin/Pass").isOn = true;
+        Game.Tap(win, "window/BowlListWin/BtnStart");
+        Assert.True(Game.Wait(() => Game.Find<BoCakeResultWindow>() != null, 10), "result shown");
+        BoCakeResultWindow result = Game.Find<BoCakeResultWindow>();
+        Assert.True(Game.Wait(() => Game.Active(result, "window/No4"), 5), "three fours (No4) shown");
+        Assert.Equal("2", Game.Child<Text>(win, "window/BowlListWin/BoLottery/MyLottery").text);
+        Game.Tap(result, "window/GameObject/btnConfirm");
+        Assert.True(Game.Wait(() => Me.Coin == coin + 1000, 10), "three fours pay 1000");
+        Assert.True(Game.Wait(() => result == null || !result.gameObject.activeInHierarchy, 5), "result closed");
+        Assert.True(Game.Server.State.BoCakeRolls.Last().Received);
+        Close(win);
+    }
+
+    [Fact]
+    public void GoldCallingTenDrawsPayTheirPrizesAndShowThem()
+    {
+        Game.ToHall();
+        lock (Game.Server.State.Lock)
+            Game.Server.State.GoldCards[Me.Uin] = 12;
+        HallButtonList hall = Game.Find<HallButtonList>();
+        Assert.True(Game.Wait(() => Game.Active(hall, "btnGoldCalling"), 10), "gold calling button shown");
+        uint coin = Me.Coin;
+        Game.Tap(hall, "btnGoldCalling");
+        Assert.True(Game.Wait(() => Game.Find<GoldCallingWindow>() != null, 5));
+        GoldCallingWindow win = Game.Find<GoldCallingWindow>();
+        // Twelve lucky cards: enough for ten draws.
+        Assert.True(Game.Wait(() => Game.Child<Button>(win, "window/LuckDraw/ButtonLayout/TenBtn").interactable
+            && !Game.Active(win, "window/LuckDraw/ButtonLayout/TenBtn/NotUsed"), 10), "ten draws offered");
+        Game.Tap(win, "window/LuckDraw/ButtonLayout/TenBtn");
+        Assert.True(Game.Wait(() => Game.Find<GoldCallingRewardWindow>() != null, 60), "prizes shown");
+        Assert.Equal(2u, Game.Server.State.GoldCards[Me.Uin]);
+        Assert.True(Me.Coin >= coin + 10 * 100, "ten prizes paid");
+        Assert.Equal(2u, DataGoldCalling.Instance.LuckyCardNum);
+        GoldCallingRewardWindow prizes = Game.Find<GoldCallingRewardWindow>();
+        Game.Frames(2);
+        Game.Tap(prizes, "window/btnConfirm");
+        Assert.True(Game.Wait(() => prizes == null || !prizes.gameObject.activeInHierarchy, 5), "prizes closed");
+        // Two cards left: the ten draws are greyed out.
+        Assert.True(Game.Wait(() => Game.Active(win, "window/LuckDraw/ButtonLayout/TenBtn/NotUsed"), 10));
+        Close(win);
+    }
+
+    [Fact]
+    public void PrizePoolWarChestOfTenNumbersPaysOnceOnly()
+    {
+        Game.ToHall();
+        lock (Game.Server.State.Lock)
+            Game.Server.State.PrizeChestsTaken.Remove((Me.Uin, 18u));
+        HallButtonList hall = Game.Find<HallButtonList>();
+        Assert.True(Game.Wait(() => Game.Active(hall, "btnPrizePoolWar"), 10), "prize pool war button shown");
+        uint coin = Me.Coin;
+        // Ten numbers of the lower war bought earlier (numbers are bought by payment).
+        lock (Game.Server.State.Lock)
+            Game.Server.State.PrizeNumbers[(Me.Uin, 18u)] = Enumerable.Range(1, 10).Select(n => (uint)n).ToList();
+        Game.Tap(hall, "btnPrizePoolWar");
+        Assert.True(Game.Wait(() => Game.Find<PrizePoolWarWindow>() != null, 5));
+        PrizePoolWarWindow win = Game.Find<PrizePoolWarWindow>();
+        string pool = 100000u.formateMoney(GlobalTool.FormateMoneyType.TypeChinessForShort);
+        Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/WinBack/Pool/PoolGoldTotal").text == pool, 10), "pool shown");
+        Game.Tap(win, "window/WinBack/Down/btnChest");
+        Assert.True(Game.Wait(() => Game.Find<PrizePoolWarBoxWindow>() != null, 5));
+        PrizePoolWarBoxWindow box = Game.Find<PrizePoolWarBoxWindow>();
+        Assert.True(Game.Wait(() => !Game.Active(box, "window/btnNoReceive"), 5), "chest can be opened");
+        Game.Tap(box, "window/btnReceive");
+        Assert.True(Game.Wait(() => Me.Coin == coin + 5000, 10), "chest paid");
+        Assert.True(Game.Wait(() => Game.Find<PrizePoolWarRewardWindow>() != null, 5), "reward shown");
+        PrizePoolWarRewardWindow reward = Game.Find<PrizePoolWarRewardWindow>();
+        Game.Frames(2);
+        Game.Tap(reward, "window/btnConfirm");
+        // The reward took the chest window's place; opened again, the chest is taken and a second try is refused.
+        Assert.True(Game.Wait(() => reward == null, 5), "reward closed");
+        Game.Tap(win, "window/WinBack/Down/btnChest");
+        Assert.True(Game.Wait(() => Game.Find<PrizePoolWarBoxWindow>() != null, 5));
+        box = Game.Find<PrizePoolWarBoxWindow>();
+        Game.Frames(2);
+        Assert.True(Game.Active(box, "window/btnNoReceive"), "chest taken");
+        // Refused: the reward window comes with nothing in it, and nothing is paid.
+        Game.Tap(box, "window/btnReceive");
+        Assert.True(Game.Wait(() => Game.Find<PrizePoolWarRewardWindow>() != null, 5));
+        Assert.Empty(DataPrizePoolWar.Instance.PrizePoolWarReward.OtherRewardList);
+        Assert.Equal(coin + 5000, Me.Coin);
+        reward = Game.Find<PrizePoolWarRewardWindow>();
+        Game.Frames(2);
+        Game.Tap(reward, "window/btnConfirm");
+        Assert.True(Game.Wait(() => reward == null, 5), "reward closed");
+        Close(win);
+    }
+
+    /// <summary>No hall button opens the minesweeper: the server's function pointer (ads, more games) does, through FuncJump.</summary>
+    [Fact]
+    public void MinesweeperOpenedByFunctionJumpShowsThePoolAndAnEmptyRecord()
+    {
+        Game.ToHall();
+        FuncJumpManager.Instance.FuncJump("200|MinesweeperWindow");
+        Assert.True(Game.Wait(() => Game.Find<MinesweeperWindow>() != null, 5));
+        MinesweeperWindow win = Game.Find<MinesweeperWindow>();
+        Assert.True(Game.Wait(() => Game.Child<Button>(win, "window/LeftObject/btnOut").interactable, 10), "send offered once the detail came");
+        Assert.Equal(Game.Server.State.MineAmounts, DataMinesweeper.Instance.RedEnvelopeAmount);
+        Assert.Equal(Game.Server.State.Envelopes.Select(e => e.Id), DataMinesweeper.Instance.RedEnvelopePool.Select(e => e.RedEnvelopeId));
+        Assert.Contains(DataMinesweeper.Instance.MinesweeperRank, x => x.Uin == Me.Uin);
+        // Nothing sent yet: the record is empty.
+        Game.Tap(win, "window/LeftObject/btnRecord");
+        Assert.True(Game.Wait(() => Game.Find<MinesweeperRecordWindow>() != null, 5));
+        MinesweeperRecordWindow record = Game.Find<MinesweeperRecordWindow>();
+        Assert.True(Game.Wait(() => Game.Child<Text>(record, "window/RecordNub").text == string.Format(LanguageManager.getValueEx(10560023), 0), 10), "empty record");
+        Assert.Equal("0", Game.Child<Text>(record, "window/ReceiveNub/Text").text);
+        Close(record);
+        Close(win);
+    }
+
+    [Fact]
+    public void CheckInSignInNeedsAShareOfYesterday()
+    {
+        Game.ToHall();
+        int yesterday = int.Parse(System.DateTime.Today.AddDays(-1).ToString("yyyyMMdd"));
+        lock (Game.Server.State.Lock)
+            Game.Server.State.CheckIns.Remove((Me.Uin, 15u, yesterday));
+        CheckInDay2 day2 = null;
+        CheckInGameWindow win = OpenCheckIn(w => day2 = Placed<CheckInDay2>(w, "window/ArenaRooms/RoomList/Day2", d => d.Day = 1));
+        Assert.True(Game.Wait(() => Game.Child<Text>(day2, "People/Text").text == string.Format(LanguageManager.getValueEx("10540016"), yesterday), 10), "yesterday's board");
+        Game.Tap(day2, "Buy");
+        AnswerNotice(10540011, "btnConfirm");
+        // With a share bought yesterday the sign-in goes through.
+        lock (Game.Server.State.Lock)
+            Game.Server.State.CheckIns[(Me.Uin, 15u, yesterday)] = new CheckInEntry { Bought = 1 };
+        RetapGold(win);
+        Assert.True(Game.Wait(() => Game.Child<Text>(day2, "Enroll/QWText").text == LanguageManager.getValueEx(10540002), 10), "waiting for sign-in");
+        Game.Tap(day2, "Buy");
+        Assert.True(Game.Wait(() => Game.Active(day2, "BuyAfter") && !Game.Active(day2, "Buy"), 10), "signed in");
+        Assert.Equal(LanguageManager.getValueEx(10540003), Game.Child<Text>(day2, "Enroll/QWText").text);
+        Assert.True(Game.Server.State.CheckIns[(Me.Uin, 15u, yesterday)].SignedIn);
+        Close(win);
+    }
+
+    [Fact]
+    public void CheckInBuyWithoutCoinsIsRefusedBeforeAsking()
+    {
+        Game.ToHall();
+        uint coin = Me.Coin;
+        CheckInDay1 day1 = null;
+        CheckInGameWindow win = OpenCheckIn(w => day1 = Placed<CheckInDay1>(w, "window/ArenaRooms/RoomList/Day1"));
+        Assert.True(Game.Wait(() => Game.Active(day1, "Buy"), 10), "Buy shown");
+        // The price shown is more than the purse.
+        Game.Child<Text>(day1, "Buy/Text1").text = (DataUser.Instance.coin + 1).ToString();
+        Game.Tap(day1, "Buy");
+        AnswerNotice(2053, "btnConfirm");
+        Assert.Null(Game.Find<CheckInGiveWindow>());
+        Assert.Equal(coin, Me.Coin);
+        Close(win);
+    }
+
+    [Fact]
+    public void BoCakeWithoutTicketsOffersTheShopInsteadOfRolling()
+    {
+        Game.ToHall();
+        lock (Game.Server.State.Lock)
+            Game.Server.State.BoCakeTickets[Me.Uin] = 0;
+        int rolls = Game.Server.State.BoCakeRolls.Count;
+        HallButtonList hall = Game.Find<HallButtonList>();
+        Assert.True(Game.Wait(() => Game.Active(hall, "btnBoCake"), 10));
+        Game.Tap(hall, "btnBoCake");
+        Assert.True(Game.Wait(() => Game.Find<BoCakeWindow>() != null, 5));
+        BoCakeWindow win = Game.Find<BoCakeWindow>();
+        Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/BowlListWin/BoLottery/MyLottery").text == "0", 10), "no tickets shown");
+        Game.Tap(win, "window/BowlListWin/BtnStart");
+        AnswerNotice(10580002, "btnCancel");
+        Assert.Equal(rolls, Game.Server.State.BoCakeRolls.Count);
+        Close(win);
+    }
+
+    [Fact]
+    public void DailyTaskDrawSpendsActivityAndPaysTheSlot()
+    {
+        Game.ToHall();
+        lock (Game.Server.State.Lock)
+            Game.Server.State.DailyDraws.Remove(Me.Uin);
+        HallButtonList hall = Game.Find<HallButtonList>();
+        Assert.True(Game.Wait(() => Game.Active(hall, "btnDailyTaskRevision"), 10));
+        // The draw panel lays out its slots from the prizes of an earlier detail, so the window is opened twice.
+        for (int open = 0; open < 2; open++)
+        {
+            Game.Tap(hall, "btnDailyTaskRevision");
+            Assert.True(Game.Wait(() => Game.Find<DailyTaskRevisionWindow>() != null, 5));
+            Assert.True(Game.Wait(() => DataDailyTaskRevision.Instance.RewardList.Count == 10, 10), "prizes read");
+            if (open == 0)
+                Close(Game.Find<DailyTaskRevisionWindow>());
+        }
+        DailyTaskRevisionWindow win = Game.Find<DailyTaskRevisionWindow>();
+        LuckDrawPanel draw = Game.Child<LuckDrawPanel>(win, "window/LuckDraw");
+        Assert.True(Game.Wait(() => Game.Child<Text>(draw, "LotteryBtn/Nub").text == "20/20", 10), "activity for one draw");
+        uint coin = Me.Coin, diamond = Me.Diamond, ticket = Me.Ticket;
+        Game.Tap(draw, "LotteryBtn");
+        Assert.True(Game.Wait(() => Game.Server.State.DailyDraws[Me.Uin].Count == 1, 10), "one slot drawn");
+        int slot = Game.Server.State.DailyDraws[Me.Uin][0];
+        var prize = Game.Server.State.Rewards[Game.Server.State.DailyDrawRewards[slot]];
+        Assert.True(Game.Wait(() => Me.Coin == coin + prize.coin && Me.Diamond == diamond + prize.diamond && Me.Ticket == ticket + prize.ticket, 5));
+        Assert.True(Game.Wait(() => Game.Child<Text>(draw, "LotteryBtn/Nub").text == "0/20", 10), "activity spent");
+        Assert.Equal(new[] { slot }, DataDailyTaskRevision.Instance.DrawList);
+        Close(win);
+    }
+}

@@ -7,20 +7,16 @@ using QWLib;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class ActivitiesTests
 {
-    /// <summary>A component the window's prefab places on a child (the prefab file names root components only),
-    /// with the values the prefab sets on it before it wakes.</summary>
-    static T Placed<T>(Component window, string path, System.Action<T> serialized = null) where T : Component
+    /// <summary>The component the prefab file places at path of the window's prefab asset (UIPanel/prefab). The values the
+    /// prefab carries in serialized fields (ints, object references, texts) aren't in the file: they are set here on the
+    /// asset, before the window is made from it.</summary>
+    static T OnPrefab<T>(string prefab, string path) where T : Component
     {
-        GameObject go = window.transform.Find(path).gameObject;
-        bool active = go.activeSelf;
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        serialized?.Invoke(c);
-        go.SetActive(active);
-        return c;
+        return Resources.Load<GameObject>("UIPanel/" + prefab).transform.Find(path).GetComponent<T>();
     }
 
     static void Close(Component window)
@@ -29,7 +25,7 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => window == null || !window.gameObject.activeInHierarchy, 5), "window closed");
     }
 
-    static Account Me => Game.Server.State.Accounts.Values.Single();
+    static Account Me => Game.Server.State.Find(DataUser.Instance.uin);
 
     /// <summary>The text of the message box, null while none is shown.</summary>
     static string Notice()
@@ -45,18 +41,18 @@ public class ActivitiesTests
         Game.Tap(Game.Find<MessageNotify>(), "window/Icon/" + button);
     }
 
-    /// <summary>Opens the check-in window on the coin tab with the given day boards placed.</summary>
-    static CheckInGameWindow OpenCheckIn(System.Action<CheckInGameWindow> place)
+    const string Day1 = "window/ArenaRooms/RoomList/Day1", Day2 = "window/ArenaRooms/RoomList/Day2";
+
+    /// <summary>Opens the check-in window (on the coin tab) from the hall.</summary>
+    static CheckInGameWindow OpenCheckIn()
     {
+        // The second day board is yesterday's: its Day is a value of the prefab.
+        OnPrefab<CheckInDay2>("CheckInGameWindow", Day2).Day = 1;
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnCheckInGame"), 10), "check-in button shown");
         Game.Tap(hall, "btnCheckInGame");
         Assert.True(Game.Wait(() => Game.Find<CheckInGameWindow>() != null, 5));
-        CheckInGameWindow win = Game.Find<CheckInGameWindow>();
-        place(win);
-        Game.Frames(2);
-        RetapGold(win);
-        return win;
+        return Game.Find<CheckInGameWindow>();
     }
 
     /// <summary>Taps the coin tab again (it asks for the detail).</summary>
@@ -73,18 +69,9 @@ public class ActivitiesTests
         Game.ToHall();
         lock (Game.Server.State.Lock)
             Game.Server.State.CheckIns.Remove((Me.Uin, 15u, int.Parse(System.DateTime.Today.ToString("yyyyMMdd"))));
-        HallButtonList hall = Game.Find<HallButtonList>();
-        Assert.True(Game.Wait(() => Game.Active(hall, "btnCheckInGame"), 10), "check-in button shown");
         uint coin = Me.Coin;
-        Game.Tap(hall, "btnCheckInGame");
-        Assert.True(Game.Wait(() => Game.Find<CheckInGameWindow>() != null, 5));
-        CheckInGameWindow win = Game.Find<CheckInGameWindow>();
-        CheckInDay1 day1 = Placed<CheckInDay1>(win, "window/ArenaRooms/RoomList/Day1");
-        Game.Frames(2);
-        // Tap the coin tab again so the board that now listens gets the detail.
-        Toggle gold = Game.Child<Toggle>(win, "window/ToggleList/Viewport/Content/ToggGold");
-        gold.isOn = false;
-        gold.isOn = true;
+        CheckInGameWindow win = OpenCheckIn();
+        CheckInDay1 day1 = Game.Child<CheckInDay1>(win, Day1);
         Assert.True(Game.Wait(() => Game.Active(day1, "Buy"), 10), "Buy shown");
         Assert.Equal("1000", Game.Child<Text>(day1, "Buy/Text1").text);
         Game.Tap(day1, "Buy");
@@ -97,6 +84,14 @@ public class ActivitiesTests
         string today = System.DateTime.Today.ToString("yyyyMMdd");
         Assert.True(Game.Wait(() => Game.Child<Text>(day1, "Purchased").text == string.Format(LanguageManager.getValueEx(10540056), "2/5"), 10));
         Assert.Equal(2u, Game.Server.State.CheckIns[(Me.Uin, 15u, int.Parse(today))].Bought);
+        // The record sums what was paid into every period.
+        uint paid = (uint)Game.Server.State.CheckIns.Where(kv => kv.Key.Item1 == Me.Uin && kv.Key.Item2 == 15).Sum(kv => kv.Value.Bought) * 1000;
+        Game.Tap(win, "window/ToggleList/Record");
+        Assert.True(Game.Wait(() => Game.Find<CheckInRecordWindow>() != null, 5));
+        CheckInRecordWindow record = Game.Find<CheckInRecordWindow>();
+        Assert.True(Game.Wait(() => Game.Child<Text>(record, "window/Bottom/TotalInput/Text").text == paid.ToString(), 10), "total paid in");
+        Assert.False(Game.Active(record, "window/NoNote"));
+        Close(record);
         Close(win);
     }
 
@@ -114,6 +109,11 @@ public class ActivitiesTests
         DailyTaskRevisionWindow win = Game.Find<DailyTaskRevisionWindow>();
         // The login task is done: 20 activity, enough for the first chest.
         Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/DailyTask/CurrActivity/QWText").text == "20", 10));
+        // The task rows: the login task is done, the fish task waits (its "go" button shown).
+        Assert.True(Game.Wait(() => Object.FindObjectsOfType<DailyTaskRevisionItem>().Length == 2, 5), "two task rows");
+        DailyTaskRevisionItem fish = Object.FindObjectsOfType<DailyTaskRevisionItem>().Single(x => Game.Child<Text>(x, "TaskInfo/TaskName").text == "Hit fish");
+        Assert.Equal("(0/100)", Game.Child<Text>(fish, "TaskInfo/Note/TaskNoteNub").text);
+        Assert.True(Game.Active(fish, "Button"));
         Component chest = win.transform.Find("window/DailyTask/TaskSlider/ChestList/Chest0");
         Assert.True(Game.Wait(() => Game.Active(chest, "ChestOn"), 10), "first chest can be opened");
         Component chest2 = win.transform.Find("window/DailyTask/TaskSlider/ChestList/Chest1");
@@ -133,14 +133,26 @@ public class ActivitiesTests
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnTurntableV2"), 10), "turntable button shown");
         uint coin = Me.Coin;
+        // The hall may have shown the turntable by itself (one of its start windows): closed first.
+        LoginTurntableV2Window shown = Game.Find<LoginTurntableV2Window>();
+        if (shown != null)
+            Close(shown);
         Game.Tap(hall, "btnTurntableV2");
         Assert.True(Game.Wait(() => Game.Find<LoginTurntableV2Window>() != null, 5));
         LoginTurntableV2Window win = Game.Find<LoginTurntableV2Window>();
-        Assert.True(Game.Wait(() => DataLoginTurntableV2.Instance.RewardList != null, 10), "detail read");
-        // The wheels show once the detail has come (they sit under FreeTurntable, which it switches on).
-        FreeMainTurntableLayout wheel = Placed<FreeMainTurntableLayout>(win, "window/FreeTurntable/TurntableGreen", w => { w.CONST_COUNT = 8; w.index = TurntableIndexEnum.FreeFirst; });
-        CountLayout count = Placed<CountLayout>(win, "window/Count");
+        Assert.True(Game.Wait(() => DataLoginTurntableV2.Instance.RewardList != null && Game.Active(win, "window/FreeTurntable"), 10), "detail read");
+        // The free wheel is not in the prefab file: the prefab gives it its slot count and wheel index and keeps it
+        // hidden (FreeTurntable off) until the window shows it with the detail, none of which the file can say; without
+        // them the hall's own start-window turntable would wake it before any detail and fail. So it is put on its
+        // child here, with those values, as the prefab would.
+        GameObject green = win.transform.Find("window/FreeTurntable/TurntableGreen").gameObject;
+        green.SetActive(false);
+        FreeMainTurntableLayout wheel = green.AddComponent<FreeMainTurntableLayout>();
+        wheel.CONST_COUNT = 8;
+        wheel.index = TurntableIndexEnum.FreeFirst;
+        green.SetActive(true);
         Game.Frames(2);
+        CountLayout count = Game.Child<CountLayout>(win, "window/Count");
         Assert.Equal("100", Game.Child<Text>(wheel, "TurntableBg/Commodity/Commodity1/Nub").text);
         Game.Tap(wheel, "Circle");
         Assert.True(Game.Wait(() => Game.Child<Button>(count, "btnReceive").interactable && Game.Child<Text>(count, "btnReceive/Receive").text != "", 20), "spin stopped, total shown");
@@ -263,6 +275,8 @@ public class ActivitiesTests
     public void MinesweeperOpenedByFunctionJumpShowsThePoolAndAnEmptyRecord()
     {
         Game.ToHall();
+        lock (Game.Server.State.Lock)
+            Game.Server.State.Envelopes.RemoveAll(e => e.Uin == Me.Uin);
         FuncJumpManager.Instance.FuncJump("200|MinesweeperWindow");
         Assert.True(Game.Wait(() => Game.Find<MinesweeperWindow>() != null, 5));
         MinesweeperWindow win = Game.Find<MinesweeperWindow>();
@@ -287,8 +301,8 @@ public class ActivitiesTests
         int yesterday = int.Parse(System.DateTime.Today.AddDays(-1).ToString("yyyyMMdd"));
         lock (Game.Server.State.Lock)
             Game.Server.State.CheckIns.Remove((Me.Uin, 15u, yesterday));
-        CheckInDay2 day2 = null;
-        CheckInGameWindow win = OpenCheckIn(w => day2 = Placed<CheckInDay2>(w, "window/ArenaRooms/RoomList/Day2", d => d.Day = 1));
+        CheckInGameWindow win = OpenCheckIn();
+        CheckInDay2 day2 = Game.Child<CheckInDay2>(win, Day2);
         Assert.True(Game.Wait(() => Game.Child<Text>(day2, "People/Text").text == string.Format(LanguageManager.getValueEx("10540016"), yesterday), 10), "yesterday's board");
         Game.Tap(day2, "Buy");
         AnswerNotice(10540011, "btnConfirm");
@@ -309,8 +323,8 @@ public class ActivitiesTests
     {
         Game.ToHall();
         uint coin = Me.Coin;
-        CheckInDay1 day1 = null;
-        CheckInGameWindow win = OpenCheckIn(w => day1 = Placed<CheckInDay1>(w, "window/ArenaRooms/RoomList/Day1"));
+        CheckInGameWindow win = OpenCheckIn();
+        CheckInDay1 day1 = Game.Child<CheckInDay1>(win, Day1);
         Assert.True(Game.Wait(() => Game.Active(day1, "Buy"), 10), "Buy shown");
         // The price shown is more than the purse.
         Game.Child<Text>(day1, "Buy/Text1").text = (DataUser.Instance.coin + 1).ToString();
@@ -369,5 +383,52 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Child<Text>(draw, "LotteryBtn/Nub").text == "0/20", 10), "activity spent");
         Assert.Equal(new[] { slot }, DataDailyTaskRevision.Instance.DrawList);
         Close(win);
+    }
+
+    [Fact]
+    public void MinesweeperSendPutsARedEnvelopeInThePool()
+    {
+        Game.ToHall();
+        uint coin = Me.Coin;
+        int count = Game.Server.State.Envelopes.Count;
+        FuncJumpManager.Instance.FuncJump("200|MinesweeperWindow");
+        Assert.True(Game.Wait(() => Game.Find<MinesweeperWindow>() != null, 5));
+        MinesweeperWindow win = Game.Find<MinesweeperWindow>();
+        Assert.True(Game.Wait(() => Game.Child<Button>(win, "window/LeftObject/btnOut").interactable, 10), "send offered");
+        // The choice layouts of the prefab (the bet buttons, the red numbers, the thunder points; the window never looks
+        // them up): in the prefab their toggles are in the layout's toggle group, labelled with the numbers they stand for.
+        Labelled(OnPrefab<MinesweeperBetNumberLayout>("MinesweeperOutWindow", "window/Open/RedNumber/NumberList"), "btnRedNumber", 1, 6, n => n + 4);
+        Labelled(OnPrefab<MinesweeperThunderPointLayout>("MinesweeperOutWindow", "window/Open/Point/PointList"), "btnPointNumber", 0, 10, n => n);
+        Game.Tap(win, "window/LeftObject/btnOut");
+        Assert.True(Game.Wait(() => Game.Find<MinesweeperOutWindow>() != null, 5));
+        MinesweeperOutWindow send = Game.Find<MinesweeperOutWindow>();
+        Game.Frames(2);
+        Game.Tap(send, "window/Open/Gold/BetList/btnGold1");
+        Assert.Equal("10000", Game.Child<Text>(send, "window/Open/Gold/Text").text);
+        Game.Child<Toggle>(send, "window/Open/RedNumber/NumberList/btnRedNumber2").isOn = true;
+        Game.Child<Toggle>(send, "window/Open/Point/PointList/btnPointNumber7").isOn = true;
+        Assert.Equal("6", Game.Child<Text>(send, "window/Open/RedNumber/Text").text);
+        Assert.Equal("7", Game.Child<Text>(send, "window/Open/Point/Text").text);
+        Game.Tap(send, "window/Open/btnMoneyIn");
+        Assert.True(Game.Wait(() => Game.Server.State.Envelopes.Count == count + 1, 10), "envelope sent");
+        RedEnvelope mine = Game.Server.State.Envelopes.Last();
+        Assert.Equal((Me.Uin, 10000u, 6u, 7u), (mine.Uin, mine.Amount, mine.Number, mine.Thunder));
+        Assert.Equal(coin - 10000, Me.Coin);
+        // Announced to the players: it joins the pool and the window prompts.
+        Assert.True(Game.Wait(() => DataMinesweeper.Instance.RedEnvelopePool.Any(e => e.RedEnvelopeId == mine.Id), 10), "in the pool");
+        Assert.True(Game.Active(win, "window/Prompt"));
+        Close(win);
+    }
+
+    /// <summary>Puts toggles prefix{first..} in the layout's toggle group, labelled label(n).</summary>
+    static void Labelled(Component layout, string prefix, int first, int count, System.Func<int, int> label)
+    {
+        ToggleGroup group = layout.GetComponent<ToggleGroup>();
+        for (int n = first; n < first + count; n++)
+        {
+            Transform t = layout.transform.Find(prefix + n);
+            t.GetComponent<Toggle>().group = group;
+            t.Find("QWText").GetComponent<QWText>().text = label(n).ToString();
+        }
     }
 }

@@ -244,14 +244,17 @@ public class BagTests
         Type(give, "GiveInfo/GiveNum/Num", "2");
         Assert.Equal("10,000", Game.Child<Text>(give, "GiveInfo/Value/Value").text);
         // A guest that can still bind a phone is sent to bind one first (cancelled here).
-        Game.Tap(give, "GiveInfo/BtnGive");
-        MessageNotify m = Game.Find<MessageNotify>();
-        Assert.Equal(LanguageManager.getValueEx(10180099), Game.Child<Text>(m, "window/TextInfo/context").text);
-        Game.Tap(m, "window/Icon/btnCancel");
-        Assert.False(Game.Active(m, "window"));
-
-        // Binding a phone is job 21; here the client holds the bound number as that job leaves it.
-        DataUser.Instance.mobile = "13800000000";
+        string mobile = DataUser.Instance.mobile;
+        if (string.IsNullOrEmpty(mobile))
+        {
+            Game.Tap(give, "GiveInfo/BtnGive");
+            MessageNotify m = Game.Find<MessageNotify>();
+            Assert.Equal(LanguageManager.getValueEx(10180099), Game.Child<Text>(m, "window/TextInfo/context").text);
+            Game.Tap(m, "window/Icon/btnCancel");
+            Assert.False(Game.Active(m, "window"));
+            // Binding a phone is job 21; here the client holds the bound number as that job leaves it.
+            DataUser.Instance.mobile = "13800000000";
+        }
         try
         {
         Game.Tap(give, "GiveInfo/BtnGive");
@@ -277,7 +280,7 @@ public class BagTests
         }
         finally
         {
-            DataUser.Instance.mobile = "";
+            DataUser.Instance.mobile = mobile;
         }
 
         // The gift rules window (its text is an operator string, empty on this server).
@@ -319,22 +322,19 @@ public class BagTests
     }
 
     /// <summary>
-    /// Opens the drift bottle window from the hall. Its make, pool and record panels are components the prefab
-    /// places on its children: they are put on children here as the prefab would, the pool with the bottles it floats.
+    /// Opens the drift bottle window from the hall; its make, pool and record panels are the prefab's. The record tab
+    /// shows the record panel while it is on: the prefab sets that object on the tab (a serialized reference the prefab
+    /// file can't name), so it is set here on the prefab asset before the window is made from it.
     /// </summary>
     static DriftBottleWindow OpenDriftBottles(out Transform make, out Transform pool, out Transform record)
     {
+        Transform prefab = Resources.Load<GameObject>("UIPanel/DriftBottleWindow").transform;
+        prefab.Find("window/ToggGroup/Toggrecord").GetComponent<QWUIToggle>().activityObj = prefab.Find("window/RecordPanel").gameObject;
         DriftBottleWindow w = Open<DriftBottleWindow>(Game.Find<HallButtonList>(), "btnDriftBottle");
         Assert.True(Game.Wait(() => DataDriftBottle.Instance.ConditionData != null), "bottle rules");
         make = w.transform.Find("window/MakePanel");
-        make.gameObject.AddComponent<DriftBottleMakePanel>();
         pool = w.transform.Find("window/PoolPanel");
-        for (int i = 1; i <= 3; i++)
-            pool.Find("PoolView/Bottle" + i).gameObject.AddComponent<DriftBottleItem>();
-        pool.gameObject.AddComponent<DriftBottlePoolPanel>();
         record = w.transform.Find("window/RecordPanel");
-        record.gameObject.AddComponent<DriftBottleRecordPanel>();
-        Game.Frames(3);
         return w;
     }
 
@@ -367,6 +367,8 @@ public class BagTests
         Assert.False(confirm != null && confirm.gameObject.activeInHierarchy);
 
         // The record of made bottles: change the password, then take the bottle back.
+        Game.Child<Toggle>(w, "window/ToggGroup/Toggrecord").isOn = true;
+        Assert.True(Game.Active(record, null), "record shown by its tab");
         Game.Child<Toggle>(record, "ToggGroup/ToggMyMake").isOn = true;
         DriftBottleRecordItem row = null;
         Assert.True(Game.Wait(() => (row = UnityEngine.Object.FindObjectsOfType<DriftBottleRecordItem>().FirstOrDefault(r => Game.Child<Text>(r, "ID").text == "ID:" + bottle.Id)) != null), "bottle listed");

@@ -83,6 +83,43 @@ public class HallMiscTests
         Assert.False(SoundManager.Instance.isMute);
     }
 
+    /// <summary>The joystick panel of the settings: confirm keeps the chosen side, cancel drops the change. (The joystick
+    /// itself is shown only in the game scene; here the choice is only stored.)</summary>
+    [Fact]
+    public void SettingsJoystickSideIsKeptOnConfirmOnly()
+    {
+        Game.ToHall();
+        JoyStickType before = SettingManager.Instance.GetCurInputType;
+        SettingWindow w = Open<SettingWindow>("btnSetting");
+        Game.Frames(2);
+        JoyStickSettingPanel panel = Game.Find<JoyStickSettingPanel>();
+        // Off first (the check box turns a chosen side off), then on: the left side, then the slider to the right.
+        if (Game.Active(panel, "CheckBox/Tick"))
+            Game.Tap(panel, "CheckBox");
+        Assert.False(Game.Active(panel, "Slider"));
+        Game.Tap(panel, "CheckBox");
+        Assert.True(Game.Active(panel, "CheckBox/Tick"));
+        Assert.Equal(0f, Game.Child<Slider>(panel, "Slider").value);
+        Game.Child<Slider>(panel, "Slider").value = 1;
+        Game.Tap(panel, "BtnConfirm");
+        Assert.True(Game.Wait(() => w == null, 5), "settings closed");
+        Assert.Equal(JoyStickType.Right, SettingManager.Instance.GetCurInputType);
+        Assert.Equal((int)JoyStickType.Right, PlayerPrefs.GetInt("joyStickFlag"));
+
+        // Opened again it shows the right side; turned off and cancelled, the right side stays.
+        w = Open<SettingWindow>("btnSetting");
+        Game.Frames(2);
+        panel = Game.Find<JoyStickSettingPanel>();
+        Assert.True(Game.Active(panel, "Slider"));
+        Assert.Equal(1f, Game.Child<Slider>(panel, "Slider").value);
+        Game.Tap(panel, "CheckBox");
+        Assert.False(Game.Active(panel, "Slider"));
+        Game.Tap(panel, "BtnCancel");
+        Assert.True(Game.Wait(() => w == null, 5), "settings closed");
+        Assert.Equal(JoyStickType.Right, SettingManager.Instance.GetCurInputType);
+        SettingManager.Instance.SetInputType(before);
+    }
+
     [Fact]
     public void HelpShowsOnlyThePagesOfSwitchedOnFeatures()
     {
@@ -268,7 +305,8 @@ public class HallMiscTests
         string text = "Broadcast " + System.DateTime.Now.Ticks;
         // Position hall (1), normal style (1), for everyone (1).
         Game.Server.PushBroadcast(1, 1, 1, text);
-        Assert.True(Game.Wait(() => UnityEngine.Object.FindObjectsOfType<BroadcastItemNormal>().Any(b => Game.Active(b, null) && Game.Child<Text>(b, "Text").text == text), 20), "broadcast shown");
+        // Each broadcast scrolls for 12 s, one after another: others still queued come first.
+        Assert.True(Game.Wait(() => UnityEngine.Object.FindObjectsOfType<BroadcastItemNormal>().Any(b => Game.Active(b, null) && Game.Child<Text>(b, "Text").text == text), 60), "broadcast shown");
         Assert.Equal("HALL", Game.Scene);
     }
 

@@ -260,6 +260,34 @@ public class LoginJobsTests
     }
 
     [Fact]
+    public void ResetPasswordOfAPhoneNoAccountHasIsRefused()
+    {
+        Game.ToHall();
+        const string stranger = "13900139011";
+        Assert.Null(Game.Server.State.FindByMobile(stranger));
+        ChangeAccount("LOGIN");
+        Game.Tap(Game.Find<LoginPanel>(), "LoginPanel/btnGetpasswd");
+        Assert.True(Game.Wait(() => Game.Find<PwdResetWindow>() != null, 5), "reset window");
+        PwdResetWindow w = Game.Find<PwdResetWindow>();
+        Fill(w, "window/Phone", stranger);
+        Game.Tap(w, "window/btnVerification");
+        Assert.True(Game.Wait(() => NotifyShows(10010021), 10), "code sent");
+        TapNotify("btnConfirm");
+        string code;
+        lock (Game.Server.State.Lock) code = Game.Server.State.VerifyCodes[stranger];
+        Fill(w, "window/Verification", code);
+        Fill(w, "window/Password", "newpass11");
+        Fill(w, "window/PasswordConfirm", "newpass11");
+        Game.Tap(w, "window/btnReset");
+        Assert.True(Game.Wait(() => NotifyShows(10010023), 10), "phone not bound");
+        TapNotify("btnConfirm");
+        Assert.Null(Game.Server.State.FindByMobile(stranger));
+        Game.Tap(w, "btnClose");
+        Assert.True(Game.Wait(() => Game.Find<PwdResetWindow>() == null, 5), "reset window closed");
+        BackToHallAsGuest();
+    }
+
+    [Fact]
     public void SdkLoginSignsInTheChannelUser()
     {
         Game.ToHall();
@@ -331,9 +359,13 @@ public class LoginJobsTests
     {
         Game.ToHall();
         // OK would call Application.Quit (Host.RequestQuit ends the shared session), so only Cancel is taken.
-        DismissNotify();
-        Input.SimulateKeyDown(KeyCode.Escape);
-        Game.Frames(2);
+        // Back closes what is on top first (a start pop-up of the hall, say); pressed until the quit question comes.
+        for (int i = 0; i < 10 && !NotifyShows(1043); i++)
+        {
+            Game.Frames(5);
+            Input.SimulateKeyDown(KeyCode.Escape);
+            Game.Frames(2);
+        }
         Assert.True(NotifyShows(1043), "quit asked");
         Assert.Equal(LanguageManager.getValueEx(2022), Game.Child<Text>(Notify, "window/TextInfo/textOK").text);
         TapNotify("btnCancel");

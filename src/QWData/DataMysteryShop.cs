@@ -12,7 +12,7 @@ namespace QWData
         private List<GoodsModel> hotGoodsList = new List<GoodsModel>();
         private List<GoodsModel> normalGoodsList = new List<GoodsModel>();
         private string accelerateOrderId = "";
-        private ShippingAddressInfo _shippingAddressInfo;
+        private ShippingAddressInfo _shippingAddressInfo = new ShippingAddressInfo();
         private ShopQuotaInfo _shopQuotaInfo = new ShopQuotaInfo();
         private List<QuotaInfoModel> _quotaInfoList = new List<QuotaInfoModel>();
         public DictQuotaInfoScale ExchangeScale => _exchangeScale;
@@ -33,8 +33,6 @@ namespace QWData
         public override void OnLogin()
         {
             base.OnLogin();
-            // Assumes _shippingAddressInfo is already assigned; nothing in this class creates it,
-            // so a null field would throw here on login.
             _shippingAddressInfo.Clear();
         }
     }

@@ -167,6 +167,9 @@ namespace GameServerStub
 
         /// <summary>Minesweeper (20): the bet amounts offered and the red envelopes in the pool.</summary>
         public uint[] MineAmounts = { 10000, 50000, 100000, 500000 };
+        public uint MineMagnification = 150;
+        uint _nextEnvelopeId = 2;
+        public uint NextEnvelopeId() { lock (Lock) return _nextEnvelopeId++; }
         public List<RedEnvelope> Envelopes = new List<RedEnvelope>
         {
             new RedEnvelope { Id = 1, Uin = 1, Nick = "Banker", Amount = 100000, Number = 5, Magnification = 150, Thunder = 7, SendTime = DateTime.Now },
@@ -279,6 +282,7 @@ namespace GameServerStub
                 case 66: TurntableSpin(acc, data, r); break;
                 case 13: BoCakeRoll(acc, r); break;
                 case 68: GoldDraw(acc, data, r); break;
+                case 20: MineSend(acc, a, data, r); break;
             }
         }
 
@@ -719,6 +723,39 @@ namespace GameServerStub
                     .Select(x => "|" + string.Join(",", x.Uin, x.Nick, x.Pic, x.Coin)));
                 r.extra = string.Join("|", State.Envelopes.Where(e => e.Robbed.Count < e.Number).Select(e => Envelope(e, acc.Uin, false)));
             }
+        }
+
+        /// <summary>do "0|amount,number,thunderPoint": a red envelope of amount coins in number shares, put in the
+        /// pool and announced to every player (notice "0|envelope").</summary>
+        void MineSend(Account acc, OpActi a, string data, protoOpActiDoResponse r)
+        {
+            string[] p = data.Split('|');
+            string[] f = p.Length == 2 && p[0] == "0" ? p[1].Split(',') : new string[0];
+            uint amount = 0, number = 0, thunder = 0;
+            if (f.Length != 3 || !uint.TryParse(f[0], out amount) || !uint.TryParse(f[1], out number) || !uint.TryParse(f[2], out thunder)
+                || amount == 0 || number == 0 || number > 10 || thunder > 9)
+            {
+                r.result = 1;
+                return;
+            }
+            RedEnvelope e;
+            lock (State.Lock)
+            {
+                if (acc.Coin < amount)
+                {
+                    r.result = 4;
+                    return;
+                }
+                acc.Coin -= amount;
+                e = new RedEnvelope { Id = State.NextEnvelopeId(), Uin = acc.Uin, Nick = acc.Nick, Pic = acc.Pic, Amount = amount, Number = number, Magnification = State.MineMagnification, Thunder = thunder, SendTime = DateTime.Now };
+                State.Envelopes.Add(e);
+            }
+            r.result = 0;
+            r.do_result = e.Id.ToString();
+            Session[] all;
+            lock (_sessions) all = _sessions.Where(x => x.IsGame && x.Account != null).ToArray();
+            foreach (Session x in all)
+                x.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = a.Id, notice_list = { "0|" + Envelope(e, x.Account.Uin, false) } });
         }
 
         /// <summary>history "0" the envelopes sent ("0|envelope,sendTime|"), "1" taken, "2" stepped on; history_result echoes the kind.</summary>

@@ -30,6 +30,27 @@ namespace GameServerStub
         public Dictionary<uint, uint> Doles = new Dictionary<uint, uint>();
         /// <summary>uin → fish the player's lock skill follows (0 none).</summary>
         public Dictionary<uint, uint> Locked = new Dictionary<uint, uint>();
+
+        /// <summary>Points draw (activity type 65, in the three normal rooms): catching TargetNum fish of
+        /// TargetFish opens a draw; caught coins are points, which choose the gear; a gear is (points needed,
+        /// its five cards' reward ids).</summary>
+        public uint PointsDrawId = 6501;
+        public uint PointsDrawTargetFish = 2;
+        public uint PointsDrawTargetNum = 10;
+        public List<(string name, uint need, uint[] rewards)> PointsDrawGears = new List<(string, uint, uint[])>
+        {
+            ("Bronze", 10, new uint[] { 201, 202, 203, 204, 205 }),
+            ("Silver", 1000, new uint[] { 301, 302, 303, 304, 305 }),
+        };
+        /// <summary>Pirate ship (activity type 69, in the pirate room, room flag 13): the player's cards of the four
+        /// colours (1 spade .. 4 diamond) and the seconds the treasure choice waits.</summary>
+        public uint PirateShipId = 6901;
+        public uint PirateRoom = 16781317;
+        public Dictionary<uint, uint[]> PirateCards = new Dictionary<uint, uint[]>();
+        public uint PirateCountDown = 10;
+        /// <summary>uin → target fish caught since the last draw, and points.</summary>
+        public Dictionary<uint, uint> PointsDrawCaught = new Dictionary<uint, uint>();
+        public Dictionary<uint, ulong> PointsDrawPoints = new Dictionary<uint, ulong>();
     }
 
     public sealed partial class GameServer
@@ -47,7 +68,54 @@ namespace GameServerStub
                 State.BagItems.TryAdd(4000007, new BagItem { Id = 4000007, Class = 5, Name = "Game torpedo", Desc = "Blows up the fish on screen.", SellPrice = 20000, SellCurrency = 2 });
                 if (State.CommonDicts.TryGetValue(1041, out COMMON_INFO dict) && string.IsNullOrEmpty(dict.param3))
                     dict.param3 = "4000007";
+                State.Switches.TryAdd(9000017, 1);   // POINTS_DRAW
+                State.Switches.TryAdd(9000023, 1);   // PIRATE_SHIP
+                if (!State.Activities.Any(x => x.Id == State.PirateShipId))
+                    State.Activities.Add(new OpActi { Id = State.PirateShipId, Type = 69, Title = "Pirate ship" });
+                State.RoomGuns.TryAdd(State.PirateRoom, new uint[] { 1, 2, 3 });
+                if (!State.Activities.Any(x => x.Id == State.PointsDrawId))
+                    State.Activities.Add(new OpActi { Id = State.PointsDrawId, Type = 65, Title = "Points draw" });
             }
+
+            // The activity replies of JobsActivities answer the other types; the points draw's are here.
+            Action<Session, byte[]> detail = _handlers[(uint)MsgType.PROTO_OP_ACTI_DETIAL_REQUEST];
+            _handlers[(uint)MsgType.PROTO_OP_ACTI_DETIAL_REQUEST] = (s, frame) =>
+            {
+                protoOpActiDetialRequest req = new protoOpActiDetialRequest();
+                req.getData(new ByteArray(frame));
+                Account a = Who(s, req.uin);
+                if (req.acti_id == State.PirateShipId && a != null)
+                {
+                    s.Send(MsgType.PROTO_OP_ACTI_DETIAL_RESPONSE, PirateShipDetail(a));
+                    return;
+                }
+                if (req.acti_id != State.PointsDrawId || a == null)
+                {
+                    detail(s, frame);
+                    return;
+                }
+                s.Send(MsgType.PROTO_OP_ACTI_DETIAL_RESPONSE, PointsDrawDetail(a));
+            };
+            Action<Session, byte[]> doIt = _handlers[(uint)MsgType.PROTO_OP_ACTI_DO_REQUEST];
+            _handlers[(uint)MsgType.PROTO_OP_ACTI_DO_REQUEST] = (s, frame) =>
+            {
+                protoOpActiDoRequest req = new protoOpActiDoRequest();
+                req.getData(new ByteArray(frame));
+                Account a = Who(s, req.uin);
+                if (req.acti_id != State.PointsDrawId || a == null)
+                {
+                    doIt(s, frame);
+                    return;
+                }
+                protoOpActiDoResponse r = PointsDraw(a, req.do_data ?? "");
+                s.Send(MsgType.PROTO_OP_ACTI_DO_RESPONSE, r);
+                if (r.result == 0)
+                {
+                    SendCurrency(s, a);
+                    if (State.InRoom.TryGetValue(a.Uin, out Seated me))
+                        PlayerInfoChange(me);
+                }
+            };
 
             // A skill item used in the room: one is taken, the skill runs for its time (the client's
             // cool-down); frozen also stops the table's scene for that time.
@@ -216,6 +284,10 @@ namespace GameServerStub
                         a.Diamond += money;
                     }
                 }
+                foreach (uint id in me.Table.Dead.Where(id => !deadBefore.Contains(id)))
+                    if (fish.TryGetValue(id, out uint type) && type == State.PointsDrawTargetFish)
+                        State.PointsDrawCaught[a.Uin] = (State.PointsDrawCaught.TryGetValue(a.Uin, out uint n) ? n : 0) + 1;
+                State.PointsDrawPoints[a.Uin] = (State.PointsDrawPoints.TryGetValue(a.Uin, out ulong p) ? p : 0) + won;
                 if (State.EnergyUntil.TryGetValue(a.Uin, out DateTime until) && until > DateTime.Now)
                 {
                     a.Coin += won;
@@ -230,6 +302,17 @@ namespace GameServerStub
                     if (ready)
                         State.EnergyUntil[a.Uin] = DateTime.Now.AddMilliseconds(State.EnergyMs);
                 }
+            }
+            if (State.Activity(State.PointsDrawId) != null && State.RoomGuns.ContainsKey(me.Table.RoomId))
+            {
+                protoOpActiNoticeResponse n = new protoOpActiNoticeResponse { acti_id = State.PointsDrawId };
+                lock (State.Lock)
+                {
+                    PointsDrawState(a, out uint caught, out ulong points, out int gear);
+                    n.notice_list.Add("0|" + State.PointsDrawTargetFish + "," + State.PointsDrawTargetNum + "," + caught);
+                    n.notice_list.Add("1|" + points + "," + gear);
+                }
+                s.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, n);
             }
             foreach ((uint fishId, uint money) in diamonds)
                 s.Send(MsgType.USER_GAIN_MONEY_NOTIFY, new protoUserGainMoneyNotify { uin = a.Uin, money = money, fishInsId = fishId });
@@ -254,6 +337,94 @@ namespace GameServerStub
                 }
                 ToTable(me.Table, MsgType.PROTO_DOUBLE_REWARD, () => new protoDoubleRewardNotice { seatId = seat, timeLeft = 0 });
             });
+        }
+
+        /// <summary>The player's target fish caught, points and gear (the highest whose points are reached; under State.Lock).</summary>
+        void PointsDrawState(Account a, out uint caught, out ulong points, out int gear)
+        {
+            State.PointsDrawCaught.TryGetValue(a.Uin, out caught);
+            State.PointsDrawPoints.TryGetValue(a.Uin, out points);
+            gear = 0;
+            for (int i = 0; i < State.PointsDrawGears.Count; i++)
+                if (points >= State.PointsDrawGears[i].need)
+                    gear = i;
+        }
+
+        /// <summary>detial: the player's cards "colour:count" of the four colours; extra: the countdown.</summary>
+        protoOpActiDetialResponse PirateShipDetail(Account a)
+        {
+            OpActi act = State.Activity(State.PirateShipId);
+            protoOpActiDetialResponse r = new protoOpActiDetialResponse
+            {
+                acti_id = act.Id, type = act.Type, op_type = 0, status = act.Status, title = act.Title, rule_url = "",
+                begin_time = (uint)new DateTimeOffset(DateTime.Today.AddDays(-7)).ToUnixTimeSeconds(),
+                end_time = (uint)new DateTimeOffset(DateTime.Today.AddDays(7)).ToUnixTimeSeconds(),
+            };
+            lock (State.Lock)
+            {
+                uint[] cards = State.PirateCards.TryGetValue(a.Uin, out uint[] c) ? c : new uint[4];
+                r.detial = string.Join(",", cards.Select((n, i) => (i + 1) + ":" + n));
+                r.extra = State.PirateCountDown.ToString();
+            }
+            return r;
+        }
+
+        /// <summary>detial "targetFish,targetNum,caught", extra "points,gear", one acti_data row per gear.</summary>
+        protoOpActiDetialResponse PointsDrawDetail(Account a)
+        {
+            OpActi act = State.Activity(State.PointsDrawId);
+            protoOpActiDetialResponse r = new protoOpActiDetialResponse
+            {
+                acti_id = act.Id, type = act.Type, op_type = 0, status = act.Status, title = act.Title, rule_url = "",
+                begin_time = (uint)new DateTimeOffset(DateTime.Today.AddDays(-7)).ToUnixTimeSeconds(),
+                end_time = (uint)new DateTimeOffset(DateTime.Today.AddDays(7)).ToUnixTimeSeconds(),
+            };
+            lock (State.Lock)
+            {
+                PointsDrawState(a, out uint caught, out ulong points, out int gear);
+                r.detial = State.PointsDrawTargetFish + "," + State.PointsDrawTargetNum + "," + caught;
+                r.extra = points + "," + gear;
+                for (int i = 0; i < State.PointsDrawGears.Count; i++)
+                {
+                    var g = State.PointsDrawGears[i];
+                    r.acti_data.Add(new OperateActivityDataEx { acti_id = act.Id, postion = (uint)i, note = g.name, status = i <= gear ? 1u : 0u,
+                        complete_value = string.Join(",", g.rewards), target_value = "", rewardid = g.need });
+                }
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// A draw "gear,card": allowed once the target fish are caught and at the player's own gear; the card's
+        /// reward is given, the count starts again and the gear's points are spent. do_result "card|r0,..,r4".
+        /// Results: 1 bad request, 3 activity not running, 4 target not reached, 5 not the player's gear.
+        /// </summary>
+        protoOpActiDoResponse PointsDraw(Account a, string data)
+        {
+            protoOpActiDoResponse r = new protoOpActiDoResponse { acti_id = State.PointsDrawId, result = 1, do_result = "" };
+            string[] f = data.Split(',');
+            if (f.Length != 2 || !int.TryParse(f[0], out int want) || !int.TryParse(f[1], out int card) || card < 0 || card > 4)
+                return r;
+            lock (State.Lock)
+            {
+                PointsDrawState(a, out uint caught, out ulong points, out int gear);
+                if (State.Activity(State.PointsDrawId).Status != 2)
+                    r.result = 3;
+                else if (caught < State.PointsDrawTargetNum)
+                    r.result = 4;
+                else if (want != gear)
+                    r.result = 5;
+                else
+                {
+                    var g = State.PointsDrawGears[gear];
+                    Give(a, g.rewards[card]);
+                    State.PointsDrawCaught[a.Uin] = 0;
+                    State.PointsDrawPoints[a.Uin] = points - g.need;
+                    r.result = 0;
+                    r.do_result = card + "|" + string.Join(",", g.rewards);
+                }
+            }
+            return r;
         }
 
         /// <summary>Stops the table's scene for ms (state 0), then runs it on from where it stood (state 1).</summary>

@@ -67,7 +67,7 @@ namespace GameServerStub
         public List<ExchangeOffer> ExchangeOffers = new List<ExchangeOffer>
         {
             new ExchangeOffer { Id = 1, RewardId = 301, CostCoin = 0, CostMoney = 5, Name = "50000 coins", CanBatch = 0 },
-            new ExchangeOffer { Id = 2, RewardId = 302, CostCoin = 0, CostMoney = 20, Name = "200000 coins", CanBatch = 1 },
+            new ExchangeOffer { Id = 2, RewardId = 302, CostCoin = 1000, CostMoney = 20, Name = "200000 coins", CanBatch = 1 },
         };
         /// <summary>The recharge fund on sale (/fish/recharge_fund_list): bought through payment, then paid out day by day.</summary>
         public uint FundRechargeId = 500;
@@ -162,16 +162,26 @@ namespace GameServerStub
                     }
                 case "/shop/saveaddress.aspx":
                     {
+                        // A new phone is proved by the verify code sent to it (VERIFY_CODE_REQUEST_V2); code 1 refuses.
                         Account a = User(q);
                         Func<string, string> get = k => q.TryGetValue(k, out string v) ? v : "";
-                        if (a == null || get("consignee").Length == 0 || get("mobile").Length == 0 || get("address").Length == 0)
-                        {
-                            answer = new Dictionary<string, object> { { "code", 1 } };
-                            break;
-                        }
+                        int code = 0;
                         lock (State.Lock)
-                            State.Addresses[a.Uin] = new ShippingAddress { Consignee = get("consignee"), Mobile = get("mobile"), PostalCode = get("postalCode"), Address = get("address") };
-                        answer = new Dictionary<string, object> { { "code", 0 } };
+                        {
+                            ShippingAddress old;
+                            string want;
+                            bool known = a != null && State.Addresses.TryGetValue(a.Uin, out old) && old.Mobile == get("mobile");
+                            if (a == null || get("consignee").Length == 0 || get("mobile").Length == 0 || get("address").Length == 0)
+                                code = 1;
+                            else if (!known && (!State.VerifyCodes.TryGetValue(get("mobile"), out want) || want != get("verifyCode")))
+                                code = 1;
+                            else
+                            {
+                                State.VerifyCodes.Remove(get("mobile"));
+                                State.Addresses[a.Uin] = new ShippingAddress { Consignee = get("consignee"), Mobile = get("mobile"), PostalCode = get("postalCode"), Address = get("address") };
+                            }
+                        }
+                        answer = new Dictionary<string, object> { { "code", code } };
                         break;
                     }
             }

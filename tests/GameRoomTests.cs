@@ -1,0 +1,466 @@
+// Jobs 50-52, 58-64, 73-74: the fishing room, from the hall's buttons through the GAME scene and back.
+using System.Linq;
+using GameServerStub;
+using QWData;
+using QWLib;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class GameRoomTests
+{
+    static Account Me => Game.Server.State.Accounts[DataUser.Instance.uin];
+    static Seated Seat => Game.Server.State.InRoom[Me.Uin];
+
+    [Fact]
+    public void QuickStartEntersARoomAndSeatsThePlayer()
+    {
+        InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
+        {
+            Assert.Equal(Seat.Table.RoomId, DataModule<DataGame>.Instance.room.roomId);
+            Assert.Equal(Me.Nick, SeatText(Seat.Seat, "User/UserName").text);
+            Assert.Equal(Me.Coin.ToString(), SeatText(Seat.Seat, "User/ScoreCount").text);
+            uint level = Game.Server.State.GunLevels[Seat.GunId];
+            Assert.Equal(level.ToString(), SeatText(Seat.Seat, "GunLevel").text);
+        });
+    }
+
+    [Fact]
+    public void ARoomOfTheListIsJoinedByItsItem()
+    {
+        int item = 0;
+        InRoom(() =>
+        {
+            // the first of the list's rooms whose coin range holds the purse
+            item = Game.Server.State.Rooms.Take(3).ToList().FindIndex(r => Me.Coin >= r.MinCoin && (r.MaxCoin == 0 || Me.Coin <= r.MaxCoin));
+            Game.Tap(Game.Find<HallRoomListPanel>(), "RoomItem" + (item + 1) + "/back");
+        }, () =>
+        {
+            Assert.Equal(Game.Server.State.Rooms[item].Id, Seat.Table.RoomId);
+            Assert.Equal(Seat.Table.RoomId, DataModule<DataGame>.Instance.room.roomId);
+        });
+    }
+
+    [Fact]
+    public void ARoomAboveThePurseIsRefusedWithTheCoinLimit()
+    {
+        Game.ToHall();
+        Room senior = Game.Server.State.Rooms[2];
+        uint minCoin = senior.MinCoin;
+        // the senior room asks more than the purse holds (raised for this test when earlier tests filled the purse)
+        if (Me.Coin >= senior.MinCoin) senior.MinCoin = Me.Coin + 1;
+        try
+        {
+            Game.Tap(Game.Find<HallRoomListPanel>(), "RoomItem3/back");
+            string want = string.Format(LanguageManager.getValueEx(10270018), GlobalTool.formateMoney(senior.MinCoin, GlobalTool.FormateMoneyType.TypeFloatW));
+            Assert.True(Game.Wait(() => Notice() == want, 10), "coin limit shown: " + Notice());
+            Game.Tap(Game.Find<MessageNotify>(), "window/Icon/btnCancel");
+            Assert.Equal("HALL", Game.Scene);
+            Assert.False(Game.Server.State.InRoom.ContainsKey(Me.Uin));
+        }
+        finally
+        {
+            senior.MinCoin = minCoin;
+        }
+    }
+
+    [Fact]
+    public void TheFishingCopyWindowJoinsItsGodOfWealthRoom()
+    {
+        InRoom(() =>
+        {
+            Game.Tap(Game.Find<HallRoomListPanel>(), "RoomItem4/back");
+            Assert.True(Game.Wait(() => Game.Find<FishingCopyWindow>() != null, 5), "copy window");
+            FishingCopyWindow w = Game.Find<FishingCopyWindow>();
+            Game.Tap(w, "window/ConsecutiveDays/Viewport/Content/Room_GodOfWealth");
+        }, () =>
+        {
+            Assert.Equal(Game.Server.State.GodOfWealthRoom, Seat.Table.RoomId);
+            Assert.Equal(Game.Server.State.GodOfWealthRoom, DataModule<DataGame>.Instance.room.roomId);
+        });
+        Assert.Null(Game.Find<FishingCopyWindow>());
+    }
+
+    [Fact]
+    public void TheSeatsGunEquipButtonOpensTheSkinWindowWithTheServersList()
+    {
+        InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
+        {
+            UserSeatPanel panel = Game.Find<UserSeatPanel>();
+            Game.Tap(panel, "IconInfo/" + SeatName(Seat.Seat) + "/showUser/GunInfo/GunButton/BtnGunEquip");
+            Assert.True(Game.Wait(() => Game.Find<GunEquipWindow>() != null, 5), "skin window");
+            // the window waits for the worn-skins answer
+            Assert.True(Game.Wait(() => Game.Find<WaitWindow>() == null, 10), "the server's list arrived");
+            GunEquipWindow w = Game.Find<GunEquipWindow>();
+            Game.Tap(w, Game.Active(w, "btnClose") ? "btnClose" : "window/btnClose");
+            Assert.True(Game.Wait(() => Game.Find<GunEquipWindow>() == null, 5), "skin window closed");
+        });
+    }
+
+    [Fact]
+    public void ATapShootsAndTheBulletCatchesTheFishItHits()
+    {
+        InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
+        {
+            uint coin = Me.Coin;
+            GameFish fish = Fish(1, 2);
+            uint fishId = fish.id;
+            TapAt(fish.transform.position);
+            Assert.True(Game.Wait(() => Seat.Shots == 1, 10), "the shot reached the server");
+            uint level = Game.Server.State.GunLevels[Seat.GunId];
+            Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "the fish was caught");
+            uint score = Game.Server.State.FishKinds[1].Multiple * level;
+            Assert.Equal(coin - level + score, Me.Coin);
+            Assert.True(Game.Wait(() => SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the new purse");
+            Assert.True(Game.Wait(() => Game.Find<GameFish>() == null || Object.FindObjectsOfType<GameFish>().All(f => f.data == null || f.id != fishId), 10), "the caught fish is gone");
+        });
+    }
+
+    [Fact]
+    public void AToughFishTakesSeveralHitsBeforeItIsCaught()
+    {
+        InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
+        {
+            GameFish fish = Fish(1, 3);
+            uint fishId = fish.id;
+            int toughness = Game.Server.State.FishKinds[2].Toughness;
+            for (int shot = 1; shot < toughness; shot++)
+            {
+                TapAt(fish.transform.position);
+                Assert.True(Game.Wait(() => Seat.Table.Hits.TryGetValue(fishId, out int h) && h == shot, 10), "hit " + shot);
+            }
+            Assert.DoesNotContain(fishId, Seat.Table.Dead);
+            Assert.False(fish.isDead);
+            TapAt(fish.transform.position);
+            Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "caught at the last hit");
+        });
+    }
+
+    [Fact]
+    public void AutoFireShootsUntilItIsSwitchedOff()
+    {
+        InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
+        {
+            string buttons = "IconInfo/" + SeatName(Seat.Seat) + "/showUser/GunInfo/GunButton/AutoFire/";
+            UserSeatPanel panel = Game.Find<UserSeatPanel>();
+            Game.Tap(panel, buttons + "BtnOpen");
+            Assert.True(Game.Wait(() => Seat.Shots >= 3, 10), "auto fire shoots");
+            Assert.True(Game.Active(panel, buttons + "BtnClose"));
+            Game.Tap(panel, buttons + "BtnClose");
+            Game.Frames(5);
+            uint shots = Seat.Shots;
+            Game.Frames(30);
+            Assert.Equal(shots, Seat.Shots);
+            Assert.True(Game.Active(panel, buttons + "BtnOpen"));
+        });
+    }
+
+    [Fact]
+    public void GunAddAndSubChangeTheGunThroughTheServer()
+    {
+        InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
+        {
+            uint[] guns = Game.Server.State.RoomGuns[Seat.Table.RoomId];
+            string info = "IconInfo/" + SeatName(Seat.Seat) + "/showUser/GunInfo/";
+            UserSeatPanel panel = Game.Find<UserSeatPanel>();
+            Game.Tap(panel, info + "gunAdd");
+            Assert.True(Game.Wait(() => Seat.GunId == guns[1], 10), "next gun");
+            string level = Game.Server.State.GunLevels[guns[1]].ToString();
+            Assert.True(Game.Wait(() => SeatText(Seat.Seat, "GunLevel").text == level, 10), "gun level shown");
+            Game.Tap(panel, info + "gunSub");
+            Game.Tap(panel, info + "gunSub");
+            // below the first gun it wraps to the last
+            Assert.True(Game.Wait(() => Seat.GunId == guns[guns.Length - 1], 10), "wrapped to the top gun");
+        });
+    }
+
+    [Fact]
+    public void AnEmptySeatIsTakenByItsJoinButton()
+    {
+        InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
+        {
+            uint from = Seat.Seat;
+            uint to = from == 4 ? 1u : from + 1;
+            Game.Tap(Game.Find<UserSeatPanel>(), "IconInfo/" + SeatName(to) + "/showJoin/BtnJoin");
+            Assert.True(Game.Wait(() => Seat.Seat == to, 10), "server moved the player");
+            Assert.True(Game.Wait(() => SeatText(to, "User/UserName").text == Me.Nick, 10), "the new seat shows the player");
+            Assert.True(Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + SeatName(from) + "/showJoin"), "the old seat is free");
+        });
+    }
+
+    [Fact]
+    public void TheExitButtonAsksAndLeavesTheRoomForTheHall()
+    {
+        Game.ToHall();
+        try
+        {
+            Game.Tap(Game.Find<HallButtonList>(), "btnStart");
+            EnterRoomWait();
+            BaseGameMainPanel main = Game.Find<BaseGameMainPanel>();
+            if (DataModule<DataSwitch>.Instance.SwitchFlag(SwitchDefine.TICKET_EXCHANGE))
+            {
+                // With ticket exchange on, the exit asks in its own window: closing it stays, its exit leaves.
+                Game.Tap(main, "BtnExit");
+                Assert.True(Game.Wait(() => Game.Find<ExitRoomConfirmWindow>() != null, 5), "exit window");
+                Game.Tap(Game.Find<ExitRoomConfirmWindow>(), "btnClose");
+                Assert.True(Game.Wait(() => Game.Find<ExitRoomConfirmWindow>() == null, 5), "exit window closed");
+                Game.Frames(5);
+                Assert.Equal("GAME", Game.Scene);
+                Assert.True(Game.Server.State.InRoom.ContainsKey(Me.Uin));
+                Game.Tap(main, "BtnExit");
+                Assert.True(Game.Wait(() => Game.Find<ExitRoomConfirmWindow>() != null, 5), "exit window again");
+                Game.Tap(Game.Find<ExitRoomConfirmWindow>(), "window/btnGroup/btnExit");
+            }
+            else
+            {
+                Game.Tap(main, "BtnExit");
+                Assert.True(Game.Wait(() => Notice() == LanguageManager.getValueEx(LanguageKeyDefine.GoHall), 5), "asked: " + Notice());
+                Game.Tap(Game.Find<MessageNotify>(), "window/Icon/btnCancel");
+                Game.Frames(5);
+                Assert.Equal("GAME", Game.Scene);
+                Assert.True(Game.Server.State.InRoom.ContainsKey(Me.Uin));
+                Game.Tap(main, "BtnExit");
+                Game.Tap(Game.Find<MessageNotify>(), "window/Icon/btnOK");
+            }
+            Assert.True(Game.Wait(() => Game.Scene == "HALL" && Game.Find<HallTopPanel>() != null, 20), "back in the HALL");
+            Assert.False(Game.Server.State.InRoom.ContainsKey(Me.Uin));
+            Game.Frames(5);
+        }
+        finally
+        {
+            if (Game.Scene == "GAME") LeaveRoom();
+        }
+    }
+
+    [Fact]
+    public void HeartbeatsKeepTheRoomAndAKickShowsTheReasonThenLogsInAgain()
+    {
+        Game.ToHall();
+        try
+        {
+            Game.Tap(Game.Find<HallButtonList>(), "btnStart");
+            EnterRoomWait();
+            // past the 4.1 s the heartbeat warns after without replies
+            System.DateTime until = System.DateTime.Now.AddSeconds(5);
+            Game.Wait(() => System.DateTime.Now >= until, 10);
+            Assert.Null(Notice());
+            Assert.Equal("GAME", Game.Scene);
+
+            Game.Server.Kick(Me.Uin, (int)DisConnectType.SERVER_KIKED);
+            string reason = ErrorCodeManager.Instance.getErrMsg((int)DisConnectType.SERVER_KIKED, ErrorGroup.DisConnectType);
+            Assert.True(Game.Wait(() => Game.Scene == "IDLE" && Notice() == reason, 10), "kick reason shown: " + Notice());
+            Assert.False(Game.Server.State.InRoom.ContainsKey(Me.Uin));
+            // The new login should find the client as the session's first login left it (a new player stays new).
+            lock (Game.Server.State.Lock) Me.IsNew = DataUser.Instance.isNewUser;
+            Game.Tap(Game.Find<MessageNotify>(), "window/Icon/btnConfirm");
+            Assert.True(Game.Wait(() => Game.Scene == "HALL" && Game.Find<HallTopPanel>() != null, 30), "logged in again to the HALL");
+            Game.Frames(5);
+            MessageNotify m = Game.Find<MessageNotify>();
+            if (m != null && Game.Active(m, "window/Icon/btnOK")) Game.Tap(m, "window/Icon/btnOK");
+        }
+        finally
+        {
+            if (Game.Scene == "GAME") LeaveRoom();
+        }
+    }
+
+    [Fact]
+    public void AnotherPlayerJoiningShootingAndLeavingIsShownAtTheirSeat()
+    {
+        InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
+        {
+            using (OtherPlayer other = new OtherPlayer(Game.Server.GamePort, "other-device-" + System.Guid.NewGuid().ToString("N")))
+            {
+                other.Enter(Seat.Table.RoomId);
+                Account them = Game.Server.State.Accounts[other.Uin];
+                uint seat = Game.Server.State.InRoom[other.Uin].Seat;
+                Assert.True(Game.Wait(() => SeatText(seat, "User/UserName").text == them.Nick, 10), "the other player is seated");
+                Assert.Equal(them.Coin.ToString(), SeatText(seat, "User/ScoreCount").text);
+
+                uint level = Game.Server.State.GunLevels[Game.Server.State.InRoom[other.Uin].GunId];
+                uint coin = them.Coin;
+                other.Shoot(1, 0, 10000);
+                Assert.True(Game.Wait(() => SeatText(seat, "User/ScoreCount").text == (coin - level).ToString(), 10), "their shot costs them at their seat");
+                Assert.Equal(coin - level, them.Coin);
+
+                other.Leave();
+                Assert.True(Game.Wait(() => Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + SeatName(seat) + "/showJoin"), 10), "their seat is free again");
+            }
+        });
+    }
+
+    // ---- helpers ----
+
+    /// <summary>Enters a room from the hall by the given tap, runs the body in the room, and leaves for the hall.</summary>
+    static void InRoom(System.Action enter, System.Action body)
+    {
+        Game.ToHall();
+        try
+        {
+            enter();
+            EnterRoomWait();
+            body();
+        }
+        finally
+        {
+            if (Game.Scene == "GAME") LeaveRoom();
+        }
+    }
+
+    static string SeatName(uint seat) => ((UserSeat)seat).ToString();
+
+    static Text SeatText(uint seat, string path) => Game.Child<Text>(Game.Find<UserSeatPanel>(), "TextInfo/" + SeatName(seat) + "/" + path);
+
+    static string Notice()
+    {
+        MessageNotify m = Game.Find<MessageNotify>();
+        return m == null || !Game.Active(m, "window") ? null : Game.Child<Text>(m, "window/TextInfo/context").text;
+    }
+
+    /// <summary>Waits for the GAME scene with the player seated and the scene's fish swimming.</summary>
+    static void EnterRoomWait()
+    {
+        Assert.True(Game.Wait(() => Game.Scene == "GAME" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
+        Assert.True(Game.Wait(() => Object.FindObjectsOfType<GameFish>().Count(f => f.data != null) >= 3, 10), "the scene's fish swim");
+        Game.Frames(5);
+    }
+
+    /// <summary>
+    /// The live fish of shoal 1, formation 1 at an index of the table (DataFish id: shoal&lt;&lt;20 | formation&lt;&lt;8 | index).
+    /// The fish art (a "body" child with a collider, tagged Fish on the Fishs layer) is not shipped; the fish
+    /// are given that body here, as their prefab would carry it.
+    /// </summary>
+    static GameFish Fish(uint formation, uint index)
+    {
+        uint id = (1u << 20) | (formation << 8) | index;
+        GameFish fish = Object.FindObjectsOfType<GameFish>().Single(f => f.data != null && f.id == id);
+        foreach (GameFish f in Object.FindObjectsOfType<GameFish>().Where(f => f.data != null))
+        {
+            if (f.transform.Find("body").GetComponents<Collider2D>().Length > 0) continue;
+            GameObject body = f.transform.Find("body").gameObject;
+            body.tag = "Fish";
+            body.layer = LayerMask.NameToLayer("Fishs");
+            body.AddComponent<CircleCollider2D>().radius = 0.5f;
+        }
+        return fish;
+    }
+
+    /// <summary>
+    /// A finger down and up on the screen point over a world point, a little later than the last shot (the gun's
+    /// cool-down, Gun_Speed ms, runs on the clock).
+    /// </summary>
+    static void TapAt(Vector3 world)
+    {
+        System.DateTime until = System.DateTime.Now.AddMilliseconds(300);
+        Game.Wait(() => System.DateTime.Now >= until, 5);
+        Vector3 screen = GameController.Instance.theUICamera.WorldToScreenPoint(world);
+        Input.SimulateTouch(new Vector2(screen.x, screen.y), TouchPhase.Began);
+        Game.Frames(1);
+        Input.SimulateTouch(new Vector2(screen.x, screen.y), TouchPhase.Ended);
+        Game.Frames(1);
+    }
+
+    static void LeaveRoom()
+    {
+        GameController.Instance.exitRoom();
+        Assert.True(Game.Wait(() => Game.Scene == "HALL" && Game.Find<HallTopPanel>() != null, 20), "back in the HALL");
+        Game.Frames(5);
+    }
+
+    /// <summary>A second player's client on the game port, speaking the protocol with the project's own message classes.</summary>
+    sealed class OtherPlayer : System.IDisposable
+    {
+        readonly System.Net.Sockets.TcpClient _tcp;
+        readonly System.IO.Stream _net;
+        public uint Uin;
+
+        public OtherPlayer(int port, string device)
+        {
+            _tcp = new System.Net.Sockets.TcpClient("127.0.0.1", port);
+            _net = _tcp.GetStream();
+            var key = new FishStructs.protoEncryptKeyNotify();
+            key.getData(new FishStructs.ByteArray(Read((uint)FishStructs.MsgType.PROTO_ENCRYPT_KEY_NOTIFY)));
+            // a guest login as LoginManager sends it: the signed query, DES-encrypted with the pushed key
+            string[] p = { device, "", device, "official_01", "2", "1", "100007650", "0", "2", "1", "1.7777778" };
+            string sign = State.Md5(string.Concat(p) + State.LoginSignSalt);
+            string query = "account=" + p[0] + "&passwd=&deviceid=" + p[2] + "&channel=" + p[3] + "&source=" + p[4] + "&accountType=" + p[5]
+                + "&version=" + p[6] + "&simulator=" + p[7] + "&language=" + p[8] + "&logintime=" + p[9] + "&aspect=" + p[10] + "&sign=" + sign;
+            using (var des = System.Security.Cryptography.DES.Create())
+            {
+                des.Key = System.Text.Encoding.UTF8.GetBytes(key.key.Substring(0, 8));
+                byte[] plain = System.Text.Encoding.UTF8.GetBytes(query);
+                byte[] padded = new byte[(plain.Length + 7) / 8 * 8];
+                System.Array.Copy(plain, padded, plain.Length);
+                Send(new FishStructs.protoAuthorizeReqV4 { data = System.Convert.ToBase64String(des.EncryptEcb(padded, System.Security.Cryptography.PaddingMode.None)), extend = "" },
+                    FishStructs.MsgType.PROTO_AUTHREQ_AUTHORIZE_V4);
+            }
+            var login = new FishStructs.LoginRespone();
+            login.getData(new FishStructs.ByteArray(Read((uint)FishStructs.MsgType.LOGIN_RESPONE)));
+            Uin = login.uin;
+        }
+
+        public void Enter(uint roomId)
+        {
+            Room room = Game.Server.State.Rooms.Single(r => r.Id == roomId);
+            lock (Game.Server.State.Lock) Game.Server.State.Accounts[Uin].Coin = room.MinCoin + 1000;
+            Send(new FishStructs.IntoGameRequest { uin = Uin, room_id = roomId }, FishStructs.MsgType.INTOGAMEREQUEST);
+            Assert.True(Game.Wait(() => Game.Server.State.InRoom.ContainsKey(Uin), 5), "other player seated on the server");
+        }
+
+        public void Shoot(uint order, int x, int y)
+        {
+            Send(new FishStructs.ShootRequest { uin = Uin, order = order, x = x, y = y }, FishStructs.MsgType.SHOOTREQUEST);
+        }
+
+        public void Leave()
+        {
+            Send(new FishStructs.OutGameRequest { uin = Uin }, FishStructs.MsgType.OUTGAMEREQUEST);
+        }
+
+        void Send(FishStructs.MsgHead msg, FishStructs.MsgType id)
+        {
+            msg.protocol_id = (uint)id;
+            var ba = new FishStructs.ByteArray();
+            msg.packData(ba);
+            byte[] bytes = ba.getBytes();
+            _net.Write(bytes, 0, bytes.Length);
+        }
+
+        /// <summary>Reads frames until one with the id (others are skipped).</summary>
+        byte[] Read(uint id)
+        {
+            _tcp.ReceiveTimeout = 5000;
+            while (true)
+            {
+                byte[] head = Full(4);
+                int len = (head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3];
+                byte[] frame = new byte[len];
+                System.Array.Copy(head, frame, 4);
+                System.Array.Copy(Full(len - 4), 0, frame, 4, len - 4);
+                if ((uint)((frame[4] << 24) | (frame[5] << 16) | (frame[6] << 8) | frame[7]) == id) return frame;
+            }
+        }
+
+        byte[] Full(int n)
+        {
+            byte[] b = new byte[n];
+            for (int off = 0; off < n;)
+            {
+                int r = _net.Read(b, off, n - off);
+                if (r <= 0) throw new System.IO.IOException("closed");
+                off += r;
+            }
+            return b;
+        }
+
+        /// <summary>Leaves, hangs up, and takes the account off the server again (the session holds one player).</summary>
+        public void Dispose()
+        {
+            Leave();
+            Assert.True(Game.Wait(() => !Game.Server.State.InRoom.ContainsKey(Uin), 5), "other player left");
+            _tcp.Close();
+            lock (Game.Server.State.Lock) Game.Server.State.Accounts.Remove(Uin);
+        }
+    }
+}

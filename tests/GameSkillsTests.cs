@@ -1,0 +1,394 @@
+// Jobs 65-72, 75: the extras of the fishing room (skills, torpedo, energy gun, points draw, pirate ship,
+// dole, catch-diamond settlement, charge), each from the hall into the room through its own buttons and back.
+using System.Linq;
+using GameServerStub;
+using QWData;
+using QWLib;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class GameSkillsTests
+{
+    static Account Me => Game.Server.State.Accounts.Values.Single(a => a.Uin == DataUser.Instance.uin);
+    static Seated Seat => Game.Server.State.InRoom[Me.Uin];
+    static BaseGameMainPanel Main => Game.Find<BaseGameMainPanel>();
+
+    /// <summary>
+    /// One test for both presses: the lock's marker is pooled across rooms, and the stand-in's scene teardown
+    /// leaves a destroyed marker in the pool (see the report), so the lock is used in one room visit.
+    /// </summary>
+    [Fact]
+    public void TheLockSkillLocksAFishUntilItsTimeIsOverAndWithoutLocksOffersTheRecharge()
+    {
+        Game.ToHall();
+        Game.Server.State.SkillMs[8000001] = 1500;
+        Give(8000001, 1);
+        InRoom(() =>
+        {
+            Assert.True(Game.Active(Main, "BtnLock"), "lock button shown");
+            Assert.Equal("1", Game.Child<Text>(Main, "BtnLock/ItemCount").text);
+            Bodies();
+            Press("BtnLock/Button");
+            Assert.True(Game.Wait(() => Game.Server.State.ItemCount(Me, 8000001) == 0, 10), "the lock was used");
+            Assert.True(Game.Wait(() => Game.Server.State.Locked.TryGetValue(Me.Uin, out uint f) && f != 0, 10), "a fish locked");
+            IRoomUser self = DataModule<DataGame>.Instance.room.getSelf();
+            Assert.True(self.isLocking);
+            // the lock's own fire may catch the fish and move the lock on: the fish told is one of the scene's
+            Assert.Contains(Game.Server.State.Locked[Me.Uin], Game.Server.State.SceneFish[Seat.Table.SceneId].Keys);
+            Assert.True(GameController.Instance.inputMgr.autoFire, "the lock fires on its own");
+            Assert.True(Game.Wait(() => Game.Child<Text>(Main, "BtnLock/ItemCount").text == "0", 10), "count shown");
+            // the skill's time (its cool-down) over: the lock ends and auto fire is as it was
+            Assert.True(Game.Wait(() => !self.isLocking, 10), "lock ended");
+            Assert.False(GameController.Instance.inputMgr.autoFire);
+            Game.Frames(3);
+            // none left: the press offers the recharge and sends nothing
+            Press("BtnLock/Button");
+            Assert.True(Game.Wait(() => Notice() == LanguageManager.getValueEx(10190020), 5), "recharge offered: " + Notice());
+            MessageNotify m = Game.Find<MessageNotify>();
+            Game.Tap(m, Game.Active(m, "window/Icon/btnCancel") ? "window/Icon/btnCancel" : "window/Icon/btnClose");
+            Assert.Equal(0u, Game.Server.State.ItemCount(Me, 8000001));
+        });
+    }
+
+    [Fact]
+    public void TheFrozenSkillStopsTheSceneForItsTime()
+    {
+        Game.ToHall();
+        Game.Server.State.SkillMs[8000002] = 1500;
+        Give(8000002, 1);
+        InRoom(() =>
+        {
+            ISceneInfo scene = DataModule<DataGame>.Instance.scene;
+            Press("BtnFrozen/Button");
+            Assert.True(Game.Wait(() => scene.isFrozen, 10), "scene frozen");
+            Assert.Equal(0u, Game.Server.State.ItemCount(Me, 8000002));
+            Assert.True(Game.Wait(() => !scene.isFrozen, 10), "scene runs again");
+        });
+    }
+
+    [Fact]
+    public void TheTorpedoButtonBlowsUpTheFishOnScreenForItsWorth()
+    {
+        Game.ToHall();
+        Give(4000007, 2);
+        InRoom(() =>
+        {
+            Assert.True(Game.Wait(() => Game.Child<Text>(Main, "BtnSendTorpedo/QWText").text == "2", 10), "torpedoes shown");
+            Bodies();
+            uint coin = Me.Coin;
+            int alive = Game.Server.State.SceneFish[Seat.Table.SceneId].Keys.Count(id => !Seat.Table.Dead.Contains(id));
+            Game.Tap(Main, "BtnSendTorpedo");
+            Assert.True(Game.Wait(() => Game.Server.State.ItemCount(Me, 4000007) == 1, 10), "a torpedo was used");
+            Assert.True(Game.Wait(() => Seat.Table.Dead.Count > 0, 10));
+            uint worth = Game.Server.State.BagItems[4000007].SellPrice;
+            Assert.Equal(coin + worth / (uint)Seat.Table.Dead.Count * (uint)Seat.Table.Dead.Count, Me.Coin);
+            Assert.True(Game.Wait(() => Game.Child<Text>(Main, "BtnSendTorpedo/QWText").text == "1", 10), "count shown");
+            Assert.True(Game.Wait(() => SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
+            // (the client marks them dead when the blast's animation ends: an animation event of the art, not shipped)
+        });
+    }
+
+    [Fact]
+    public void ACatchThatFillsTheEnergyGivesTheEnergyGunWhichPaysDoubleUntilItsTimeIsOver()
+    {
+        Game.ToHall();
+        Game.Server.State.EnergyNeed = 1;
+        Game.Server.State.EnergyMs = 3000;
+        try
+        {
+            InRoom(() =>
+            {
+                ISeatInfo seat = GameController.getUserSeat(Me.Uin);
+                Assert.Equal(SeatGunType.Normal, seat.theGun.curSeatGunType);
+                GameFish first = Fish(1, 2);
+                uint firstId = first.id;
+                TapAt(first.transform.position);
+                Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(firstId), 10), "the first fish was caught");
+                Assert.True(Game.Wait(() => seat.theGun.curSeatGunType == SeatGunType.Energy, 10), "energy gun shown");
+                // a catch with the energy gun pays double
+                uint coin = Me.Coin;
+                uint level = Game.Server.State.GunLevels[Seat.GunId];
+                GameFish second = Fish(1, 1);
+                uint secondId = second.id;
+                TapAt(second.transform.position);
+                Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(secondId), 10), "the second fish was caught");
+                uint score = Game.Server.State.FishKinds[1].Multiple * level;
+                Assert.True(Game.Wait(() => Me.Coin == coin - level + 2 * score, 5), "paid double: " + Me.Coin);
+                Assert.True(Game.Wait(() => SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
+                Assert.True(Game.Wait(() => seat.theGun.curSeatGunType == SeatGunType.Normal, 10), "back to the normal gun");
+            });
+        }
+        finally
+        {
+            Game.Server.State.EnergyNeed = new State().EnergyNeed;
+            Game.Server.State.EnergyMs = new State().EnergyMs;
+        }
+    }
+
+    [Fact]
+    public void CatchingTheTargetFishOpensThePointsDrawWhoseCardPaysItsReward()
+    {
+        Game.ToHall();
+        State st = Game.Server.State;
+        st.PointsDrawTargetFish = 1;
+        st.PointsDrawTargetNum = 1;
+        st.PointsDrawCaught.Remove(Me.Uin);
+        st.PointsDrawPoints.Remove(Me.Uin);
+        try
+        {
+            InRoom(() =>
+            {
+                Assert.True(Game.Wait(() => Game.Active(Main, "BtnPointsDraw"), 10), "points draw button shown");
+                GameFish fish = Fish(1, 2);
+                uint fishId = fish.id;
+                TapAt(fish.transform.position);
+                Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "the target fish was caught");
+                Assert.True(Game.Wait(() => DataPointsDraw.Instance.CurrentNumber == 1, 10), "count reached");
+                Assert.True(Game.Active(Main, "BtnPointsDraw/Button/Flash"), "the button flashes");
+                Game.Tap(Main, "BtnPointsDraw/Button");
+                Assert.True(Game.Wait(() => Game.Find<PointsDrawWindow>() != null, 10), "points draw window");
+                Game.Frames(3);
+                PointsDrawWindow w = Game.Find<PointsDrawWindow>();
+                ulong points = st.PointsDrawPoints[Me.Uin];
+                // Enter opens the cards at the player's own gear; on another gear it first goes back to it
+                if (DataPointsDraw.Instance.CurrentSelectGear != DataPointsDraw.Instance.CurrentGear)
+                    Game.Tap(w, "window/Bottom/BtnEnter");
+                Assert.Equal(points + "/" + st.PointsDrawGears[0].need, Game.Child<Text>(w, "window/Bottom/Level/content").text);
+                Game.Tap(w, "window/Bottom/BtnEnter");
+                Assert.True(Game.Wait(() => Game.Find<PointsDrawFlopWindow>() != null, 10), "the cards");
+                // no card is picked: when the time runs out the window picks one
+                uint coin = Me.Coin;
+                Assert.True(Game.Wait(() => st.PointsDrawCaught[Me.Uin] == 0, 15), "drawn");
+                Assert.True(Me.Coin > coin, "a card's reward paid");
+                Assert.True(Game.Wait(() => SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
+                // the picked card's animation (art, not shipped) ends with PlayEnd; then Continue closes
+                QWLib.EventSystem.SendEvent(Event_PointsDraw.PlayEnd, 0);
+                PointsDrawFlopWindow flop = Game.Find<PointsDrawFlopWindow>();
+                Game.Tap(flop, "window/BtnContinue");
+                Assert.True(Game.Wait(() => Game.Find<PointsDrawFlopWindow>() == null, 5), "cards closed");
+            });
+        }
+        finally
+        {
+            st.PointsDrawTargetFish = new State().PointsDrawTargetFish;
+            st.PointsDrawTargetNum = new State().PointsDrawTargetNum;
+        }
+    }
+
+    [Fact]
+    public void ThePirateShipRoomShowsThePlayersCardsAndItsHelpOnTheFirstVisit()
+    {
+        Game.ToHall();
+        State st = Game.Server.State;
+        Room pirate = new Room { Id = st.PirateRoom, Name = "Pirate ship", Flag = 13, MinCoin = 0, MaxCoin = 0 };
+        st.PirateCards[Me.Uin] = new uint[] { 3, 0, 1, 2 };
+        lock (st.Lock) st.Rooms.Add(pirate);
+        try
+        {
+            // the hall asks for the room list every 15 s
+            Assert.True(Game.Wait(() => DataModule<DataRoomList>.Instance.getRoomList(RoomType.PirateShip).Length > 0, 20), "pirate room listed");
+            Game.Tap(Game.Find<HallRoomListPanel>(), "RoomItem4/back");
+            Assert.True(Game.Wait(() => Game.Find<FishingCopyWindow>() != null, 5), "copy window");
+            Game.Frames(3);
+            FishingCopyWindow w = Game.Find<FishingCopyWindow>();
+            Game.Tap(w, "window/ConsecutiveDays/Viewport/Content/Room_PirateBoat");
+            Assert.True(Game.Wait(() => Game.Scene == "GAME" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
+            Assert.Equal(st.PirateRoom, Seat.Table.RoomId);
+            Assert.IsType<PirateShipGameMainPanel>(Main);
+            Assert.True(Game.Wait(() => Game.Find<PirateShipHelpWindow>() != null, 10), "help on the first visit");
+            Game.Frames(3);
+            Game.Tap(Game.Find<PirateShipHelpWindow>(), "btnClose");
+            Assert.True(Game.Wait(() => Game.Find<PirateShipHelpWindow>() == null, 5), "help closed");
+            Assert.True(Game.Active(Main, "BtnPirateBoat"), "the cards' button");
+            string[] shown = Enumerable.Range(1, 4).Select(i => Game.Child<Text>(Main, "BtnPirateBoat/Container/Icon" + i + "/QWText").text).ToArray();
+            Assert.Equal(new[] { "3", "0", "1", "2" }, shown);
+        }
+        finally
+        {
+            lock (st.Lock) st.Rooms.Remove(pirate);
+            // The client keeps every room it was ever sent until the next login; as the server takes the room
+            // back, the test takes it out of the client's room cache too, as a new login would.
+            ((System.Collections.IDictionary)typeof(DataRoomList).GetField("_roomList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(DataModule<DataRoomList>.Instance)).Remove(st.PirateRoom);
+            if (Game.Scene == "GAME")
+            {
+                GameController.Instance.exitRoom();
+                Assert.True(Game.Wait(() => Game.Scene == "HALL" && Game.Find<HallTopPanel>() != null, 20), "back in the HALL");
+                Game.Frames(5);
+            }
+            Assert.Empty(DataModule<DataRoomList>.Instance.getRoomList(RoomType.PirateShip));
+        }
+    }
+
+    [Fact]
+    public void ABrokePlayerIsOfferedTheDoleAndItsCoinsReachTheSeat()
+    {
+        Game.ToHall();
+        uint keep = Me.Coin;
+        Me.Coin = 0;
+        try
+        {
+            InRoom(() =>
+            {
+                TapAt(Vector3.zero);
+                Assert.True(Game.Wait(() => Game.Find<DoleWindow>() != null, 10), "dole window");
+                Game.Frames(3);
+                DoleWindow w = Game.Find<DoleWindow>();
+                Assert.Equal(Game.Server.State.DoleMoney.ToString(), Game.Child<Text>(w, "window/lbCoin").text);
+                Game.Tap(w, "window/btnOK");
+                Assert.True(Game.Wait(() => Me.Coin == Game.Server.State.DoleMoney, 10), "dole given");
+                Assert.True(Game.Wait(() => SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the dole");
+                Assert.True(Game.Wait(() => Game.Find<DoleWindow>() == null, 5));
+            });
+        }
+        finally
+        {
+            Me.Coin = keep;
+        }
+    }
+
+    [Fact]
+    public void DiamondsCaughtInTheRoomAreSettledOnTheWayBackToTheHall()
+    {
+        Game.ToHall();
+        Game.Server.State.DiamondFish[1] = 5;
+        uint diamonds = Me.Diamond;
+        try
+        {
+            InRoom(() =>
+            {
+                GameFish fish = Fish(1, 2);
+                uint fishId = fish.id;
+                TapAt(fish.transform.position);
+                Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "the fish was caught");
+                Assert.Equal(diamonds + 5, Me.Diamond);
+                Assert.True(Game.Wait(() => DataModule<DataGame>.Instance.gainMoney == 5, 10), "diamonds counted");
+            });
+            Assert.True(Game.Wait(() => Game.Find<CatchDiamondSettlementWindow>() != null, 10), "settlement shown");
+            CatchDiamondSettlementWindow w = Game.Find<CatchDiamondSettlementWindow>();
+            Assert.Equal("5", Game.Child<Text>(w, "window/CatchDiamonds/lbCount").text);
+            Game.Tap(w, "window/btnKnown");
+            Assert.True(Game.Wait(() => Game.Find<CatchDiamondSettlementWindow>() == null, 5));
+        }
+        finally
+        {
+            Game.Server.State.DiamondFish.Remove(1);
+        }
+    }
+
+    [Fact]
+    public void TheRechargeButtonOpensTheMarketAndNothingIsPaid()
+    {
+        Game.ToHall();
+        InRoom(() =>
+        {
+            uint coin = Me.Coin;
+            Game.Tap(Main, "BtnRecharge");
+            Assert.True(Game.Wait(() => Game.Find<MarketWindow>() != null, 10), "market window");
+            MarketWindow w = Game.Find<MarketWindow>();
+            Game.Tap(w, "btnClose");
+            Assert.True(Game.Wait(() => Game.Find<MarketWindow>() == null, 5), "market closed");
+            Assert.Equal("GAME", Game.Scene);
+            Assert.Equal(coin, Me.Coin);
+        });
+    }
+
+    // ---- helpers ----
+
+    /// <summary>Puts items in the account's bag and sends the bag, as the server does when it changes.</summary>
+    static void Give(uint item, uint count)
+    {
+        uint now = Game.Server.State.ItemCount(Me, item);
+        Game.Server.State.AddItem(Me, item, (long)count - now);
+        Game.Server.PushBag(Me);
+        Assert.True(Game.Wait(() => DataModule<DataBackpack>.Instance.GetBackpackItemInfoModelByItemId(item)?.itemNum == count, 10), "bag has " + item);
+        Game.Frames(5);
+    }
+
+    /// <summary>A finger down and up on a skill button (its press-or-click trigger).</summary>
+    static void Press(string path)
+    {
+        Assert.True(Game.Active(Main, path), path + " shown");
+        LongPressOrClickEventTrigger t = Game.Child<LongPressOrClickEventTrigger>(Main, path);
+        t.OnPointerDown(new PointerEventData(UnityEngine.EventSystems.EventSystem.current));
+        t.OnPointerUp(new PointerEventData(UnityEngine.EventSystems.EventSystem.current));
+        Game.Frames(2);
+    }
+
+    /// <summary>Enters a room by quick start, runs the body in the room, and leaves for the hall.</summary>
+    static void InRoom(System.Action body)
+    {
+        Game.ToHall();
+        try
+        {
+            Game.Tap(Game.Find<HallButtonList>(), "btnStart");
+            Assert.True(Game.Wait(() => Game.Scene == "GAME" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
+            Assert.True(Game.Wait(() => Object.FindObjectsOfType<GameFish>().Count(f => f.data != null) >= 3, 10), "the scene's fish swim");
+            Game.Frames(5);
+            body();
+        }
+        finally
+        {
+            if (Game.Scene == "GAME")
+            {
+                GameController.Instance.exitRoom();
+                Assert.True(Game.Wait(() => Game.Scene == "HALL" && Game.Find<HallTopPanel>() != null, 20), "back in the HALL");
+                Game.Frames(5);
+            }
+        }
+    }
+
+    static string SeatName(uint seat) => ((UserSeat)seat).ToString();
+
+    static Text SeatText(uint seat, string path) => Game.Child<Text>(Game.Find<UserSeatPanel>(), "TextInfo/" + SeatName(seat) + "/" + path);
+
+    static string Notice()
+    {
+        MessageNotify m = Game.Find<MessageNotify>();
+        return m == null || !Game.Active(m, "window") ? null : Game.Child<Text>(m, "window/TextInfo/context").text;
+    }
+
+    /// <summary>
+    /// The fish art (a "body" child with a collider, tagged Fish on the Fishs layer) is not shipped; the fish
+    /// are given that body here, as their prefab would carry it.
+    /// </summary>
+    static void Bodies()
+    {
+        // the screen's corners, where the scene places the fish area's border marks
+        Camera cam = GameController.Instance.theUICamera;
+        GameFishMgr mgr = Game.Find<GameFishMgr>();
+        mgr.transform.Find("Border/leftTop").position = cam.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
+        mgr.transform.Find("Border/rightBottom").position = cam.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
+        foreach (GameFish f in Object.FindObjectsOfType<GameFish>().Where(f => f.data != null))
+        {
+            if (f.transform.Find("body").GetComponents<Collider2D>().Length > 0) continue;
+            GameObject body = f.transform.Find("body").gameObject;
+            body.tag = "Fish";
+            body.layer = LayerMask.NameToLayer("Fishs");
+            body.AddComponent<CircleCollider2D>().radius = 0.5f;
+        }
+    }
+
+    /// <summary>The live fish of shoal 1 at formation / index (DataFish id: shoal&lt;&lt;20 | formation&lt;&lt;8 | index).</summary>
+    static GameFish Fish(uint formation, uint index)
+    {
+        uint id = (1u << 20) | (formation << 8) | index;
+        Bodies();
+        return Object.FindObjectsOfType<GameFish>().Single(f => f.data != null && f.id == id);
+    }
+
+    /// <summary>A finger down and up on the screen point over a world point, after the gun's cool-down.</summary>
+    static void TapAt(Vector3 world)
+    {
+        System.DateTime until = System.DateTime.Now.AddMilliseconds(300);
+        Game.Wait(() => System.DateTime.Now >= until, 5);
+        Vector3 screen = GameController.Instance.theUICamera.WorldToScreenPoint(world);
+        Input.SimulateTouch(new Vector2(screen.x, screen.y), TouchPhase.Began);
+        Game.Frames(1);
+        Input.SimulateTouch(new Vector2(screen.x, screen.y), TouchPhase.Ended);
+        Game.Frames(1);
+    }
+}

@@ -18,7 +18,7 @@ public static class Scenes
         { "LOGIN_WECHAT", typeof(LoginWechatController) },
         { "HALL", typeof(HallController) },
         { "HALL_1", typeof(HallController) },
-        { "GAME", typeof(GameController) },
+        { "Game", typeof(GameController) },
         { "LOADING", typeof(LoadingController) },
         { "IDLE", typeof(IdleController) },
     };
@@ -27,7 +27,7 @@ public static class Scenes
     public static readonly Dictionary<string, (string path, Type type)[]> Panels = new Dictionary<string, (string, Type)[]>
     {
         { "HALL", new[] { ("MainPanel", typeof(HallMainPanel)), ("MainPanel/TopPanel", typeof(HallTopPanel)), ("MainPanel/ButtonList/btnRank", typeof(QWButton)), ("MainPanel/ButtonList/btnSetting", typeof(MainButton)), ("MainPanel/ButtonList/btnHelp", typeof(MainButton)), ("MainPanel/ButtonList/btnNotice", typeof(MainButton)), ("MainPanel/ButtonList/btnMail", typeof(MainButton)), ("MainPanel/ButtonList/btnBag", typeof(MainButton)), ("MainPanel/ButtonList/btnBarbette", typeof(MainButton)), ("MainPanel/ButtonList/btnDriftBottle", typeof(MainButton)), ("MainPanel/ButtonList/btnShop", typeof(MainButton)), ("MainPanel/ButtonList/btnPrize", typeof(MainButton)), ("MainPanel/ButtonList/btnExchange", typeof(MainButton)), ("MainPanel/ButtonList/btnDailyPackage", typeof(MainButton)), ("MainPanel/ButtonList/btnRechargeFund", typeof(MainButton)), ("MainPanel/ButtonList/btnNewUser_V2", typeof(MainButton)), ("MainPanel/ButtonList/btnCheckInGame", typeof(MainButton)), ("MainPanel/ButtonList/btnDailyTaskRevision", typeof(MainButton)), ("MainPanel/ButtonList/btnTurntableV2", typeof(MainButton)), ("MainPanel/ButtonList/btnBoCake", typeof(MainButton)), ("MainPanel/ButtonList/btnPrizePoolWar", typeof(MainButton)), ("MainPanel/ButtonList/btnGoldCalling", typeof(MainButton)), ("MainPanel/ButtonList/btnService", typeof(QWButton)), ("MainPanel/ButtonList/btnBug", typeof(MainButton)), ("MainPanel/ButtonList/btnStart", typeof(QWButton)), ("MainPanel/ButtonList/btnIdentification", typeof(QWButton)), ("MainPanel/ButtonList", typeof(HallButtonList)), ("MainPanel/RoomListPanel", typeof(HallRoomListPanel)), ("MainPanel/Broadcast", typeof(NewBroadcastMgr)), ("MainPanel/HallBroadcast", typeof(HallBroadcastMgr)) } },
-        { "GAME", new[] { ("GameCamera", typeof(CameraScale)), ("GameUI/GameMainPanel", typeof(GameMainPanel)), ("LockFishMgr", typeof(LockFishMgr)) } },
+        { "Game", new[] { ("GameCamera", typeof(CameraScale)), ("GameUI/GameMainPanel", typeof(GameMainPanel)), ("LockFishMgr", typeof(LockFishMgr)) } },
     };
 
     /// <summary>The first scene: the MainController root with its GlobalUI child, and the StartPanel.</summary>

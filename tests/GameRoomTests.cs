@@ -206,7 +206,7 @@ public class GameRoomTests
                 Game.Tap(Game.Find<ExitRoomConfirmWindow>(), "btnClose");
                 Assert.True(Game.Wait(() => Game.Find<ExitRoomConfirmWindow>() == null, 5), "exit window closed");
                 Game.Frames(5);
-                Assert.Equal("GAME", Game.Scene);
+                Assert.Equal("Game", Game.Scene);
                 Assert.True(Game.Server.State.InRoom.ContainsKey(Me.Uin));
                 Game.Tap(main, "BtnExit");
                 Assert.True(Game.Wait(() => Game.Find<ExitRoomConfirmWindow>() != null, 5), "exit window again");
@@ -218,7 +218,7 @@ public class GameRoomTests
                 Assert.True(Game.Wait(() => Notice() == LanguageManager.getValueEx(LanguageKeyDefine.GoHall), 5), "asked: " + Notice());
                 Game.Tap(Game.Find<MessageNotify>(), "window/Icon/btnCancel");
                 Game.Frames(5);
-                Assert.Equal("GAME", Game.Scene);
+                Assert.Equal("Game", Game.Scene);
                 Assert.True(Game.Server.State.InRoom.ContainsKey(Me.Uin));
                 Game.Tap(main, "BtnExit");
                 Game.Tap(Game.Find<MessageNotify>(), "window/Icon/btnOK");
@@ -229,7 +229,7 @@ public class GameRoomTests
         }
         finally
         {
-            if (Game.Scene == "GAME") LeaveRoom();
+            if (Game.Scene == "Game") LeaveRoom();
         }
     }
 
@@ -245,7 +245,7 @@ public class GameRoomTests
             System.DateTime until = System.DateTime.Now.AddSeconds(5);
             Game.Wait(() => System.DateTime.Now >= until, 10);
             Assert.Null(Notice());
-            Assert.Equal("GAME", Game.Scene);
+            Assert.Equal("Game", Game.Scene);
 
             Game.Server.Kick(Me.Uin, (int)DisConnectType.SERVER_KIKED);
             string reason = ErrorCodeManager.Instance.getErrMsg((int)DisConnectType.SERVER_KIKED, ErrorGroup.DisConnectType);
@@ -261,7 +261,7 @@ public class GameRoomTests
         }
         finally
         {
-            if (Game.Scene == "GAME") LeaveRoom();
+            if (Game.Scene == "Game") LeaveRoom();
         }
     }
 
@@ -304,7 +304,7 @@ public class GameRoomTests
         }
         finally
         {
-            if (Game.Scene == "GAME") LeaveRoom();
+            if (Game.Scene == "Game") LeaveRoom();
         }
     }
 
@@ -321,7 +321,7 @@ public class GameRoomTests
     /// <summary>Waits for the GAME scene with the player seated and the scene's fish swimming.</summary>
     static void EnterRoomWait()
     {
-        Assert.True(Game.Wait(() => Game.Scene == "GAME" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
+        Assert.True(Game.Wait(() => Game.Scene == "Game" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
         Assert.True(Game.Wait(() => Object.FindObjectsOfType<GameFish>().Count(f => f.data != null) >= 3, 10), "the scene's fish swim");
         Game.Frames(5);
     }

@@ -195,7 +195,7 @@ public class GameSkillsTests
             Game.Frames(3);
             FishingCopyWindow w = Game.Find<FishingCopyWindow>();
             Game.Tap(w, "window/ConsecutiveDays/Viewport/Content/Room_PirateBoat");
-            Assert.True(Game.Wait(() => Game.Scene == "GAME" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
+            Assert.True(Game.Wait(() => Game.Scene == "Game" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
             Assert.Equal(st.PirateRoom, Seat.Table.RoomId);
             Assert.IsType<PirateShipGameMainPanel>(Main);
             Assert.True(Game.Wait(() => Game.Find<PirateShipHelpWindow>() != null, 10), "help on the first visit");
@@ -213,7 +213,7 @@ public class GameSkillsTests
             // back, the test takes it out of the client's room cache too, as a new login would.
             ((System.Collections.IDictionary)typeof(DataRoomList).GetField("_roomList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .GetValue(DataModule<DataRoomList>.Instance)).Remove(st.PirateRoom);
-            if (Game.Scene == "GAME")
+            if (Game.Scene == "Game")
             {
                 GameController.Instance.exitRoom();
                 Assert.True(Game.Wait(() => Game.Scene == "HALL" && Game.Find<HallTopPanel>() != null, 20), "back in the HALL");
@@ -291,7 +291,7 @@ public class GameSkillsTests
             MarketWindow w = Game.Find<MarketWindow>();
             Game.Tap(w, "btnClose");
             Assert.True(Game.Wait(() => Game.Find<MarketWindow>() == null, 5), "market closed");
-            Assert.Equal("GAME", Game.Scene);
+            Assert.Equal("Game", Game.Scene);
             Assert.Equal(coin, Me.Coin);
         });
     }
@@ -325,14 +325,14 @@ public class GameSkillsTests
         try
         {
             Game.Tap(Game.Find<HallButtonList>(), "btnStart");
-            Assert.True(Game.Wait(() => Game.Scene == "GAME" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
+            Assert.True(Game.Wait(() => Game.Scene == "Game" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
             Assert.True(Game.Wait(() => Object.FindObjectsOfType<GameFish>().Count(f => f.data != null) >= 3, 10), "the scene's fish swim");
             Game.Frames(5);
             body();
         }
         finally
         {
-            if (Game.Scene == "GAME")
+            if (Game.Scene == "Game")
             {
                 GameController.Instance.exitRoom();
                 Assert.True(Game.Wait(() => Game.Scene == "HALL" && Game.Find<HallTopPanel>() != null, 20), "back in the HALL");

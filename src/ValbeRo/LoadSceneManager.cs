@@ -24,6 +24,8 @@ namespace ValbeRo
             _scenetList = new System.Collections.Generic.Dictionary<SCENE, string>();
             foreach (SCENE scene in System.Enum.GetValues(typeof(SCENE)))
                 if (scene != SCENE.NONE) _scenetList[scene] = scene.ToString();
+            // The room's scene is "Game", the name SettingManager looks for.
+            _scenetList[SCENE.GAME] = "Game";
         }
         
         public bool changeScene(SCENE next)

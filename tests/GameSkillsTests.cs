@@ -16,34 +16,18 @@ public class GameSkillsTests
     static Seated Seat => Game.Server.State.InRoom[Me.Uin];
     static BaseGameMainPanel Main => Game.Find<BaseGameMainPanel>();
 
-    /// <summary>
-    /// One test for both presses: the lock's marker is pooled across rooms, and the stand-in's scene teardown
-    /// leaves a destroyed marker in the pool (see the report), so the lock is used in one room visit.
-    /// </summary>
+    /// <summary>The lock used in two room visits (its marker is pooled across rooms), then, none left, the press offers the recharge.</summary>
     [Fact]
     public void TheLockSkillLocksAFishUntilItsTimeIsOverAndWithoutLocksOffersTheRecharge()
     {
         Game.ToHall();
         Game.Server.State.SkillMs[8000001] = 1500;
         Give(8000001, 1);
+        InRoom(UseTheLock);
+        Give(8000001, 1);
         InRoom(() =>
         {
-            Assert.True(Game.Active(Main, "BtnLock"), "lock button shown");
-            Assert.Equal("1", Game.Child<Text>(Main, "BtnLock/ItemCount").text);
-            Bodies();
-            Press("BtnLock/Button");
-            Assert.True(Game.Wait(() => Game.Server.State.ItemCount(Me, 8000001) == 0, 10), "the lock was used");
-            Assert.True(Game.Wait(() => Game.Server.State.Locked.TryGetValue(Me.Uin, out uint f) && f != 0, 10), "a fish locked");
-            IRoomUser self = DataModule<DataGame>.Instance.room.getSelf();
-            Assert.True(self.isLocking);
-            // the lock's own fire may catch the fish and move the lock on: the fish told is one of the scene's
-            Assert.Contains(Game.Server.State.Locked[Me.Uin], Game.Server.State.SceneFish[Seat.Table.SceneId].Keys);
-            Assert.True(GameController.Instance.inputMgr.autoFire, "the lock fires on its own");
-            Assert.True(Game.Wait(() => Game.Child<Text>(Main, "BtnLock/ItemCount").text == "0", 10), "count shown");
-            // the skill's time (its cool-down) over: the lock ends and auto fire is as it was
-            Assert.True(Game.Wait(() => !self.isLocking, 10), "lock ended");
-            Assert.False(GameController.Instance.inputMgr.autoFire);
-            Game.Frames(3);
+            UseTheLock();
             // none left: the press offers the recharge and sends nothing
             Press("BtnLock/Button");
             Assert.True(Game.Wait(() => Notice() == LanguageManager.getValueEx(10190020), 5), "recharge offered: " + Notice());
@@ -51,6 +35,27 @@ public class GameSkillsTests
             Game.Tap(m, Game.Active(m, "window/Icon/btnCancel") ? "window/Icon/btnCancel" : "window/Icon/btnClose");
             Assert.Equal(0u, Game.Server.State.ItemCount(Me, 8000001));
         });
+    }
+
+    /// <summary>Presses the lock (one in the bag): a fish is locked and fired at until the skill's time is over.</summary>
+    static void UseTheLock()
+    {
+        Assert.True(Game.Active(Main, "BtnLock"), "lock button shown");
+        Assert.Equal("1", Game.Child<Text>(Main, "BtnLock/ItemCount").text);
+        Bodies();
+        Press("BtnLock/Button");
+        Assert.True(Game.Wait(() => Game.Server.State.ItemCount(Me, 8000001) == 0, 10), "the lock was used");
+        Assert.True(Game.Wait(() => Game.Server.State.Locked.TryGetValue(Me.Uin, out uint f) && f != 0, 10), "a fish locked");
+        IRoomUser self = DataModule<DataGame>.Instance.room.getSelf();
+        Assert.True(self.isLocking);
+        // the lock's own fire may catch the fish and move the lock on: the fish told is one of the scene's
+        Assert.Contains(Game.Server.State.Locked[Me.Uin], Game.Server.State.SceneFish[Seat.Table.SceneId].Keys);
+        Assert.True(GameController.Instance.inputMgr.autoFire, "the lock fires on its own");
+        Assert.True(Game.Wait(() => Game.Child<Text>(Main, "BtnLock/ItemCount").text == "0", 10), "count shown");
+        // the skill's time (its cool-down) over: the lock ends and auto fire is as it was
+        Assert.True(Game.Wait(() => !self.isLocking, 10), "lock ended");
+        Assert.False(GameController.Instance.inputMgr.autoFire);
+        Game.Frames(3);
     }
 
     [Fact]
@@ -264,7 +269,8 @@ public class GameSkillsTests
                 uint fishId = fish.id;
                 TapAt(fish.transform.position);
                 Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "the fish was caught");
-                Assert.Equal(diamonds + 5, Me.Diamond);
+                // (the server credits the diamonds just after it marks the fish dead)
+                Assert.True(Game.Wait(() => Me.Diamond == diamonds + 5, 5), "diamonds credited: " + Me.Diamond);
                 Assert.True(Game.Wait(() => DataModule<DataGame>.Instance.gainMoney == 5, 10), "diamonds counted");
             });
             Assert.True(Game.Wait(() => Game.Find<CatchDiamondSettlementWindow>() != null, 10), "settlement shown");

@@ -11,27 +11,13 @@ public class ShopTests
 {
     static Account Me => Game.Server.State.Accounts.Values.Single(a => a.Uin == DataUser.Instance.uin);
 
-    /// <summary>The market prefab carries its tab panels on children of window/Content; the prefab stand-in names only
-    /// root components, so they are placed here as the prefab places them.</summary>
+    /// <summary>The market as opened; its tab panels come from its prefab (children of window/Content).</summary>
     static MarketWindow OpenedMarket()
     {
         Assert.True(Game.Wait(() => Game.Find<MarketWindow>() != null, 5), "market shown");
         MarketWindow w = Game.Find<MarketWindow>();
-        Place<MarketCoinPanel>(w, "window/Content/CoinPanel");
-        Place<MarketDiamondPanel>(w, "window/Content/DiamondPanel");
-        Place<MarketLotteryPanel>(w, "window/Content/LotteryPanel");
-        // MarketLotteryPanel gives its Hot/Normal goods panels their style only when it adds them itself; on the
-        // stand-in's placeholders GetComponent already made them, so the style is given as the panel gives it.
-        Game.Child<MarketGoodsListPanel>(w, "window/Content/LotteryPanel/HotPanel").CurGoodsStyle = GoodsStyle.Hot;
-        Game.Child<MarketGoodsListPanel>(w, "window/Content/LotteryPanel/NormalPanel").CurGoodsStyle = GoodsStyle.Normal;
         Game.Frames(3);
         return w;
-    }
-
-    static void Place<T>(Component root, string path) where T : Component
-    {
-        GameObject go = root.transform.Find(path).gameObject;
-        if (go.GetComponent<T>() == null) go.AddComponent<T>();
     }
 
     static T[] Shown<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>().Where(c => c.gameObject.activeInHierarchy).ToArray();

@@ -209,14 +209,17 @@ namespace UnityEngine
             var go = new GameObject(name, true, typeof(RectTransform)) { IsPlaceholder = true };
             foreach (var line in classNames)
             {
-                // "Class" puts a component on the root; "child/path Class" on that child.
+                // "Class" puts a component on the root; "child/path Class" on that child; "child/path -Class" says the
+                // child has none (the code adds it), so the placeholder rule doesn't make one.
                 string cls = line.Trim();
                 if (cls.Length == 0 || cls.StartsWith("#")) continue;
                 int space = cls.LastIndexOf(' ');
                 var target = space < 0 ? go : go.transform.Find(cls.Substring(0, space).Trim()).gameObject;
                 cls = cls.Substring(space + 1);
-                var t = FindType(cls);
+                bool absent = cls.StartsWith("-");
+                var t = FindType(cls.TrimStart('-'));
                 if (t == null) Debug.LogWarning("Prefab " + name + ": no class " + cls);
+                else if (absent) (target.m_Absent = target.m_Absent ?? new List<Type>()).Add(t);
                 else target.AddComponent(t);
             }
             return go;

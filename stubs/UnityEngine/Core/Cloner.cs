@@ -58,7 +58,7 @@ namespace UnityEngine
         {
             var dst = new GameObject(src.name, true, src.m_Transform.GetType())
             {
-                m_ActiveSelf = src.m_ActiveSelf, layer = src.layer, tag = src.tag, IsPlaceholder = src.m_Placeholder
+                m_ActiveSelf = src.m_ActiveSelf, layer = src.layer, tag = src.tag, IsPlaceholder = src.m_Placeholder, m_Absent = src.m_Absent
             };
             map[src] = dst;
             foreach (var c in src.m_Components)

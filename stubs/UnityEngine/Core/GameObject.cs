@@ -15,6 +15,7 @@ namespace UnityEngine
         [NonSerialized] internal bool m_IsAsset;        // a loaded prefab: never awake, not in the scene
         [NonSerialized] internal bool m_DontDestroy;    // kept across scene loads (roots only)
         [NonSerialized] internal bool m_Placeholder;
+        [NonSerialized] internal List<Type> m_Absent;   // what the prefab says this placeholder lacks (the code adds it)
         [NonSerialized] internal bool m_Dying;          // OnDisable/OnDestroy running
         [NonSerialized] int m_Layer;
         [NonSerialized] string m_Tag = "Untagged";
@@ -130,7 +131,7 @@ namespace UnityEngine
         internal Component AddIfPlaceholder(Type type)
         {
             if (!m_Placeholder || m_Destroyed || type.IsAbstract || type.IsInterface || type.ContainsGenericParameters
-                || !typeof(Component).IsAssignableFrom(type)) return null;
+                || !typeof(Component).IsAssignableFrom(type) || (m_Absent != null && m_Absent.Contains(type))) return null;
             return AddComponent(type);
         }
 

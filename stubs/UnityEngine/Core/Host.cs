@@ -269,8 +269,10 @@ namespace UnityEngine
                     c.m_Destroyed = true;
                 }
                 g.m_Destroyed = true;
+                // a destroyed object leaves its parent: the root, and any part an OnDestroy moved out of the hierarchy
+                var p = g.m_Transform.m_Parent;
+                if (p != null && (g == go || !p.m_GameObject.m_Dying)) p.m_Children.Remove(g.m_Transform);
             }
-            go.m_Transform.m_Parent?.m_Children.Remove(go.m_Transform);
         }
 
         static void Forget(MonoBehaviour mb)

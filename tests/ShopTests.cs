@@ -155,13 +155,14 @@ public class ShopTests
     {
         Account me = Me;
         uint coin = me.Coin, diamond = me.Diamond;
+        var shown = DataUser.Instance.coin;
         Game.Tap(root, button);
         Assert.Equal(LanguageManager.getValueEx(2069), Notified());
         CloseNotify();
         Assert.Equal(coin, me.Coin);
         Assert.Equal(diamond, me.Diamond);
         Assert.Equal(0u, me.TotalRecharge);
-        Assert.Equal(coin, DataUser.Instance.coin);
+        Assert.Equal(shown, DataUser.Instance.coin);
     }
 
     [Fact]

@@ -19,10 +19,10 @@ public class GameRoomTests
         InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
         {
             Assert.Equal(Seat.Table.RoomId, DataModule<DataGame>.Instance.room.roomId);
-            Assert.Equal(Me.Nick, SeatText(Seat.Seat, "User/UserName").text);
-            Assert.Equal(Me.Coin.ToString(), SeatText(Seat.Seat, "User/ScoreCount").text);
+            Assert.Equal(Me.Nick, Seats.SeatText(Seat.Seat, "User/UserName").text);
+            Assert.Equal(Me.Coin.ToString(), Seats.SeatText(Seat.Seat, "User/ScoreCount").text);
             uint level = Game.Server.State.GunLevels[Seat.GunId];
-            Assert.Equal(level.ToString(), SeatText(Seat.Seat, "GunLevel").text);
+            Assert.Equal(level.ToString(), Seats.SeatText(Seat.Seat, "GunLevel").text);
         });
     }
 
@@ -54,7 +54,7 @@ public class GameRoomTests
         {
             Game.Tap(Game.Find<HallRoomListPanel>(), "RoomItem3/back");
             string want = string.Format(LanguageManager.getValueEx(10270018), GlobalTool.formateMoney(senior.MinCoin, GlobalTool.FormateMoneyType.TypeFloatW));
-            Assert.True(Game.Wait(() => Notice() == want, 10), "coin limit shown: " + Notice());
+            Assert.True(Game.Wait(() => Seats.Notice() == want, 10), "coin limit shown: " + Seats.Notice());
             Game.Tap(Game.Find<MessageNotify>(), "window/Icon/btnCancel");
             Assert.Equal("HALL", Game.Scene);
             Assert.False(Game.Server.State.InRoom.ContainsKey(Me.Uin));
@@ -88,7 +88,7 @@ public class GameRoomTests
         InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
         {
             UserSeatPanel panel = Game.Find<UserSeatPanel>();
-            Game.Tap(panel, "IconInfo/" + SeatName(Seat.Seat) + "/showUser/GunInfo/GunButton/BtnGunEquip");
+            Game.Tap(panel, "IconInfo/" + Seats.SeatName(Seat.Seat) + "/showUser/GunInfo/GunButton/BtnGunEquip");
             Assert.True(Game.Wait(() => Game.Find<GunEquipWindow>() != null, 5), "skin window");
             // the window waits for the worn-skins answer
             Assert.True(Game.Wait(() => Game.Find<WaitWindow>() == null, 10), "the server's list arrived");
@@ -112,7 +112,7 @@ public class GameRoomTests
             Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "the fish was caught");
             uint score = Game.Server.State.FishKinds[1].Multiple * level;
             Assert.Equal(coin - level + score, Me.Coin);
-            Assert.True(Game.Wait(() => SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the new purse");
+            Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the new purse");
             Assert.True(Game.Wait(() => Game.Find<GameFish>() == null || Object.FindObjectsOfType<GameFish>().All(f => f.data == null || f.id != fishId), 10), "the caught fish is gone");
         });
     }
@@ -142,7 +142,7 @@ public class GameRoomTests
     {
         InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
         {
-            string buttons = "IconInfo/" + SeatName(Seat.Seat) + "/showUser/GunInfo/GunButton/AutoFire/";
+            string buttons = "IconInfo/" + Seats.SeatName(Seat.Seat) + "/showUser/GunInfo/GunButton/AutoFire/";
             UserSeatPanel panel = Game.Find<UserSeatPanel>();
             Game.Tap(panel, buttons + "BtnOpen");
             Assert.True(Game.Wait(() => Seat.Shots >= 3, 10), "auto fire shoots");
@@ -162,12 +162,12 @@ public class GameRoomTests
         InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
         {
             uint[] guns = Game.Server.State.RoomGuns[Seat.Table.RoomId];
-            string info = "IconInfo/" + SeatName(Seat.Seat) + "/showUser/GunInfo/";
+            string info = "IconInfo/" + Seats.SeatName(Seat.Seat) + "/showUser/GunInfo/";
             UserSeatPanel panel = Game.Find<UserSeatPanel>();
             Game.Tap(panel, info + "gunAdd");
             Assert.True(Game.Wait(() => Seat.GunId == guns[1], 10), "next gun");
             string level = Game.Server.State.GunLevels[guns[1]].ToString();
-            Assert.True(Game.Wait(() => SeatText(Seat.Seat, "GunLevel").text == level, 10), "gun level shown");
+            Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "GunLevel").text == level, 10), "gun level shown");
             Game.Tap(panel, info + "gunSub");
             Game.Tap(panel, info + "gunSub");
             // below the first gun it wraps to the last
@@ -182,10 +182,10 @@ public class GameRoomTests
         {
             uint from = Seat.Seat;
             uint to = from == 4 ? 1u : from + 1;
-            Game.Tap(Game.Find<UserSeatPanel>(), "IconInfo/" + SeatName(to) + "/showJoin/BtnJoin");
+            Game.Tap(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(to) + "/showJoin/BtnJoin");
             Assert.True(Game.Wait(() => Seat.Seat == to, 10), "server moved the player");
-            Assert.True(Game.Wait(() => SeatText(to, "User/UserName").text == Me.Nick, 10), "the new seat shows the player");
-            Assert.True(Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + SeatName(from) + "/showJoin"), "the old seat is free");
+            Assert.True(Game.Wait(() => Seats.SeatText(to, "User/UserName").text == Me.Nick, 10), "the new seat shows the player");
+            Assert.True(Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(from) + "/showJoin"), "the old seat is free");
         });
     }
 
@@ -215,7 +215,7 @@ public class GameRoomTests
             else
             {
                 Game.Tap(main, "BtnExit");
-                Assert.True(Game.Wait(() => Notice() == LanguageManager.getValueEx(LanguageKeyDefine.GoHall), 5), "asked: " + Notice());
+                Assert.True(Game.Wait(() => Seats.Notice() == LanguageManager.getValueEx(LanguageKeyDefine.GoHall), 5), "asked: " + Seats.Notice());
                 Game.Tap(Game.Find<MessageNotify>(), "window/Icon/btnCancel");
                 Game.Frames(5);
                 Assert.Equal("Game", Game.Scene);
@@ -244,12 +244,12 @@ public class GameRoomTests
             // past the 4.1 s the heartbeat warns after without replies
             System.DateTime until = System.DateTime.Now.AddSeconds(5);
             Game.Wait(() => System.DateTime.Now >= until, 10);
-            Assert.Null(Notice());
+            Assert.Null(Seats.Notice());
             Assert.Equal("Game", Game.Scene);
 
             Game.Server.Kick(Me.Uin, (int)DisConnectType.SERVER_KIKED);
             string reason = ErrorCodeManager.Instance.getErrMsg((int)DisConnectType.SERVER_KIKED, ErrorGroup.DisConnectType);
-            Assert.True(Game.Wait(() => Game.Scene == "IDLE" && Notice() == reason, 10), "kick reason shown: " + Notice());
+            Assert.True(Game.Wait(() => Game.Scene == "IDLE" && Seats.Notice() == reason, 10), "kick reason shown: " + Seats.Notice());
             Assert.False(Game.Server.State.InRoom.ContainsKey(Me.Uin));
             // The new login should find the client as the session's first login left it (a new player stays new).
             lock (Game.Server.State.Lock) Me.IsNew = DataUser.Instance.isNewUser;
@@ -275,17 +275,17 @@ public class GameRoomTests
                 other.Enter(Seat.Table.RoomId);
                 Account them = Game.Server.State.Accounts[other.Uin];
                 uint seat = Game.Server.State.InRoom[other.Uin].Seat;
-                Assert.True(Game.Wait(() => SeatText(seat, "User/UserName").text == them.Nick, 10), "the other player is seated");
-                Assert.Equal(them.Coin.ToString(), SeatText(seat, "User/ScoreCount").text);
+                Assert.True(Game.Wait(() => Seats.SeatText(seat, "User/UserName").text == them.Nick, 10), "the other player is seated");
+                Assert.Equal(them.Coin.ToString(), Seats.SeatText(seat, "User/ScoreCount").text);
 
                 uint level = Game.Server.State.GunLevels[Game.Server.State.InRoom[other.Uin].GunId];
                 uint coin = them.Coin;
                 other.Shoot(1, 0, 10000);
-                Assert.True(Game.Wait(() => SeatText(seat, "User/ScoreCount").text == (coin - level).ToString(), 10), "their shot costs them at their seat");
+                Assert.True(Game.Wait(() => Seats.SeatText(seat, "User/ScoreCount").text == (coin - level).ToString(), 10), "their shot costs them at their seat");
                 Assert.Equal(coin - level, them.Coin);
 
                 other.Leave();
-                Assert.True(Game.Wait(() => Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + SeatName(seat) + "/showJoin"), 10), "their seat is free again");
+                Assert.True(Game.Wait(() => Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(seat) + "/showJoin"), 10), "their seat is free again");
             }
         });
     }
@@ -306,16 +306,6 @@ public class GameRoomTests
         {
             if (Game.Scene == "Game") LeaveRoom();
         }
-    }
-
-    static string SeatName(uint seat) => ((UserSeat)seat).ToString();
-
-    static Text SeatText(uint seat, string path) => Game.Child<Text>(Game.Find<UserSeatPanel>(), "TextInfo/" + SeatName(seat) + "/" + path);
-
-    static string Notice()
-    {
-        MessageNotify m = Game.Find<MessageNotify>();
-        return m == null || !Game.Active(m, "window") ? null : Game.Child<Text>(m, "window/TextInfo/context").text;
     }
 
     /// <summary>Waits for the GAME scene with the player seated and the scene's fish swimming.</summary>

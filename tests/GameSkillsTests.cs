@@ -30,7 +30,7 @@ public class GameSkillsTests
             UseTheLock();
             // none left: the press offers the recharge and sends nothing
             Press("BtnLock/Button");
-            Assert.True(Game.Wait(() => Notice() == LanguageManager.getValueEx(10190020), 5), "recharge offered: " + Notice());
+            Assert.True(Game.Wait(() => Seats.Notice() == LanguageManager.getValueEx(10190020), 5), "recharge offered: " + Seats.Notice());
             MessageNotify m = Game.Find<MessageNotify>();
             Game.Tap(m, Game.Active(m, "window/Icon/btnCancel") ? "window/Icon/btnCancel" : "window/Icon/btnClose");
             Assert.Equal(0u, Game.Server.State.ItemCount(Me, 8000001));
@@ -91,7 +91,7 @@ public class GameSkillsTests
             uint worth = Game.Server.State.BagItems[4000007].SellPrice;
             Assert.Equal(coin + worth / (uint)Seat.Table.Dead.Count * (uint)Seat.Table.Dead.Count, Me.Coin);
             Assert.True(Game.Wait(() => Game.Child<Text>(Main, "BtnSendTorpedo/QWText").text == "1", 10), "count shown");
-            Assert.True(Game.Wait(() => SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
+            Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
             // (the client marks them dead when the blast's animation ends: an animation event of the art, not shipped)
         });
     }
@@ -122,7 +122,7 @@ public class GameSkillsTests
                 Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(secondId), 10), "the second fish was caught");
                 uint score = Game.Server.State.FishKinds[1].Multiple * level;
                 Assert.True(Game.Wait(() => Me.Coin == coin - level + 2 * score, 5), "paid double: " + Me.Coin);
-                Assert.True(Game.Wait(() => SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
+                Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
                 Assert.True(Game.Wait(() => seat.theGun.curSeatGunType == SeatGunType.Normal, 10), "back to the normal gun");
             });
         }
@@ -168,7 +168,7 @@ public class GameSkillsTests
                 uint coin = Me.Coin;
                 Assert.True(Game.Wait(() => st.PointsDrawCaught[Me.Uin] == 0, 15), "drawn");
                 Assert.True(Me.Coin > coin, "a card's reward paid");
-                Assert.True(Game.Wait(() => SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
+                Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
                 // the picked card's animation (art, not shipped) ends with PlayEnd; then Continue closes
                 QWLib.EventSystem.SendEvent(Event_PointsDraw.PlayEnd, 0);
                 PointsDrawFlopWindow flop = Game.Find<PointsDrawFlopWindow>();
@@ -245,7 +245,7 @@ public class GameSkillsTests
                 Assert.Equal(Game.Server.State.DoleMoney.ToString(), Game.Child<Text>(w, "window/lbCoin").text);
                 Game.Tap(w, "window/btnOK");
                 Assert.True(Game.Wait(() => Me.Coin == Game.Server.State.DoleMoney, 10), "dole given");
-                Assert.True(Game.Wait(() => SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the dole");
+                Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the dole");
                 Assert.True(Game.Wait(() => Game.Find<DoleWindow>() == null, 5));
             });
         }
@@ -345,16 +345,6 @@ public class GameSkillsTests
                 Game.Frames(5);
             }
         }
-    }
-
-    static string SeatName(uint seat) => ((UserSeat)seat).ToString();
-
-    static Text SeatText(uint seat, string path) => Game.Child<Text>(Game.Find<UserSeatPanel>(), "TextInfo/" + SeatName(seat) + "/" + path);
-
-    static string Notice()
-    {
-        MessageNotify m = Game.Find<MessageNotify>();
-        return m == null || !Game.Active(m, "window") ? null : Game.Child<Text>(m, "window/TextInfo/context").text;
     }
 
     /// <summary>

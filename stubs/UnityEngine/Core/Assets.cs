@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 
 namespace UnityEngine
@@ -210,9 +211,12 @@ namespace UnityEngine
             foreach (var line in classNames)
             {
                 // "Class" puts a component on the root; "child/path Class" on that child; "child/path -Class" says the
-                // child has none (the code adds it), so the placeholder rule doesn't make one.
+                // child has none (the code adds it), so the placeholder rule doesn't make one; "[child/path ]what = value"
+                // sets what the prefab holds (see Set).
                 string cls = line.Trim();
                 if (cls.Length == 0 || cls.StartsWith("#")) continue;
+                int eq = cls.IndexOf(" = ");
+                if (eq > 0) { Set(go, cls.Substring(0, eq).Trim(), cls.Substring(eq + 3).Trim()); continue; }
                 int space = cls.LastIndexOf(' ');
                 var target = space < 0 ? go : go.transform.Find(cls.Substring(0, space).Trim()).gameObject;
                 cls = cls.Substring(space + 1);
@@ -223,6 +227,40 @@ namespace UnityEngine
                 else target.AddComponent(t);
             }
             return go;
+        }
+
+        /// <summary>
+        /// "tag", "layer" (by name) or "active" of the object at path, or "Class.member" of its component: a number, text
+        /// or true/false; a sprite's name; for an object or component, the path of another object of the prefab.
+        /// </summary>
+        static void Set(GameObject root, string what, string value)
+        {
+            int space = what.LastIndexOf(' ');
+            var go = space < 0 ? root : root.transform.Find(what.Substring(0, space)).gameObject;
+            what = what.Substring(space + 1);
+            if (what == "tag") { go.tag = value; return; }
+            if (what == "layer") { go.layer = LayerMask.NameToLayer(value); return; }
+            if (what == "active") { go.m_ActiveSelf = bool.Parse(value); return; }
+            int dot = what.LastIndexOf('.');
+            object target = go.GetComponent(FindType(what.Substring(0, dot)));
+            string member = what.Substring(dot + 1);
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            for (var t = target.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(member, all);
+                var p = f == null ? t.GetProperty(member, all) : null;
+                if (f == null && p == null) continue;
+                Type type = f != null ? f.FieldType : p.PropertyType;
+                object v;
+                if (type == typeof(Sprite)) v = Sprite.Placeholder(value);
+                else if (type == typeof(GameObject)) v = root.transform.Find(value).gameObject;
+                else if (typeof(Component).IsAssignableFrom(type)) v = root.transform.Find(value).GetComponent(type);
+                else if (type.IsEnum) v = Enum.Parse(type, value);
+                else v = Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+                if (f != null) f.SetValue(target, v); else p.SetValue(target, v);
+                return;
+            }
+            Debug.LogWarning("Prefab " + root.name + ": no member " + what);
         }
 
         internal static Type FindType(string name)

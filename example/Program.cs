@@ -16,6 +16,11 @@ public static class Program
         player.AddComponent<Player>();
         Host.RunUntil(() => Host.QuitRequested, seconds);
         System.Console.WriteLine("example: stopped after " + Time.realtimeSinceStartup.ToString("0.0", CultureInfo.InvariantCulture) + " s in scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + (Host.QuitRequested ? " (game quit)" : ""));
+        // The player closing, as Unity's does: OnApplicationQuit (unless the game quit itself), the objects destroyed
+        // (MainController's OnDestroy releases the managers), then the process ends with all its threads.
+        Host.RequestQuit();
+        Host.Reset();
+        Environment.Exit(0);
         return 0;
     }
 }

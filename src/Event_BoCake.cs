@@ -1,6 +1,5 @@
 /// <summary>
-/// BoCake events. The first five members keep the order of the activity replies in
-/// Event_LoginTurntableV2.
+/// BoCake events.
 /// </summary>
 public enum Event_BoCake
 {

@@ -107,7 +107,6 @@ public class GodOfWealthEffect : BaseEffect
     /// </summary>
     private void SetNumberList(int gunLevel)
     {
-        // _number must already be assigned before this runs.
         _number.Clear();
         int qianNum = 0, baiNum = 0, shiNum = 0, Num = 0;
         if (gunLevel > 999)

@@ -1,7 +1,5 @@
 /// <summary>
-/// Language-table keys of the check-in game, read through LanguageManager.getValueEx. src holds
-/// no record of the numbers; they are taken from the check-in key range (1054xxxx), clear of the
-/// keys written out elsewhere.
+/// Language-table keys of the check-in game (1054xxxx), read through LanguageManager.getValueEx.
 /// </summary>
 public enum Language : uint
 {

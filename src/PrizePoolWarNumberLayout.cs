@@ -13,7 +13,6 @@ public class PrizePoolWarNumberLayout : QWMonoBehaviour
     protected override void OnInitView()
     {
         base.OnInitView();
-        // _num is never assigned here, so this loop needs it created before OnInitView runs.
         for (var i = 0; i < 7; i++)
         {
             _num.Add(_transform.FindChild<QWText>("NubBack" + (i + 1) + "/Number"));

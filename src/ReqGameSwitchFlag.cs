@@ -18,7 +18,6 @@ public class ReqGameSwitchFlag : ReqMsgBase
 
     public void req()
     {
-		// This request carries no body, only the target server.
 		Send (ServerType.GAME_SERVER);
     }
 }

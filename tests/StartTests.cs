@@ -1,3 +1,4 @@
+using QWLib;
 using UnityEngine.UI;
 using Xunit;
 
@@ -9,8 +10,15 @@ public class StartTests
     public void StartRunsThroughLogoToTheUpdateCheckAndOffersEnterGame()
     {
         Game.StartToUpdate();
+        if (Game.Scene != "UPDATE")
+        {
+            // Another test went on from the start: the client's own restart runs the update check again.
+            ConnectManager.Instance.ReStart();
+            Assert.True(Game.Wait(() => Game.Scene == "UPDATE" && Game.Find<UpdatePanel>() != null, 10), "UPDATE scene, not " + Game.Scene);
+        }
         Assert.NotNull(UpdateController.Instance);
-        Assert.True(Game.Wait(() => Game.Active(Game.Find<UpdatePanel>(), "EnterGame") || Game.Scene != "UPDATE", 20));
+        // On a first start the agreement is asked before EnterGame shows.
+        Assert.True(Game.Wait(() => Game.Find<AgreementNotifyWindow>() != null || Game.Active(Game.Find<UpdatePanel>(), "EnterGame"), 20), "EnterGame offered");
     }
 
     [Fact]

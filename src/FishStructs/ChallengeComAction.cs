@@ -49,8 +49,7 @@ namespace FishStructs
             ba.read(ref this.roomFlag);
             uint count = 0;
             ba.read(ref count);
-            // roomList is never created here, so it must already exist before getData runs;
-            // entries are appended, so reading into a list that already holds rooms keeps the old
+            // Entries are appended, so reading into a list that already holds rooms keeps the old
             // ones as well.
             for (uint index = 0; index < count; index++)
             {

@@ -70,8 +70,7 @@ namespace FishStructs
                     ba.read(ref player.seatId);
                     list.Add(player);
                 }
-                // Add throws on a duplicate table key, and table must already be non-null, since
-                // it starts as null.
+                // Add throws on a duplicate table key.
                 table.Add(key, list);
             }
         }

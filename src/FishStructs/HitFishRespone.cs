@@ -28,7 +28,6 @@ namespace FishStructs
             ba.write (uin);
             ba.write (score);
             ba.write (gunid);
-            // fishdata must be set before packing; a null list throws here.
             uint len = (uint)fishdata.Count;
             ba.write (len);
             foreach (var data in fishdata) {

@@ -44,8 +44,7 @@ namespace FishStructs
                 ba.read(ref v.reward);
                 ba.read(ref v.addreward);
                 ba.read(ref v.pos);
-                // gift_list is never created here, so it must be set before getData runs or Add
-                // throws; read records are appended to what is already there.
+                // Read records are appended to what is already there.
                 gift_list.Add(v);
             }
         }

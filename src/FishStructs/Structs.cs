@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace FishStructs
 {
     /// <summary>
-    /// Each room carries a list of limits; the list may be null if the sender leaves it out.
+    /// Each room carries a list of limits.
     /// </summary>
     public class FishingRoomInfo
     {
@@ -335,9 +335,6 @@ namespace FishStructs
         public long num;
     }
 
-    /// <summary>
-    /// vecBottleItem may be null when the sender leaves it out.
-    /// </summary>
     public class BottleRecordInfo
     {
         public uint uin;

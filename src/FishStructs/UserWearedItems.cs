@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace FishStructs
 {
 	/// <summary>
-	/// The item ids worn by one user. itemList starts out null.
+	/// The item ids worn by one user.
 	/// </summary>
 	public class UserWearedItems
 	{

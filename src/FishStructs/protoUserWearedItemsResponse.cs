@@ -31,8 +31,7 @@ namespace FishStructs
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]public override void getData(ByteArray ba)
 		{
-			// infoList must already exist before getData, because items are added to it and it is
-			// never created here.
+			// Items are appended to infoList.
 			getHeader(ba);
 			uint val_3 = 0u;
 			ba.read(ref val_3);

@@ -49,8 +49,7 @@ namespace FishStructs
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]public override void getData(ByteArray ba)
 		{
-			// vecDictVip must exist before this call, because records are appended to it and it is
-			// never created here.
+			// Records are appended to vecDictVip.
 			getHeader(ba);
 			ba.read(ref result);
 			ba.read(ref sign);

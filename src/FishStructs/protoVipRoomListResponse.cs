@@ -10,8 +10,7 @@ namespace FishStructs
     {
 
         /// <summary>
-        /// Must be assigned before packData or getData. getData appends to it and never creates it,
-        /// so a null list throws and a reused list keeps its old rooms.
+        /// getData appends to it, so a reused list keeps its old rooms.
         /// </summary>
         public List<VipRoomInfo> vipRoomList = new List<VipRoomInfo>();
 

@@ -10,8 +10,7 @@ namespace FishStructs
     {
         public int type;
         /// <summary>
-        /// Must be set before use. getData only appends, so a null list throws and a reused list
-        /// accumulates entries.
+        /// getData only appends, so a reused list accumulates entries.
         /// </summary>
         public List<WealthRankInfo> infoList = new List<WealthRankInfo>();
 

@@ -10,8 +10,7 @@ namespace FishStructs
     {
         public int type;
         /// <summary>
-        /// Both lists must be assigned before packData or getData. getData appends to them, so null
-        /// throws and reused lists keep earlier entries.
+        /// getData appends to them, so reused lists keep earlier entries.
         /// </summary>
         public List<WealthRankInfo> normalList = new List<WealthRankInfo>();
         public List<WealthRankInfo> specialList = new List<WealthRankInfo>();

@@ -19,10 +19,6 @@ namespace QWData
         
         //具体信息
         private RedEnvelopePoolModel _redEnvelopeInfo = new RedEnvelopePoolModel();
-        /// <summary>
-        /// RedEnvelopeInfo and ReceiveInfo have no setter here, so they stay null unless assigned
-        /// from inside the class.
-        /// </summary>
         public RedEnvelopePoolModel RedEnvelopeInfo
         {
             get { return this._redEnvelopeInfo;}

@@ -1,8 +1,8 @@
 namespace QWData
 {
     /// <summary>
-    /// Result codes of the drift-bottle replies (0 is success). src holds no record of the
-    /// numbers; they follow the order DataDriftBottle.GetTipsByErrCode lists them in.
+    /// Result codes of the drift-bottle replies (0 is success), in the order
+    /// DataDriftBottle.GetTipsByErrCode lists them.
     /// </summary>
     public enum BottleErrorCode
     {

@@ -69,8 +69,7 @@ namespace QWData
                     CardInfoModel info = new CardInfoModel();
                     info.Index = i;
                     info.Color = (ColorEnum)int.Parse(colorInfo[i]);
-                    // _cardList is never created in this class, so it must be set before this
-                    // call. Cards are added to the list and old ones are never removed.
+                    // Cards are added to the list and old ones are never removed.
                     _cardList.Add(info);
                 }
                 _rewardNum = int.Parse(data[3]);

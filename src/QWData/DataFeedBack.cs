@@ -13,9 +13,6 @@ namespace QWData{
 			set{ _total = value ;}
 		}
 		
-		/// <summary>
-		/// No setter and never assigned here, so this list starts as null.
-		/// </summary>
 		private System.Collections.Generic.List<QWData.SuggestHistroyModel> _suggestHistroyList = new System.Collections.Generic.List<QWData.SuggestHistroyModel>();
 		public System.Collections.Generic.List<QWData.SuggestHistroyModel> SuggestHistroyList{
 			get{ return 	_suggestHistroyList ;}

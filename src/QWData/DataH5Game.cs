@@ -33,8 +33,7 @@ namespace QWData
         public override void OnLogin()
         {
             base.OnLogin();
-            // The status is reset on each login. The cost and limit lists are not cleared here,
-            // and they stay null until something assigns them.
+            // The status is reset on each login. The cost and limit lists are not cleared here.
             H5GameStatus = emH5GameStatus.None;
         }
 

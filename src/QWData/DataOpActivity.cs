@@ -34,8 +34,6 @@ namespace QWData
 		public override void Clear()
 		{
 			base.Clear();
-			// Both collections are cleared here without a null check, so they must already exist
-			// before Clear or OnLogin runs.
 			_opActivityList.Clear();
 			_opActivityDetailDic.Clear();
 		}

@@ -37,10 +37,6 @@ namespace QWData
         /// </summary>
         public int CountDown { get { return _countDown; } set { _countDown = value; } }
         
-        /// <summary>
-        /// Nothing in this class assigns _guessResult or _cardPointList, so both return null until
-        /// they are set elsewhere.
-        /// </summary>
         public GuessResultModel GuessResult { get { return _guessResult; } }
         
         public List<Vector3> CardPointList { get { return _cardPointList; } }

@@ -63,10 +63,6 @@ namespace QWData
             Clear();
         }
 
-        /// <summary>
-        /// _fundList is never assigned in this class, so Clear, which OnLogin runs, depends on the
-        /// list being set before it.
-        /// </summary>
         public override void Clear()
         {
             base.Clear();

@@ -68,8 +68,6 @@ namespace QWData
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void addData(string identityCard, string userName, int verifyStatus = 0)
         {
-            // realNameData is never assigned in this class, so addData needs it set before the
-            // call or these writes fail on null.
             realNameData.strUserName = userName;
             realNameData.strIdentityCard = identityCard;
             realNameData.status = (RealNameStatus)verifyStatus;

@@ -26,8 +26,7 @@ namespace QWData
         private List<CurrencyData>     _costList = new List<CurrencyData>();   //开始消耗
         private List<CurrencyData>     _conditionList = new List<CurrencyData>();   //开放条件
         /// <summary>
-        /// Returns the stored list itself, so callers can change its contents; it stays null unless
-        /// assigned elsewhere.
+        /// Returns the stored list itself, so callers can change its contents.
         /// </summary>
         public List<CurrencyData> CostList
         {

@@ -19,8 +19,6 @@ namespace QWData
         public void Clear()
         {
             _id = 0;
-            // _fishList is never created in this class, so Clear, addFish and the other list calls
-            // need it to be set first.
             _fishList.Clear();
         }
 

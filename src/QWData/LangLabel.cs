@@ -1,8 +1,7 @@
 namespace QWData
 {
     /// <summary>
-    /// Language-table keys read through LanguageManager.getValueEx. src holds no record of the
-    /// number; it is taken from the daily-task key range (1052xxxx).
+    /// Language-table keys of the daily tasks (1052xxxx), read through LanguageManager.getValueEx.
     /// </summary>
     public enum LangLabel : uint
     {

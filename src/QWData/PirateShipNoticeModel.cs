@@ -14,10 +14,6 @@ namespace QWData
         /// </summary>
         public PirateShipNoticeType NoticeType;
 
-        /// <summary>
-        /// Nothing in this class fills or creates this list, so CardList is null until it is set
-        /// elsewhere.
-        /// </summary>
         private List<CardInfoModel> _cardList = new List<CardInfoModel>();
         
         public List<CardInfoModel> CardList { get { return _cardList; } } 

@@ -77,7 +77,7 @@ namespace QWData
     }
 
     /// <summary>
-    /// One kind of gift record with its entries; infoList may be null until filled.
+    /// One kind of gift record with its entries.
     /// </summary>
     public class PresentPropsInfo
     {

@@ -101,7 +101,7 @@ namespace QWData
 
         /// <summary>
         /// Exposes the stored list itself, not a copy, so callers that modify it change the module
-        /// state. The field is never assigned here, so it can be null.
+        /// state.
         /// </summary>
         public List<ButtonItemModel> ButtonsList
         {

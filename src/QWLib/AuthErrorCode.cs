@@ -2,8 +2,7 @@ namespace QWLib
 {
     /// <summary>
     /// errcode of the login (authorize) reply. ErrorCodeDefine gives codes 2, 6, 7, 8, 9, 10, 13,
-    /// 15 and 19 their own texts and the other members a generic text; the numbers are laid out
-    /// so each member falls in the matching set, since src holds no other record of them.
+    /// 15 and 19 their own texts and the other members a generic text.
     /// </summary>
     public enum AuthErrorCode
     {

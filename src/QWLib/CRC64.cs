@@ -1,5 +1,5 @@
 // CRC-64/ECMA-182 (poly 0x42F0E1EBA9EA3693, init 0, no reflection, no final xor), as MsgHead.packTail
-// and NetManager.RecvData use it. The game server stand-in uses this same class.
+// and NetManager.RecvData use it.
 namespace Crc64
 {
     public static class CRC64

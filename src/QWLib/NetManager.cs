@@ -142,7 +142,7 @@ namespace QWLib
                 SendMessage(head, ServerType.GAME_SERVER);
                 return;
             }
-            lock (_recvList) _recvList.Enqueue(packet);
+            _recvList.Enqueue(packet);
         }
 
         /// <summary>
@@ -152,15 +152,16 @@ namespace QWLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RecvPacket GetPacket()
         {
-            RecvPacket packet = null;
-            lock (_poolPacket)
+            RecvPacket packet;
+            if (_poolPacket.Count > 0)
             {
-                if (_poolPacket.Count > 0)
-                {
-                    packet = _poolPacket.Dequeue();
-                }
+                packet = _poolPacket.Dequeue();
             }
-            return packet ?? new RecvPacket();
+            else
+            {
+                packet = new RecvPacket();
+            }
+            return packet;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -169,7 +170,7 @@ namespace QWLib
             if (packet != null)
             {
                 packet.Clear();
-                lock (_poolPacket) _poolPacket.Enqueue(packet);
+                _poolPacket.Enqueue(packet);
             }
         }
 
@@ -261,15 +262,11 @@ namespace QWLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         bool DispatchPack()
         {
-            RecvPacket packet;
-            lock (_recvList)
+            if (_recvList.Count == 0)
             {
-                if (_recvList.Count == 0)
-                {
-                    return false;
-                }
-                packet = _recvList.Dequeue();
+                return false;
             }
+            RecvPacket packet = _recvList.Dequeue();
             // If a handler throws, the error is logged and the packet is still recycled, so one
             // bad message does not stop the dispatch loop.
             try

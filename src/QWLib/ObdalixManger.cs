@@ -1,3 +1,4 @@
+#if belnora
 using System;
 using System.Collections.Generic;
 using FishStructs;
@@ -79,3 +80,4 @@ namespace QWLib
     public bool GoCharge() => !this.GoChargeGuide() && DataModule<DataSwitch>.Instance.SwitchFlag(SwitchDefine.SHOP_BUTTON, false) && !Extension.IsNullOrDestroyed(WindowManager.AddWindow<MarketWindow>(CreateWinMode.CloseCurWin, true, true, (object) null));
   }
 }
+#endif

@@ -62,7 +62,7 @@ namespace QWLib
             // Count is taken once, so a receiver added during dispatch is not called for this
             // packet, and one removed during dispatch can shift or overrun the indexes.
             var p = _recverList.Count;
-            for (; i < p && i < _recverList.Count; i++)
+            for (; i < p; i++)
             {
                 var recver = _recverList[i];
                 if (recver.IsNullOrDestroyed())

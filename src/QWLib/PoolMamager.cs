@@ -1,3 +1,4 @@
+#if belnora
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -186,3 +187,4 @@ namespace QWLib
         }
     }
 }
+#endif

@@ -99,7 +99,7 @@ namespace QWLib {
         /// or unionid, or a failed request.
         /// </summary>
         private void GetWeChatInfoByOpenId(string openId, OnGetWeChatInfor callBack) {
-            var httpGetMode = new HttpGetMode(ConfigManager.Instance.getString("WeChatLoginServer", string.Empty), string.Empty);
+            var httpGetMode = new HttpGetMode(ManagerBase<ConfigManager, IConfigManager>.Instance.getString(SystemConfigDefine.WECHAT_LOGIN_SERVER, string.Empty), string.Empty);
             httpGetMode.AddCommonParam();
             httpGetMode.AddParam("openId", openId);
             // The timeSpan parameter is also sent with the code exchange in OnWeChatAuthSucc.
@@ -275,7 +275,7 @@ namespace QWLib {
             // "share" gets an openId but does nothing further, and the wait window stays shown.
             bool isLogin = data.GetString("Action").Equals("login");
             bool isShare = data.GetString("Action").Equals("share");
-            var httpGetMode = new HttpGetMode(ConfigManager.Instance.getString("WeChatLoginServer", string.Empty), string.Empty);
+            var httpGetMode = new HttpGetMode(ManagerBase<ConfigManager, IConfigManager>.Instance.getString(SystemConfigDefine.WECHAT_LOGIN_SERVER, string.Empty), string.Empty);
             httpGetMode.AddCommonParam();
             httpGetMode.AddParam("code", code);
             httpGetMode.AddParam("timeSpan", Utility.DateTimeTool.TimeSpan().ToString());

@@ -12,7 +12,6 @@ namespace QWPacket
         public void send(UInt32 gunId)
         {
             // The id is narrowed to short, so gun ids above 32767 do not survive the cast.
-            _msg.uin = QWData.DataModule<QWData.DataUser>.Instance.uin;
             _msg.id = (short)gunId;
             this.Send(_msg, ServerType.GAME_SERVER);
         }

@@ -14,7 +14,6 @@ namespace QWPacket
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void send(UInt32 roomId, UInt32 tableId, byte seatId)
         {
-            this._msg.uin = QWData.DataModule<QWData.DataUser>.Instance.uin;
             this._msg.roomId = roomId;
             this._msg.tableId = tableId;
             // The seat id is a single byte, so seats range from 0 to 255.

@@ -13,7 +13,6 @@ namespace QWPacket
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void quit()
         {
-            _msg.uin = QWData.DataModule<QWData.DataUser>.Instance.uin;
             this.Send(_msg, ServerType.GAME_SERVER);
         }
 

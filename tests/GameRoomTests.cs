@@ -23,6 +23,11 @@ public class GameRoomTests
             Assert.Equal(Me.Coin.ToString(), Seats.SeatText(Seat.Seat, "User/ScoreCount").text);
             uint level = Game.Server.State.GunLevels[Seat.GunId];
             Assert.Equal(level.ToString(), Seats.SeatText(Seat.Seat, "GunLevel").text);
+            // the room's button list opens the help
+            Game.Tap(Game.Find<BaseGameMainPanel>(), "BtnListPanel/Container/Help");
+            Assert.True(Game.Wait(() => Game.Find<HelpWindow>() != null, 10), "help opened");
+            Game.Tap(Game.Find<HelpWindow>(), "btnClose");
+            Assert.True(Game.Wait(() => Game.Find<HelpWindow>() == null, 5), "help closed");
         });
     }
 
@@ -114,6 +119,15 @@ public class GameRoomTests
             Assert.Equal(coin - level + score, Me.Coin);
             Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the new purse");
             Assert.True(Game.Wait(() => Game.Find<GameFish>() == null || Object.FindObjectsOfType<GameFish>().All(f => f.data == null || f.id != fishId), 10), "the caught fish is gone");
+
+            // a shot at the empty edge below the gun turns there, still the player's, and flies on to the fish above
+            GameFish above = Fish(1, 1);
+            uint aboveId = above.id;
+            TapAt(new Vector3(above.transform.position.x, GameController.Instance.theUICamera.ScreenToWorldPoint(Vector3.zero).y + 0.1f, 0));
+            Rigidbody2D bullet = Object.FindObjectsOfType<Bullet>().Single(b => b.isSelf).GetComponent<Rigidbody2D>();
+            Assert.True(bullet.velocity.y < 0);
+            Assert.True(Game.Wait(() => bullet.velocity.y > 0 && GameController.getSceneMgr().BulletMgr.getSelfCount() == 1, 5), "turned at the edge");
+            Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(aboveId), 10), "the turned bullet caught the fish above");
         });
     }
 
@@ -316,24 +330,11 @@ public class GameRoomTests
         Game.Frames(5);
     }
 
-    /// <summary>
-    /// The live fish of shoal 1, formation 1 at an index of the table (DataFish id: shoal&lt;&lt;20 | formation&lt;&lt;8 | index).
-    /// The fish art (a "body" child with a collider, tagged Fish on the Fishs layer) is not shipped; the fish
-    /// are given that body here, as their prefab would carry it.
-    /// </summary>
+    /// <summary>The live fish of shoal 1, formation 1 at an index of the table (DataFish id: shoal&lt;&lt;20 | formation&lt;&lt;8 | index).</summary>
     static GameFish Fish(uint formation, uint index)
     {
         uint id = (1u << 20) | (formation << 8) | index;
-        GameFish fish = Object.FindObjectsOfType<GameFish>().Single(f => f.data != null && f.id == id);
-        foreach (GameFish f in Object.FindObjectsOfType<GameFish>().Where(f => f.data != null))
-        {
-            if (f.transform.Find("body").GetComponents<Collider2D>().Length > 0) continue;
-            GameObject body = f.transform.Find("body").gameObject;
-            body.tag = "Fish";
-            body.layer = LayerMask.NameToLayer("Fishs");
-            body.AddComponent<CircleCollider2D>().radius = 0.5f;
-        }
-        return fish;
+        return Object.FindObjectsOfType<GameFish>().Single(f => f.data != null && f.id == id);
     }
 
     /// <summary>

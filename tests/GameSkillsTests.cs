@@ -42,7 +42,6 @@ public class GameSkillsTests
     {
         Assert.True(Game.Active(Main, "BtnLock"), "lock button shown");
         Assert.Equal("1", Game.Child<Text>(Main, "BtnLock/ItemCount").text);
-        Bodies();
         Press("BtnLock/Button");
         Assert.True(Game.Wait(() => Game.Server.State.ItemCount(Me, 8000001) == 0, 10), "the lock was used");
         Assert.True(Game.Wait(() => Game.Server.State.Locked.TryGetValue(Me.Uin, out uint f) && f != 0, 10), "a fish locked");
@@ -82,7 +81,6 @@ public class GameSkillsTests
         InRoom(() =>
         {
             Assert.True(Game.Wait(() => Game.Child<Text>(Main, "BtnSendTorpedo/QWText").text == "2", 10), "torpedoes shown");
-            Bodies();
             uint coin = Me.Coin;
             int alive = Game.Server.State.SceneFish[Seat.Table.SceneId].Keys.Count(id => !Seat.Table.Dead.Contains(id));
             Game.Tap(Main, "BtnSendTorpedo");
@@ -347,32 +345,10 @@ public class GameSkillsTests
         }
     }
 
-    /// <summary>
-    /// The fish art (a "body" child with a collider, tagged Fish on the Fishs layer) is not shipped; the fish
-    /// are given that body here, as their prefab would carry it.
-    /// </summary>
-    static void Bodies()
-    {
-        // the screen's corners, where the scene places the fish area's border marks
-        Camera cam = GameController.Instance.theUICamera;
-        GameFishMgr mgr = Game.Find<GameFishMgr>();
-        mgr.transform.Find("Border/leftTop").position = cam.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
-        mgr.transform.Find("Border/rightBottom").position = cam.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
-        foreach (GameFish f in Object.FindObjectsOfType<GameFish>().Where(f => f.data != null))
-        {
-            if (f.transform.Find("body").GetComponents<Collider2D>().Length > 0) continue;
-            GameObject body = f.transform.Find("body").gameObject;
-            body.tag = "Fish";
-            body.layer = LayerMask.NameToLayer("Fishs");
-            body.AddComponent<CircleCollider2D>().radius = 0.5f;
-        }
-    }
-
     /// <summary>The live fish of shoal 1 at formation / index (DataFish id: shoal&lt;&lt;20 | formation&lt;&lt;8 | index).</summary>
     static GameFish Fish(uint formation, uint index)
     {
         uint id = (1u << 20) | (formation << 8) | index;
-        Bodies();
         return Object.FindObjectsOfType<GameFish>().Single(f => f.data != null && f.id == id);
     }
 

@@ -287,17 +287,28 @@ public class GameSkillsTests
     public void TheRechargeButtonOpensTheMarketAndNothingIsPaid()
     {
         Game.ToHall();
+        uint idStatus = Me.IdStatus;
+        Me.IdStatus = (uint)RealNameStatus.Adult;
         InRoom(() =>
         {
             uint coin = Me.Coin;
+            ReqMsgBase.GetNewItem<QWPacket.ReqIdentificationStatus>().req();
+            Assert.True(Game.Wait(() => DataModule<DataRealName>.Instance.getData().status == RealNameStatus.Adult, 10), "real-name status");
             Game.Tap(Main, "BtnRecharge");
             Assert.True(Game.Wait(() => Game.Find<MarketWindow>() != null, 10), "market window");
             MarketWindow w = Game.Find<MarketWindow>();
+            Assert.True(Game.Wait(() => Object.FindObjectsOfType<MarketCoinItem>().Any(i => i.gameObject.activeInHierarchy), 10), "coin packs listed");
+            Game.Frames(5);
+            Game.Tap(Object.FindObjectsOfType<MarketCoinItem>().First(i => i.gameObject.activeInHierarchy), "ShopItem/BtnBuy");
+            Assert.True(Game.Wait(() => Seats.Notice() == LanguageManager.getValueEx(2069), 10), "not paid");
+            Game.Tap(Game.Find<MessageNotify>(), "window/Icon/btnConfirm");
             Game.Tap(w, "btnClose");
             Assert.True(Game.Wait(() => Game.Find<MarketWindow>() == null, 5), "market closed");
             Assert.Equal("Game", Game.Scene);
             Assert.Equal(coin, Me.Coin);
+            Assert.Equal(0u, Me.TotalRecharge);
         });
+        Me.IdStatus = idStatus;
     }
 
     // ---- helpers ----

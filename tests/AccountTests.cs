@@ -128,6 +128,22 @@ public class AccountTests
         Assert.True(Game.Active(Game.Find<UserInfoWindow>(), "window/tableBtnList/btnRealName"), "real-name tab offered");
         string sign = a.Signature.Length > 0 ? a.Signature : LanguageManager.getValueEx(10100002);
         Assert.True(Game.Wait(() => Game.Child<Text>(panel, "Autograph/ExplainText").text == sign, 5), "signature shown");
+
+        // The Setting tab shows the sound settings in place of the account.
+        UserInfoWindow w = Game.Find<UserInfoWindow>();
+        Game.Child<Toggle>(w, "window/tableBtnList/btnSetting").isOn = true;
+        Game.Frames(2);
+        AccountInfoSettingPanel settings = Game.Find<AccountInfoSettingPanel>();
+        Assert.True(Game.Active(settings, null), "settings shown");
+        Assert.False(Game.Active(panel, null), "account hidden");
+        Slider bgm = Game.Child<Slider>(settings, "BgmVolume/Slider");
+        float volume = SoundManager.Instance.backVolume;
+        Assert.Equal(volume, bgm.value);
+        bgm.value = 0.25f;
+        Assert.Equal(0.25f, SoundManager.Instance.backVolume);
+        bgm.value = volume;
+        Game.Child<Toggle>(w, "window/tableBtnList/btnBind").isOn = true;
+        Assert.True(Game.Active(panel, null), "account shown again");
         CloseUserInfo();
     }
 
@@ -180,19 +196,11 @@ public class AccountTests
         SetSwitch(4200, 0);
         UserBindPanel panel = OpenUserInfo();
         SystemHeadSelectWindow w = OpenFrom<SystemHeadSelectWindow>(panel, "btnChgIcon");
-        // The prefab's head toggles carry a HeadItem and an image of the head's sprite.
-        for (int i = 1; i <= 6; i++)
-        {
-            Transform t = w.transform.Find("window/headGroud/head" + i);
-            t.GetComponent<Image>().sprite = Resources.Load<Sprite>("Atlas/AccountInfo/头像" + i);
-            t.gameObject.AddComponent<HeadItem>();
-        }
-        string want = DataUser.Instance.pic == "头像3" ? "头像4" : "头像3";
-        Game.Child<Toggle>(w, "window/headGroud/head" + want.Substring(2)).isOn = true;
+        Game.Child<Toggle>(w, "window/headGroud/head5").isOn = true;
         Game.Tap(w, "window/btnConfirm");
         Assert.True(Game.Wait(() => Game.Find<SystemHeadSelectWindow>() == null, 5), "head window closed");
-        Assert.Equal(want, Me.Pic);
-        Assert.Equal(want, DataUser.Instance.pic);
+        Assert.Equal("头像5", Me.Pic);
+        Assert.Equal("头像5", DataUser.Instance.pic);
         CloseUserInfo();
     }
 

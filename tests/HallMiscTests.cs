@@ -37,6 +37,10 @@ public class HallMiscTests
         Assert.Equal(LanguageManager.getValueEx(2041) + 1 + LanguageManager.getValueEx(10110004), Game.Child<QWText>(w, "window/VipInfo/VipLevel").text);
         // Browsing starts at level 1, so there is no page before it.
         Assert.False(Game.Active(w, "window/VipInfo/BtnPre"));
+        // The VIP table's level 1: its privileges, and the progress towards it.
+        Assert.Equal(LanguageManager.getValueEx(10110101), Game.Child<QWText>(w, "window/VipInfo/Scroll View/Viewport/Content/QWText").text);
+        Assert.True(Game.Active(w, "window/VipExp"), "progress shown");
+        Assert.Equal(Me.TotalRecharge / 6f, Game.Child<Slider>(w, "window/Slider").value);
 
         // Recharge leaves for the charge flow (the novice offer, the daily package or the shop).
         Game.Tap(w, "window/BtnRecharge");

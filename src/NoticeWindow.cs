@@ -30,9 +30,6 @@ public class NoticeWindow : WindowBase, ITableViewDataSource
         // initialised again.
         theList = QWData.DataModule<QWData.DataNotice>.Instance.getDataList();
         m_customRowHeights = new Dictionary<int, float>();
-        // The table and its cell template are children of the window.
-        m_tableView = _window.FindChild<TableView>("TableView");
-        m_cellPrefab = _window.FindChild<NoticeItemCell>("NoticeItemCell");
         m_tableView.dataSource = this;
 
         // Content is filled when a row becomes visible, not when the cell is handed out.

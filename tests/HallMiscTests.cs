@@ -170,14 +170,33 @@ public class HallMiscTests
     {
         Game.ToHall();
         NoticeWindow w = Open<NoticeWindow>("btnNotice");
-        Notice notice = Game.Server.State.Notices[0];
-        Assert.True(Game.Wait(() => w.GetComponentsInChildren<NoticeItemCell>().Any(c => c.name.StartsWith("NoticeItemCellInstance")), 5), "a notice row");
-        NoticeItemCell cell = w.GetComponentsInChildren<NoticeItemCell>().First(c => c.name.StartsWith("NoticeItemCellInstance"));
-        Assert.Equal(notice.Title, Game.Child<Text>(cell, "Head/title").text);
-        Assert.Equal(notice.Time, Game.Child<Text>(cell, "Head/time").text);
-        Assert.Equal(notice.Note, Game.Child<Text>(cell, "content").text);
+        // Highest level first, then the newest: the fourth row is the oldest of level 0, shown once the list scrolls.
+        Notice first = Game.Server.State.Notices[0], fourth = Game.Server.State.Notices.Last();
+        Assert.True(Game.Wait(() => Row(w, 0) != null, 5), "a notice row");
+        Assert.Equal(first.Title, Game.Child<Text>(Row(w, 0), "Head/title").text);
+        Assert.Equal(first.Time, Game.Child<Text>(Row(w, 0), "Head/time").text);
+        Assert.Equal(first.Note, Game.Child<Text>(Row(w, 0), "content").text);
+        Game.Frames(2);
+        Assert.Null(Row(w, 3));
+
+        ScrollRect view = Game.Child<ScrollRect>(w, "window/TableView");
+        var drag = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+        view.OnBeginDrag(drag);
+        for (int y = 20; y <= 400 && Row(w, 3) == null; y += 20)
+        {
+            drag.position = new Vector2(0, y);
+            view.OnDrag(drag);
+            Game.Frames(1);
+        }
+        Assert.NotNull(Row(w, 3));
+        Assert.Equal(fourth.Title, Game.Child<Text>(Row(w, 3), "Head/title").text);
+        Assert.Equal(fourth.Note, Game.Child<Text>(Row(w, 3), "content").text);
         Close(w);
     }
+
+    /// <summary>The notice cell shown at row, null while that row is out of the view.</summary>
+    static NoticeItemCell Row(NoticeWindow w, int row) =>
+        w.GetComponentsInChildren<NoticeItemCell>().FirstOrDefault(c => c.name.StartsWith("NoticeItemCellInstance") && c.rowNumber == row);
 
     [Fact]
     public void AdPopsUpOnEnteringTheHallWhenSwitchedOnAndItsTapJumps()

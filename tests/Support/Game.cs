@@ -27,6 +27,9 @@ public static class Game
         string temp = Path.Combine(Path.GetTempPath(), "fishing-tests-" + Environment.ProcessId + "-" + DateTime.Now.Ticks);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", Path.Combine(temp, "PersistentData"));
         Server = new GameServer(0, 0, 0) { Log = null };
+        // Notices are sent once, in the UPDATE scene: more than the notice window shows at once.
+        for (int month = 3; month >= 1; month--)
+            Server.State.Notices.Add(new Notice { Title = "Notice 2024." + month, Note = "Notice of month " + month + ".", Time = "2024." + month + ".1" });
         Server.Start();
         Host.DataPath = Path.Combine(temp, "Assets");
         Directory.CreateDirectory(Path.Combine(Host.DataPath, "StreamingAssets"));

@@ -2,7 +2,8 @@
 // code (Assembly-CSharp), since its data source interface, Tacticsoft.ITableViewDataSource, is there.
 // ReloadData asks the data source for the row count and heights, then for a cell for each visible
 // row (a cell is placed under the scroll content, or under the table when there is none) and
-// raises onCellVisibilityChanged(row, true); rows that leave the view go back to the reuse pool.
+// raises onCellVisibilityChanged(row, true); rows that leave the view (as it scrolls, by scrollY or by its ScrollRect)
+// go back to the reuse pool.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -33,8 +34,23 @@ namespace Tacticsoft
             set { _dataSource = value; _requiresReload = true; }
         }
 
-        /// <summary>Scroll offset from the top of the content, in the units of the row heights.</summary>
-        public float scrollY { get; set; }
+        float _scrollY;
+
+        /// <summary>Scroll offset from the top of the content, in the units of the row heights; the rows shown follow it
+        /// at the end of the frame.</summary>
+        public float scrollY
+        {
+            get { return _scrollY; }
+            set { _scrollY = value; _requiresRefresh = true; }
+        }
+
+        void Awake()
+        {
+            // Dragging the scroll view moves its content up: that offset is the scroll.
+            _scrollRect = GetComponent<ScrollRect>();
+            if (_scrollRect != null)
+                _scrollRect.onValueChanged.AddListener(v => scrollY = _scrollRect.content.anchoredPosition.y);
+        }
 
         public void ReloadData()
         {

@@ -71,13 +71,22 @@ public class BagTests
         Game.ToHall();
         Account me = Me();
         Own(4000002, 3);
+        Own(8000001, 1);
         uint coin = me.Coin;
 
         BackpackWindow bag = Open<BackpackWindow>(Game.Find<HallButtonList>(), "btnBag");
+        Toggle equip = Game.Child<Toggle>(bag, "window/ToggleGroup/ToggEquip");
+        equip.isOn = true;
+        Game.Frames(3);
         Game.Child<Toggle>(bag, "window/ToggleGroup/ToggProp").isOn = true;
         Game.Frames(3);
+        Assert.False(equip.isOn, "one tab on");
         BackpackPanel panel = Game.Child<BackpackPanel>(bag, "window/Backpack");
         Assert.False(Game.Active(panel, "NoDataTips"));
+        // The first cell alone starts selected, however many cells follow it.
+        BackpackItemCell[] on = UnityEngine.Object.FindObjectsOfType<BackpackItemCell>().Where(c => c.GetComponent<Toggle>().isOn).ToArray();
+        Assert.Single(on);
+        Assert.Equal(0, on[0].transform.parent.GetSiblingIndex());
         BackpackItemCell cell = null;
         Assert.True(Game.Wait(() => (cell = Cell<BackpackItemCell>(4000002, "_cellModel")) != null), "torpedo cell shown");
         cell.GetComponent<Toggle>().isOn = true;
@@ -136,8 +145,7 @@ public class BagTests
         Assert.True(Game.Wait(() => (cell = Cell<BackpackItemCell>(8000001, "_cellModel")) != null), "lock cell shown");
         cell.GetComponent<Toggle>().isOn = true;
         BackpackPanel panel = Game.Child<BackpackPanel>(bag, "window/Backpack");
-        Assert.True(Game.Wait(() => Game.Active(panel, "ItemInfo/ButtonGroup/btnBuy")), "buy offered");
-        Assert.False(Game.Active(panel, "ItemInfo/ButtonGroup/btnSell"));
+        Assert.True(Game.Wait(() => Game.Active(panel, "ItemInfo/ButtonGroup/btnBuy") && !Game.Active(panel, "ItemInfo/ButtonGroup/btnSell")), "buy offered, no sale");
 
         // 5 diamonds at 2 each: at most 2; a third add stays at 2.
         BackpackItemTradingWindow trade = Open<BackpackItemTradingWindow>(panel, "ItemInfo/ButtonGroup/btnBuy");

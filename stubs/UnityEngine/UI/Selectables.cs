@@ -163,11 +163,13 @@ namespace UnityEngine.UI
 
         private void SetToggleGroup(ToggleGroup newGroup, bool setMemberValue)
         {
+            ToggleGroup oldGroup = m_Group;
             if (m_Group != null) m_Group.UnregisterToggle(this);
             if (setMemberValue) m_Group = newGroup;
             if (newGroup != null && IsActive()) newGroup.RegisterToggle(this);
-            // A toggle that joins while on turns the group's others off.
-            if (newGroup != null && m_IsOn && IsActive()) newGroup.NotifyToggleOn(this);
+            // A toggle that joins a new group while on turns the group's others off; enabled again in its own group, or
+            // given the group it has, it leaves them as they are.
+            if (newGroup != null && newGroup != oldGroup && m_IsOn && IsActive()) newGroup.NotifyToggleOn(this);
         }
 
         private void Set(bool value, bool sendCallback)

@@ -226,10 +226,8 @@ public class BagTests
 
         TorpedoWindow w = Open<TorpedoWindow>(Game.Find<HallButtonList>(), "btnBarbette");
 
-        // Gift password: 6 to the field's limit (15 on the prefab), typed twice.
+        // Gift password: 6 to the field's limit, typed twice.
         Transform pwd = w.transform.Find("window/TorpedoGivePwd");
-        foreach (string f in new[] { "OldPwd", "NewPwd", "NewPwdComfirm" })
-            Game.Child<InputField>(pwd, f).characterLimit = 15;
         Type(pwd, "OldPwd", "000000");
         Type(pwd, "NewPwd", "123456");
         Type(pwd, "NewPwdComfirm", "123457");
@@ -280,7 +278,11 @@ public class BagTests
 
         // The sent list shows the gift.
         Transform record = w.transform.Find("window/TorpedoGiveRecord");
+        Toggle received = Game.Child<Toggle>(record, "ToggGroup/ToggReceived");
+        received.isOn = true;
         Game.Child<Toggle>(record, "ToggGroup/ToggSend").isOn = true;
+        Assert.False(received.isOn, "one list at a time");
+        Assert.False(Game.Active(record, "ReceivedView"), "the received list hidden");
         TorpedoGiveRecordCell row = null;
         Assert.True(Game.Wait(() => (row = UnityEngine.Object.FindObjectsOfType<TorpedoGiveRecordCell>().FirstOrDefault(r => Game.Child<Text>(r, "ID").text == "ID:" + friend.Uin)) != null), "gift listed");
         Assert.Equal("-2", Game.Child<Text>(row, "Count").text);
@@ -329,15 +331,9 @@ public class BagTests
         Close(w);
     }
 
-    /// <summary>
-    /// Opens the drift bottle window from the hall; its make, pool and record panels are the prefab's. The record tab
-    /// shows the record panel while it is on: the prefab sets that object on the tab (a serialized reference the prefab
-    /// file can't name), so it is set here on the prefab asset before the window is made from it.
-    /// </summary>
+    /// <summary>Opens the drift bottle window from the hall; its make, pool and record panels are the prefab's.</summary>
     static DriftBottleWindow OpenDriftBottles(out Transform make, out Transform pool, out Transform record)
     {
-        Transform prefab = Resources.Load<GameObject>("UIPanel/DriftBottleWindow").transform;
-        prefab.Find("window/ToggGroup/Toggrecord").GetComponent<QWUIToggle>().activityObj = prefab.Find("window/RecordPanel").gameObject;
         DriftBottleWindow w = Open<DriftBottleWindow>(Game.Find<HallButtonList>(), "btnDriftBottle");
         Assert.True(Game.Wait(() => DataDriftBottle.Instance.ConditionData != null), "bottle rules");
         make = w.transform.Find("window/MakePanel");

@@ -71,13 +71,22 @@ public class BagTests
         Game.ToHall();
         Account me = Me();
         Own(4000002, 3);
+        Own(8000001, 1);
         uint coin = me.Coin;
 
         BackpackWindow bag = Open<BackpackWindow>(Game.Find<HallButtonList>(), "btnBag");
+        Toggle equip = Game.Child<Toggle>(bag, "window/ToggleGroup/ToggEquip");
+        equip.isOn = true;
+        Game.Frames(3);
         Game.Child<Toggle>(bag, "window/ToggleGroup/ToggProp").isOn = true;
         Game.Frames(3);
+        Assert.False(equip.isOn, "one tab on");
         BackpackPanel panel = Game.Child<BackpackPanel>(bag, "window/Backpack");
         Assert.False(Game.Active(panel, "NoDataTips"));
+        // The first cell alone starts selected, however many cells follow it.
+        BackpackItemCell[] on = UnityEngine.Object.FindObjectsOfType<BackpackItemCell>().Where(c => c.GetComponent<Toggle>().isOn).ToArray();
+        Assert.Single(on);
+        Assert.Equal(0, on[0].transform.parent.GetSiblingIndex());
         BackpackItemCell cell = null;
         Assert.True(Game.Wait(() => (cell = Cell<BackpackItemCell>(4000002, "_cellModel")) != null), "torpedo cell shown");
         cell.GetComponent<Toggle>().isOn = true;
@@ -136,8 +145,7 @@ public class BagTests
         Assert.True(Game.Wait(() => (cell = Cell<BackpackItemCell>(8000001, "_cellModel")) != null), "lock cell shown");
         cell.GetComponent<Toggle>().isOn = true;
         BackpackPanel panel = Game.Child<BackpackPanel>(bag, "window/Backpack");
-        Assert.True(Game.Wait(() => Game.Active(panel, "ItemInfo/ButtonGroup/btnBuy")), "buy offered");
-        Assert.False(Game.Active(panel, "ItemInfo/ButtonGroup/btnSell"));
+        Assert.True(Game.Wait(() => Game.Active(panel, "ItemInfo/ButtonGroup/btnBuy") && !Game.Active(panel, "ItemInfo/ButtonGroup/btnSell")), "buy offered, no sale");
 
         // 5 diamonds at 2 each: at most 2; a third add stays at 2.
         BackpackItemTradingWindow trade = Open<BackpackItemTradingWindow>(panel, "ItemInfo/ButtonGroup/btnBuy");
@@ -218,10 +226,8 @@ public class BagTests
 
         TorpedoWindow w = Open<TorpedoWindow>(Game.Find<HallButtonList>(), "btnBarbette");
 
-        // Gift password: 6 to the field's limit (15 on the prefab), typed twice.
+        // Gift password: 6 to the field's limit, typed twice.
         Transform pwd = w.transform.Find("window/TorpedoGivePwd");
-        foreach (string f in new[] { "OldPwd", "NewPwd", "NewPwdComfirm" })
-            Game.Child<InputField>(pwd, f).characterLimit = 15;
         Type(pwd, "OldPwd", "000000");
         Type(pwd, "NewPwd", "123456");
         Type(pwd, "NewPwdComfirm", "123457");
@@ -272,7 +278,11 @@ public class BagTests
 
         // The sent list shows the gift.
         Transform record = w.transform.Find("window/TorpedoGiveRecord");
+        Toggle received = Game.Child<Toggle>(record, "ToggGroup/ToggReceived");
+        received.isOn = true;
         Game.Child<Toggle>(record, "ToggGroup/ToggSend").isOn = true;
+        Assert.False(received.isOn, "one list at a time");
+        Assert.False(Game.Active(record, "ReceivedView"), "the received list hidden");
         TorpedoGiveRecordCell row = null;
         Assert.True(Game.Wait(() => (row = UnityEngine.Object.FindObjectsOfType<TorpedoGiveRecordCell>().FirstOrDefault(r => Game.Child<Text>(r, "ID").text == "ID:" + friend.Uin)) != null), "gift listed");
         Assert.Equal("-2", Game.Child<Text>(row, "Count").text);
@@ -321,15 +331,9 @@ public class BagTests
         Close(w);
     }
 
-    /// <summary>
-    /// Opens the drift bottle window from the hall; its make, pool and record panels are the prefab's. The record tab
-    /// shows the record panel while it is on: the prefab sets that object on the tab (a serialized reference the prefab
-    /// file can't name), so it is set here on the prefab asset before the window is made from it.
-    /// </summary>
+    /// <summary>Opens the drift bottle window from the hall; its make, pool and record panels are the prefab's.</summary>
     static DriftBottleWindow OpenDriftBottles(out Transform make, out Transform pool, out Transform record)
     {
-        Transform prefab = Resources.Load<GameObject>("UIPanel/DriftBottleWindow").transform;
-        prefab.Find("window/ToggGroup/Toggrecord").GetComponent<QWUIToggle>().activityObj = prefab.Find("window/RecordPanel").gameObject;
         DriftBottleWindow w = Open<DriftBottleWindow>(Game.Find<HallButtonList>(), "btnDriftBottle");
         Assert.True(Game.Wait(() => DataDriftBottle.Instance.ConditionData != null), "bottle rules");
         make = w.transform.Find("window/MakePanel");

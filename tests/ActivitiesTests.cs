@@ -46,8 +46,6 @@ public class ActivitiesTests
     /// <summary>Opens the check-in window (on the coin tab) from the hall.</summary>
     static CheckInGameWindow OpenCheckIn()
     {
-        // The second day board is yesterday's: its Day is a value of the prefab.
-        OnPrefab<CheckInDay2>("CheckInGameWindow", Day2).Day = 1;
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnCheckInGame"), 10), "check-in button shown");
         Game.Tap(hall, "btnCheckInGame");
@@ -315,6 +313,12 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Active(day2, "BuyAfter") && !Game.Active(day2, "Buy"), 10), "signed in");
         Assert.Equal(LanguageManager.getValueEx(10540003), Game.Child<Text>(day2, "Enroll/QWText").text);
         Assert.True(Game.Server.State.CheckIns[(Me.Uin, 15u, yesterday)].SignedIn);
+        // The help lists the most shares a day for each VIP level.
+        Game.Tap(win, "window/ToggleList/Help");
+        Assert.True(Game.Wait(() => Game.Find<CheckInHelpWindow>() != null, 5), "help shown");
+        CheckInHelpWindow help = Game.Find<CheckInHelpWindow>();
+        Assert.Equal("5", Game.Child<Text>(help, "window/TextView/Viewport/Content/Image8/Vip").text);
+        Close(help);
         Close(win);
     }
 

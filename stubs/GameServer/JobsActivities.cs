@@ -827,7 +827,8 @@ namespace GameServerStub
             lock (State.Lock)
             {
                 r.extra = CheckInRecords(acc, a.Type);
-                r.detial = State.CheckInPrice[a.Type] + "|" + string.Join(",", Enumerable.Repeat(State.CheckInMaxBuy, 3)) + "|0|00:00-24:00|0";
+                // the most shares a day for each VIP level, 0-8: the help window's nine rows
+                r.detial = State.CheckInPrice[a.Type] + "|" + string.Join(",", Enumerable.Repeat(State.CheckInMaxBuy, 9)) + "|0|00:00-24:00|0";
             }
         }
 

@@ -366,17 +366,16 @@ public class ActivitiesTests
             Game.Server.State.DailyDraws.Remove(Me.Uin);
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnDailyTaskRevision"), 10));
-        // The draw panel lays out its slots from the prizes of an earlier detail, so the window is opened twice.
-        for (int open = 0; open < 2; open++)
-        {
-            Game.Tap(hall, "btnDailyTaskRevision");
-            Assert.True(Game.Wait(() => Game.Find<DailyTaskRevisionWindow>() != null, 5));
-            Assert.True(Game.Wait(() => DataDailyTaskRevision.Instance.RewardList.Count == 10, 10), "prizes read");
-            if (open == 0)
-                Close(Game.Find<DailyTaskRevisionWindow>());
-        }
+        Game.Tap(hall, "btnDailyTaskRevision");
+        Assert.True(Game.Wait(() => Game.Find<DailyTaskRevisionWindow>() != null, 5));
         DailyTaskRevisionWindow win = Game.Find<DailyTaskRevisionWindow>();
+        Assert.True(Game.Wait(() => DataDailyTaskRevision.Instance.RewardList.Count == 10, 10), "prizes read");
+        // The draw tab, opened on the first opening, lays out a slot for each prize.
+        Assert.False(Game.Active(win, "window/LuckDraw"));
+        Game.Child<Toggle>(win, "window/ToggGroup/ToggLuckDraw").isOn = true;
+        Assert.False(Game.Active(win, "window/DailyTask"));
         LuckDrawPanel draw = Game.Child<LuckDrawPanel>(win, "window/LuckDraw");
+        Assert.Equal(10, draw.GetComponentsInChildren<LotteryItem>().Length);
         Assert.True(Game.Wait(() => Game.Child<Text>(draw, "LotteryBtn/Nub").text == "20/20", 10), "activity for one draw");
         uint coin = Me.Coin, diamond = Me.Diamond, ticket = Me.Ticket;
         Game.Tap(draw, "LotteryBtn");

@@ -20,7 +20,7 @@ public class LoginTurntableV2Window : WindowBase
     private Animator _welfareAni;      //福利礼包入场动画
     private Animator _effectAni;       //转盘过渡特效动画-红
     private Animator _effectAni1;      //付费VIP特效动画
-    private bool _isContinue;          //是否连续播放动画-免费
+    private bool _isContinue = true;   //是否连续播放动画-免费
     private bool _isContinue1;         //是否连续播放动画-付费
     private GameObject _effect1;       //转盘过渡特效-红
     private GameObject _effect2;       //转盘过渡特效-蓝

@@ -123,11 +123,16 @@ public class ActivitiesTests
     }
 
     [Fact]
-    public void LoginTurntableFreeSpinPaysItsTotal()
+    public void LoginTurntableFreeSpinPaysItsTotalAndThePaidSpinIsNotPaid()
     {
         Game.ToHall();
         lock (Game.Server.State.Lock)
+        {
             Game.Server.State.Turntables.Remove(Me.Uin);
+            // the paid wheel's offer (VipRechargeType.LoginTurntableV2)
+            if (!Game.Server.State.RechargeOffers.Any(o => o.Type == 101))
+                Game.Server.State.RechargeOffers.Add(new RechargeOffer { Id = 101, Type = 101, Name = "paid turntable", Rmb = 6, Money = 0 });
+        }
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnTurntableV2"), 10), "turntable button shown");
         uint coin = Me.Coin;
@@ -139,17 +144,7 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Find<LoginTurntableV2Window>() != null, 5));
         LoginTurntableV2Window win = Game.Find<LoginTurntableV2Window>();
         Assert.True(Game.Wait(() => DataLoginTurntableV2.Instance.RewardList != null && Game.Active(win, "window/FreeTurntable"), 10), "detail read");
-        // The free wheel is not in the prefab file: the prefab gives it its slot count and wheel index and keeps it
-        // hidden (FreeTurntable off) until the window shows it with the detail, none of which the file can say; without
-        // them the hall's own start-window turntable would wake it before any detail and fail. So it is put on its
-        // child here, with those values, as the prefab would.
-        GameObject green = win.transform.Find("window/FreeTurntable/TurntableGreen").gameObject;
-        green.SetActive(false);
-        FreeMainTurntableLayout wheel = green.AddComponent<FreeMainTurntableLayout>();
-        wheel.CONST_COUNT = 8;
-        wheel.index = TurntableIndexEnum.FreeFirst;
-        green.SetActive(true);
-        Game.Frames(2);
+        FreeMainTurntableLayout wheel = Game.Child<FreeMainTurntableLayout>(win, "window/FreeTurntable/TurntableGreen");
         CountLayout count = Game.Child<CountLayout>(win, "window/Count");
         Assert.Equal("100", Game.Child<Text>(wheel, "TurntableBg/Commodity/Commodity1/Nub").text);
         Game.Tap(wheel, "Circle");
@@ -159,6 +154,14 @@ public class ActivitiesTests
         Assert.Equal(day.Total.ToString(), Game.Child<Text>(count, "btnReceive/Receive").text);
         Game.Tap(count, "btnReceive");
         Assert.True(Game.Wait(() => Me.Coin == coin + day.Total, 10), "spin total paid");
+        Assert.Equal(3, day.Status);
+        // Then the welfare and the paid wheel, whose spin asks for a payment: not paid.
+        PayTurntableLayout pay = Game.Child<PayTurntableLayout>(win, "window/PayTurntable/TurntableGreen");
+        Assert.True(Game.Wait(() => Game.Active(pay, "Circle") && Game.Child<Button>(pay, "Circle").interactable, 20), "paid wheel offered");
+        uint idStatus = ShopTests.SetRealName((uint)RealNameStatus.Adult);
+        Game.Tap(pay, "Circle");
+        AnswerNotice(2069, "btnConfirm");
+        ShopTests.SetRealName(idStatus);
         Assert.Equal(3, day.Status);
         Close(win);
     }

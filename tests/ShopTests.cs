@@ -70,7 +70,7 @@ public class ShopTests
     }
 
     /// <summary>Sets the account's real-name status on the server (as a verified ID would) and has the client ask for it again.</summary>
-    static uint SetRealName(uint status)
+    internal static uint SetRealName(uint status)
     {
         uint old = Me.IdStatus;
         Me.IdStatus = status;

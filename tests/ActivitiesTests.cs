@@ -234,14 +234,26 @@ public class ActivitiesTests
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnPrizePoolWar"), 10), "prize pool war button shown");
         uint coin = Me.Coin;
-        // Ten numbers of the lower war bought earlier (numbers are bought by payment).
+        // Ten numbers of the lower war bought earlier (numbers are bought by payment: the war's two offers).
         lock (Game.Server.State.Lock)
+        {
             Game.Server.State.PrizeNumbers[(Me.Uin, 18u)] = Enumerable.Range(1, 10).Select(n => (uint)n).ToList();
+            if (!Game.Server.State.RechargeOffers.Any(o => o.Type == 100))
+                for (int n = 1; n <= 6; n += 5)
+                    Game.Server.State.RechargeOffers.Add(new RechargeOffer { Id = 100 + n, Type = 100, Name = "numbers x" + n, Rmb = n, Money = 0 });
+        }
         Game.Tap(hall, "btnPrizePoolWar");
         Assert.True(Game.Wait(() => Game.Find<PrizePoolWarWindow>() != null, 5));
         PrizePoolWarWindow win = Game.Find<PrizePoolWarWindow>();
         string pool = 100000u.formateMoney(GlobalTool.FormateMoneyType.TypeChinessForShort);
         Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/WinBack/Pool/PoolGoldTotal").text == pool, 10), "pool shown");
+        // Buying one number goes on to the payment: not paid.
+        Assert.True(Game.Wait(() => Game.Active(win, "window/WinBack/ButtonLayout/btnOne"), 10), "buying offered");
+        uint idStatus = ShopTests.SetRealName((uint)RealNameStatus.Adult);
+        Game.Tap(win, "window/WinBack/ButtonLayout/btnOne");
+        AnswerNotice(2069, "btnConfirm");
+        ShopTests.SetRealName(idStatus);
+        Assert.Equal(10, Game.Server.State.PrizeNumbers[(Me.Uin, 18u)].Count);
         Game.Tap(win, "window/WinBack/Down/btnChest");
         Assert.True(Game.Wait(() => Game.Find<PrizePoolWarBoxWindow>() != null, 5));
         PrizePoolWarBoxWindow box = Game.Find<PrizePoolWarBoxWindow>();

@@ -218,6 +218,9 @@ public class ActivitiesTests
         Assert.Equal(2u, DataGoldCalling.Instance.LuckyCardNum);
         GoldCallingRewardWindow prizes = Game.Find<GoldCallingRewardWindow>();
         Game.Frames(2);
+        // Each row names its prize: coins.
+        string coins = LanguageManager.getValueEx(2047);
+        Assert.True(Game.Wait(() => Enumerable.Range(1, 10).All(i => Game.Child<Text>(prizes, "window/TableList/Viewport/Content/GoldCallingRewardItem" + i + "/QWText").text == coins), 10), "prizes named");
         Game.Tap(prizes, "window/btnConfirm");
         Assert.True(Game.Wait(() => prizes == null || !prizes.gameObject.activeInHierarchy, 5), "prizes closed");
         // Two cards left: the ten draws are greyed out.

@@ -11,14 +11,6 @@ using Object = UnityEngine.Object;
 
 public class ActivitiesTests
 {
-    /// <summary>The component the prefab file places at path of the window's prefab asset (UIPanel/prefab). The values the
-    /// prefab carries in serialized fields (ints, object references, texts) aren't in the file: they are set here on the
-    /// asset, before the window is made from it.</summary>
-    static T OnPrefab<T>(string prefab, string path) where T : Component
-    {
-        return Resources.Load<GameObject>("UIPanel/" + prefab).transform.Find(path).GetComponent<T>();
-    }
-
     static void Close(Component window)
     {
         Game.Tap(window, "btnClose");
@@ -416,10 +408,6 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Find<MinesweeperWindow>() != null, 5));
         MinesweeperWindow win = Game.Find<MinesweeperWindow>();
         Assert.True(Game.Wait(() => Game.Child<Button>(win, "window/LeftObject/btnOut").interactable, 10), "send offered");
-        // The choice layouts of the prefab (the bet buttons, the red numbers, the thunder points; the window never looks
-        // them up): in the prefab their toggles are in the layout's toggle group, labelled with the numbers they stand for.
-        Labelled(OnPrefab<MinesweeperBetNumberLayout>("MinesweeperOutWindow", "window/Open/RedNumber/NumberList"), "btnRedNumber", 1, 6, n => n + 4);
-        Labelled(OnPrefab<MinesweeperThunderPointLayout>("MinesweeperOutWindow", "window/Open/Point/PointList"), "btnPointNumber", 0, 10, n => n);
         Game.Tap(win, "window/LeftObject/btnOut");
         Assert.True(Game.Wait(() => Game.Find<MinesweeperOutWindow>() != null, 5));
         MinesweeperOutWindow send = Game.Find<MinesweeperOutWindow>();
@@ -438,18 +426,25 @@ public class ActivitiesTests
         // Announced to the players: it joins the pool and the window prompts.
         Assert.True(Game.Wait(() => DataMinesweeper.Instance.RedEnvelopePool.Any(e => e.RedEnvelopeId == mine.Id), 10), "in the pool");
         Assert.True(Game.Active(win, "window/Prompt"));
+        // The record lists it with the day it was sent.
+        Game.Tap(win, "window/LeftObject/btnRecord");
+        Assert.True(Game.Wait(() => Game.Find<MinesweeperRecordItem>() != null, 10), "record rows");
+        Assert.All(Object.FindObjectsOfType<MinesweeperRecordItem>(), x => Assert.Equal(System.DateTime.Today.ToString("yyyy-MM-dd"), Game.Child<Text>(x, "TimeDay").text));
+        Close(Game.Find<MinesweeperRecordWindow>());
+        // Another's envelope robbed from the pool: a fifth of the banker's 100000 coins (7 is his thunder point).
+        lock (Game.Server.State.Lock)
+            Me.Coin += 150000;
+        Game.Server.PushPurse(Me);
+        coin = Me.Coin;
+        MinesweeperItem banker = null;
+        Assert.True(Game.Wait(() => (banker = Object.FindObjectsOfType<MinesweeperItem>().FirstOrDefault(x => x.data?.RedEnvelopeId == 1)) != null
+            && DataUser.Instance.coin == coin, 10), "the banker's envelope in the pool");
+        Game.Tap(banker, null);
+        Assert.True(Game.Wait(() => Game.Find<MinesweeperOpenWindow>() != null, 5));
+        Game.Tap(Game.Find<MinesweeperOpenWindow>(), "window/RedEnvelopeDetail/ButtoOpen");
+        Assert.True(Game.Wait(() => Game.Active(Game.Find<MinesweeperResultWindow>(), "window/Win"), 10), "won a share");
+        Assert.Equal(coin + 20000, Me.Coin);
+        Assert.Contains(Me.Uin, Game.Server.State.Envelopes[0].Robbed);
         Close(win);
-    }
-
-    /// <summary>Puts toggles prefix{first..} in the layout's toggle group, labelled label(n).</summary>
-    static void Labelled(Component layout, string prefix, int first, int count, System.Func<int, int> label)
-    {
-        ToggleGroup group = layout.GetComponent<ToggleGroup>();
-        for (int n = first; n < first + count; n++)
-        {
-            Transform t = layout.transform.Find(prefix + n);
-            t.GetComponent<Toggle>().group = group;
-            t.Find("QWText").GetComponent<QWText>().text = label(n).ToString();
-        }
     }
 }

@@ -282,7 +282,7 @@ namespace GameServerStub
                 case 66: TurntableSpin(acc, data, r); break;
                 case 13: BoCakeRoll(acc, r); break;
                 case 68: GoldDraw(acc, data, r); break;
-                case 20: MineSend(acc, a, data, r); break;
+                case 20: if (data.StartsWith("1|")) MineRob(s, acc, a, data.Substring(2), r); else MineSend(acc, a, data, r); break;
             }
         }
 
@@ -707,11 +707,11 @@ namespace GameServerStub
         #endregion
 
         #region minesweeper (20)
-        /// <summary>"uin,nick,pic,id,amount,number,magnification,thunder,isRob|sendTime".</summary>
+        /// <summary>"uin,nick,pic,id,amount,number,magnification,thunder,isRob|sendTime" (yyyy-MM-dd HH:mm:ss).</summary>
         static string Envelope(RedEnvelope e, uint me, bool time)
         {
             return string.Join(",", e.Uin, e.Nick, e.Pic, e.Id, e.Amount, e.Number, e.Magnification, e.Thunder,
-                time ? (uint)new DateTimeOffset(e.SendTime).ToUnixTimeSeconds() : (e.Robbed.Contains(me) ? 1u : 0u));
+                time ? e.SendTime.ToString("yyyy-MM-dd HH:mm:ss") : (e.Robbed.Contains(me) ? "1" : "0"));
         }
 
         /// <summary>detial "amount,…|uin,nick,pic,coin|…" (bet amounts, then the richest players); extra the envelopes.</summary>
@@ -756,6 +756,42 @@ namespace GameServerStub
             lock (_sessions) all = _sessions.Where(x => x.IsGame && x.Account != null).ToArray();
             foreach (Session x in all)
                 x.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = a.Id, notice_list = { "0|" + Envelope(e, x.Account.Uin, false) } });
+        }
+
+        /// <summary>do "1|id": a share of another's envelope (equal shares, the last takes what is left), for a player who
+        /// could pay amount × magnification: he pays it to the sender when the share's last digit is the thunder point.
+        /// He is told "1|envelope|uin,nick,pic,share,paid".</summary>
+        void MineRob(Session s, Account acc, OpActi a, string id, protoOpActiDoResponse r)
+        {
+            uint eid, share, pay;
+            RedEnvelope e;
+            lock (State.Lock)
+            {
+                e = uint.TryParse(id, out eid) ? State.Envelopes.Find(x => x.Id == eid) : null;
+                if (e == null || e.Uin == acc.Uin || e.Robbed.Contains(acc.Uin) || e.Robbed.Count >= e.Number)
+                {
+                    r.result = 1;
+                    return;
+                }
+                pay = (uint)((ulong)e.Amount * e.Magnification / 100);
+                if (acc.Coin < pay)
+                {
+                    r.result = 4;
+                    return;
+                }
+                share = e.Robbed.Count + 1 == e.Number ? e.Amount - e.Amount / e.Number * (e.Number - 1) : e.Amount / e.Number;
+                if (share % 10 != e.Thunder)
+                    pay = 0;
+                e.Robbed.Add(acc.Uin);
+                acc.Coin = acc.Coin + share - pay;
+                Account sender = State.Find(e.Uin);
+                if (sender != null)
+                    sender.Coin += pay;
+            }
+            r.result = 0;
+            r.do_result = e.Id.ToString();
+            s.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = a.Id, notice_list = { "1|" + Envelope(e, acc.Uin, false) + "|" + string.Join(",", acc.Uin, acc.Nick, acc.Pic, share, pay) } });
+            PushPurse(acc);
         }
 
         /// <summary>history "0" the envelopes sent ("0|envelope,sendTime|"), "1" taken, "2" stepped on; history_result echoes the kind.</summary>

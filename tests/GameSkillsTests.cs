@@ -164,14 +164,17 @@ public class GameSkillsTests
                 Assert.Equal(points + "/" + st.PointsDrawGears[0].need, Game.Child<Text>(w, "window/Bottom/Level/content").text);
                 Game.Tap(w, "window/Bottom/BtnEnter");
                 Assert.True(Game.Wait(() => Game.Find<PointsDrawFlopWindow>() != null, 10), "the cards");
-                // no card is picked: when the time runs out the window picks one
+                // the third card picked: it shows its prize and pays it
                 uint coin = Me.Coin;
-                Assert.True(Game.Wait(() => st.PointsDrawCaught[Me.Uin] == 0, 15), "drawn");
-                Assert.True(Me.Coin > coin, "a card's reward paid");
-                Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
-                // the picked card's animation (art, not shipped) ends with PlayEnd; then Continue closes
-                QWLib.EventSystem.SendEvent(Event_PointsDraw.PlayEnd, 0);
                 PointsDrawFlopWindow flop = Game.Find<PointsDrawFlopWindow>();
+                Game.Tap(flop, "window/Cards/Card2");
+                Assert.True(Game.Wait(() => st.PointsDrawCaught[Me.Uin] == 0, 15), "drawn");
+                uint prize = Game.Server.State.Rewards[st.PointsDrawGears[0].rewards[2]].coin;
+                Assert.True(Game.Wait(() => Game.Child<Text>(flop, "window/Cards/Card2/Prize/UnitPrice").text == prize.ToString(), 10), "its prize shown");
+                Assert.Equal(coin + prize, Me.Coin);
+                Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
+                // the picked card's play ends: then Continue closes
+                Assert.True(Game.Wait(() => Game.Active(flop, "window/BtnContinue"), 10), "continue offered");
                 Game.Tap(flop, "window/BtnContinue");
                 Assert.True(Game.Wait(() => Game.Find<PointsDrawFlopWindow>() == null, 5), "cards closed");
             });

@@ -11,14 +11,6 @@ using Object = UnityEngine.Object;
 
 public class ActivitiesTests
 {
-    /// <summary>The component the prefab file places at path of the window's prefab asset (UIPanel/prefab). The values the
-    /// prefab carries in serialized fields (ints, object references, texts) aren't in the file: they are set here on the
-    /// asset, before the window is made from it.</summary>
-    static T OnPrefab<T>(string prefab, string path) where T : Component
-    {
-        return Resources.Load<GameObject>("UIPanel/" + prefab).transform.Find(path).GetComponent<T>();
-    }
-
     static void Close(Component window)
     {
         Game.Tap(window, "btnClose");
@@ -46,8 +38,6 @@ public class ActivitiesTests
     /// <summary>Opens the check-in window (on the coin tab) from the hall.</summary>
     static CheckInGameWindow OpenCheckIn()
     {
-        // The second day board is yesterday's: its Day is a value of the prefab.
-        OnPrefab<CheckInDay2>("CheckInGameWindow", Day2).Day = 1;
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnCheckInGame"), 10), "check-in button shown");
         Game.Tap(hall, "btnCheckInGame");
@@ -125,11 +115,16 @@ public class ActivitiesTests
     }
 
     [Fact]
-    public void LoginTurntableFreeSpinPaysItsTotal()
+    public void LoginTurntableFreeSpinPaysItsTotalAndThePaidSpinIsNotPaid()
     {
         Game.ToHall();
         lock (Game.Server.State.Lock)
+        {
             Game.Server.State.Turntables.Remove(Me.Uin);
+            // the paid wheel's offer (VipRechargeType.LoginTurntableV2)
+            if (!Game.Server.State.RechargeOffers.Any(o => o.Type == 101))
+                Game.Server.State.RechargeOffers.Add(new RechargeOffer { Id = 101, Type = 101, Name = "paid turntable", Rmb = 6, Money = 0 });
+        }
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnTurntableV2"), 10), "turntable button shown");
         uint coin = Me.Coin;
@@ -141,17 +136,7 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Find<LoginTurntableV2Window>() != null, 5));
         LoginTurntableV2Window win = Game.Find<LoginTurntableV2Window>();
         Assert.True(Game.Wait(() => DataLoginTurntableV2.Instance.RewardList != null && Game.Active(win, "window/FreeTurntable"), 10), "detail read");
-        // The free wheel is not in the prefab file: the prefab gives it its slot count and wheel index and keeps it
-        // hidden (FreeTurntable off) until the window shows it with the detail, none of which the file can say; without
-        // them the hall's own start-window turntable would wake it before any detail and fail. So it is put on its
-        // child here, with those values, as the prefab would.
-        GameObject green = win.transform.Find("window/FreeTurntable/TurntableGreen").gameObject;
-        green.SetActive(false);
-        FreeMainTurntableLayout wheel = green.AddComponent<FreeMainTurntableLayout>();
-        wheel.CONST_COUNT = 8;
-        wheel.index = TurntableIndexEnum.FreeFirst;
-        green.SetActive(true);
-        Game.Frames(2);
+        FreeMainTurntableLayout wheel = Game.Child<FreeMainTurntableLayout>(win, "window/FreeTurntable/TurntableGreen");
         CountLayout count = Game.Child<CountLayout>(win, "window/Count");
         Assert.Equal("100", Game.Child<Text>(wheel, "TurntableBg/Commodity/Commodity1/Nub").text);
         Game.Tap(wheel, "Circle");
@@ -161,6 +146,14 @@ public class ActivitiesTests
         Assert.Equal(day.Total.ToString(), Game.Child<Text>(count, "btnReceive/Receive").text);
         Game.Tap(count, "btnReceive");
         Assert.True(Game.Wait(() => Me.Coin == coin + day.Total, 10), "spin total paid");
+        Assert.Equal(3, day.Status);
+        // Then the welfare and the paid wheel, whose spin asks for a payment: not paid.
+        PayTurntableLayout pay = Game.Child<PayTurntableLayout>(win, "window/PayTurntable/TurntableGreen");
+        Assert.True(Game.Wait(() => Game.Active(pay, "Circle") && Game.Child<Button>(pay, "Circle").interactable, 20), "paid wheel offered");
+        uint idStatus = ShopTests.SetRealName((uint)RealNameStatus.Adult);
+        Game.Tap(pay, "Circle");
+        AnswerNotice(2069, "btnConfirm");
+        ShopTests.SetRealName(idStatus);
         Assert.Equal(3, day.Status);
         Close(win);
     }
@@ -217,6 +210,9 @@ public class ActivitiesTests
         Assert.Equal(2u, DataGoldCalling.Instance.LuckyCardNum);
         GoldCallingRewardWindow prizes = Game.Find<GoldCallingRewardWindow>();
         Game.Frames(2);
+        // Each row names its prize: coins.
+        string coins = LanguageManager.getValueEx(2047);
+        Assert.True(Game.Wait(() => Enumerable.Range(1, 10).All(i => Game.Child<Text>(prizes, "window/TableList/Viewport/Content/GoldCallingRewardItem" + i + "/QWText").text == coins), 10), "prizes named");
         Game.Tap(prizes, "window/btnConfirm");
         Assert.True(Game.Wait(() => prizes == null || !prizes.gameObject.activeInHierarchy, 5), "prizes closed");
         // Two cards left: the ten draws are greyed out.
@@ -233,14 +229,26 @@ public class ActivitiesTests
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnPrizePoolWar"), 10), "prize pool war button shown");
         uint coin = Me.Coin;
-        // Ten numbers of the lower war bought earlier (numbers are bought by payment).
+        // Ten numbers of the lower war bought earlier (numbers are bought by payment: the war's two offers).
         lock (Game.Server.State.Lock)
+        {
             Game.Server.State.PrizeNumbers[(Me.Uin, 18u)] = Enumerable.Range(1, 10).Select(n => (uint)n).ToList();
+            if (!Game.Server.State.RechargeOffers.Any(o => o.Type == 100))
+                for (int n = 1; n <= 6; n += 5)
+                    Game.Server.State.RechargeOffers.Add(new RechargeOffer { Id = 100 + n, Type = 100, Name = "numbers x" + n, Rmb = n, Money = 0 });
+        }
         Game.Tap(hall, "btnPrizePoolWar");
         Assert.True(Game.Wait(() => Game.Find<PrizePoolWarWindow>() != null, 5));
         PrizePoolWarWindow win = Game.Find<PrizePoolWarWindow>();
         string pool = 100000u.formateMoney(GlobalTool.FormateMoneyType.TypeChinessForShort);
         Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/WinBack/Pool/PoolGoldTotal").text == pool, 10), "pool shown");
+        // Buying one number goes on to the payment: not paid.
+        Assert.True(Game.Wait(() => Game.Active(win, "window/WinBack/ButtonLayout/btnOne"), 10), "buying offered");
+        uint idStatus = ShopTests.SetRealName((uint)RealNameStatus.Adult);
+        Game.Tap(win, "window/WinBack/ButtonLayout/btnOne");
+        AnswerNotice(2069, "btnConfirm");
+        ShopTests.SetRealName(idStatus);
+        Assert.Equal(10, Game.Server.State.PrizeNumbers[(Me.Uin, 18u)].Count);
         Game.Tap(win, "window/WinBack/Down/btnChest");
         Assert.True(Game.Wait(() => Game.Find<PrizePoolWarBoxWindow>() != null, 5));
         PrizePoolWarBoxWindow box = Game.Find<PrizePoolWarBoxWindow>();
@@ -315,6 +323,12 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Active(day2, "BuyAfter") && !Game.Active(day2, "Buy"), 10), "signed in");
         Assert.Equal(LanguageManager.getValueEx(10540003), Game.Child<Text>(day2, "Enroll/QWText").text);
         Assert.True(Game.Server.State.CheckIns[(Me.Uin, 15u, yesterday)].SignedIn);
+        // The help lists the most shares a day for each VIP level.
+        Game.Tap(win, "window/ToggleList/Help");
+        Assert.True(Game.Wait(() => Game.Find<CheckInHelpWindow>() != null, 5), "help shown");
+        CheckInHelpWindow help = Game.Find<CheckInHelpWindow>();
+        Assert.Equal("5", Game.Child<Text>(help, "window/TextView/Viewport/Content/Image8/Vip").text);
+        Close(help);
         Close(win);
     }
 
@@ -362,17 +376,16 @@ public class ActivitiesTests
             Game.Server.State.DailyDraws.Remove(Me.Uin);
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnDailyTaskRevision"), 10));
-        // The draw panel lays out its slots from the prizes of an earlier detail, so the window is opened twice.
-        for (int open = 0; open < 2; open++)
-        {
-            Game.Tap(hall, "btnDailyTaskRevision");
-            Assert.True(Game.Wait(() => Game.Find<DailyTaskRevisionWindow>() != null, 5));
-            Assert.True(Game.Wait(() => DataDailyTaskRevision.Instance.RewardList.Count == 10, 10), "prizes read");
-            if (open == 0)
-                Close(Game.Find<DailyTaskRevisionWindow>());
-        }
+        Game.Tap(hall, "btnDailyTaskRevision");
+        Assert.True(Game.Wait(() => Game.Find<DailyTaskRevisionWindow>() != null, 5));
         DailyTaskRevisionWindow win = Game.Find<DailyTaskRevisionWindow>();
+        Assert.True(Game.Wait(() => DataDailyTaskRevision.Instance.RewardList.Count == 10, 10), "prizes read");
+        // The draw tab, opened on the first opening, lays out a slot for each prize.
+        Assert.False(Game.Active(win, "window/LuckDraw"));
+        Game.Child<Toggle>(win, "window/ToggGroup/ToggLuckDraw").isOn = true;
+        Assert.False(Game.Active(win, "window/DailyTask"));
         LuckDrawPanel draw = Game.Child<LuckDrawPanel>(win, "window/LuckDraw");
+        Assert.Equal(10, draw.GetComponentsInChildren<LotteryItem>().Length);
         Assert.True(Game.Wait(() => Game.Child<Text>(draw, "LotteryBtn/Nub").text == "20/20", 10), "activity for one draw");
         uint coin = Me.Coin, diamond = Me.Diamond, ticket = Me.Ticket;
         Game.Tap(draw, "LotteryBtn");
@@ -395,10 +408,6 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Find<MinesweeperWindow>() != null, 5));
         MinesweeperWindow win = Game.Find<MinesweeperWindow>();
         Assert.True(Game.Wait(() => Game.Child<Button>(win, "window/LeftObject/btnOut").interactable, 10), "send offered");
-        // The choice layouts of the prefab (the bet buttons, the red numbers, the thunder points; the window never looks
-        // them up): in the prefab their toggles are in the layout's toggle group, labelled with the numbers they stand for.
-        Labelled(OnPrefab<MinesweeperBetNumberLayout>("MinesweeperOutWindow", "window/Open/RedNumber/NumberList"), "btnRedNumber", 1, 6, n => n + 4);
-        Labelled(OnPrefab<MinesweeperThunderPointLayout>("MinesweeperOutWindow", "window/Open/Point/PointList"), "btnPointNumber", 0, 10, n => n);
         Game.Tap(win, "window/LeftObject/btnOut");
         Assert.True(Game.Wait(() => Game.Find<MinesweeperOutWindow>() != null, 5));
         MinesweeperOutWindow send = Game.Find<MinesweeperOutWindow>();
@@ -417,18 +426,25 @@ public class ActivitiesTests
         // Announced to the players: it joins the pool and the window prompts.
         Assert.True(Game.Wait(() => DataMinesweeper.Instance.RedEnvelopePool.Any(e => e.RedEnvelopeId == mine.Id), 10), "in the pool");
         Assert.True(Game.Active(win, "window/Prompt"));
+        // The record lists it with the day it was sent.
+        Game.Tap(win, "window/LeftObject/btnRecord");
+        Assert.True(Game.Wait(() => Game.Find<MinesweeperRecordItem>() != null, 10), "record rows");
+        Assert.All(Object.FindObjectsOfType<MinesweeperRecordItem>(), x => Assert.Equal(System.DateTime.Today.ToString("yyyy-MM-dd"), Game.Child<Text>(x, "TimeDay").text));
+        Close(Game.Find<MinesweeperRecordWindow>());
+        // Another's envelope robbed from the pool: a fifth of the banker's 100000 coins (7 is his thunder point).
+        lock (Game.Server.State.Lock)
+            Me.Coin += 150000;
+        Game.Server.PushPurse(Me);
+        coin = Me.Coin;
+        MinesweeperItem banker = null;
+        Assert.True(Game.Wait(() => (banker = Object.FindObjectsOfType<MinesweeperItem>().FirstOrDefault(x => x.data?.RedEnvelopeId == 1)) != null
+            && DataUser.Instance.coin == coin, 10), "the banker's envelope in the pool");
+        Game.Tap(banker, null);
+        Assert.True(Game.Wait(() => Game.Find<MinesweeperOpenWindow>() != null, 5));
+        Game.Tap(Game.Find<MinesweeperOpenWindow>(), "window/RedEnvelopeDetail/ButtoOpen");
+        Assert.True(Game.Wait(() => Game.Active(Game.Find<MinesweeperResultWindow>(), "window/Win"), 10), "won a share");
+        Assert.Equal(coin + 20000, Me.Coin);
+        Assert.Contains(Me.Uin, Game.Server.State.Envelopes[0].Robbed);
         Close(win);
-    }
-
-    /// <summary>Puts toggles prefix{first..} in the layout's toggle group, labelled label(n).</summary>
-    static void Labelled(Component layout, string prefix, int first, int count, System.Func<int, int> label)
-    {
-        ToggleGroup group = layout.GetComponent<ToggleGroup>();
-        for (int n = first; n < first + count; n++)
-        {
-            Transform t = layout.transform.Find(prefix + n);
-            t.GetComponent<Toggle>().group = group;
-            t.Find("QWText").GetComponent<QWText>().text = label(n).ToString();
-        }
     }
 }

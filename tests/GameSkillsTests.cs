@@ -290,13 +290,10 @@ public class GameSkillsTests
     public void TheRechargeButtonOpensTheMarketAndNothingIsPaid()
     {
         Game.ToHall();
-        uint idStatus = Me.IdStatus;
-        Me.IdStatus = (uint)RealNameStatus.Adult;
         InRoom(() =>
         {
             uint coin = Me.Coin;
-            ReqMsgBase.GetNewItem<QWPacket.ReqIdentificationStatus>().req();
-            Assert.True(Game.Wait(() => DataModule<DataRealName>.Instance.getData().status == RealNameStatus.Adult, 10), "real-name status");
+            uint idStatus = ShopTests.SetRealName((uint)RealNameStatus.Adult);
             Game.Tap(Main, "BtnRecharge");
             Assert.True(Game.Wait(() => Game.Find<MarketWindow>() != null, 10), "market window");
             MarketWindow w = Game.Find<MarketWindow>();
@@ -310,8 +307,8 @@ public class GameSkillsTests
             Assert.Equal("Game", Game.Scene);
             Assert.Equal(coin, Me.Coin);
             Assert.Equal(0u, Me.TotalRecharge);
+            ShopTests.SetRealName(idStatus);
         });
-        Me.IdStatus = idStatus;
     }
 
     // ---- helpers ----

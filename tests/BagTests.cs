@@ -29,16 +29,6 @@ public class BagTests
 
     static bool Toasted(int key) => Toasts().Contains(LanguageManager.getValueEx(key));
 
-    /// <summary>
-    /// Clicks a button without running frames: a toast lives for one frame only (TipItemToast's wait, show and move
-    /// times are never set), so one raised by the click itself is read right after it.
-    /// </summary>
-    static void Press(Component root, string path)
-    {
-        Assert.True(Game.Active(root, path), "tap target " + path + " is shown");
-        root.transform.Find(path).GetComponent<Button>().onClick.Invoke();
-    }
-
     static T Open<T>(Component root, string button) where T : WindowBase
     {
         Game.Tap(root, button);
@@ -236,7 +226,7 @@ public class BagTests
         // Give 2 to the friend: the id finds the nick, the check opens the confirm window, the password sends it.
         Transform give = w.transform.Find("window/TorpedoGive");
         Assert.True(Game.Wait(() => Game.Child<Text>(give, "GiveInfo/SelTorpedoInfo/Name").text == "Bronze torpedo"), "torpedo selected");
-        Press(give, "GiveInfo/BtnGive");
+        Game.Tap(give, "GiveInfo/BtnGive");
         Assert.True(Toasted(10180074), "no receiver yet");
         Type(give, "GiveInfo/GiveID/InputID", friend.Uin.ToString());
         Assert.True(Game.Wait(() => Game.Active(give, "GiveInfo/GiveID/BtnNick")), "receiver found");
@@ -303,8 +293,11 @@ public class BagTests
         TorpedoWindow w = Open<TorpedoWindow>(Game.Find<HallButtonList>(), "btnBarbette");
         Transform sell = w.transform.Find("window/TorpedoSell");
         Assert.True(Game.Wait(() => Game.Child<Text>(sell, "SellInfo/SelTorpedoInfo/Count").text == "4"), "torpedo selected");
-        Press(sell, "SellInfo/BtnSell");
+        Game.Tap(sell, "SellInfo/BtnSell");
         Assert.True(Toasted(10180012), "count 0 refused");
+        Host.RunFor(1.5f);
+        Assert.True(Toasted(10180012), "the toast stays up for its time");
+        Assert.True(Game.Wait(() => !Toasted(10180012), 3), "then goes");
         InputField sellNum = Game.Child<InputField>(sell, "SellInfo/SellNum/Num");
         sellNum.text = "9";
         sellNum.onEndEdit.Invoke("9");
@@ -353,7 +346,7 @@ public class BagTests
         Type(make, "GiveNum/Num", "3");
         Assert.Equal("15000", Game.Child<Text>(make, "Value/Value").text);
         Game.Child<InputField>(make, "GivePassword").text = "123";
-        Press(make, "BtnDetermine");
+        Game.Tap(make, "BtnDetermine");
         Assert.True(Toasted(10280045), "3-character password refused");
         Game.Child<InputField>(make, "GivePassword").text = "1234";
         DriftBottleMakeConfirmWindow confirm = Open<DriftBottleMakeConfirmWindow>(make, "BtnDetermine");

@@ -180,12 +180,17 @@ public class GameRoomTests
     {
         InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
         {
-            uint from = Seat.Seat;
-            uint to = from == 4 ? 1u : from + 1;
+            // the player sits at the first free seat; seat 4 (leftBottom) is the last the client looks a player up in
+            uint from = Seat.Seat, to = 4;
             Game.Tap(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(to) + "/showJoin/BtnJoin");
             Assert.True(Game.Wait(() => Seat.Seat == to, 10), "server moved the player");
             Assert.True(Game.Wait(() => Seats.SeatText(to, "User/UserName").text == Me.Nick, 10), "the new seat shows the player");
             Assert.True(Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(from) + "/showJoin"), "the old seat is free");
+            uint fishId = Fish(1, 1).id;
+            TapAt(Fish(1, 1).transform.position);
+            Assert.True(Game.Wait(() => Seat.Shots == 1 && Seat.Table.Dead.Contains(fishId), 10), "the player shoots from seat 4");
+            Game.Tap(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(from) + "/showJoin/BtnJoin");
+            Assert.True(Game.Wait(() => Seat.Seat == from, 10), "and moves again");
         });
     }
 
@@ -394,7 +399,8 @@ public class GameRoomTests
         {
             Room room = Game.Server.State.Rooms.Single(r => r.Id == roomId);
             lock (Game.Server.State.Lock) Game.Server.State.Accounts[Uin].Coin = room.MinCoin + 1000;
-            Send(new FishStructs.IntoGameRequest { uin = Uin, room_id = roomId }, FishStructs.MsgType.INTOGAMEREQUEST);
+            // at seat 4 (leftBottom), the last seat the client looks a player up in
+            Send(new FishStructs.EnterSpecifySeatRequest { uin = Uin, roomId = roomId, seatId = 4 }, FishStructs.MsgType.ENTER_SPECIFY_SEAT_REQUEST);
             Assert.True(Game.Wait(() => Game.Server.State.InRoom.ContainsKey(Uin), 5), "other player seated on the server");
         }
 

@@ -66,7 +66,7 @@ namespace QWData
         /// </summary>
         public List<TurntableRewardModel> RewardList;
 
-        private TurntableRechargeModel _rechargeData;
+        private TurntableRechargeModel _rechargeData = new TurntableRechargeModel();
         public TurntableRechargeModel RechargeData => _rechargeData;
 
         /// <summary>

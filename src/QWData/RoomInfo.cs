@@ -171,9 +171,7 @@ namespace QWData
         /// <returns></returns>
         public IRoomUser getUserByUin(uint uin)
         {
-            // Only the seats from leftTop to rightBottom are scanned. A user stored under any
-            // other seat value is never found by uin.
-            for (UserSeat index = UserSeat.leftTop; index <= UserSeat.rightBottom; ++index)
+            for (UserSeat index = UserSeat.leftTop; index <= UserSeat.leftBottom; ++index)
             {
                 if (!_userList.ContainsKey(index))
                 {

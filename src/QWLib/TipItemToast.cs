@@ -6,9 +6,9 @@ using UnityEngine;
 {
     public class TipItemToast : TipItemBase
     {
-        private float _waitTime;	//不动时间
-        private float _showTime;	//移动时间
-        private float _moveDist;	//移动距离
+        private float _waitTime = 1f;	//不动时间
+        private float _showTime = 1f;	//移动时间
+        private float _moveDist = 50f;	//移动距离
 
         public bool removeGO;
         private float _startTime;
@@ -34,8 +34,6 @@ using UnityEngine;
             {
                 if (timePast <= _waitTime + _showTime)
                 {
-                    // _showTime is never set in the code shown, and a zero value gives a division
-                    // by zero here.
                     move((timePast - _waitTime)/_showTime);
                 }
                 else

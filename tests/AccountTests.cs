@@ -157,7 +157,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void NicknameOfOneLetterIsRefused()
+    public void NicknameOfOneLetterOrWithATraditionalCharacterIsRefused()
     {
         Game.ToHall();
         UserBindPanel panel = OpenUserInfo();
@@ -167,6 +167,11 @@ public class AccountTests
         Game.Tap(w, "window/btnConfirm");
         Answer("btnOK");
         WaitNotice(10100007);
+        Answer("btnConfirm");
+        Type(w, "window/InputNickName", "漁夫");
+        Game.Tap(w, "window/btnConfirm");
+        Answer("btnOK");
+        WaitNotice(10100066);
         Answer("btnConfirm");
         Assert.Equal(before, Me.Nick);
         Close(w);

@@ -1,11 +1,17 @@
 using UnityEngine;
+using System.Linq;
+using System.Text;
 
 using System.Runtime.CompilerServices;
 using ValbeRo;
 namespace ValbeRo {
     public class TestTradChinese {
-        // The table's codes are not in the source; empty, the check finds no traditional character.
-        private int[] big5_unicode = new int[0];
+        // The traditional characters, in order: the ideographs that Big5 (code page 950) has and GB2312 (20936) lacks.
+        private static int[] big5_unicode = Enumerable.Range(0x4E00, 0x5200).Where(c => Has(950, c) && !Has(20936, c)).ToArray();
+
+        static bool Has(int codePage, int c) {
+            return Encoding.GetEncoding(codePage, new EncoderReplacementFallback(""), DecoderFallback.ReplacementFallback).GetByteCount(((char)c).ToString()) > 0;
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isInclude(string strValue) {

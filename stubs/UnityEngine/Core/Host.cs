@@ -31,6 +31,9 @@ namespace UnityEngine
         static double s_LastFrameStart = -1;
         static bool s_InFrame, s_InEndOfFrame;
 
+        // The player's runtime has the Windows code pages (Big5, GB2312 ...); on .NET they come from CodePagesEncodingProvider.
+        static Host() { System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance); }
+
         class InvokeEntry
         {
             public MonoBehaviour owner; public string name; public MethodInfo method;

@@ -62,13 +62,19 @@ public class GameSkillsTests
     public void TheFrozenSkillStopsTheSceneForItsTime()
     {
         Game.ToHall();
-        Game.Server.State.SkillMs[8000002] = 1500;
+        Game.Server.State.SkillMs[8000002] = 3000;
         Give(8000002, 1);
         InRoom(() =>
         {
             ISceneInfo scene = DataModule<DataGame>.Instance.scene;
             Press("BtnFrozen/Button");
             Assert.True(Game.Wait(() => scene.isFrozen, 10), "scene frozen");
+            // back from the background: the scene sync is answered with the scene as it is, still frozen
+            long before = scene.recvTime;
+            Host.ApplicationPause(true);
+            Host.ApplicationPause(false);
+            Assert.True(Game.Wait(() => scene.recvTime != before, 5), "scene sync answered");
+            Assert.True(scene.isFrozen && scene.id == Seat.Table.SceneId, "the same scene, still frozen");
             Assert.Equal(0u, Game.Server.State.ItemCount(Me, 8000002));
             Assert.True(Game.Wait(() => !scene.isFrozen, 10), "scene runs again");
         });

@@ -32,6 +32,23 @@ namespace FishStructs
 		public uint uin;
 		public uint roomId;
 		public uint tableId;
+
+		public override void packData(ByteArray ba)
+		{
+			this.packHeader(ba);
+			ba.write(this.uin);
+			ba.write(this.roomId);
+			ba.write(this.tableId);
+			this.packTail(ba);
+		}
+
+		public override void getData(ByteArray ba)
+		{
+			this.getHeader(ba);
+			ba.read(ref this.uin);
+			ba.read(ref this.roomId);
+			ba.read(ref this.tableId);
+		}
 	}
 }
 namespace FishStructs
@@ -55,6 +72,37 @@ namespace FishStructs
 			getData(new ByteArray(data));
 		}
 
+		public override void packData(ByteArray ba)
+		{
+			this.packHeader(ba);
+			ba.write(this.roomId);
+			ba.write(this.sceneId);
+			ba.write(this.status);
+			ba.write(this.usetime);
+			ba.write((uint)this.fishdata.Count);
+			foreach (FishData val in this.fishdata)
+			{
+				ba.write(val.fishid);
+			}
+			this.packTail(ba);
+		}
+
+		public override void getData(ByteArray ba)
+		{
+			uint count = 0;
+			this.getHeader(ba);
+			ba.read(ref this.roomId);
+			ba.read(ref this.sceneId);
+			ba.read(ref this.status);
+			ba.read(ref this.usetime);
+			ba.read(ref count);
+			for (uint i = 0; i < count; i++)
+			{
+				FishData val = new FishData();
+				ba.read(ref val.fishid);
+				this.fishdata.Add(val);
+			}
+		}
 	}
 }
 namespace FishStructs

@@ -30,6 +30,8 @@ namespace GameServerStub
         public Dictionary<uint, uint> Doles = new Dictionary<uint, uint>();
         /// <summary>uin → fish the player's lock skill follows (0 none).</summary>
         public Dictionary<uint, uint> Locked = new Dictionary<uint, uint>();
+        /// <summary>Tables whose scene a frozen skill stops, with when it stopped.</summary>
+        public Dictionary<GameTable, DateTime> FrozenAt = new Dictionary<GameTable, DateTime>();
 
         /// <summary>Points draw (activity type 65, in the three normal rooms): catching TargetNum fish of
         /// TargetFish opens a draw; caught coins are points, which choose the gear; a gear is (points needed,
@@ -116,6 +118,27 @@ namespace GameServerStub
                         PlayerInfoChange(me);
                 }
             };
+
+            // The room's scene as it is (a client back from the background asks): its time, running (1) or frozen (0), its dead fish.
+            On<SyncSceneRequest>(MsgType.SYNC_SCENE_REQUEST, (s, req) =>
+            {
+                Account a = Who(s, req.uin);
+                SyncSceneRespone r = new SyncSceneRespone();
+                lock (State.Lock)
+                {
+                    if (a == null || !State.InRoom.TryGetValue(a.Uin, out Seated me))
+                        return;
+                    GameTable t = me.Table;
+                    bool frozen = State.FrozenAt.TryGetValue(t, out DateTime at);
+                    r.roomId = t.RoomId;
+                    r.sceneId = t.SceneId;
+                    r.status = frozen ? 0 : 1;
+                    r.usetime = (uint)((frozen ? at : DateTime.Now) - t.SceneStart).TotalMilliseconds;
+                    foreach (uint id in t.Dead)
+                        r.fishdata.Add(new FishData { fishid = id });
+                }
+                s.Send(MsgType.SYNC_SCENE_RESPONE, r);
+            });
 
             // A skill item used in the room: one is taken, the skill runs for its time (the client's
             // cool-down); frozen also stops the table's scene for that time.
@@ -436,6 +459,7 @@ namespace GameServerStub
             {
                 sceneId = t.SceneId;
                 used = (uint)(from - t.SceneStart).TotalMilliseconds;
+                State.FrozenAt[t] = from;
             }
             ToTable(t, MsgType.SCENESTATERESPONE, () => new SceneStateRespone { sceneid = sceneId, usetime = used, state = 0 });
             After(ms, () =>
@@ -444,6 +468,7 @@ namespace GameServerStub
                 {
                     t.SceneStart += DateTime.Now - from;
                     used = (uint)(DateTime.Now - t.SceneStart).TotalMilliseconds;
+                    State.FrozenAt.Remove(t);
                 }
                 ToTable(t, MsgType.SCENESTATERESPONE, () => new SceneStateRespone { sceneid = sceneId, usetime = used, state = 1 });
             });

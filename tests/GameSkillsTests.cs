@@ -190,7 +190,7 @@ public class GameSkillsTests
     }
 
     [Fact]
-    public void ThePirateShipRoomShowsThePlayersCardsAndItsHelpOnTheFirstVisit()
+    public void ThePirateShipRoomShowsTheCardsItsShipsGiveAndTheChestsOfTheTreasureShip()
     {
         Game.ToHall();
         State st = Game.Server.State;
@@ -216,6 +216,27 @@ public class GameSkillsTests
             Assert.True(Game.Active(Main, "BtnPirateBoat"), "the cards' button");
             string[] shown = Enumerable.Range(1, 4).Select(i => Game.Child<Text>(Main, "BtnPirateBoat/Container/Icon" + i + "/QWText").text).ToArray();
             Assert.Equal(new[] { "3", "0", "1", "2" }, shown);
+
+            // The card ship gives a card of one colour, which the cards then show.
+            Assert.True(Game.Wait(() => Object.FindObjectsOfType<GameFish>().Count(f => f.data != null) >= 2, 10), "the ships swim");
+            TapAt(Fish(2, 1).transform.position);
+            Assert.True(Game.Wait(() => Enumerable.Range(1, 4).Sum(i => int.Parse(Game.Child<Text>(Main, "BtnPirateBoat/Container/Icon" + i + "/QWText").text)) == 7, 10), "the new card shown");
+            // The treasure ship starts the chests, staked with its catch; a right pick doubles it, the take pays it.
+            TapAt(Fish(2, 2).transform.position);
+            Assert.True(Game.Wait(() => Game.Find<PirateShipWindow>() != null, 10), "the chests");
+            Game.Frames(3);
+            PirateShipWindow chests = Game.Find<PirateShipWindow>();
+            uint stake = st.PirateChests[Me.Uin].stake;
+            Assert.Equal(stake.ToString(), Game.Child<Text>(chests, "window/Receive/GoldTotal").text);
+            st.PirateNextPick = true;
+            Game.Tap(chests, "window/SelectChest1/btnChoice");
+            Assert.True(Game.Wait(() => Game.Child<Button>(chests, "window/Receive/btnReceive").interactable, 10), "the pick's chest opened");
+            Assert.Equal(LanguageManager.getValueEx(11020016), Game.Child<Text>(chests, "window/SelectChest1/ChestName").text);
+            uint coin = Me.Coin;
+            Game.Tap(chests, "window/Receive/btnReceive");
+            Assert.True(Game.Wait(() => Game.Find<PirateTreasureResultWindow>() != null, 10), "the chests' result");
+            Assert.Equal((2 * stake).ToString(), Game.Child<Text>(Game.Find<PirateTreasureResultWindow>(), "Result/Number/Gold").text);
+            Assert.Equal(coin + 2 * stake, Me.Coin);
         }
         finally
         {

@@ -182,6 +182,13 @@ namespace QWLib
 					NoticeCardShipReward( notice );
 				}
 				break;
+				case PirateShipNoticeType.NoticeCardShipStart:
+				{
+					PirateShipNoticeModel startModel = new PirateShipNoticeModel();
+					startModel.NoticeType = PirateShipNoticeType.NoticeCardShipStart;
+					EventSystem.SendEvent( Event_PirateShip.RecvOpActiNotice, startModel );
+				}
+				break;
 				default:
 				{
 					QWDebug.Error( "PirateShip error notice type = " + notice[0] );

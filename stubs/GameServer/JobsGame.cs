@@ -58,8 +58,9 @@ namespace GameServerStub
         {
             { 1, 1 }, { 2, 10 }, { 3, 50 }, { 4, 100 }, { 5, 500 },
         };
-        /// <summary>The scene every table plays (tDictScene SceneID).</summary>
+        /// <summary>The scene a table plays (tDictScene SceneID), unless its room has one of its own.</summary>
         public uint SceneId = 1;
+        public Dictionary<uint, uint> RoomScenes = new Dictionary<uint, uint>();
         /// <summary>Scene id → fish in it: fish id (shoal&lt;&lt;20 | formation&lt;&lt;8 | index) → fish type.</summary>
         public Dictionary<uint, Dictionary<uint, uint>> SceneFish = new Dictionary<uint, Dictionary<uint, uint>>
         {
@@ -143,8 +144,9 @@ namespace GameServerStub
                 ToOthers(me.Table, a.Uin, MsgType.SHOOTRESPONE, () => new ShootRespone { uin = a.Uin, order = req.order, x = req.x, y = req.y, is_compute = 0 });
             });
 
-            // The bullet's net touched fish: each takes a hit; those whose hits reach their toughness are caught
-            // and pay their multiple times the level the bullet was fired at.
+            // The bullet's net touched fish (a special one, such as the treasure ship, comes in fishbilldata): each takes
+            // a hit; those whose hits reach their toughness are caught and pay their multiple times the level the bullet
+            // was fired at.
             On<HitFishRequest>(MsgType.HITFISHREQUEST, (s, req) =>
             {
                 Account a = Who(s, req.uin);
@@ -158,6 +160,8 @@ namespace GameServerStub
                     me.Bullets.Remove(req.order);
                     GameTable t = me.Table;
                     Dictionary<uint, uint> fish = State.SceneFish.TryGetValue(t.SceneId, out Dictionary<uint, uint> f) ? f : new Dictionary<uint, uint>();
+                    if (req.fishbilldata != 0)
+                        req.fishdata.Add(new FishData { fishid = req.fishbilldata });
                     foreach (FishData hit in req.fishdata)
                     {
                         uint type;
@@ -310,7 +314,7 @@ namespace GameServerStub
             {
                 if (!State.Tables.TryGetValue(roomId, out table))
                 {
-                    table = new GameTable { RoomId = roomId, SceneId = State.SceneId, SceneStart = DateTime.Now };
+                    table = new GameTable { RoomId = roomId, SceneId = State.RoomScenes.TryGetValue(roomId, out uint scene) ? scene : State.SceneId, SceneStart = DateTime.Now };
                     State.Tables[roomId] = table;
                 }
                 uint seat = wantSeat >= 1 && wantSeat <= 4 && table.Seats[wantSeat - 1] == 0 ? wantSeat : 0;

@@ -1,6 +1,7 @@
 // Stand-in for the game server's in-room extras: the lock and frozen skills (items used in the room),
-// torpedoes fired in the room, the energy gun (double reward), diamonds dropped by fish and the dole
-// (relief coins for a broke player). Every reply is computed from the request and State.
+// torpedoes fired in the room, the energy gun (double reward), diamonds dropped by fish, the dole
+// (relief coins for a broke player), the pirate ship's cards and chests, and the scene sync. Every reply
+// is computed from the request and State.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,6 +51,14 @@ namespace GameServerStub
         public uint PirateRoom = 16781317;
         public Dictionary<uint, uint[]> PirateCards = new Dictionary<uint, uint[]>();
         public uint PirateCountDown = 10;
+        /// <summary>The pirate room's scene (tdictroom SceneID 2): shoal 1 brings formation 2, the card ship (fish type 3,
+        /// tDictFish Type 14, a card of a random colour) and the treasure ship (type 4, Type 15, a game of chests).</summary>
+        public uint PirateScene = 2, PirateCardFish = 3, PirateTreasureFish = 4;
+        /// <summary>uin → the running game of chests: round (1..4), magnification, stake (the ship's catch), the ship.
+        /// A right pick doubles the magnification; the total is stake × magnification.</summary>
+        public Dictionary<uint, (int round, int mag, uint stake, uint fishType, uint fishId)> PirateChests = new Dictionary<uint, (int, int, uint, uint, uint)>();
+        /// <summary>Whether the next chest pick is right, when set (then cleared); otherwise one pick in two is.</summary>
+        public bool? PirateNextPick;
         /// <summary>uin → target fish caught since the last draw, and points.</summary>
         public Dictionary<uint, uint> PointsDrawCaught = new Dictionary<uint, uint>();
         public Dictionary<uint, ulong> PointsDrawPoints = new Dictionary<uint, ulong>();
@@ -75,6 +84,10 @@ namespace GameServerStub
                 if (!State.Activities.Any(x => x.Id == State.PirateShipId))
                     State.Activities.Add(new OpActi { Id = State.PirateShipId, Type = 69, Title = "Pirate ship" });
                 State.RoomGuns.TryAdd(State.PirateRoom, new uint[] { 1, 2, 3 });
+                State.RoomScenes.TryAdd(State.PirateRoom, State.PirateScene);
+                State.SceneFish.TryAdd(State.PirateScene, new Dictionary<uint, uint> { { (1u << 20) | (2u << 8) | 1, State.PirateCardFish }, { (1u << 20) | (2u << 8) | 2, State.PirateTreasureFish } });
+                State.FishKinds.TryAdd(State.PirateCardFish, new FishKind { Multiple = 20, Toughness = 1 });
+                State.FishKinds.TryAdd(State.PirateTreasureFish, new FishKind { Multiple = 50, Toughness = 1 });
                 if (!State.Activities.Any(x => x.Id == State.PointsDrawId))
                     State.Activities.Add(new OpActi { Id = State.PointsDrawId, Type = 65, Title = "Points draw" });
             }
@@ -104,6 +117,11 @@ namespace GameServerStub
                 protoOpActiDoRequest req = new protoOpActiDoRequest();
                 req.getData(new ByteArray(frame));
                 Account a = Who(s, req.uin);
+                if (req.acti_id == State.PirateShipId && a != null)
+                {
+                    PirateChest(s, a, req.do_data ?? "");
+                    return;
+                }
                 if (req.acti_id != State.PointsDrawId || a == null)
                 {
                     doIt(s, frame);
@@ -284,7 +302,89 @@ namespace GameServerStub
                 }
                 hitFish(s, frame);
                 AfterCatch(s, a, me, coin, dead);
+                PirateCatch(s, a, me, coin, dead);
             };
+        }
+
+        /// <summary>
+        /// In the pirate room, a caught card ship gives a card of a random colour: notice 1 "fish,colour,1,slot|the four
+        /// colour:count" to the catcher, the card-fish sync to the others. A caught treasure ship starts a game of chests
+        /// staked with its catch: notice 0 "1,1,1,1,stake" (the guess state), then notice 4 (the chests' start).
+        /// </summary>
+        void PirateCatch(Session s, Account a, Seated me, uint coinBefore, HashSet<uint> deadBefore)
+        {
+            List<string> notices = new List<string>();
+            List<protoPirateshipCardFishSync> syncs = new List<protoPirateshipCardFishSync>();
+            lock (State.Lock)
+            {
+                if (me.Table.RoomId != State.PirateRoom || State.Activity(State.PirateShipId) == null || !State.SceneFish.TryGetValue(me.Table.SceneId, out Dictionary<uint, uint> fish))
+                    return;
+                foreach (uint id in me.Table.Dead.Where(id => !deadBefore.Contains(id)))
+                {
+                    if (fish[id] == State.PirateCardFish)
+                    {
+                        uint colour = (uint)new Random().Next(1, 5);
+                        uint[] cards = State.PirateCards.TryGetValue(a.Uin, out uint[] c) ? c : State.PirateCards[a.Uin] = new uint[4];
+                        cards[colour - 1]++;
+                        notices.Add("1|" + id + "," + colour + ",1," + colour + "|" + string.Join(",", cards.Select((n, i) => (i + 1) + ":" + n)));
+                        syncs.Add(new protoPirateshipCardFishSync { uin = a.Uin, fishId = fish[id], instFishId = id, cardtype = colour, cardnum = 1 });
+                    }
+                    else if (fish[id] == State.PirateTreasureFish)
+                    {
+                        uint stake = a.Coin - coinBefore;
+                        State.PirateChests[a.Uin] = (1, 1, stake, fish[id], id);
+                        notices.Add("0|1,1,1,1," + stake);
+                        notices.Add("4");
+                    }
+                }
+            }
+            foreach (string n in notices)
+                s.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = State.PirateShipId, notice_list = { n } });
+            foreach (protoPirateshipCardFishSync sync in syncs)
+                ToOthers(me.Table, a.Uin, MsgType.PIRATESHIP_CARDFISH_SYNC, () => new protoPirateshipCardFishSync { uin = sync.uin, fishId = sync.fishId, instFishId = sync.instFishId, cardtype = sync.cardtype, cardnum = sync.cardnum });
+        }
+
+        /// <summary>
+        /// The chests (do "1"/"2" picks one, "0" takes the total): do_result "right,goes on,round,magnification,total".
+        /// A right pick below round 4 goes on to the next round; a right pick at round 4 or a take pays the total (the
+        /// table sees it by the treasure-fish sync); a wrong pick loses it. Result 1 without a game.
+        /// </summary>
+        void PirateChest(Session s, Account a, string data)
+        {
+            protoOpActiDoResponse r = new protoOpActiDoResponse { acti_id = State.PirateShipId, result = 1, do_result = "" };
+            uint paid = 0;
+            (int round, int mag, uint stake, uint fishType, uint fishId) g;
+            lock (State.Lock)
+            {
+                if (State.PirateChests.TryGetValue(a.Uin, out g) && (data == "0" || data == "1" || data == "2"))
+                {
+                    bool right = data == "0" || (State.PirateNextPick ?? new Random().Next(2) == 0);
+                    State.PirateNextPick = null;
+                    bool goesOn = data != "0" && right && g.round < 4;
+                    if (data != "0" && right)
+                        g = (goesOn ? g.round + 1 : g.round, g.mag * 2, g.stake, g.fishType, g.fishId);
+                    uint total = right ? g.stake * (uint)g.mag : 0;
+                    if (goesOn)
+                        State.PirateChests[a.Uin] = g;
+                    else
+                    {
+                        State.PirateChests.Remove(a.Uin);
+                        paid = total;
+                        a.Coin += paid;
+                    }
+                    r.result = 0;
+                    r.do_result = string.Join(",", right ? 1 : 0, goesOn ? 1 : 0, g.round, g.mag, total);
+                }
+            }
+            s.Send(MsgType.PROTO_OP_ACTI_DO_RESPONSE, r);
+            if (paid == 0)
+                return;
+            SendCurrency(s, a);
+            if (State.InRoom.TryGetValue(a.Uin, out Seated me))
+            {
+                PlayerInfoChange(me);
+                ToTable(me.Table, MsgType.PIRATESHIP_TREASUREFISH_SYNC, () => new protoPirateshipTreasureFishSync { uin = a.Uin, fishId = g.fishType, instFishId = g.fishId, coin = paid });
+            }
         }
 
         void AfterCatch(Session s, Account a, Seated me, uint coinBefore, HashSet<uint> deadBefore)

@@ -47,6 +47,8 @@ public class RegisterAccountWindow : WindowBase
 
         _btnVerifyCode = QWButton.initButton(_window.transform, "BtnVerification", OnBtnVerifyCodeClick);
 
+        QWButton.initButton(_window.transform, "BtnRegister", OnBtnRegisterClick);
+
         _verifyCodeTxt = UITools.findChild<QWText>(_btnVerifyCode.transform, "QWText");
 
         // Restores a countdown already running in VerifyCodeManager, so reopening the window
@@ -98,7 +100,7 @@ public class RegisterAccountWindow : WindowBase
 
         // Sends the trimmed number while registration sends _phone.text untrimmed, so surrounding
         // spaces can make the two numbers differ.
-        VerifyCodeManager.Instance.GetVerifyCode(ReqVerifyCodeType.FindPassWd, _phone.text.Trim());
+        PwdResetManager.Instance.ReqResetPwdVerifyCode(_phone.text.Trim());
     }
 
     private void OnBtnRegisterClick()

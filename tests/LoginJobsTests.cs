@@ -495,19 +495,59 @@ public class LoginJobsTests
     }
 
     [Fact]
-    public void RegisterWindowHasNoOpenerAndAsksForThePhoneFirst()
+    public void RegisterFromTheHallAdsJumpSendsACodeAndLogsTheNewAccountIn()
     {
         Game.ToHall();
-        // Nothing in the code opens it; opened the way its registry offers.
-        WindowManager.AddWindow<RegisterAccountWindow>(CreateWinMode.CloseCurWin, true, true, null);
-        Assert.True(Game.Wait(() => Game.Find<RegisterAccountWindow>() != null, 5), "register window");
-        RegisterAccountWindow w = Game.Find<RegisterAccountWindow>();
-        Fill(w, "window/Phone", "");
-        Game.Tap(w, "window/BtnVerification");
-        Assert.True(NotifyShows(10010053), "phone asked");
-        TapNotify("btnConfirm");
-        Game.Tap(w, "btnClose");
-        Assert.True(Game.Wait(() => Game.Find<RegisterAccountWindow>() == null, 5), "closed");
-        Assert.True(InHall());
+        BackToHallAsGuest();
+        State st = Game.Server.State;
+        const string phone = "13700137012";
+        string content = st.AdContent;
+        // The ad (it comes with the update check, so the client starts again) jumps to the register window.
+        lock (st.Lock) { st.AdContent = "RegisterAccountWindow"; st.Switches[1503001] = 1; }
+        try
+        {
+            StartAgain();
+            Assert.True(Game.Wait(() => Game.Find<AdNotifyWindow>() != null && Game.Active(Game.Find<AdNotifyWindow>(), null), 10), "ad shown");
+            Game.Tap(Game.Find<AdNotifyWindow>(), "window/Image");
+            Assert.True(Game.Wait(() => Game.Find<RegisterAccountWindow>() != null, 5), "register window");
+            RegisterAccountWindow w = Game.Find<RegisterAccountWindow>();
+            Game.Tap(w, "window/BtnVerification");
+            Assert.True(NotifyShows(10010053), "phone asked");
+            TapNotify("btnConfirm");
+            Fill(w, "window/Phone", phone);
+            Game.Tap(w, "window/BtnVerification");
+            Assert.True(Game.Wait(() => NotifyShows(10010021), 10), "code sent");
+            TapNotify("btnConfirm");
+            string code;
+            lock (st.Lock) code = st.VerifyCodes[phone];
+            Fill(w, "window/Verification", code);
+            Fill(w, "window/Password", "newpass12");
+            Fill(w, "window/PasswordConfirm", "newpass12");
+            uint guest = DataUser.Instance.uin;
+            Game.Tap(w, "window/BtnRegister");
+            Assert.True(Game.Wait(() => InHall() && DataUser.Instance.uin != guest, 20), "logged in anew");
+            Assert.Equal(st.FindByMobile(phone).Uin, DataUser.Instance.uin);
+            Assert.Null(Game.Find<RegisterAccountWindow>());
+            // The session goes on as the new account (no second key, no second login).
+            Host.RunFor(2);
+            Assert.True(InHall() && DataUser.Instance.uin == st.FindByMobile(phone).Uin, "still the new account in the hall");
+        }
+        finally
+        {
+            lock (st.Lock) { st.AdContent = content; st.Switches[1503001] = 0; }
+            Game.Server.PushSwitches();
+            BackToHallAsGuest();
+            StartAgain();
+        }
+    }
+
+    /// <summary>The client's restart, then EnterGame to the hall.</summary>
+    static void StartAgain()
+    {
+        UpdatePanel update = Restart();
+        Assert.True(Game.Wait(() => Game.Active(update, "EnterGame"), 20), "EnterGame");
+        Game.Tap(update, "EnterGame");
+        Assert.True(Game.Wait(InHall, 20), "hall, not " + Game.Scene);
+        Game.Frames(5);
     }
 }

@@ -109,7 +109,7 @@ namespace QWLib
             info.nType = type;
             int index = GetServerIndex(type);
             // Index 1 selects the primary config key and any other index selects the "_1" backup.
-            // The verify-code server shares the game server's hosts and ports.
+            // The verify-code server shares the game server's hosts; its ports are its own.
             switch (type)
             {
                 case ServerType.UPDATE_SERVER:
@@ -133,7 +133,7 @@ namespace QWLib
                     {
                         info.strServer = ConfigManager.Instance.getString("GameServer_1");
                     }
-                    info.InitPort(ConfigManager.Instance.getString("GameServerPorts"), 18081);
+                    info.InitPort(ConfigManager.Instance.getString(type == ServerType.VERIFY_CODE_SERVER ? "VerifyCodeServerPorts" : "GameServerPorts"), 18081);
                     break;
                 // For other server types the address and port are left unset.
                 default:

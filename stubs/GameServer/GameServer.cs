@@ -1,5 +1,5 @@
-// Stand-in for the game's servers: the update server, the game server (which is also the verify-code
-// server) and the web paths, on 127.0.0.1. Frames are packed and unpacked with the project's own
+// Stand-in for the game's servers: the update server, the game server, the verify-code server (which
+// answers the same requests on a port of its own, without the game server's key) and the web paths, on 127.0.0.1. Frames are packed and unpacked with the project's own
 // FishStructs classes and checked with its Crc64; each reply is computed from the request and State.
 using System;
 using System.Collections.Generic;
@@ -19,27 +19,31 @@ namespace GameServerStub
         public const int DefaultUpdatePort = 17001;
         public const int DefaultGamePort = 17002;
         public const int DefaultHttpPort = 17080;
+        public const int DefaultVerifyPort = 17003;
 
         public State State { get; }
         public int UpdatePort { get; private set; }
         public int GamePort { get; private set; }
         public int HttpPort { get; private set; }
+        public int VerifyPort { get; private set; }
 
         /// <summary>Where the server writes what it does; null for silence.</summary>
         public Action<string> Log = Console.WriteLine;
 
         TcpListener _update;
         TcpListener _game;
+        TcpListener _verify;
         Http _http;
         readonly List<Session> _sessions = new List<Session>();
         readonly Dictionary<uint, Action<Session, byte[]>> _handlers = new Dictionary<uint, Action<Session, byte[]>>();
         volatile bool _stopped;
 
-        public GameServer(int updatePort = DefaultUpdatePort, int gamePort = DefaultGamePort, int httpPort = DefaultHttpPort, State state = null)
+        public GameServer(int updatePort = DefaultUpdatePort, int gamePort = DefaultGamePort, int httpPort = DefaultHttpPort, State state = null, int verifyPort = DefaultVerifyPort)
         {
             UpdatePort = updatePort;
             GamePort = gamePort;
             HttpPort = httpPort;
+            VerifyPort = verifyPort;
             State = state ?? new State();
             Register();
         }
@@ -52,11 +56,15 @@ namespace GameServerStub
             _game = new TcpListener(IPAddress.Loopback, GamePort);
             _game.Start();
             GamePort = ((IPEndPoint)_game.LocalEndpoint).Port;
+            _verify = new TcpListener(IPAddress.Loopback, VerifyPort);
+            _verify.Start();
+            VerifyPort = ((IPEndPoint)_verify.LocalEndpoint).Port;
             _http = new Http(this);
             HttpPort = _http.Start(HttpPort);
             StartAccept(_update, false);
             StartAccept(_game, true);
-            Write("listening: update tcp " + UpdatePort + ", game tcp " + GamePort + ", http " + HttpPort);
+            StartAccept(_verify, true);
+            Write("listening: update tcp " + UpdatePort + ", game tcp " + GamePort + ", verify-code tcp " + VerifyPort + ", http " + HttpPort);
         }
 
         public void Dispose()
@@ -64,6 +72,7 @@ namespace GameServerStub
             _stopped = true;
             try { _update?.Stop(); } catch (Exception) { }
             try { _game?.Stop(); } catch (Exception) { }
+            try { _verify?.Stop(); } catch (Exception) { }
             _http?.Stop();
             Session[] all;
             lock (_sessions) { all = _sessions.ToArray(); _sessions.Clear(); }
@@ -102,9 +111,9 @@ namespace GameServerStub
             Write((s.IsGame ? "game" : "update") + " connection from " + s.Client.Client.RemoteEndPoint);
             try
             {
-                if (s.IsGame)
+                if (s.IsGame && ((IPEndPoint)s.Client.Client.LocalEndPoint).Port == GamePort)
                 {
-                    // The game server opens with the key the login data is encrypted with.
+                    // The game server (not the verify-code server) opens with the key the login data is encrypted with.
                     s.Key = State.NewToken().Substring(0, 8);
                     s.Send(MsgType.PROTO_ENCRYPT_KEY_NOTIFY, new protoEncryptKeyNotify { key = s.Key });
                 }

@@ -1,8 +1,8 @@
 // Stand-in for the game's servers: the console entry. Starts GameServer on 127.0.0.1 and runs until
 // Ctrl+C or until standard input closes.
 //   dotnet run --project stubs/GameServer [-- --port-base N]
-// Ports: update TCP 17001, game (and verify-code) TCP 17002, HTTP 17080; with --port-base N they
-// are N+1, N+2 and N+80. --update-port, --game-port and --http-port set one each.
+// Ports: update TCP 17001, game TCP 17002, verify-code TCP 17003, HTTP 17080; with --port-base N they
+// are N+1, N+2, N+3 and N+80. --update-port, --game-port, --verify-port and --http-port set one each.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -14,7 +14,7 @@ namespace GameServerStub
     {
         public static int Main(string[] args)
         {
-            int update = GameServer.DefaultUpdatePort, game = GameServer.DefaultGamePort, http = GameServer.DefaultHttpPort;
+            int update = GameServer.DefaultUpdatePort, game = GameServer.DefaultGamePort, http = GameServer.DefaultHttpPort, verify = GameServer.DefaultVerifyPort;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 int n;
@@ -25,14 +25,15 @@ namespace GameServerStub
                 }
                 switch (args[i])
                 {
-                    case "--port-base": update = n + 1; game = n + 2; http = n + 80; break;
+                    case "--port-base": update = n + 1; game = n + 2; verify = n + 3; http = n + 80; break;
                     case "--update-port": update = n; break;
                     case "--game-port": game = n; break;
                     case "--http-port": http = n; break;
+                    case "--verify-port": verify = n; break;
                     default: Console.Error.WriteLine("unknown option: " + args[i]); return 2;
                 }
             }
-            using (GameServer server = new GameServer(update, game, http))
+            using (GameServer server = new GameServer(update, game, http, null, verify))
             {
                 server.Start();
                 ManualResetEventSlim done = new ManualResetEventSlim();

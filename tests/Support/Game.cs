@@ -26,7 +26,7 @@ public static class Game
         string root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(SourceFile()), "..", ".."));
         string temp = Path.Combine(Path.GetTempPath(), "fishing-tests-" + Environment.ProcessId + "-" + DateTime.Now.Ticks);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", Path.Combine(temp, "PersistentData"));
-        Server = new GameServer(0, 0, 0) { Log = null };
+        Server = new GameServer(0, 0, 0, null, 0) { Log = null };
         Server.Start();
         Host.DataPath = Path.Combine(temp, "Assets");
         Directory.CreateDirectory(Path.Combine(Host.DataPath, "StreamingAssets"));
@@ -37,7 +37,7 @@ public static class Game
             if (Path.GetFileName(file) == "c6er23bc121g7yuy554o0t")
             {
                 text = AndroidFileEncrypt.AESEncrypt(AndroidFileEncrypt.AESDecrypt(text).Replace("17001", Server.UpdatePort.ToString())
-                    .Replace("17002", Server.GamePort.ToString()).Replace("17080", Server.HttpPort.ToString()));
+                    .Replace("17002", Server.GamePort.ToString()).Replace("17003", Server.VerifyPort.ToString()).Replace("17080", Server.HttpPort.ToString()));
             }
             File.WriteAllText(Path.Combine(Host.DataPath, "StreamingAssets", Path.GetFileName(file)), text);
         }
@@ -48,7 +48,7 @@ public static class Game
     /// <summary>Starts a server again on the same ports, keeping the state (after a test stopped it).</summary>
     public static void RestartServer()
     {
-        Server = new GameServer(Server.UpdatePort, Server.GamePort, Server.HttpPort, Server.State) { Log = null };
+        Server = new GameServer(Server.UpdatePort, Server.GamePort, Server.HttpPort, Server.State, Server.VerifyPort) { Log = null };
         Server.Start();
     }
 

@@ -210,7 +210,7 @@ namespace FishStructs
         //! 生成固定长度的字符消息体 每次写入字符的时候都需要指定字符的长度 原因在于解析时需要指定长度
         public void write(string v)
         {
-            var bts = System.Text.Encoding.UTF8.GetBytes(v ?? string.Empty);
+            var bts = System.Text.Encoding.UTF8.GetBytes(v);
             write(bts);
         }
 

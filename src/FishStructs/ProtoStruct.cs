@@ -181,7 +181,7 @@ namespace FishStructs {
 
         public UInt32 uin;
         public UInt32 type;
-        public string data;
+        public string data = "";
         public string value;
         public override void packData(ByteArray ba) {
             packHeader(ba);

@@ -42,7 +42,7 @@ namespace FishStructs
         public UInt32 uin;
         public UInt32 type;
         public string data;
-        public string value;
+        public string value = "";
 
         public override void packData(ByteArray ba)
         {

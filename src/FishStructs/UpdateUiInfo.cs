@@ -19,6 +19,6 @@ namespace FishStructs
 
 		public uint reserve1;
 
-		public string reserve2;
+		public string reserve2 = "";
 	}
 }

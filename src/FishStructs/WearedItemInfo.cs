@@ -13,6 +13,6 @@ namespace FishStructs
 
 		public uint reverse1;
 
-		public string reverse2;
+		public string reverse2 = "";
 	}
 }

@@ -15,7 +15,7 @@ namespace FishStructs
 
 		public uint id;
 
-		public string sign;
+		public string sign = "";
 
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]

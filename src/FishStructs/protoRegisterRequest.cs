@@ -20,7 +20,7 @@ namespace FishStructs
         public uint version;//Required 1 is first version
         public uint language;//Required 
         public uint reverse1;//reverse
-        public string reverse2;//reverse
+        public string reverse2 = "";//reverse
 
         public override void packData(ByteArray ba)
         {

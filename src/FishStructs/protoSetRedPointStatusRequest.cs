@@ -24,7 +24,7 @@ namespace FishStructs
         //清除请求标记 0非清除请求 1清除红点请求
         public UInt32 clearFlag;
         //保留
-        public string reserve;
+        public string reserve = "";
 
         public override void packData(ByteArray ba)
         {

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the update server, the game server, the verify-code server (which
-// answers the same requests on a port of its own, without the game server's key) and the web paths, on 127.0.0.1. Frames are packed and unpacked with the project's own
-// FishStructs classes and checked with its Crc64; each reply is computed from the request and State.
+// answers the same requests on a port of its own, without the game server's key) and the web paths, on
+// 127.0.0.1. Frames are packed and unpacked with the project's own FishStructs classes and checked with
+// its Crc64; each reply is computed from the request and State.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -113,7 +114,8 @@ namespace GameServerStub
             {
                 if (s.IsGame && ((IPEndPoint)s.Client.Client.LocalEndPoint).Port == GamePort)
                 {
-                    // The game server (not the verify-code server) opens with the key the login data is encrypted with.
+                    // The game server (not the verify-code server) opens with the key the login data is
+                    // encrypted with.
                     s.Key = State.NewToken().Substring(0, 8);
                     s.Send(MsgType.PROTO_ENCRYPT_KEY_NOTIFY, new protoEncryptKeyNotify { key = s.Key });
                 }

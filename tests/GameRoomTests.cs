@@ -115,6 +115,9 @@ public class GameRoomTests
             Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the new purse");
             Assert.True(Game.Wait(() => Game.Find<GameFish>() == null || Object.FindObjectsOfType<GameFish>().All(f => f.data == null || f.id != fishId), 10), "the caught fish is gone");
         });
+        // the hall shows the purse the room left
+        Assert.True(Game.Wait(() => DataUser.Instance.coin == Me.Coin, 10), "hall purse " + DataUser.Instance.coin + ", server's " + Me.Coin);
+        Assert.Equal(GlobalTool.formateMoney(Me.Coin, GlobalTool.FormateMoneyType.TypeChinessForShort), Game.Child<Text>(Game.Find<HallTopPanel>(), "TopList/GoldCoin/Coin").text);
     }
 
     [Fact]
@@ -286,6 +289,14 @@ public class GameRoomTests
 
                 other.Leave();
                 Assert.True(Game.Wait(() => Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(seat) + "/showJoin"), 10), "their seat is free again");
+
+                // back, then their connection dies: the seat is freed as by a leave
+                other.Enter(Seat.Table.RoomId);
+                seat = Game.Server.State.InRoom[other.Uin].Seat;
+                Assert.True(Game.Wait(() => !Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(seat) + "/showJoin"), 10), "seated again");
+                other.Hangup();
+                Assert.True(Game.Wait(() => Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(seat) + "/showJoin"), 10), "a dead connection's seat is free");
+                Assert.False(Game.Server.State.InRoom.ContainsKey(other.Uin));
             }
         });
     }
@@ -408,6 +419,8 @@ public class GameRoomTests
             Send(new FishStructs.OutGameRequest { uin = Uin }, FishStructs.MsgType.OUTGAMEREQUEST);
         }
 
+        public void Hangup() => _tcp.Close();
+
         void Send(FishStructs.MsgHead msg, FishStructs.MsgType id)
         {
             msg.protocol_id = (uint)id;
@@ -447,7 +460,7 @@ public class GameRoomTests
         /// <summary>Leaves, hangs up, and takes the account off the server again (the session holds one player).</summary>
         public void Dispose()
         {
-            Leave();
+            if (_tcp.Connected) Leave();
             Assert.True(Game.Wait(() => !Game.Server.State.InRoom.ContainsKey(Uin), 5), "other player left");
             _tcp.Close();
             lock (Game.Server.State.Lock) Game.Server.State.Accounts.Remove(Uin);

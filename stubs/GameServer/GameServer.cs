@@ -140,6 +140,12 @@ namespace GameServerStub
             {
                 s.Close();
                 lock (_sessions) _sessions.Remove(s);
+                // A dead connection (heartbeat timeout, kill) frees its seat as a leave does.
+                Session seated = null;
+                if (s.Account != null)
+                    lock (_roomSessions) _roomSessions.TryGetValue(s.Account.Uin, out seated);
+                if (seated == s)
+                    Leave(s.Account.Uin, false);
                 Write((s.IsGame ? "game" : "update") + " connection closed");
             }
         }

@@ -396,7 +396,11 @@ namespace GameServerStub
                 _roomSessions.Remove(uin);
             }
             if (s != null && tellSelf)
+            {
+                // The hall shows the purse the room left.
                 s.Send(MsgType.OUTGAMERESPONE, new OutGameRespone { uin = uin });
+                SendCurrency(s, State.Find(uin));
+            }
             ToOthers(me.Table, uin, MsgType.OUTGAMERESPONE, () => new OutGameRespone { uin = uin });
         }
 

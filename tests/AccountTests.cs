@@ -367,8 +367,10 @@ public class AccountTests
         Assert.Equal("110101201501010018", Me.IdNo);
         Assert.Equal(4u, Me.IdStatus);
 
-        // Opened again, the panel asks the status: verified (a minor), the form locked.
-        Game.Tap(hall, "btnIdentification");
+        // Verified: the hall's button goes; from the user info's tab the panel asks the status: a minor, the form locked.
+        Assert.True(Game.Wait(() => !Game.Active(hall, "btnIdentification"), 5), "real-name button hidden");
+        OpenUserInfo();
+        Game.Child<Toggle>(Game.Find<UserInfoWindow>(), "window/tableBtnList/btnRealName").isOn = true;
         Assert.True(Game.Wait(() => Game.Find<RealNamePanel>() != null, 5), "real-name panel again");
         panel = Game.Find<RealNamePanel>();
         Assert.True(Game.Wait(() => Game.Child<Text>(panel, "InputList/verifyStatus/StatusText").text == LanguageManager.getValueEx(10220007), 5), "verified status shown");

@@ -113,9 +113,27 @@ public class ShopTests
         Assert.Equal(LanguageManager.getValueEx(10220017), Notified());
         // The message's button leads to the real-name page, which replaces the market.
         CloseNotify();
-        Assert.True(Game.Wait(() => Game.Find<UserInfoWindow>() != null, 5), "real-name page shown");
-        Close(Game.Find<UserInfoWindow>());
+        Assert.True(Game.Wait(() => Game.Find<RealNamePanel>() != null, 5), "real-name page shown");
         Assert.Null(Game.Find<MarketWindow>());
+        // An adult's ID submitted there: the next buy goes on to payment, which answers "not paid".
+        RealNamePanel page = Game.Find<RealNamePanel>();
+        foreach (var (path, text) in new[] { ("InputList/identityCard", "110101199001010018"), ("InputList/userName", "张大明") })
+        {
+            Game.Child<InputField>(page, path).text = text;
+            Game.Child<InputField>(page, path).onEndEdit.Invoke(text);
+        }
+        Game.Tap(page, "BtnSubmit");
+        Assert.Equal(LanguageManager.getValueEx(10220020), Notified());
+        CloseNotify();
+        Assert.True(Game.Wait(() => Game.Find<UserInfoWindow>() == null, 5), "real-name page closed");
+        Settle();
+        Game.Tap(Game.Find<HallTopPanel>(), "TopList/GoldCoin/btnAdd");
+        w = OpenedMarket();
+        Assert.True(Listed(() => Shown<MarketCoinItem>().Length == 2), "coin packs listed again");
+        Game.Tap(Shown<MarketCoinItem>()[0], "ShopItem/BtnBuy");
+        Assert.Equal(LanguageManager.getValueEx(2069), Notified());
+        CloseNotify();
+        Close(w);
         SetRealName(idStatus);
     }
 

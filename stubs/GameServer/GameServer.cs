@@ -708,6 +708,9 @@ namespace GameServerStub
                     }
                 }
                 s.Send(MsgType.HALL_SUBMIT_IDINFO_RESPONSE, new protoHallSubmitIdInfoResponse { result = result, status = status });
+                // The client keeps the status of the query reply: the new one is sent as that.
+                if (result == 0)
+                    s.Send(MsgType.HALL_QUERY_IDINFO_RESPONSE, new protoHallQueryIdInfoResponse { idNo = a.IdNo, name = a.IdName, status = a.IdStatus });
             });
 
             On<protoPackageListRequest>(MsgType.PACKAGE_LIST_REQUEST, (s, req) =>

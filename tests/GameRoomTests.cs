@@ -87,12 +87,24 @@ public class GameRoomTests
     {
         InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
         {
+            // a skin of seven days, two days and a half left of it
+            const uint skin = 5000001;
+            Game.Server.State.AddItem(Me, skin, 1 - (long)Game.Server.State.ItemCount(Me, skin));
+            lock (Game.Server.State.Lock) Me.Items.Find(i => i.Id == skin).Until = System.DateTime.Now.AddDays(2).AddHours(12).AddMinutes(30);
+            Game.Server.PushBag(Me);
+            Assert.True(Game.Wait(() => DataBackpack.Instance.GetBackpackItemInfoModelByItemId(skin)?.itemNum == 1, 10), "skin in the bag");
             UserSeatPanel panel = Game.Find<UserSeatPanel>();
             Game.Tap(panel, "IconInfo/" + Seats.SeatName(Seat.Seat) + "/showUser/GunInfo/GunButton/BtnGunEquip");
             Assert.True(Game.Wait(() => Game.Find<GunEquipWindow>() != null, 5), "skin window");
             // the window waits for the worn-skins answer
             Assert.True(Game.Wait(() => Game.Find<WaitWindow>() == null, 10), "the server's list arrived");
             GunEquipWindow w = Game.Find<GunEquipWindow>();
+            GunEquipItem row = Game.Find<GunEquipItem>();
+            string days = "7" + LanguageManager.getValueEx(2084);
+            Assert.True(Game.Wait(() => Game.Child<Text>(row, "UserDay/Day").text == days, 10), "days of use: " + Game.Child<Text>(row, "UserDay/Day").text);
+            Assert.True(Game.Active(row, "Time"), "time left shown");
+            Assert.InRange(DataGunEquip.Instance.GetDataItem(skin).remainTime(), 60u * 60 * 60, 60u * 60 * 61);
+            Assert.Equal(string.Format(LanguageManager.getValueEx(10250005), string.Format(LanguageManager.getValueEx(10250010), 2, 12)), Game.Child<Text>(row, "Time").text);
             Game.Tap(w, Game.Active(w, "btnClose") ? "btnClose" : "window/btnClose");
             Assert.True(Game.Wait(() => Game.Find<GunEquipWindow>() == null, 5), "skin window closed");
         });

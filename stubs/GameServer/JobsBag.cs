@@ -34,6 +34,8 @@ namespace GameServerStub
         /// <summary>For compounding: this many of Material make one of this item.</summary>
         public uint Material;
         public uint MaterialNum;
+        /// <summary>Seconds one lasts (0: for good).</summary>
+        public uint LifeCycle;
     }
 
     public sealed class PresentRecord
@@ -71,12 +73,13 @@ namespace GameServerStub
             { 4000003, new BagItem { Id = 4000003, Class = 5, Name = "Silver torpedo", Desc = "Blows up many fish.",
                 SellPrice = 50000, SellCurrency = 2, BuyPrice = 50000, BuyCurrency = 2, MinGive = 1, Material = 4000002, MaterialNum = 10 } },
             { 8000001, new BagItem { Id = 8000001, Class = 5, Name = "Lock", Desc = "Locks a fish.", BuyPrice = 2, BuyCurrency = 1, Buyable = true } },
+            { 5000001, new BagItem { Id = 5000001, Class = 7, Label = 12, Name = "Metal storm", Desc = "A gun skin.", BuyPrice = 100, BuyCurrency = 1, LifeCycle = 7 * 86400 } },
         };
 
-        /// <summary>Common dictionary entries by id (1041: gun ids, torpedo ids, game torpedo ids).</summary>
+        /// <summary>Common dictionary entries by id (1041: gun skin ids, torpedo ids, game torpedo ids).</summary>
         public Dictionary<uint, COMMON_INFO> CommonDicts = new Dictionary<uint, COMMON_INFO>
         {
-            { 1041, new COMMON_INFO { id = 1041, param1 = "", param2 = "4000002,4000003", param3 = "" } },
+            { 1041, new COMMON_INFO { id = 1041, param1 = "5000001", param2 = "4000002,4000003", param3 = "" } },
         };
 
         /// <summary>Gift rules: giving opens at this vip, level or total recharge (all 0: open to all).</summary>
@@ -261,7 +264,7 @@ namespace GameServerStub
                 {
                     itemId = req.itemId, desc = d.Desc ?? "", sellCurrencyType = d.SellCurrency, sellPrice = d.SellPrice,
                     buyCurrencyType = d.BuyCurrency, buyPrice = d.BuyPrice, compositCount = d.MaterialNum, maxUseCount = d.MinGive,
-                    cooldown = 0, bagSell = d.Buyable ? 1u : 0u, bagUse = d.Usable ? 1u : 0u, lifeCycle = 0, disappear = 0, funcPtr = d.FuncPtr ?? "",
+                    cooldown = 0, bagSell = d.Buyable ? 1u : 0u, bagUse = d.Usable ? 1u : 0u, lifeCycle = d.LifeCycle, disappear = 0, funcPtr = d.FuncPtr ?? "",
                 });
             });
 
@@ -277,7 +280,7 @@ namespace GameServerStub
                     {
                         itemTypeId = d.Id, itemName = d.Name ?? "", itemClass = d.Class, pngUrl = "", itemDesc = d.Desc ?? "",
                         buyPrice = d.BuyPrice, buyCurrencyType = d.BuyCurrency, sellPrice = d.SellPrice, sellCurrencyType = d.SellCurrency,
-                        minPresentNum = d.MinGive, reverse4 = "", reverse5 = "", reverse6 = "",
+                        minPresentNum = d.MinGive, reverse1 = d.LifeCycle, reverse4 = "", reverse5 = "", reverse6 = "",
                     });
                 }
                 s.Send(MsgType.QUERY_ITEM_INFO_BATCH_RESPONSE, rsp);

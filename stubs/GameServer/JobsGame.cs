@@ -232,7 +232,7 @@ namespace GameServerStub
                     {
                         State.WornSkins.TryGetValue(a.Uin, out uint worn);
                         foreach (Item it in a.Items.Where(i => State.IsGunSkin(i.Id) && i.Num > 0))
-                            reply.infoList.Add(new WearedItemInfo { itemTypeId = it.Id, leftTime = 0, status = it.Id == worn ? 1u : 0u });
+                            reply.infoList.Add(new WearedItemInfo { itemTypeId = it.Id, leftTime = it.Until > DateTime.Now ? (uint)(it.Until - DateTime.Now).TotalSeconds : 0, status = it.Id == worn ? 1u : 0u });
                     }
                 }
                 s.Send(MsgType.USER_WEARED_ITEMS_RESPONSE, reply);

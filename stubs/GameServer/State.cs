@@ -30,6 +30,8 @@ namespace GameServerStub
         public uint Label;
         public string Name = "";
         public uint Num;
+        /// <summary>When a time-limited item (a gun skin) runs out; none for an item kept for good.</summary>
+        public DateTime Until;
     }
 
     public sealed class Account

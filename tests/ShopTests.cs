@@ -305,13 +305,18 @@ public class ShopTests
         Game.ToHall();
         Settle();
         Account me = Me;
-        me.Ticket = 30;
+        me.Ticket = 40;
+        // a day's quota of 30 tickets
+        Game.Server.State.PrizeQuota = 30;
         uint coin = me.Coin;
         Game.Tap(Game.Find<HallButtonList>(), "btnPrize");
         MarketWindow w = OpenedMarket();
         ManagerBase<AccountManger, IAccountManger>.Instance.ReqUpdateUserInfo();
-        Assert.True(Listed(() => DataUser.Instance.lottery == 30 && Shown<MarketLotteryItem>().Length == 1), "hot goods listed");
+        Assert.True(Listed(() => DataUser.Instance.lottery == 40 && Shown<MarketLotteryItem>().Length == 1), "hot goods listed");
         Assert.True(Game.Active(w, "window/LotteryStatus"));
+        const string quota = "window/LotteryStatus/QuotaLayout/Usable/Number/";
+        Assert.True(Game.Wait(() => Game.Active(w, quota) && Game.Child<QWText>(w, quota + "Add").text == "(+30)", 10), "quota shown");
+        Assert.Equal("30", Game.Child<QWText>(w, quota + "Num").text);
         MarketLotteryItem item = Shown<MarketLotteryItem>()[0];
         Assert.Equal("10000 coins", Game.Child<QWText>(item, "ItemBack/GoodsName").text);
         Game.Tap(item, "ItemBack");
@@ -331,9 +336,31 @@ public class ShopTests
         Game.Tap(d, "window/ExchangeMultiple/Exchange/BtnExchange");
         Assert.Equal(LanguageManager.getValueEx(10150026), Notified());
         CloseNotify();
-        Assert.Equal(10u, me.Ticket);
+        Assert.Equal(20u, me.Ticket);
         Assert.Equal(coin + 20000, me.Coin);
-        Assert.True(Game.Wait(() => DataUser.Instance.lottery == 10 && DataUser.Instance.coin == coin + 20000, 5), "purse shown");
+        Assert.True(Game.Wait(() => DataUser.Instance.lottery == 20 && DataUser.Instance.coin == coin + 20000, 5), "purse shown");
+
+        // 10 of the quota left: two more are refused though the tickets would pay; its help lists the quota
+        Assert.True(Game.Wait(() => Game.Child<QWText>(w, quota + "Add").text == "(+10)", 10), "quota left shown");
+        Game.Tap(item, "ItemBack");
+        Assert.True(Game.Wait(() => (d = Game.Find<MarketLotteryItemDetailWindow>()) != null, 5), "detail shown again");
+        Game.Frames(3);
+        Game.Tap(d, "window/Score/BtnHelp");
+        Assert.True(Game.Wait(() => Game.Find<MarketHelpItem>() != null, 5), "quota help listed");
+        Assert.Equal("30", Game.Child<QWText>(Game.Find<MarketHelpItem>(), "TodayQuota").text);
+        Game.Tap(Game.Find<MarketHelpWindow>(), "btnClose");
+        Assert.True(Game.Wait(() => Game.Find<MarketHelpWindow>() == null, 5), "help closed");
+        count = Game.Child<InputField>(d, "window/ExchangeMultiple/Exchange/ExchangeNum");
+        count.text = "2";
+        count.onEndEdit.Invoke(count.text);
+        Game.Tap(d, "window/ExchangeMultiple/Exchange/BtnExchange");
+        Assert.Equal("over today's quota", Notified());
+        CloseNotify();
+        Assert.Equal(20u, me.Ticket);
+
+        // the order is in the broadcast the client asks for after login
+        ReqMsgBase.GetNewItem<QWPacket.ReqOrderBroadCast>().Send();
+        Assert.True(Game.Wait(() => DataBroadcast.Instance.getData(BroadcastType.Mall, true)?.EndsWith("|10000 coins") == true, 10), "order broadcast");
 
         Game.Tap(w, "window/LotteryStatus/LotteryGroup/BtnOrder");
         Assert.True(Game.Wait(() => Shown<MarketOrderItem>().Length == 1, 10), "order listed");
@@ -341,6 +368,7 @@ public class ShopTests
         Assert.Null(Game.Find<MarketWindow>());
         Close(Game.Find<MarketOrderWindow>());
         Game.Server.State.PrizeOrders.RemoveAll(x => x.Uin == me.Uin);
+        Game.Server.State.PrizeQuota = -1;
     }
 
     static void Fill(Component root, string path, string text)

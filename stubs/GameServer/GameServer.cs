@@ -528,8 +528,12 @@ namespace GameServerStub
 
             On<OrderBroadcastRequest>(MsgType.ORDER_BROADCAST_REQUEST, (s, req) =>
             {
-                // No prize-shop orders are made on this server, so there is nothing to broadcast.
-                s.Send(MsgType.ORDER_BROADCAST_RESPONE, new OrderBroadcastRespone { vecOrderBroadcast = new List<OrderBroadcastInfo>() });
+                // The latest prize-shop orders: who, when (yyyyMMddHHmm) and which goods.
+                List<OrderBroadcastInfo> list = new List<OrderBroadcastInfo>();
+                lock (State.Lock)
+                    foreach (PrizeOrder o in Enumerable.Reverse(State.PrizeOrders).Take(10))
+                        list.Add(new OrderBroadcastInfo { nick = State.Find(o.Uin)?.Nick ?? "", time = DateTime.Parse(o.Time, System.Globalization.CultureInfo.InvariantCulture).ToString("yyyyMMddHHmm"), itemId = o.ItemId });
+                s.Send(MsgType.ORDER_BROADCAST_RESPONE, new OrderBroadcastRespone { vecOrderBroadcast = list });
             });
 
             On<QueryVipFishRewardRequest>(MsgType.QUERY_VIPFISHREWARD_REQUEST, (s, req) =>

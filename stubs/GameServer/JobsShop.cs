@@ -37,6 +37,8 @@ namespace GameServerStub
     {
         public uint Id;
         public uint Uin;
+        /// <summary>The goods' id (PrizeGoods.Id).</summary>
+        public uint ItemId;
         public string Name = "";
         public int Ticket;
         public string Status = "";
@@ -59,6 +61,8 @@ namespace GameServerStub
             new PrizeGoods { Id = "1002", Name = "Phone card", ItemType = 6, Style = 1, Price = 100, Desc = "A phone card" },
         };
         public List<PrizeOrder> PrizeOrders = new List<PrizeOrder>();
+        /// <summary>Tickets a player may spend in the prize shop a day (-1: no limit).</summary>
+        public int PrizeQuota = -1;
         public Dictionary<uint, ShippingAddress> Addresses = new Dictionary<uint, ShippingAddress>();
         uint _nextPrizeOrder = 1;
         public uint NextPrizeOrder() { lock (Lock) return _nextPrizeOrder++; }
@@ -132,8 +136,13 @@ namespace GameServerStub
                     answer = PrizeList(q);
                     break;
                 case "/shop/queryquota.aspx":
-                    // No exchange quota is set: both quotas unlimited (-1).
-                    answer = new Dictionary<string, object> { { "code", 0 }, { "ownquota", -1 }, { "totalquota", -1 }, { "refreshtime", "" }, { "refreshmillisecond", 60000 } };
+                    // The day's quota and what is left of it (-1 both: no limit); it renews at midnight.
+                    lock (State.Lock)
+                        answer = new Dictionary<string, object> { { "code", 0 }, { "ownquota", QuotaLeft(User(q)) }, { "totalquota", State.PrizeQuota }, { "refreshtime", "00:00" },
+                            { "refreshmillisecond", (uint)(DateTime.Today.AddDays(1) - DateTime.Now).TotalMilliseconds } };
+                    break;
+                case "/shop/quota_list.aspx":
+                    answer = new Dictionary<string, object> { { "code", 0 }, { "quota", new List<object> { new Dictionary<string, object> { { "vip", 0 }, { "todayQuota", State.PrizeQuota }, { "vipQuota", 0 } } } } };
                     break;
                 case "/shop/item_desc.aspx":
                     {
@@ -278,6 +287,15 @@ namespace GameServerStub
             };
         }
 
+        /// <summary>Tickets the account may still spend today (-1: no limit); under State.Lock.</summary>
+        int QuotaLeft(Account a)
+        {
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            if (State.PrizeQuota < 0)
+                return -1;
+            return Math.Max(0, State.PrizeQuota - State.PrizeOrders.Where(o => a != null && o.Uin == a.Uin && o.Time.StartsWith(today)).Sum(o => o.Ticket));
+        }
+
         /// <summary>Checks (and with buy, makes) an order of num goods paid with tickets: code "0" ok, "1" with a message.</summary>
         object PrizeCheck(Dictionary<string, string> q, bool buy)
         {
@@ -296,11 +314,13 @@ namespace GameServerStub
                     msg = "no count";
                 else if (a.Ticket < (long)g.Price * num)
                     msg = "not enough tickets";
+                else if (QuotaLeft(a) >= 0 && (long)g.Price * num > QuotaLeft(a))
+                    msg = "over today's quota";
                 else if (buy)
                 {
                     a.Ticket -= (uint)(g.Price * num);
                     a.Coin += g.Coin * (uint)num;
-                    State.PrizeOrders.Add(new PrizeOrder { Id = State.NextPrizeOrder(), Uin = a.Uin, Name = num + " x " + g.Name, Ticket = g.Price * num, Status = g.ItemType == 2 ? "2" : "0", Time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+                    State.PrizeOrders.Add(new PrizeOrder { Id = State.NextPrizeOrder(), Uin = a.Uin, ItemId = uint.Parse(g.Id), Name = num + " x " + g.Name, Ticket = g.Price * num, Status = g.ItemType == 2 ? "2" : "0", Time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
                 }
             }
             if (msg != null)

@@ -194,8 +194,24 @@ public class ShopTests
         DailyPackageWindow w = Game.Find<DailyPackageWindow>();
         Assert.True(Game.Wait(() => Game.Active(w, "window/DailyPackageDetail/BtnBuy"), 10), "pack offered");
         Assert.False(Game.Active(w, "window/NoDataLabel"));
+        // its contents, as the server's offer holds them
+        RechargeOffer offer = Game.Server.State.RechargeOffers.Single(o => o.Type == (int)VipRechargeType.DailyPackage);
+        const string slot = "window/DailyPackageDetail/ContentList/Viewport/Content/Package";
+        var contents = GiftExtraInfo.AnalyticGiftExtraInfoList(offer.GiftExtra);
+        Assert.Equal(2, contents.Count);
+        for (int i = 0; i < contents.Count; i++)
+            Assert.Equal("x" + GlobalTool.formateMoney(contents[i].num, GlobalTool.FormateMoneyType.TypeChinessForShort), Game.Child<QWText>(w, slot + (i + 1) + "/Count").text);
+        Assert.False(Game.Active(w, slot + "3"));
         BuyIsNotPaid(w, "window/DailyPackageDetail/BtnBuy");
         Close(w);
+        // bought once (a paid order): the pack reads bought out
+        offer.Bought[Me.Uin] = 1;
+        Game.Tap(Game.Find<HallButtonList>(), "btnDailyPackage");
+        Assert.True(Game.Wait(() => (w = Game.Find<DailyPackageWindow>()) != null && Game.Active(w, "window/DailyPackageDetail/BuyOver"), 10), "bought out");
+        Assert.Equal(LanguageManager.getValueEx(10000104), Game.Child<QWText>(w, "window/DailyPackageDetail/BuyOver").text);
+        Assert.False(Game.Active(w, "window/DailyPackageDetail/BtnBuy"));
+        Close(w);
+        offer.Bought.Remove(Me.Uin);
         SetRealName(idStatus);
     }
 

@@ -223,6 +223,7 @@ namespace GameServerStub
             string s;
             q.TryGetValue("item_type", out s);
             int.TryParse(s, out type);
+            Account a = User(q);
             List<object> items = new List<object>();
             lock (State.Lock)
             {
@@ -233,9 +234,9 @@ namespace GameServerStub
                     items.Add(new Dictionary<string, object>
                     {
                         { "type", o.Type }, { "recharge_id", o.Id }, { "name", o.Name }, { "name_key", 0 }, { "pos", o.Id },
-                        { "icon", "" }, { "label", 0 }, { "rmb", o.Rmb }, { "money", o.Money }, { "gift_daily", "" }, { "vip", 0 },
-                        { "gift_extra", "" }, { "discount", "" }, { "buy_num", 0 }, { "Field1", "" }, { "Field2", "" }, { "Field3", "" },
-                        { "Field2_Key", 0 }, { "bought_num", 0 }, { "item_typeid", 0 }, { "rmb_worth", o.Rmb }, { "unit_price", o.Rmb },
+                        { "icon", "" }, { "label", 0 }, { "rmb", o.Rmb }, { "money", o.Money }, { "gift_daily", o.GiftDaily }, { "vip", o.Vip },
+                        { "gift_extra", o.GiftExtra }, { "discount", o.Discount }, { "buy_num", o.BuyNum }, { "Field1", "" }, { "Field2", "" }, { "Field3", "" },
+                        { "Field2_Key", 0 }, { "bought_num", a != null && o.Bought.TryGetValue(a.Uin, out int n) ? n : 0 }, { "item_typeid", 0 }, { "rmb_worth", o.Rmb }, { "unit_price", o.Rmb },
                     });
                 }
             }

@@ -99,8 +99,8 @@ namespace GameServerStub
                     State.Switches[id] = 1;
                 State.Rewards[301] = (50000, 0, 0);
                 State.Rewards[302] = (200000, 0, 0);
-                State.RechargeOffers.Add(new RechargeOffer { Id = 10, Type = 10, Name = "Daily package", Rmb = 6, Money = 60000 });
-                State.RechargeOffers.Add(new RechargeOffer { Id = 99, Type = 99, Name = "First recharge", Rmb = 1, Money = 10000 });
+                State.RechargeOffers.Add(new RechargeOffer { Id = 10, Type = 10, Name = "Daily package", Rmb = 6, Money = 60000, GiftExtra = "2:60000;1:6", BuyNum = 1 });
+                State.RechargeOffers.Add(new RechargeOffer { Id = 99, Type = 99, Name = "First recharge", Rmb = 1, Money = 10000, GiftExtra = "2:10000;1:10", BuyNum = 1 });
             }
         }
 

@@ -95,6 +95,12 @@ namespace GameServerStub
         public int Rmb;
         /// <summary>What it buys (coins or diamonds).</summary>
         public int Money;
+        /// <summary>Package contents and daily gifts ("type:num;type:itemId|num", GiftExtraInfo), the discount text.</summary>
+        public string GiftExtra = "", GiftDaily = "", Discount = "";
+        /// <summary>Times a player may buy it (0: no limit shown) and the VIP level it asks.</summary>
+        public int BuyNum, Vip;
+        /// <summary>Times each player (uin) bought it: only a paid order adds one.</summary>
+        public Dictionary<uint, int> Bought = new Dictionary<uint, int>();
     }
 
     public sealed partial class State

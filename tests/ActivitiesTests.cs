@@ -192,6 +192,13 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Me.Coin == coin + 1000, 10), "three fours pay 1000");
         Assert.True(Game.Wait(() => result == null || !result.gameObject.activeInHierarchy, 5), "result closed");
         Assert.True(Game.Server.State.BoCakeRolls.Last().Received);
+        // two fours pay their own prize
+        Game.Server.State.BoCakeNextDice = new[] { 4, 4, 1, 2, 3, 5 };
+        Game.Tap(win, "window/BowlListWin/BtnStart");
+        Assert.True(Game.Wait(() => (result = Game.Find<BoCakeResultWindow>()) != null && Game.Active(result, "window/No2"), 10), "two fours (No2) shown");
+        Game.Frames(2);
+        Game.Tap(result, "window/GameObject/btnConfirm");
+        Assert.True(Game.Wait(() => Me.Coin == coin + 1200, 10), "two fours pay 200");
         Close(win);
     }
 

@@ -70,8 +70,8 @@ namespace GameServerStub
         /// <summary>Diamond shop offers (/v1/exchangeticket/getlist).</summary>
         public List<ExchangeOffer> ExchangeOffers = new List<ExchangeOffer>
         {
-            new ExchangeOffer { Id = 1, RewardId = 301, CostCoin = 0, CostMoney = 5, Name = "50000 coins", CanBatch = 0 },
-            new ExchangeOffer { Id = 2, RewardId = 302, CostCoin = 1000, CostMoney = 20, Name = "200000 coins", CanBatch = 1 },
+            new ExchangeOffer { Id = 1, RewardId = 501, CostCoin = 0, CostMoney = 5, Name = "50000 coins", CanBatch = 0 },
+            new ExchangeOffer { Id = 2, RewardId = 502, CostCoin = 1000, CostMoney = 20, Name = "200000 coins", CanBatch = 1 },
         };
         /// <summary>The recharge fund on sale (/fish/recharge_fund_list): bought through payment, then paid out day by day.</summary>
         public uint FundRechargeId = 500;
@@ -97,8 +97,9 @@ namespace GameServerStub
                 // SHOP_BUTTON, TICKET, TICKET_EXCHANGE, VIP_BUTTON, DIAMOND, DIAMOND_EXCHANGE, DAILY_PACKAGE, NOVICEPACKS_V2, RECHARGE_FUND
                 foreach (uint id in new uint[] { 1200, 1300, 1500, 1800, 1900, 10002, 1506503, 1506504, 9000001 })
                     State.Switches[id] = 1;
-                State.Rewards[301] = (50000, 0, 0);
-                State.Rewards[302] = (200000, 0, 0);
+                // The diamond shop's rewards, apart from the BoCake ones (301-306).
+                State.Rewards[501] = (50000, 0, 0);
+                State.Rewards[502] = (200000, 0, 0);
                 State.RechargeOffers.Add(new RechargeOffer { Id = 10, Type = 10, Name = "Daily package", Rmb = 6, Money = 60000, GiftExtra = "2:60000;1:6", BuyNum = 1 });
                 State.RechargeOffers.Add(new RechargeOffer { Id = 99, Type = 99, Name = "First recharge", Rmb = 1, Money = 10000, GiftExtra = "2:10000;1:10", BuyNum = 1 });
             }

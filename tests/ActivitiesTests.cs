@@ -248,6 +248,13 @@ public class ActivitiesTests
         PrizePoolWarWindow win = Game.Find<PrizePoolWarWindow>();
         string pool = 100000u.formateMoney(GlobalTool.FormateMoneyType.TypeChinessForShort);
         Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/WinBack/Pool/PoolGoldTotal").text == pool, 10), "pool shown");
+        // the countdown to the 22:00 draw
+        System.DateTime draw = System.DateTime.Today.AddHours(22);
+        if (draw < System.DateTime.Now) draw = draw.AddDays(1);
+        System.TimeSpan toDraw = draw - System.DateTime.Now;
+        string shown = Game.Child<Text>(win, "window/WinBack/NameBack/CountDown/TimeText").text;
+        Assert.True(Game.Active(win, "window/WinBack/NameBack/CountDown"));
+        Assert.InRange(System.TimeSpan.ParseExact(shown, @"hh\:mm\:ss", null), toDraw - System.TimeSpan.FromSeconds(5), toDraw + System.TimeSpan.FromSeconds(2));
         Game.Tap(win, "window/WinBack/Down/btnChest");
         Assert.True(Game.Wait(() => Game.Find<PrizePoolWarBoxWindow>() != null, 5));
         PrizePoolWarBoxWindow box = Game.Find<PrizePoolWarBoxWindow>();

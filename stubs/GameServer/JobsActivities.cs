@@ -669,7 +669,7 @@ namespace GameServerStub
 
         bool PrizeChestOpen(Account acc, uint type) => PrizeNumbers(acc, type).Count >= State.PrizeChestNeed && !State.PrizeChestsTaken.Contains((acc.Uin, type));
 
-        /// <summary>detial "level_reward_status,…|type_number_reward1_reward2,…|nextBeginMs,stopMs,lotteryMs|";
+        /// <summary>detial "level_reward_status,…|type_number_reward1_reward2,…|nextBeginMs,stopMs,lotteryMs|" (the times left, counted down);
         /// extra "period|pool|prizeNumber|myNumber,…|schedule_condition_reward_other_available".</summary>
         void PrizeDetail(Account acc, OpActi a, protoOpActiDetialResponse r)
         {
@@ -679,7 +679,8 @@ namespace GameServerStub
                 DateTime lottery = DateTime.Today.AddHours(22);
                 if (lottery < DateTime.Now)
                     lottery = lottery.AddDays(1);
-                r.detial = "1_1_1,6_6_1|0_1_" + pool / 2 + "_0,1_3_" + pool / 10 + "_0,2_10_" + pool / 50 + "_0|0," + Ms(lottery.AddMinutes(-5)) + "," + Ms(lottery) + "|";
+                Func<DateTime, long> left = t => Math.Max(0, (long)(t - DateTime.Now).TotalMilliseconds);
+                r.detial = "1_1_1,6_6_1|0_1_" + pool / 2 + "_0,1_3_" + pool / 10 + "_0,2_10_" + pool / 50 + "_0|0," + left(lottery.AddMinutes(-5)) + "," + left(lottery) + "|";
                 List<uint> mine = PrizeNumbers(acc, a.Type);
                 r.extra = string.Join("|", DateTime.Today.ToString("yyyyMMdd"), pool, 0, string.Join(",", mine),
                     string.Join("_", mine.Count, State.PrizeChestNeed, State.PrizeChestCoin, 0, PrizeChestOpen(acc, a.Type) ? 1 : 0));

@@ -128,8 +128,16 @@ public class ActivitiesTests
     public void LoginTurntableFreeSpinPaysItsTotal()
     {
         Game.ToHall();
+        // logged in yesterday too: logging in again makes two days in a row, which opens two wheels
         lock (Game.Server.State.Lock)
+        {
             Game.Server.State.Turntables.Remove(Me.Uin);
+            (Me.LastLogin, Me.LoginStreak, Me.IsNew) = (System.DateTime.Today.AddDays(-1), 1, DataUser.Instance.isNewUser);
+        }
+        ConnectManager.Instance.ReStart();
+        Assert.True(Game.Wait(() => Game.Scene == "UPDATE", 10), "restarted");
+        Game.ToHall();
+        Assert.Equal(2u, Me.LoginStreak);
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnTurntableV2"), 10), "turntable button shown");
         uint coin = Me.Coin;
@@ -154,7 +162,10 @@ public class ActivitiesTests
         Game.Frames(2);
         CountLayout count = Game.Child<CountLayout>(win, "window/Count");
         Assert.Equal("100", Game.Child<Text>(wheel, "TurntableBg/Commodity/Commodity1/Nub").text);
+        Assert.Equal(2u, DataLoginTurntableV2.Instance.FreeTurntable);
         Game.Tap(wheel, "Circle");
+        string bonus = Game.Server.State.TurntableDayBonus[1] + "%";
+        Assert.True(Game.Wait(() => Game.Child<Text>(count, "Image2/Nub").text == bonus, 10), "two days' login bonus shown");
         Assert.True(Game.Wait(() => Game.Child<Button>(count, "btnReceive").interactable && Game.Child<Text>(count, "btnReceive/Receive").text != "", 20), "spin stopped, total shown");
         TurntableDay day = Game.Server.State.Turntables[Me.Uin];
         Assert.Equal(1, day.Status);

@@ -421,6 +421,9 @@ namespace GameServerStub
                 {
                     isNew = a.IsNew;
                     a.IsNew = false;
+                    if (a.LastLogin != DateTime.Today)
+                        a.LoginStreak = a.LastLogin == DateTime.Today.AddDays(-1) ? a.LoginStreak + 1 : 1;
+                    a.LastLogin = DateTime.Today;
                     a.Channel = get("channel");
                     a.Source = source;
                     a.DeviceId = get("deviceid");

@@ -446,7 +446,7 @@ namespace GameServerStub
         #endregion
 
         #region login turntable (66)
-        // One free spin a day (the wheels a login streak opens; a new player has one), then the paid
+        // One free spin a day (the wheels the days logged in a row open; a new player has one), then the paid
         // offer until midnight. The paid spin needs a payment, which this server never receives.
         TurntableDay Today(Account acc)
         {
@@ -456,15 +456,13 @@ namespace GameServerStub
             return t;
         }
 
-        const uint LoginDays = 1;
-
         void TurntableDetail(Account acc, protoOpActiDetialResponse r)
         {
             lock (State.Lock)
             {
                 TurntableDay t = Today(acc);
                 uint countDown = (uint)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
-                r.detial = string.Join(",", t.Status, LoginDays, Math.Min(3, LoginDays), countDown) + "|" + string.Join(",", State.TurntableVipBonus)
+                r.detial = string.Join(",", t.Status, acc.LoginStreak, Math.Min(3, acc.LoginStreak), countDown) + "|" + string.Join(",", State.TurntableVipBonus)
                     + "|" + string.Join(",", State.TurntableDayBonus) + "|" + t.FreeResult + "|" + t.PayResult;
                 r.extra = string.Join("|", State.TurntableWheels.Select(w => string.Join(",", w)));
             }
@@ -489,10 +487,10 @@ namespace GameServerStub
                 }
                 Random rand = new Random();
                 uint[][] w = State.TurntableWheels;
-                int first = pay ? 3 : 0, wheels = pay ? 3 : (int)Math.Min(3, LoginDays);
+                int first = pay ? 3 : 0, wheels = pay ? 3 : (int)Math.Min(3, acc.LoginStreak);
                 int i1 = rand.Next(8), i2 = wheels > 1 ? rand.Next(8) : -1, i3 = wheels > 2 ? rand.Next(8) : -1;
                 uint one = w[first][i1], two = i2 >= 0 ? w[first + 1][i2] : 0;
-                uint login = i3 >= 0 ? w[first + 2][i3] : State.TurntableDayBonus[Math.Min(LoginDays, (uint)State.TurntableDayBonus.Length) - 1];
+                uint login = i3 >= 0 ? w[first + 2][i3] : State.TurntableDayBonus[Math.Min(acc.LoginStreak, (uint)State.TurntableDayBonus.Length) - 1];
                 uint vip = State.TurntableVipBonus[Math.Min(acc.Vip, (uint)State.TurntableVipBonus.Length - 1)];
                 t.Total = (one + two) * (100 + login + vip) / 100;
                 string result = string.Join(",", i1 + 1, one, i2 + 1, two, i3 + 1, login, vip, t.Total);

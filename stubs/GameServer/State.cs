@@ -64,6 +64,9 @@ namespace GameServerStub
         public uint IdStatus;
         public string AccessToken = "";
         public bool IsNew = true;
+        /// <summary>Day of the last login and the days in a row logged in up to it.</summary>
+        public DateTime LastLogin;
+        public uint LoginStreak;
         public List<Item> Items = new List<Item>();
         public List<Mail> Mails = new List<Mail>();
     }

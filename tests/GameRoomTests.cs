@@ -23,6 +23,9 @@ public class GameRoomTests
             Assert.Equal(Me.Coin.ToString(), Seats.SeatText(Seat.Seat, "User/ScoreCount").text);
             uint level = Game.Server.State.GunLevels[Seat.GunId];
             Assert.Equal(level.ToString(), Seats.SeatText(Seat.Seat, "GunLevel").text);
+            // the fish swimming are the server's, fish for fish and kind for kind (both read the same tables)
+            var swimming = Object.FindObjectsOfType<GameFish>().Where(f => f.data != null).ToDictionary(f => f.id, f => f.data.typeid);
+            Assert.Equal(Game.Server.State.SceneFish[Seat.Table.SceneId], swimming);
         });
     }
 

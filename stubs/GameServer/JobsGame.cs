@@ -1,11 +1,13 @@
 // Stand-in for the game server: the fishing room (quick start, room list and tables, enter, scene sync,
-// shoot, hit, change gun/seat, gun skins, leave, heartbeat kick). The room's fish and guns are the
-// server's copy of the client's tables (Assets/Resources/Json: tdictroom, tDictGun, tDictSceneShoal,
-// tDictFormation, tDictFish); a fish is caught when the hits on it reach its toughness.
+// shoot, hit, change gun/seat, gun skins, leave, heartbeat kick). The room's fish and guns are read
+// from the client's own tables (Assets/Resources/Json: tdictroom, tDictGun, tDictSceneShoal,
+// tDictFormation, tDictFish) with its row classes; a fish is caught when the hits on it reach its toughness.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using FishStructs;
+using LanvoVex;
 
 namespace GameServerStub
 {
@@ -44,40 +46,56 @@ namespace GameServerStub
     public sealed partial class State
     {
         /// <summary>Room id → guns its players may use (tdictroom GUN_LIST).</summary>
-        public Dictionary<uint, uint[]> RoomGuns = new Dictionary<uint, uint[]>
-        {
-            { 16781313, new uint[] { 1, 2, 3 } },
-            { 16781314, new uint[] { 2, 3, 4 } },
-            { 16781315, new uint[] { 3, 4, 5 } },
-            { 16781316, new uint[] { 1, 2, 3 } },
-        };
+        public Dictionary<uint, uint[]> RoomGuns = Table<tdictroom>().ToDictionary(r => (uint)r.ROOM_ID, r => r.parseIntList(r.GUN_LIST).Select(g => (uint)g).ToArray());
         /// <summary>The fishing copy's god-of-wealth room (reached from the copy window, not by quick start).</summary>
         public uint GodOfWealthRoom = 16781316;
         /// <summary>Gun id → level (tDictGun Gun_level): the coins a shot costs and the catch multiplier.</summary>
-        public Dictionary<uint, uint> GunLevels = new Dictionary<uint, uint>
-        {
-            { 1, 1 }, { 2, 10 }, { 3, 50 }, { 4, 100 }, { 5, 500 },
-        };
+        public Dictionary<uint, uint> GunLevels = Table<tDictGun>().ToDictionary(g => (uint)g.Gun_ID, g => (uint)g.Gun_level);
         /// <summary>The scene every table plays (tDictScene SceneID).</summary>
         public uint SceneId = 1;
         /// <summary>Scene id → fish in it: fish id (shoal&lt;&lt;20 | formation&lt;&lt;8 | index) → fish type.</summary>
-        public Dictionary<uint, Dictionary<uint, uint>> SceneFish = new Dictionary<uint, Dictionary<uint, uint>>
-        {
-            // shoal 1 of scene 1 brings formation 1: fish 1, 2 (type 1) and 3 (type 2)
-            { 1, new Dictionary<uint, uint> { { (1u << 20) | (1u << 8) | 1, 1 }, { (1u << 20) | (1u << 8) | 2, 1 }, { (1u << 20) | (1u << 8) | 3, 2 } } },
-        };
-        /// <summary>Fish type (tDictFish FishTypeID) → score multiple and toughness.</summary>
-        public Dictionary<uint, FishKind> FishKinds = new Dictionary<uint, FishKind>
-        {
-            { 1, new FishKind { Multiple = 2, Toughness = 1 } },
-            { 2, new FishKind { Multiple = 10, Toughness = 3 } },
-        };
+        public Dictionary<uint, Dictionary<uint, uint>> SceneFish = ReadSceneFish();
+        /// <summary>Hits a fish type takes before it is caught (the server's own rule; 1 for the others).</summary>
+        public static readonly Dictionary<uint, int> Toughness = new Dictionary<uint, int> { { 2, 3 } };
+        /// <summary>Fish type (tDictFish FishTypeID) → score multiple (Score) and toughness.</summary>
+        public Dictionary<uint, FishKind> FishKinds = Table<tDictFish>().ToDictionary(f => (uint)f.FishTypeID,
+            f => new FishKind { Multiple = uint.TryParse(f.Score, out uint m) ? m : 0, Toughness = Toughness.TryGetValue((uint)f.FishTypeID, out int t) ? t : 1 });
         /// <summary>Room id → its table (one table per room on this server).</summary>
         public Dictionary<uint, GameTable> Tables = new Dictionary<uint, GameTable>();
         /// <summary>Players in rooms by uin.</summary>
         public Dictionary<uint, Seated> InRoom = new Dictionary<uint, Seated>();
         /// <summary>Gun skin worn by a player: uin → item id.</summary>
         public Dictionary<uint, uint> WornSkins = new Dictionary<uint, uint>();
+
+        /// <summary>The rows of a table of the client's (Json/&lt;row class&gt;.json, copied beside the server), read by its row class.</summary>
+        static List<T> Table<T>() where T : tDictBase, new()
+        {
+            LitJson.JsonData rows = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Json", typeof(T).Name + ".json")));
+            List<T> list = new List<T>();
+            for (int i = 0; i < rows.Count; i++)
+            {
+                T row = new T();
+                row.init(rows[i]);
+                list.Add(row);
+            }
+            return list;
+        }
+
+        /// <summary>Each shoal of a scene (tDictSceneShoal) brings its formations (Formation, ';' between), each formation its fish (tDictFormation).</summary>
+        static Dictionary<uint, Dictionary<uint, uint>> ReadSceneFish()
+        {
+            ILookup<int, tDictFormation> formations = Table<tDictFormation>().ToLookup(f => f.FormationID);
+            Dictionary<uint, Dictionary<uint, uint>> scenes = new Dictionary<uint, Dictionary<uint, uint>>();
+            foreach (tDictSceneShoal shoal in Table<tDictSceneShoal>())
+            {
+                if (!scenes.TryGetValue((uint)shoal.SceneID, out Dictionary<uint, uint> fish))
+                    scenes[(uint)shoal.SceneID] = fish = new Dictionary<uint, uint>();
+                foreach (int f in shoal.parseIntList(shoal.Formation))
+                    foreach (tDictFormation row in formations[f])
+                        fish[((uint)shoal.ShoalID << 20) | ((uint)f << 8) | (uint)row.FormationIndex] = (uint)row.FishID;
+            }
+            return scenes;
+        }
 
         /// <summary>Gun skin items (PropsType 5000001.. : metal storm, fire whirls, month card 5999999).</summary>
         public bool IsGunSkin(uint itemId)

@@ -121,6 +121,7 @@ public class ActivitiesTests
         Game.Tap(chest, "ChestOn");
         Assert.True(Game.Wait(() => Me.Coin == coin + 500, 10), "chest reward paid");
         Assert.True(Game.Wait(() => Game.Active(chest, "ChestReceived"), 10), "chest shown as taken");
+        AnswerNotice(10520004, "btnConfirm");
         Close(win);
     }
 

@@ -100,8 +100,14 @@ namespace GameServerStub
                 // The diamond shop's rewards, apart from the BoCake ones (301-306).
                 State.Rewards[501] = (50000, 0, 0);
                 State.Rewards[502] = (200000, 0, 0);
-                State.RechargeOffers.Add(new RechargeOffer { Id = 10, Type = 10, Name = "Daily package", Rmb = 6, Money = 60000, GiftExtra = "2:60000;1:6", BuyNum = 1 });
-                State.RechargeOffers.Add(new RechargeOffer { Id = 99, Type = 99, Name = "First recharge", Rmb = 1, Money = 10000, GiftExtra = "2:10000;1:10", BuyNum = 1 });
+                // Once per State (a restarted server keeps it).
+                foreach (RechargeOffer o in new[]
+                {
+                    new RechargeOffer { Id = 10, Type = 10, Name = "Daily package", Rmb = 6, Money = 60000, GiftExtra = "2:60000;1:6", BuyNum = 1 },
+                    new RechargeOffer { Id = 99, Type = 99, Name = "First recharge", Rmb = 1, Money = 10000, GiftExtra = "2:10000;1:10", BuyNum = 1 },
+                })
+                    if (!State.RechargeOffers.Any(x => x.Id == o.Id))
+                        State.RechargeOffers.Add(o);
             }
         }
 

@@ -323,6 +323,7 @@ public class ShopTests
         Account me = Me;
         me.Ticket = 40;
         // a day's quota of 30 tickets
+        int dayQuota = Game.Server.State.PrizeQuota;
         Game.Server.State.PrizeQuota = 30;
         uint coin = me.Coin;
         Game.Tap(Game.Find<HallButtonList>(), "btnPrize");
@@ -384,7 +385,7 @@ public class ShopTests
         Assert.Null(Game.Find<MarketWindow>());
         Close(Game.Find<MarketOrderWindow>());
         Game.Server.State.PrizeOrders.RemoveAll(x => x.Uin == me.Uin);
-        Game.Server.State.PrizeQuota = -1;
+        Game.Server.State.PrizeQuota = dayQuota;
     }
 
     static void Fill(Component root, string path, string text)

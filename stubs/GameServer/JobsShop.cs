@@ -62,7 +62,7 @@ namespace GameServerStub
         };
         public List<PrizeOrder> PrizeOrders = new List<PrizeOrder>();
         /// <summary>Tickets a player may spend in the prize shop a day (-1: no limit).</summary>
-        public int PrizeQuota = -1;
+        public int PrizeQuota = 1000;
         public Dictionary<uint, ShippingAddress> Addresses = new Dictionary<uint, ShippingAddress>();
         uint _nextPrizeOrder = 1;
         public uint NextPrizeOrder() { lock (Lock) return _nextPrizeOrder++; }

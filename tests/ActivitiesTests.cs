@@ -111,6 +111,7 @@ public class ActivitiesTests
         Game.Tap(chest, "ChestOn");
         Assert.True(Game.Wait(() => Me.Coin == coin + 500, 10), "chest reward paid");
         Assert.True(Game.Wait(() => Game.Active(chest, "ChestReceived"), 10), "chest shown as taken");
+        AnswerNotice(10520004, "btnConfirm");
         Close(win);
     }
 
@@ -118,13 +119,19 @@ public class ActivitiesTests
     public void LoginTurntableFreeSpinPaysItsTotalAndThePaidSpinIsNotPaid()
     {
         Game.ToHall();
+        // logged in yesterday too: logging in again makes two days in a row, which opens two wheels
         lock (Game.Server.State.Lock)
         {
             Game.Server.State.Turntables.Remove(Me.Uin);
             // the paid wheel's offer (VipRechargeType.LoginTurntableV2)
             if (!Game.Server.State.RechargeOffers.Any(o => o.Type == 101))
                 Game.Server.State.RechargeOffers.Add(new RechargeOffer { Id = 101, Type = 101, Name = "paid turntable", Rmb = 6, Money = 0 });
+            (Me.LastLogin, Me.LoginStreak, Me.IsNew) = (System.DateTime.Today.AddDays(-1), 1, DataUser.Instance.isNewUser);
         }
+        ConnectManager.Instance.ReStart();
+        Assert.True(Game.Wait(() => Game.Scene == "UPDATE", 10), "restarted");
+        Game.ToHall();
+        Assert.Equal(2u, Me.LoginStreak);
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnTurntableV2"), 10), "turntable button shown");
         uint coin = Me.Coin;
@@ -139,7 +146,10 @@ public class ActivitiesTests
         FreeMainTurntableLayout wheel = Game.Child<FreeMainTurntableLayout>(win, "window/FreeTurntable/TurntableGreen");
         CountLayout count = Game.Child<CountLayout>(win, "window/Count");
         Assert.Equal("100", Game.Child<Text>(wheel, "TurntableBg/Commodity/Commodity1/Nub").text);
+        Assert.Equal(2u, DataLoginTurntableV2.Instance.FreeTurntable);
         Game.Tap(wheel, "Circle");
+        string bonus = Game.Server.State.TurntableDayBonus[1] + "%";
+        Assert.True(Game.Wait(() => Game.Child<Text>(count, "Image2/Nub").text == bonus, 10), "two days' login bonus shown");
         Assert.True(Game.Wait(() => Game.Child<Button>(count, "btnReceive").interactable && Game.Child<Text>(count, "btnReceive/Receive").text != "", 20), "spin stopped, total shown");
         TurntableDay day = Game.Server.State.Turntables[Me.Uin];
         Assert.Equal(1, day.Status);
@@ -185,6 +195,13 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Me.Coin == coin + 1000, 10), "three fours pay 1000");
         Assert.True(Game.Wait(() => result == null || !result.gameObject.activeInHierarchy, 5), "result closed");
         Assert.True(Game.Server.State.BoCakeRolls.Last().Received);
+        // two fours pay their own prize
+        Game.Server.State.BoCakeNextDice = new[] { 4, 4, 1, 2, 3, 5 };
+        Game.Tap(win, "window/BowlListWin/BtnStart");
+        Assert.True(Game.Wait(() => (result = Game.Find<BoCakeResultWindow>()) != null && Game.Active(result, "window/No2"), 10), "two fours (No2) shown");
+        Game.Frames(2);
+        Game.Tap(result, "window/GameObject/btnConfirm");
+        Assert.True(Game.Wait(() => Me.Coin == coin + 1200, 10), "two fours pay 200");
         Close(win);
     }
 
@@ -242,6 +259,13 @@ public class ActivitiesTests
         PrizePoolWarWindow win = Game.Find<PrizePoolWarWindow>();
         string pool = 100000u.formateMoney(GlobalTool.FormateMoneyType.TypeChinessForShort);
         Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/WinBack/Pool/PoolGoldTotal").text == pool, 10), "pool shown");
+        // the countdown to the 22:00 draw
+        System.DateTime draw = System.DateTime.Today.AddHours(22);
+        if (draw < System.DateTime.Now) draw = draw.AddDays(1);
+        System.TimeSpan toDraw = draw - System.DateTime.Now;
+        string shown = Game.Child<Text>(win, "window/WinBack/NameBack/CountDown/TimeText").text;
+        Assert.True(Game.Active(win, "window/WinBack/NameBack/CountDown"));
+        Assert.InRange(System.TimeSpan.ParseExact(shown, @"hh\:mm\:ss", null), toDraw - System.TimeSpan.FromSeconds(5), toDraw + System.TimeSpan.FromSeconds(2));
         // Buying one number goes on to the payment: not paid.
         Assert.True(Game.Wait(() => Game.Active(win, "window/WinBack/ButtonLayout/btnOne"), 10), "buying offered");
         uint idStatus = ShopTests.SetRealName((uint)RealNameStatus.Adult);

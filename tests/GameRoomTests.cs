@@ -28,6 +28,9 @@ public class GameRoomTests
             Assert.True(Game.Wait(() => Game.Find<HelpWindow>() != null, 10), "help opened");
             Game.Tap(Game.Find<HelpWindow>(), "btnClose");
             Assert.True(Game.Wait(() => Game.Find<HelpWindow>() == null, 5), "help closed");
+            // the fish swimming are the server's, fish for fish and kind for kind (both read the same tables)
+            var swimming = Object.FindObjectsOfType<GameFish>().Where(f => f.data != null).ToDictionary(f => f.id, f => f.data.typeid);
+            Assert.Equal(Game.Server.State.SceneFish[Seat.Table.SceneId], swimming);
         });
     }
 
@@ -92,12 +95,24 @@ public class GameRoomTests
     {
         InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
         {
+            // a skin of seven days, two days and a half left of it
+            const uint skin = 5000001;
+            Game.Server.State.AddItem(Me, skin, 1 - (long)Game.Server.State.ItemCount(Me, skin));
+            lock (Game.Server.State.Lock) Me.Items.Find(i => i.Id == skin).Until = System.DateTime.Now.AddDays(2).AddHours(12).AddMinutes(30);
+            Game.Server.PushBag(Me);
+            Assert.True(Game.Wait(() => DataBackpack.Instance.GetBackpackItemInfoModelByItemId(skin)?.itemNum == 1, 10), "skin in the bag");
             UserSeatPanel panel = Game.Find<UserSeatPanel>();
             Game.Tap(panel, "IconInfo/" + Seats.SeatName(Seat.Seat) + "/showUser/GunInfo/GunButton/BtnGunEquip");
             Assert.True(Game.Wait(() => Game.Find<GunEquipWindow>() != null, 5), "skin window");
             // the window waits for the worn-skins answer
             Assert.True(Game.Wait(() => Game.Find<WaitWindow>() == null, 10), "the server's list arrived");
             GunEquipWindow w = Game.Find<GunEquipWindow>();
+            GunEquipItem row = Game.Find<GunEquipItem>();
+            string days = "7" + LanguageManager.getValueEx(2084);
+            Assert.True(Game.Wait(() => Game.Child<Text>(row, "UserDay/Day").text == days, 10), "days of use: " + Game.Child<Text>(row, "UserDay/Day").text);
+            Assert.True(Game.Active(row, "Time"), "time left shown");
+            Assert.InRange(DataGunEquip.Instance.GetDataItem(skin).remainTime(), 60u * 60 * 60, 60u * 60 * 61);
+            Assert.Equal(string.Format(LanguageManager.getValueEx(10250005), string.Format(LanguageManager.getValueEx(10250010), 2, 12)), Game.Child<Text>(row, "Time").text);
             Game.Tap(w, Game.Active(w, "btnClose") ? "btnClose" : "window/btnClose");
             Assert.True(Game.Wait(() => Game.Find<GunEquipWindow>() == null, 5), "skin window closed");
         });
@@ -129,6 +144,9 @@ public class GameRoomTests
             Assert.True(Game.Wait(() => bullet.velocity.y > 0 && GameController.getSceneMgr().BulletMgr.getSelfCount() == 1, 5), "turned at the edge");
             Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(aboveId), 10), "the turned bullet caught the fish above");
         });
+        // the hall shows the purse the room left
+        Assert.True(Game.Wait(() => DataUser.Instance.coin == Me.Coin, 10), "hall purse " + DataUser.Instance.coin + ", server's " + Me.Coin);
+        Assert.Equal(GlobalTool.formateMoney(Me.Coin, GlobalTool.FormateMoneyType.TypeChinessForShort), Game.Child<Text>(Game.Find<HallTopPanel>(), "TopList/GoldCoin/Coin").text);
     }
 
     [Fact]
@@ -305,6 +323,14 @@ public class GameRoomTests
 
                 other.Leave();
                 Assert.True(Game.Wait(() => Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(seat) + "/showJoin"), 10), "their seat is free again");
+
+                // back, then their connection dies: the seat is freed as by a leave
+                other.Enter(Seat.Table.RoomId);
+                seat = Game.Server.State.InRoom[other.Uin].Seat;
+                Assert.True(Game.Wait(() => !Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(seat) + "/showJoin"), 10), "seated again");
+                other.Hangup();
+                Assert.True(Game.Wait(() => Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(seat) + "/showJoin"), 10), "a dead connection's seat is free");
+                Assert.False(Game.Server.State.InRoom.ContainsKey(other.Uin));
             }
         });
     }
@@ -415,6 +441,8 @@ public class GameRoomTests
             Send(new FishStructs.OutGameRequest { uin = Uin }, FishStructs.MsgType.OUTGAMEREQUEST);
         }
 
+        public void Hangup() => _tcp.Close();
+
         void Send(FishStructs.MsgHead msg, FishStructs.MsgType id)
         {
             msg.protocol_id = (uint)id;
@@ -454,7 +482,7 @@ public class GameRoomTests
         /// <summary>Leaves, hangs up, and takes the account off the server again (the session holds one player).</summary>
         public void Dispose()
         {
-            Leave();
+            if (_tcp.Connected) Leave();
             Assert.True(Game.Wait(() => !Game.Server.State.InRoom.ContainsKey(Uin), 5), "other player left");
             _tcp.Close();
             lock (Game.Server.State.Lock) Game.Server.State.Accounts.Remove(Uin);

@@ -113,9 +113,27 @@ public class ShopTests
         Assert.Equal(LanguageManager.getValueEx(10220017), Notified());
         // The message's button leads to the real-name page, which replaces the market.
         CloseNotify();
-        Assert.True(Game.Wait(() => Game.Find<UserInfoWindow>() != null, 5), "real-name page shown");
-        Close(Game.Find<UserInfoWindow>());
+        Assert.True(Game.Wait(() => Game.Find<RealNamePanel>() != null, 5), "real-name page shown");
         Assert.Null(Game.Find<MarketWindow>());
+        // An adult's ID submitted there: the next buy goes on to payment, which answers "not paid".
+        RealNamePanel page = Game.Find<RealNamePanel>();
+        foreach (var (path, text) in new[] { ("InputList/identityCard", "110101199001010018"), ("InputList/userName", "张大明") })
+        {
+            Game.Child<InputField>(page, path).text = text;
+            Game.Child<InputField>(page, path).onEndEdit.Invoke(text);
+        }
+        Game.Tap(page, "BtnSubmit");
+        Assert.Equal(LanguageManager.getValueEx(10220020), Notified());
+        CloseNotify();
+        Assert.True(Game.Wait(() => Game.Find<UserInfoWindow>() == null, 5), "real-name page closed");
+        Settle();
+        Game.Tap(Game.Find<HallTopPanel>(), "TopList/GoldCoin/btnAdd");
+        w = OpenedMarket();
+        Assert.True(Listed(() => Shown<MarketCoinItem>().Length == 2), "coin packs listed again");
+        Game.Tap(Shown<MarketCoinItem>()[0], "ShopItem/BtnBuy");
+        Assert.Equal(LanguageManager.getValueEx(2069), Notified());
+        CloseNotify();
+        Close(w);
         SetRealName(idStatus);
     }
 
@@ -176,8 +194,24 @@ public class ShopTests
         DailyPackageWindow w = Game.Find<DailyPackageWindow>();
         Assert.True(Game.Wait(() => Game.Active(w, "window/DailyPackageDetail/BtnBuy"), 10), "pack offered");
         Assert.False(Game.Active(w, "window/NoDataLabel"));
+        // its contents, as the server's offer holds them
+        RechargeOffer offer = Game.Server.State.RechargeOffers.Single(o => o.Type == (int)VipRechargeType.DailyPackage);
+        const string slot = "window/DailyPackageDetail/ContentList/Viewport/Content/Package";
+        var contents = GiftExtraInfo.AnalyticGiftExtraInfoList(offer.GiftExtra);
+        Assert.Equal(2, contents.Count);
+        for (int i = 0; i < contents.Count; i++)
+            Assert.Equal("x" + GlobalTool.formateMoney(contents[i].num, GlobalTool.FormateMoneyType.TypeChinessForShort), Game.Child<QWText>(w, slot + (i + 1) + "/Count").text);
+        Assert.False(Game.Active(w, slot + "3"));
         BuyIsNotPaid(w, "window/DailyPackageDetail/BtnBuy");
         Close(w);
+        // bought once (a paid order): the pack reads bought out
+        offer.Bought[Me.Uin] = 1;
+        Game.Tap(Game.Find<HallButtonList>(), "btnDailyPackage");
+        Assert.True(Game.Wait(() => (w = Game.Find<DailyPackageWindow>()) != null && Game.Active(w, "window/DailyPackageDetail/BuyOver"), 10), "bought out");
+        Assert.Equal(LanguageManager.getValueEx(10000104), Game.Child<QWText>(w, "window/DailyPackageDetail/BuyOver").text);
+        Assert.False(Game.Active(w, "window/DailyPackageDetail/BtnBuy"));
+        Close(w);
+        offer.Bought.Remove(Me.Uin);
         SetRealName(idStatus);
     }
 
@@ -287,13 +321,19 @@ public class ShopTests
         Game.ToHall();
         Settle();
         Account me = Me;
-        me.Ticket = 30;
+        me.Ticket = 40;
+        // a day's quota of 30 tickets
+        int dayQuota = Game.Server.State.PrizeQuota;
+        Game.Server.State.PrizeQuota = 30;
         uint coin = me.Coin;
         Game.Tap(Game.Find<HallButtonList>(), "btnPrize");
         MarketWindow w = OpenedMarket();
         ManagerBase<AccountManger, IAccountManger>.Instance.ReqUpdateUserInfo();
-        Assert.True(Listed(() => DataUser.Instance.lottery == 30 && Shown<MarketLotteryItem>().Length == 1), "hot goods listed");
+        Assert.True(Listed(() => DataUser.Instance.lottery == 40 && Shown<MarketLotteryItem>().Length == 1), "hot goods listed");
         Assert.True(Game.Active(w, "window/LotteryStatus"));
+        const string quota = "window/LotteryStatus/QuotaLayout/Usable/Number/";
+        Assert.True(Game.Wait(() => Game.Active(w, quota) && Game.Child<QWText>(w, quota + "Add").text == "(+30)", 10), "quota shown");
+        Assert.Equal("30", Game.Child<QWText>(w, quota + "Num").text);
         MarketLotteryItem item = Shown<MarketLotteryItem>()[0];
         Assert.Equal("10000 coins", Game.Child<QWText>(item, "ItemBack/GoodsName").text);
         Game.Tap(item, "ItemBack");
@@ -313,9 +353,31 @@ public class ShopTests
         Game.Tap(d, "window/ExchangeMultiple/Exchange/BtnExchange");
         Assert.Equal(LanguageManager.getValueEx(10150026), Notified());
         CloseNotify();
-        Assert.Equal(10u, me.Ticket);
+        Assert.Equal(20u, me.Ticket);
         Assert.Equal(coin + 20000, me.Coin);
-        Assert.True(Game.Wait(() => DataUser.Instance.lottery == 10 && DataUser.Instance.coin == coin + 20000, 5), "purse shown");
+        Assert.True(Game.Wait(() => DataUser.Instance.lottery == 20 && DataUser.Instance.coin == coin + 20000, 5), "purse shown");
+
+        // 10 of the quota left: two more are refused though the tickets would pay; its help lists the quota
+        Assert.True(Game.Wait(() => Game.Child<QWText>(w, quota + "Add").text == "(+10)", 10), "quota left shown");
+        Game.Tap(item, "ItemBack");
+        Assert.True(Game.Wait(() => (d = Game.Find<MarketLotteryItemDetailWindow>()) != null, 5), "detail shown again");
+        Game.Frames(3);
+        Game.Tap(d, "window/Score/BtnHelp");
+        Assert.True(Game.Wait(() => Game.Find<MarketHelpItem>() != null, 5), "quota help listed");
+        Assert.Equal("30", Game.Child<QWText>(Game.Find<MarketHelpItem>(), "TodayQuota").text);
+        Game.Tap(Game.Find<MarketHelpWindow>(), "btnClose");
+        Assert.True(Game.Wait(() => Game.Find<MarketHelpWindow>() == null, 5), "help closed");
+        count = Game.Child<InputField>(d, "window/ExchangeMultiple/Exchange/ExchangeNum");
+        count.text = "2";
+        count.onEndEdit.Invoke(count.text);
+        Game.Tap(d, "window/ExchangeMultiple/Exchange/BtnExchange");
+        Assert.Equal("over today's quota", Notified());
+        CloseNotify();
+        Assert.Equal(20u, me.Ticket);
+
+        // the order is in the broadcast the client asks for after login
+        ReqMsgBase.GetNewItem<QWPacket.ReqOrderBroadCast>().Send();
+        Assert.True(Game.Wait(() => DataBroadcast.Instance.getData(BroadcastType.Mall, true)?.EndsWith("|10000 coins") == true, 10), "order broadcast");
 
         Game.Tap(w, "window/LotteryStatus/LotteryGroup/BtnOrder");
         Assert.True(Game.Wait(() => Shown<MarketOrderItem>().Length == 1, 10), "order listed");
@@ -323,6 +385,7 @@ public class ShopTests
         Assert.Null(Game.Find<MarketWindow>());
         Close(Game.Find<MarketOrderWindow>());
         Game.Server.State.PrizeOrders.RemoveAll(x => x.Uin == me.Uin);
+        Game.Server.State.PrizeQuota = dayQuota;
     }
 
     static void Fill(Component root, string path, string text)

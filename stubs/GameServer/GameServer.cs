@@ -151,6 +151,12 @@ namespace GameServerStub
             {
                 s.Close();
                 lock (_sessions) _sessions.Remove(s);
+                // A dead connection (heartbeat timeout, kill) frees its seat as a leave does.
+                Session seated = null;
+                if (s.Account != null)
+                    lock (_roomSessions) _roomSessions.TryGetValue(s.Account.Uin, out seated);
+                if (seated == s)
+                    Leave(s.Account.Uin, false);
                 Write((s.IsGame ? "game" : "update") + " connection closed");
             }
         }
@@ -426,6 +432,9 @@ namespace GameServerStub
                 {
                     isNew = a.IsNew;
                     a.IsNew = false;
+                    if (a.LastLogin != DateTime.Today)
+                        a.LoginStreak = a.LastLogin == DateTime.Today.AddDays(-1) ? a.LoginStreak + 1 : 1;
+                    a.LastLogin = DateTime.Today;
                     a.Channel = get("channel");
                     a.Source = source;
                     a.DeviceId = get("deviceid");
@@ -533,8 +542,12 @@ namespace GameServerStub
 
             On<OrderBroadcastRequest>(MsgType.ORDER_BROADCAST_REQUEST, (s, req) =>
             {
-                // No prize-shop orders are made on this server, so there is nothing to broadcast.
-                s.Send(MsgType.ORDER_BROADCAST_RESPONE, new OrderBroadcastRespone { vecOrderBroadcast = new List<OrderBroadcastInfo>() });
+                // The latest prize-shop orders: who, when (yyyyMMddHHmm) and which goods.
+                List<OrderBroadcastInfo> list = new List<OrderBroadcastInfo>();
+                lock (State.Lock)
+                    foreach (PrizeOrder o in Enumerable.Reverse(State.PrizeOrders).Take(10))
+                        list.Add(new OrderBroadcastInfo { nick = State.Find(o.Uin)?.Nick ?? "", time = DateTime.Parse(o.Time, System.Globalization.CultureInfo.InvariantCulture).ToString("yyyyMMddHHmm"), itemId = o.ItemId });
+                s.Send(MsgType.ORDER_BROADCAST_RESPONE, new OrderBroadcastRespone { vecOrderBroadcast = list });
             });
 
             On<QueryVipFishRewardRequest>(MsgType.QUERY_VIPFISHREWARD_REQUEST, (s, req) =>
@@ -713,6 +726,9 @@ namespace GameServerStub
                     }
                 }
                 s.Send(MsgType.HALL_SUBMIT_IDINFO_RESPONSE, new protoHallSubmitIdInfoResponse { result = result, status = status });
+                // The client keeps the status of the query reply: the new one is sent as that.
+                if (result == 0)
+                    s.Send(MsgType.HALL_QUERY_IDINFO_RESPONSE, new protoHallQueryIdInfoResponse { idNo = a.IdNo, name = a.IdName, status = a.IdStatus });
             });
 
             On<protoPackageListRequest>(MsgType.PACKAGE_LIST_REQUEST, (s, req) =>

@@ -51,9 +51,9 @@ namespace GameServerStub
         public uint PirateRoom = 16781317;
         public Dictionary<uint, uint[]> PirateCards = new Dictionary<uint, uint[]>();
         public uint PirateCountDown = 10;
-        /// <summary>The pirate room's scene (tdictroom SceneID 2): shoal 1 brings formation 2, the card ship (fish type 3,
+        /// <summary>The pirate room's ships (its scene, tdictroom SceneID 2, brings them): the card ship (fish type 3,
         /// tDictFish Type 14, a card of a random colour) and the treasure ship (type 4, Type 15, a game of chests).</summary>
-        public uint PirateScene = 2, PirateCardFish = 3, PirateTreasureFish = 4;
+        public uint PirateCardFish = 3, PirateTreasureFish = 4;
         /// <summary>uin → the running game of chests: round (1..4), magnification, stake (the ship's catch), the ship.
         /// A right pick doubles the magnification; the total is stake × magnification.</summary>
         public Dictionary<uint, (int round, int mag, uint stake, uint fishType, uint fishId)> PirateChests = new Dictionary<uint, (int, int, uint, uint, uint)>();
@@ -83,11 +83,6 @@ namespace GameServerStub
                 State.Switches.TryAdd(9000023, 1);   // PIRATE_SHIP
                 if (!State.Activities.Any(x => x.Id == State.PirateShipId))
                     State.Activities.Add(new OpActi { Id = State.PirateShipId, Type = 69, Title = "Pirate ship" });
-                State.RoomGuns.TryAdd(State.PirateRoom, new uint[] { 1, 2, 3 });
-                State.RoomScenes.TryAdd(State.PirateRoom, State.PirateScene);
-                State.SceneFish.TryAdd(State.PirateScene, new Dictionary<uint, uint> { { (1u << 20) | (2u << 8) | 1, State.PirateCardFish }, { (1u << 20) | (2u << 8) | 2, State.PirateTreasureFish } });
-                State.FishKinds.TryAdd(State.PirateCardFish, new FishKind { Multiple = 20, Toughness = 1 });
-                State.FishKinds.TryAdd(State.PirateTreasureFish, new FishKind { Multiple = 50, Toughness = 1 });
                 if (!State.Activities.Any(x => x.Id == State.PointsDrawId))
                     State.Activities.Add(new OpActi { Id = State.PointsDrawId, Type = 65, Title = "Points draw" });
             }

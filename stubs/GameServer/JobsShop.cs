@@ -37,6 +37,8 @@ namespace GameServerStub
     {
         public uint Id;
         public uint Uin;
+        /// <summary>The goods' id (PrizeGoods.Id).</summary>
+        public uint ItemId;
         public string Name = "";
         public int Ticket;
         public string Status = "";
@@ -59,6 +61,8 @@ namespace GameServerStub
             new PrizeGoods { Id = "1002", Name = "Phone card", ItemType = 6, Style = 1, Price = 100, Desc = "A phone card" },
         };
         public List<PrizeOrder> PrizeOrders = new List<PrizeOrder>();
+        /// <summary>Tickets a player may spend in the prize shop a day (-1: no limit).</summary>
+        public int PrizeQuota = 1000;
         public Dictionary<uint, ShippingAddress> Addresses = new Dictionary<uint, ShippingAddress>();
         uint _nextPrizeOrder = 1;
         public uint NextPrizeOrder() { lock (Lock) return _nextPrizeOrder++; }
@@ -66,8 +70,8 @@ namespace GameServerStub
         /// <summary>Diamond shop offers (/v1/exchangeticket/getlist).</summary>
         public List<ExchangeOffer> ExchangeOffers = new List<ExchangeOffer>
         {
-            new ExchangeOffer { Id = 1, RewardId = 301, CostCoin = 0, CostMoney = 5, Name = "50000 coins", CanBatch = 0 },
-            new ExchangeOffer { Id = 2, RewardId = 302, CostCoin = 1000, CostMoney = 20, Name = "200000 coins", CanBatch = 1 },
+            new ExchangeOffer { Id = 1, RewardId = 501, CostCoin = 0, CostMoney = 5, Name = "50000 coins", CanBatch = 0 },
+            new ExchangeOffer { Id = 2, RewardId = 502, CostCoin = 1000, CostMoney = 20, Name = "200000 coins", CanBatch = 1 },
         };
         /// <summary>The recharge fund on sale (/fish/recharge_fund_list): bought through payment, then paid out day by day.</summary>
         public uint FundRechargeId = 500;
@@ -93,10 +97,17 @@ namespace GameServerStub
                 // SHOP_BUTTON, TICKET, TICKET_EXCHANGE, VIP_BUTTON, DIAMOND, DIAMOND_EXCHANGE, DAILY_PACKAGE, NOVICEPACKS_V2, RECHARGE_FUND
                 foreach (uint id in new uint[] { 1200, 1300, 1500, 1800, 1900, 10002, 1506503, 1506504, 9000001 })
                     State.Switches[id] = 1;
-                State.Rewards[301] = (50000, 0, 0);
-                State.Rewards[302] = (200000, 0, 0);
-                State.RechargeOffers.Add(new RechargeOffer { Id = 10, Type = 10, Name = "Daily package", Rmb = 6, Money = 60000 });
-                State.RechargeOffers.Add(new RechargeOffer { Id = 99, Type = 99, Name = "First recharge", Rmb = 1, Money = 10000 });
+                // The diamond shop's rewards, apart from the BoCake ones (301-306).
+                State.Rewards[501] = (50000, 0, 0);
+                State.Rewards[502] = (200000, 0, 0);
+                // Once per State (a restarted server keeps it).
+                foreach (RechargeOffer o in new[]
+                {
+                    new RechargeOffer { Id = 10, Type = 10, Name = "Daily package", Rmb = 6, Money = 60000, GiftExtra = "2:60000;1:6", BuyNum = 1 },
+                    new RechargeOffer { Id = 99, Type = 99, Name = "First recharge", Rmb = 1, Money = 10000, GiftExtra = "2:10000;1:10", BuyNum = 1 },
+                })
+                    if (!State.RechargeOffers.Any(x => x.Id == o.Id))
+                        State.RechargeOffers.Add(o);
             }
         }
 
@@ -132,8 +143,13 @@ namespace GameServerStub
                     answer = PrizeList(q);
                     break;
                 case "/shop/queryquota.aspx":
-                    // No exchange quota is set: both quotas unlimited (-1).
-                    answer = new Dictionary<string, object> { { "code", 0 }, { "ownquota", -1 }, { "totalquota", -1 }, { "refreshtime", "" }, { "refreshmillisecond", 60000 } };
+                    // The day's quota and what is left of it (-1 both: no limit); it renews at midnight.
+                    lock (State.Lock)
+                        answer = new Dictionary<string, object> { { "code", 0 }, { "ownquota", QuotaLeft(User(q)) }, { "totalquota", State.PrizeQuota }, { "refreshtime", "00:00" },
+                            { "refreshmillisecond", (uint)(DateTime.Today.AddDays(1) - DateTime.Now).TotalMilliseconds } };
+                    break;
+                case "/shop/quota_list.aspx":
+                    answer = new Dictionary<string, object> { { "code", 0 }, { "quota", new List<object> { new Dictionary<string, object> { { "vip", 0 }, { "todayQuota", State.PrizeQuota }, { "vipQuota", 0 } } } } };
                     break;
                 case "/shop/item_desc.aspx":
                     {
@@ -278,6 +294,15 @@ namespace GameServerStub
             };
         }
 
+        /// <summary>Tickets the account may still spend today (-1: no limit); under State.Lock.</summary>
+        int QuotaLeft(Account a)
+        {
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            if (State.PrizeQuota < 0)
+                return -1;
+            return Math.Max(0, State.PrizeQuota - State.PrizeOrders.Where(o => a != null && o.Uin == a.Uin && o.Time.StartsWith(today)).Sum(o => o.Ticket));
+        }
+
         /// <summary>Checks (and with buy, makes) an order of num goods paid with tickets: code "0" ok, "1" with a message.</summary>
         object PrizeCheck(Dictionary<string, string> q, bool buy)
         {
@@ -296,11 +321,13 @@ namespace GameServerStub
                     msg = "no count";
                 else if (a.Ticket < (long)g.Price * num)
                     msg = "not enough tickets";
+                else if (QuotaLeft(a) >= 0 && (long)g.Price * num > QuotaLeft(a))
+                    msg = "over today's quota";
                 else if (buy)
                 {
                     a.Ticket -= (uint)(g.Price * num);
                     a.Coin += g.Coin * (uint)num;
-                    State.PrizeOrders.Add(new PrizeOrder { Id = State.NextPrizeOrder(), Uin = a.Uin, Name = num + " x " + g.Name, Ticket = g.Price * num, Status = g.ItemType == 2 ? "2" : "0", Time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+                    State.PrizeOrders.Add(new PrizeOrder { Id = State.NextPrizeOrder(), Uin = a.Uin, ItemId = uint.Parse(g.Id), Name = num + " x " + g.Name, Ticket = g.Price * num, Status = g.ItemType == 2 ? "2" : "0", Time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
                 }
             }
             if (msg != null)

@@ -30,6 +30,8 @@ namespace GameServerStub
         public uint Label;
         public string Name = "";
         public uint Num;
+        /// <summary>When a time-limited item (a gun skin) runs out; none for an item kept for good.</summary>
+        public DateTime Until;
     }
 
     public sealed class Account
@@ -62,6 +64,9 @@ namespace GameServerStub
         public uint IdStatus;
         public string AccessToken = "";
         public bool IsNew = true;
+        /// <summary>Day of the last login and the days in a row logged in up to it.</summary>
+        public DateTime LastLogin;
+        public uint LoginStreak;
         public List<Item> Items = new List<Item>();
         public List<Mail> Mails = new List<Mail>();
     }
@@ -93,6 +98,12 @@ namespace GameServerStub
         public int Rmb;
         /// <summary>What it buys (coins or diamonds).</summary>
         public int Money;
+        /// <summary>Package contents and daily gifts ("type:num;type:itemId|num", GiftExtraInfo), the discount text.</summary>
+        public string GiftExtra = "", GiftDaily = "", Discount = "";
+        /// <summary>Times a player may buy it (0: no limit shown) and the VIP level it asks.</summary>
+        public int BuyNum, Vip;
+        /// <summary>Times each player (uin) bought it: only a paid order adds one.</summary>
+        public Dictionary<uint, int> Bought = new Dictionary<uint, int>();
     }
 
     public sealed partial class State

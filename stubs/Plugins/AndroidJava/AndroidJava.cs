@@ -7,18 +7,12 @@ namespace UnityEngine
     public class AndroidJavaObject : IDisposable
     {
         internal readonly string className;
-        internal readonly bool isClass;
 
-        internal AndroidJavaObject(string className, bool isClass)
+        public AndroidJavaObject(string className, params object[] args)
         {
             this.className = className;
-            this.isClass = isClass;
             if (!JavaSide.HasClass(className))
                 throw new AndroidJavaException("java.lang.ClassNotFoundException: " + className);
-        }
-
-        public AndroidJavaObject(string className, params object[] args) : this(className, false)
-        {
         }
 
         public void Call(string methodName, params object[] args)
@@ -29,11 +23,6 @@ namespace UnityEngine
         public ReturnType Call<ReturnType>(string methodName, params object[] args)
         {
             return Convert<ReturnType>(JavaSide.Invoke(this, methodName, false, args ?? new object[0]));
-        }
-
-        public void CallStatic(string methodName, params object[] args)
-        {
-            JavaSide.Invoke(this, methodName, true, args ?? new object[0]);
         }
 
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
@@ -62,7 +51,7 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(className, true)
+        public AndroidJavaClass(string className) : base(className)
         {
         }
     }

@@ -19,19 +19,6 @@ namespace ThinksquirrelSoftware.Utilities
         Vector3 _rest;
         float _time;
 
-        public static bool isShaking
-        {
-            get
-            {
-                foreach (var c in _instances)
-                {
-                    if (c != null && c._shaking)
-                        return true;
-                }
-                return false;
-            }
-        }
-
         public static void Shake()
         {
             foreach (var c in _instances.ToArray())

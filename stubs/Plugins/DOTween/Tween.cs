@@ -190,11 +190,6 @@ namespace DG.Tweening
             duration += interval;
         }
 
-        internal float LastPosition
-        {
-            get { return _lastPosition; }
-        }
-
         internal override void GotoInLoop(float t, bool forward)
         {
             if (duration > 0)

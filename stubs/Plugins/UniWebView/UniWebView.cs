@@ -26,7 +26,6 @@ public class UniWebView : MonoBehaviour
 
     string _url;
     bool _visible;
-    UniWebViewContentInsetAdjustmentBehavior _insetBehavior;
 
     public string Url
     {
@@ -40,7 +39,6 @@ public class UniWebView : MonoBehaviour
 
     public void SetContentInsetAdjustmentBehavior(UniWebViewContentInsetAdjustmentBehavior behavior)
     {
-        _insetBehavior = behavior;
     }
 
     public void Load(string url, bool skipEncoding = false, string readAccessURL = null)

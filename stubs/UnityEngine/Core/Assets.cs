@@ -11,10 +11,7 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] m_Bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes, string name) { m_Bytes = bytes; this.name = name; }
-        public byte[] bytes { get { return m_Bytes; } }
         public string text
         {
             get
@@ -70,30 +67,23 @@ namespace UnityEngine
 
         public byte[] EncodeToPNG() { return m_Data ?? new byte[0]; }
         public byte[] EncodeToJPG() { return m_Data ?? new byte[0]; }
-        public void Apply() { }
     }
 
     public sealed class Sprite : Object
     {
-        Texture2D m_Texture;
         Rect m_Rect;
         Vector2 m_Pivot;
-        float m_PixelsPerUnit = 100f;
         Sprite() { }
-
-        public Texture2D texture { get { return m_Texture; } }
         public Rect rect { get { return m_Rect; } }
-        public Rect textureRect { get { return m_Rect; } }
         /// <summary>In pixels, as Unity gives it.</summary>
         public Vector2 pivot { get { return m_Pivot; } }
-        public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
             return new Sprite
             {
-                m_Texture = texture, m_Rect = rect, m_PixelsPerUnit = pixelsPerUnit,
+                m_Rect = rect,
                 m_Pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), name = texture != null ? texture.name : ""
             };
         }
@@ -110,9 +100,6 @@ namespace UnityEngine
     {
         AudioClip() { }
         public float length { get; private set; }
-        public int samples { get { return 0; } }
-        public int channels { get { return 1; } }
-        public int frequency { get { return 44100; } }
         internal static AudioClip Placeholder(string name) { return new AudioClip { name = name }; }
     }
 
@@ -125,8 +112,6 @@ namespace UnityEngine
 
         static string Root { get { return Path.Combine(Host.DataPath, "Resources"); } }
         internal static void ClearCache() { s_Cache.Clear(); }
-
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -278,13 +263,6 @@ namespace UnityEngine
         }
 
         public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            var all = LoadAll(path, typeof(T));
-            var result = new T[all.Length];
-            for (int i = 0; i < all.Length; i++) result[i] = (T)all[i];
-            return result;
-        }
         /// <summary>Everything in the folder Resources/path (and below); or the one asset at path; or nothing.</summary>
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
@@ -309,49 +287,11 @@ namespace UnityEngine
             }
             return list.ToArray();
         }
-
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var r = new ResourceRequest();
-            r.m_Step = o => { r.m_Asset = Load(path, type); r.Finish(); };
-            Host.AddOperation(r);
-            return r;
-        }
-
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var op = new AsyncOperation();
-            op.Finish();
-            return op;
-        }
     }
 
     public struct Hash128 : IEquatable<Hash128>
     {
         readonly uint m_u32_0, m_u32_1, m_u32_2, m_u32_3;
-        public Hash128(uint u32_0, uint u32_1, uint u32_2, uint u32_3) { m_u32_0 = u32_0; m_u32_1 = u32_1; m_u32_2 = u32_2; m_u32_3 = u32_3; }
-        public bool isValid { get { return (m_u32_0 | m_u32_1 | m_u32_2 | m_u32_3) != 0; } }
-
-        public static Hash128 Parse(string hashString)
-        {
-            var u = new uint[4];
-            string s = (hashString ?? "").PadRight(32, '0');
-            for (int i = 0; i < 4; i++)
-            {
-                uint v = 0;
-                for (int j = 0; j < 4; j++)
-                {
-                    // Unity prints each 32-bit word as little-endian bytes, two hex digits each
-                    uint b = Convert.ToUInt32(s.Substring(i * 8 + j * 2, 2), 16);
-                    v |= b << (8 * j);
-                }
-                u[i] = v;
-            }
-            return new Hash128(u[0], u[1], u[2], u[3]);
-        }
 
         public override string ToString()
         {
@@ -403,13 +343,6 @@ namespace UnityEngine
             return typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : go;
         }
         public Object[] LoadAllAssets() { return new Object[0]; }
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            var r = new AssetBundleRequest();
-            r.m_Step = o => { r.m_Asset = LoadAsset(name, type); r.Finish(); };
-            Host.AddOperation(r);
-            return r;
-        }
         public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
     }
 
@@ -417,16 +350,7 @@ namespace UnityEngine
     {
         internal AssetBundleManifest() { }
         public string[] GetAllAssetBundles() { return new string[0]; }
-        public string[] GetAllAssetBundlesWithVariant() { return new string[0]; }
         public Hash128 GetAssetBundleHash(string assetBundleName) { return default(Hash128); }
         public string[] GetDirectDependencies(string assetBundleName) { return new string[0]; }
-        public string[] GetAllDependencies(string assetBundleName) { return new string[0]; }
-    }
-
-    public class AssetBundleRequest : AsyncOperation
-    {
-        internal Object m_Asset;
-        public Object asset { get { return m_Asset; } }
-        public Object[] allAssets { get { return m_Asset != null ? new[] { m_Asset } : new Object[0]; } }
     }
 }

@@ -19,13 +19,7 @@ namespace UnityEngine
         [NonSerialized] internal bool m_Dying;          // OnDisable/OnDestroy running
         [NonSerialized] int m_Layer;
         [NonSerialized] string m_Tag = "Untagged";
-
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, typeof(Transform)) { }
-        public GameObject(string name, params Type[] components) : this(name, false, typeof(Transform))
-        {
-            if (components != null) foreach (var t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool asset, Type transformType)
         {
             this.name = name;
@@ -148,11 +142,8 @@ namespace UnityEngine
             results.Clear();
             foreach (var c in m_Components) if (c is T t) results.Add(t);
         }
-        public Component[] GetComponents(Type type) { return m_Components.FindAll(type.IsInstanceOfType).ToArray(); }
 
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             var found = new List<Component>();
@@ -167,13 +158,6 @@ namespace UnityEngine
             Collect(typeof(T), includeInactive, found, false);
             results.Clear();
             foreach (var c in found) results.Add((T)(object)c);
-        }
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            var found = new List<Component>();
-            Collect(type, includeInactive, found, false);
-            return found.ToArray();
         }
         // depth first, self first; inactive objects (and what is below them) skipped unless asked for
         bool Collect(Type type, bool includeInactive, List<Component> found, bool firstOnly)
@@ -196,24 +180,11 @@ namespace UnityEngine
             }
             return AddIfPlaceholder(type);
         }
-
-        // ---- messages ----
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!Host.SendTo(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool any = false;
-            foreach (var go in Host.Subtree(this)) any |= Host.SendTo(go, methodName, parameter);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
 
         // ---- finding ----

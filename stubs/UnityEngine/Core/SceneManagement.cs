@@ -5,20 +5,15 @@ using UnityEngine;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single = 0 }
 
     public struct Scene
     {
         readonly string m_Name;
         internal Scene(string name) { m_Name = name; }
         public string name { get { return m_Name ?? ""; } }
-        public string path { get { return "Assets/Scenes/" + name + ".unity"; } }
-        public bool isLoaded { get { return !string.IsNullOrEmpty(m_Name); } }
-        public bool IsValid() { return isLoaded; }
         public override int GetHashCode() { return name.GetHashCode(); }
         public override bool Equals(object other) { return other is Scene s && s.name == name; }
-        public static bool operator ==(Scene a, Scene b) { return a.name == b.name; }
-        public static bool operator !=(Scene a, Scene b) { return a.name != b.name; }
     }
 
     public static class SceneManager
@@ -35,15 +30,12 @@ namespace UnityEngine.SceneManagement
             var op = new AsyncOperation();
             op.m_Step = o =>
             {
-                if (!o.allowSceneActivation) { o.m_Progress = 0.9f; return; }
+                if (!o.allowSceneActivation) return;
                 Host.LoadScene(name, mode);
                 o.Finish();
             };
             Host.AddOperation(op);
             return op;
         }
-
-        public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadSceneAsync(sceneName, mode); }
     }
 }

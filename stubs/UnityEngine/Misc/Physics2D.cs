@@ -12,7 +12,6 @@ namespace UnityEngine
     public enum RigidbodyType2D
     {
         Dynamic = 0,
-        Kinematic = 1,
         Static = 2
     }
 
@@ -33,30 +32,10 @@ namespace UnityEngine
             for (int i = 0; i < user.Length; i++) s_Names[8 + i] = user[i];
         }
 
-        int m_Mask;
-
-        public int value { get => m_Mask; set => m_Mask = value; }
-
-        public static implicit operator int(LayerMask mask) => mask.m_Mask;
-        public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
-
         public static int NameToLayer(string layerName)
         {
             if (layerName == null) return -1;
             return Array.IndexOf(s_Names, layerName);
-        }
-
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : "";
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer != -1) mask |= 1 << layer;
-            }
-            return mask;
         }
     }
 
@@ -64,13 +43,9 @@ namespace UnityEngine
     {
         public Vector2 point { get; internal set; }
         public Vector2 normal { get; internal set; }
-        public float separation { get; internal set; }
         public Vector2 relativeVelocity { get; internal set; }
         public Collider2D collider { get; internal set; }
         public Collider2D otherCollider { get; internal set; }
-        public Rigidbody2D rigidbody => collider == null ? null : collider.attachedRigidbody;
-        public Rigidbody2D otherRigidbody => otherCollider == null ? null : otherCollider.attachedRigidbody;
-        public bool enabled => true;
     }
 
     // What one object is told about a collision: `collider`/`gameObject` are the OTHER object's, as in Unity.
@@ -80,15 +55,10 @@ namespace UnityEngine
 
         public Collider2D collider { get; internal set; }
         public Collider2D otherCollider { get; internal set; }
-        public Rigidbody2D rigidbody => collider == null ? null : collider.attachedRigidbody;
-        public Rigidbody2D otherRigidbody => otherCollider == null ? null : otherCollider.attachedRigidbody;
         public Transform transform => collider == null ? null : collider.transform;
         public GameObject gameObject => collider == null ? null : collider.gameObject;
         public Vector2 relativeVelocity { get; internal set; }
-        public bool enabled => true;
         public ContactPoint2D[] contacts => m_Contacts;
-        public int contactCount => m_Contacts.Length;
-        public ContactPoint2D GetContact(int index) => m_Contacts[index];
     }
 
     public struct RaycastHit2D
@@ -99,10 +69,6 @@ namespace UnityEngine
         public float distance { get; set; }
         public float fraction { get; set; }
         public Collider2D collider { get; internal set; }
-        public Rigidbody2D rigidbody => collider == null ? null : collider.attachedRigidbody;
-        public Transform transform => collider == null ? null : collider.transform;
-
-        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
     public class Rigidbody2D : Component, ICloneAware
@@ -117,37 +83,9 @@ namespace UnityEngine
 
         public Vector2 velocity { get; set; }
         public float angularVelocity { get; set; }
-        public float mass { get; set; } = 1f;
-        public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
-        public float gravityScale { get; set; } = 1f;
         public bool simulated { get; set; } = true;
         public bool freezeRotation { get; set; }
         public RigidbodyType2D bodyType { get; set; } = RigidbodyType2D.Dynamic;
-        public bool isKinematic
-        {
-            get => bodyType == RigidbodyType2D.Kinematic;
-            set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic;
-        }
-
-        public Vector2 position
-        {
-            get => transform.position;
-            set => transform.position = new Vector3(value.x, value.y, transform.position.z);
-        }
-
-        public float rotation
-        {
-            get => transform.eulerAngles.z;
-            set => transform.rotation = Quaternion.Euler(0f, 0f, value);
-        }
-
-        public void MovePosition(Vector2 position) => this.position = position;
-        public void MoveRotation(float angle) => rotation = angle;
-        public void Sleep() { }
-        public void WakeUp() { }
-        public bool IsSleeping() => false;
-        public bool IsAwake() => true;
     }
 
     public abstract class Collider2D : Behaviour, ICloneAware
@@ -162,8 +100,6 @@ namespace UnityEngine
 
         public Vector2 offset { get; set; }
         public bool isTrigger { get; set; }
-        public bool usedByEffector { get; set; }
-        public float density { get; set; } = 1f;
 
         // Walks up with GetComponents, which (unlike GetComponent on a placeholder) never adds a component.
         public Rigidbody2D attachedRigidbody
@@ -190,19 +126,7 @@ namespace UnityEngine
 
         public bool OverlapPoint(Vector2 point) { ClosestPoint(point, out bool inside); return inside; }
 
-        public Bounds bounds
-        {
-            get
-            {
-                Vector2 c = Center;
-                Vector2 e = Extents;
-                return new Bounds(new Vector3(c.x, c.y, transform.position.z), new Vector3(e.x * 2f, e.y * 2f, 0f));
-            }
-        }
-
         internal abstract Vector2 Extents { get; }
-
-        public bool IsTouching(Collider2D collider) => Physics2D.Touching(this, collider, out _, out _);
     }
 
     public class BoxCollider2D : Collider2D
@@ -293,9 +217,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = -1;
-
-        public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
         public static bool queriesHitTriggers { get; set; } = true;
 
         static readonly int[] s_CollisionMask = new int[32];
@@ -477,12 +398,6 @@ namespace UnityEngine
             return result.ToArray();
         }
 
-        public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask = DefaultRaycastLayers)
-        {
-            Collider2D[] all = OverlapCircleAll(point, radius, layerMask);
-            return all.Length > 0 ? all[0] : null;
-        }
-
         public static Collider2D[] OverlapAreaAll(Vector2 pointA, Vector2 pointB, int layerMask = DefaultRaycastLayers)
         {
             float x0 = Math.Min(pointA.x, pointB.x), x1 = Math.Max(pointA.x, pointB.x);
@@ -500,13 +415,6 @@ namespace UnityEngine
                 else if (cc.x - e.x <= x1 && cc.x + e.x >= x0 && cc.y - e.y <= y1 && cc.y + e.y >= y0) result.Add(c);
             }
             return result.ToArray();
-        }
-
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers)
-        {
-            foreach (Collider2D c in LiveColliders())
-                if (InMask(c, layerMask) && c.OverlapPoint(point)) return c;
-            return null;
         }
 
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
@@ -537,12 +445,6 @@ namespace UnityEngine
             }
             hits.Sort((x, y) => x.distance.CompareTo(y.distance));
             return hits.ToArray();
-        }
-
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-        {
-            RaycastHit2D[] hits = RaycastAll(origin, direction, distance, layerMask);
-            return hits.Length > 0 ? hits[0] : default(RaycastHit2D);
         }
     }
 }

@@ -8,11 +8,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class PlayerPrefsException : Exception
-    {
-        public PlayerPrefsException(string error) : base(error) { }
-    }
-
     public static class PlayerPrefs
     {
         static readonly object s_Lock = new object();
@@ -107,7 +102,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
         public static float GetFloat(string key) => Get(key, 0f);
         public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
-        public static string GetString(string key) => Get(key, "");
 
         public static bool HasKey(string key)
         {
@@ -128,14 +122,6 @@ namespace UnityEngine
             {
                 Values.Clear();
                 Write();
-            }
-        }
-
-        public static void Save()
-        {
-            lock (s_Lock)
-            {
-                if (Values != null) Write();
             }
         }
     }

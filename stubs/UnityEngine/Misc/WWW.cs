@@ -149,8 +149,6 @@ namespace UnityEngine
         public string url => m_Url;
         public bool isDone => m_Done;
         public float progress => m_Done ? 1f : 0f;
-        public float uploadProgress => m_Done ? 1f : 0f;
-        public int bytesDownloaded => m_Done ? m_Bytes.Length : 0;
         public string error => m_Done ? m_Error : null;
         public byte[] bytes => m_Done ? m_Bytes : new byte[0];
         public Dictionary<string, string> responseHeaders => m_Done ? m_Headers : NewHeaders();
@@ -182,8 +180,6 @@ namespace UnityEngine
 
         public static string EscapeURL(string s) => EscapeURL(s, Encoding.UTF8);
         public static string EscapeURL(string s, Encoding e) => s == null ? null : HttpUtility.UrlEncode(s, e);
-        public static string UnEscapeURL(string s) => UnEscapeURL(s, Encoding.UTF8);
-        public static string UnEscapeURL(string s, Encoding e) => s == null ? null : HttpUtility.UrlDecode(s, e);
     }
 
     public class WWWForm
@@ -194,30 +190,6 @@ namespace UnityEngine
         readonly List<string> m_Types = new List<string>();
         readonly string m_Boundary = "----StandInBoundary" + Guid.NewGuid().ToString("N");
         bool m_Multipart;
-
-        public void AddField(string fieldName, string value) => AddField(fieldName, value, Encoding.UTF8);
-
-        public void AddField(string fieldName, string value, Encoding e)
-        {
-            m_Names.Add(fieldName);
-            m_Values.Add(e.GetBytes(value ?? ""));
-            m_FileNames.Add(null);
-            m_Types.Add("text/plain; charset=\"" + e.WebName + "\"");
-        }
-
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
-
-        public void AddBinaryData(string fieldName, byte[] contents) => AddBinaryData(fieldName, contents, null, null);
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName) => AddBinaryData(fieldName, contents, fileName, null);
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-        {
-            m_Multipart = true;
-            m_Names.Add(fieldName);
-            m_Values.Add(contents ?? new byte[0]);
-            m_FileNames.Add(fileName ?? fieldName + ".dat");
-            m_Types.Add(mimeType ?? "application/octet-stream");
-        }
 
         public Dictionary<string, string> headers
         {

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UI): Selectable, Navigation, ColorBlock, Button, Toggle, ToggleGroup, Slider, Scrollbar,
-// InputField. They keep their state and fire their events when it changes, as Unity's do; nothing is drawn.
+// Stand-in for the Unity engine (UI): Selectable, Navigation, Button, Toggle, ToggleGroup, Slider, InputField.
+// They keep their state and fire their events when it changes, as Unity's do; nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,97 +11,24 @@ namespace UnityEngine.UI
     public struct Navigation
     {
         [Flags]
-        public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
+        public enum Mode { None = 0, Automatic = 3 }
 
         private Mode m_Mode;
         public Mode mode { get { return m_Mode; } set { m_Mode = value; } }
-        public bool wrapAround { get; set; }
-        public Selectable selectOnUp { get; set; }
-        public Selectable selectOnDown { get; set; }
-        public Selectable selectOnLeft { get; set; }
-        public Selectable selectOnRight { get; set; }
         public static Navigation defaultNavigation { get { return new Navigation { m_Mode = Mode.Automatic }; } }
     }
 
-    public struct ColorBlock
-    {
-        public Color normalColor { get; set; }
-        public Color highlightedColor { get; set; }
-        public Color pressedColor { get; set; }
-        public Color selectedColor { get; set; }
-        public Color disabledColor { get; set; }
-        public float colorMultiplier { get; set; }
-        public float fadeDuration { get; set; }
-        public static ColorBlock defaultColorBlock
-        {
-            get
-            {
-                return new ColorBlock
-                {
-                    normalColor = new Color(1f, 1f, 1f, 1f),
-                    highlightedColor = new Color(0.96f, 0.96f, 0.96f, 1f),
-                    pressedColor = new Color(0.78f, 0.78f, 0.78f, 1f),
-                    selectedColor = new Color(0.96f, 0.96f, 0.96f, 1f),
-                    disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f),
-                    colorMultiplier = 1f,
-                    fadeDuration = 0.1f,
-                };
-            }
-        }
-    }
-
     [DisallowMultipleComponent]
-    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler,
-        ISelectHandler, IDeselectHandler
+    public class Selectable : UIBehaviour
     {
-        public enum Transition { None, ColorTint, SpriteSwap, Animation }
-
         private bool m_Interactable = true;
         private Navigation m_Navigation = Navigation.defaultNavigation;
-        private Graphic m_TargetGraphic;
 
         public Navigation navigation { get { return m_Navigation; } set { m_Navigation = value; } }
-        public Transition transition { get; set; } = Transition.ColorTint;
-        public ColorBlock colors { get; set; } = ColorBlock.defaultColorBlock;
-        public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
-        public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-
-        // Not interactable when switched off or when a CanvasGroup above says so.
-        public virtual bool IsInteractable()
-        {
-            if (!m_Interactable) return false;
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                CanvasGroup g = t.GetComponent<CanvasGroup>();
-                if (g != null && g.enabled)
-                {
-                    if (!g.interactable) return false;
-                    if (g.ignoreParentGroups) break;
-                }
-            }
-            return true;
-        }
-
-        protected override void Awake()
-        {
-            if (m_TargetGraphic == null) m_TargetGraphic = GetComponent<Graphic>();
-        }
-
-        public virtual void Select()
-        {
-            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
-        }
-
-        public virtual void OnPointerDown(PointerEventData eventData) { }
-        public virtual void OnPointerUp(PointerEventData eventData) { }
-        public virtual void OnPointerEnter(PointerEventData eventData) { }
-        public virtual void OnPointerExit(PointerEventData eventData) { }
-        public virtual void OnSelect(BaseEventData eventData) { }
-        public virtual void OnDeselect(BaseEventData eventData) { }
     }
 
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Button : Selectable
     {
         [Serializable]
         public class ButtonClickedEvent : UnityEvent { }
@@ -112,33 +39,16 @@ namespace UnityEngine.UI
             get { return m_OnClick; }
             set { m_OnClick = value; }
         }
-
-        private void Press()
-        {
-            if (!IsActive() || !IsInteractable()) return;
-            onClick.Invoke();
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData == null || eventData.button == PointerEventData.InputButton.Left) Press();
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData) { Press(); }
     }
 
-    public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Toggle : Selectable
     {
-        public enum ToggleTransition { None, Fade }
-
         [Serializable]
         public class ToggleEvent : UnityEvent<bool> { }
 
         private bool m_IsOn;
         private ToggleGroup m_Group;
         private ToggleEvent m_OnValueChanged = new ToggleEvent();
-
-        public ToggleTransition toggleTransition { get; set; } = ToggleTransition.Fade;
         public Graphic graphic { get; set; }
 
         public ToggleEvent onValueChanged
@@ -199,19 +109,6 @@ namespace UnityEngine.UI
             SetToggleGroup(null, false);
             base.OnDisable();
         }
-
-        private void InternalToggle()
-        {
-            if (!IsActive() || !IsInteractable()) return;
-            isOn = !isOn;
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData == null || eventData.button == PointerEventData.InputButton.Left) InternalToggle();
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData) { InternalToggle(); }
     }
 
     [DisallowMultipleComponent]
@@ -277,24 +174,10 @@ namespace UnityEngine.UI
         public IEnumerable<Toggle> ActiveToggles() { return m_Toggles.Where(t => t != null && t.isOn).ToList(); }
 
         public Toggle GetFirstActiveToggle() { return ActiveToggles().FirstOrDefault(); }
-
-        public void SetAllTogglesOff(bool sendCallback = true)
-        {
-            bool old = allowSwitchOff;
-            allowSwitchOff = true;
-            foreach (Toggle t in m_Toggles.ToArray())
-            {
-                if (sendCallback) t.isOn = false;
-                else t.SetIsOnWithoutNotify(false);
-            }
-            allowSwitchOff = old;
-        }
     }
 
-    public class Slider : Selectable, IDragHandler, IInitializePotentialDragHandler
+    public class Slider : Selectable
     {
-        public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
-
         [Serializable]
         public class SliderEvent : UnityEvent<float> { }
 
@@ -304,33 +187,18 @@ namespace UnityEngine.UI
         private float m_Value;
         private SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public RectTransform fillRect { get; set; }
-        public RectTransform handleRect { get; set; }
-        public Direction direction { get; set; }
-
         public SliderEvent onValueChanged
         {
             get { return m_OnValueChanged; }
             set { m_OnValueChanged = value; }
         }
-
-        public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value, true); } } }
         public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value, true); } } }
-        public bool wholeNumbers { get { return m_WholeNumbers; } set { if (m_WholeNumbers != value) { m_WholeNumbers = value; Set(m_Value, true); } } }
 
         public virtual float value
         {
             get { return m_WholeNumbers ? (float)Math.Round(m_Value) : m_Value; }
             set { Set(value, true); }
         }
-
-        public float normalizedValue
-        {
-            get { return m_MinValue == m_MaxValue ? 0f : Math.Clamp((value - m_MinValue) / (m_MaxValue - m_MinValue), 0f, 1f); }
-            set { this.value = m_MinValue + (m_MaxValue - m_MinValue) * value; }
-        }
-
-        public virtual void SetValueWithoutNotify(float input) { Set(input, false); }
 
         protected virtual void Set(float input, bool sendCallback = true)
         {
@@ -340,78 +208,21 @@ namespace UnityEngine.UI
             m_Value = v;
             if (sendCallback) onValueChanged.Invoke(v);
         }
-
-        public virtual void OnDrag(PointerEventData eventData) { }
-        public virtual void OnInitializePotentialDrag(PointerEventData eventData) { eventData.useDragThreshold = false; }
-    }
-
-    public class Scrollbar : Selectable, IBeginDragHandler, IDragHandler, IInitializePotentialDragHandler
-    {
-        public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
-
-        [Serializable]
-        public class ScrollEvent : UnityEvent<float> { }
-
-        private float m_Value;
-        private float m_Size = 0.2f;
-        private ScrollEvent m_OnValueChanged = new ScrollEvent();
-
-        public RectTransform handleRect { get; set; }
-        public Direction direction { get; set; }
-        public int numberOfSteps { get; set; }
-        public float size { get { return m_Size; } set { m_Size = Math.Clamp(value, 0f, 1f); } }
-
-        public ScrollEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
-        public float value
-        {
-            get
-            {
-                if (numberOfSteps > 1) return (float)Math.Round(m_Value * (numberOfSteps - 1)) / (numberOfSteps - 1);
-                return m_Value;
-            }
-            set { Set(value, true); }
-        }
-
-        public virtual void SetValueWithoutNotify(float input) { Set(input, false); }
-
-        private void Set(float input, bool sendCallback)
-        {
-            float v = Math.Clamp(input, 0f, 1f);
-            if (m_Value == v) return;
-            m_Value = v;
-            if (sendCallback) onValueChanged.Invoke(value);
-        }
-
-        public virtual void OnBeginDrag(PointerEventData eventData) { }
-        public virtual void OnDrag(PointerEventData eventData) { }
-        public virtual void OnInitializePotentialDrag(PointerEventData eventData) { eventData.useDragThreshold = false; }
     }
 
     // Typing is driven from outside: set text (fires onValueChanged), then onEndEdit.Invoke(text) or DeactivateInputField().
-    public class InputField : Selectable, IPointerClickHandler, ISubmitHandler, IUpdateSelectedHandler
+    public class InputField : Selectable
     {
-        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
-        public enum InputType { Standard, AutoCorrect, Password }
-        public enum CharacterValidation { None, Integer, Decimal, Alphanumeric, Name, EmailAddress }
-        public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
-
-        public delegate char OnValidateInput(string text, int charIndex, char addedChar);
+        public enum ContentType { Password = 7 }
+        public enum InputType { Password = 2 }
 
         [Serializable]
         public class SubmitEvent : UnityEvent<string> { }
-        [Serializable]
-        public class EndEditEvent : UnityEvent<string> { }
         [Serializable]
         public class OnChangeEvent : UnityEvent<string> { }
 
         private string m_Text = string.Empty;
         private int m_CharacterLimit;
-        private bool m_Focused;
         private Text m_TextComponent;
         private Graphic m_Placeholder;
         private SubmitEvent m_OnEndEdit = new SubmitEvent();
@@ -419,21 +230,11 @@ namespace UnityEngine.UI
 
         public ContentType contentType { get; set; }
         public InputType inputType { get; set; }
-        public CharacterValidation characterValidation { get; set; }
-        public LineType lineType { get; set; }
         public bool readOnly { get; set; }
-        public bool shouldHideMobileInput { get; set; }
         public char asteriskChar { get; set; } = '*';
-        public float caretBlinkRate { get; set; } = 0.85f;
-        public int caretWidth { get; set; } = 1;
-        public Color selectionColor { get; set; }
-        public OnValidateInput onValidateInput { get; set; }
-        public bool multiLine { get { return lineType != LineType.SingleLine; } }
-        public bool isFocused { get { return m_Focused; } }
         public int caretPosition { get; set; }
         public int selectionAnchorPosition { get; set; }
         public int selectionFocusPosition { get; set; }
-        public bool wasCanceled { get { return false; } }
 
         public SubmitEvent onEndEdit
         {
@@ -446,9 +247,6 @@ namespace UnityEngine.UI
             get { return m_OnValueChanged; }
             set { m_OnValueChanged = value; }
         }
-
-        public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
-        public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
 
         public int characterLimit
         {
@@ -465,8 +263,6 @@ namespace UnityEngine.UI
             get { return m_Text; }
             set { SetText(value, true); }
         }
-
-        public void SetTextWithoutNotify(string input) { SetText(input, false); }
 
         private void SetText(string value, bool sendCallback)
         {
@@ -487,28 +283,5 @@ namespace UnityEngine.UI
                     ? new string(asteriskChar, m_Text.Length) : m_Text;
             if (m_Placeholder != null) m_Placeholder.enabled = m_Text.Length == 0;
         }
-
-        public void ActivateInputField()
-        {
-            if (!IsActive() || !IsInteractable()) return;
-            m_Focused = true;
-        }
-
-        public void DeactivateInputField()
-        {
-            if (!m_Focused) return;
-            m_Focused = false;
-            onEndEdit.Invoke(m_Text);
-        }
-
-        public void ForceLabelUpdate() { UpdateLabel(); }
-        public void MoveTextEnd(bool shift) { caretPosition = m_Text.Length; }
-        public void MoveTextStart(bool shift) { caretPosition = 0; }
-
-        public override void Select() { base.Select(); ActivateInputField(); }
-        public virtual void OnPointerClick(PointerEventData eventData) { ActivateInputField(); }
-        public virtual void OnSubmit(BaseEventData eventData) { ActivateInputField(); }
-        public virtual void OnUpdateSelected(BaseEventData eventData) { }
-        public override void OnDeselect(BaseEventData eventData) { DeactivateInputField(); base.OnDeselect(eventData); }
     }
 }

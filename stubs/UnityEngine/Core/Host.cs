@@ -97,6 +97,12 @@ namespace UnityEngine
             return true;
         }
 
+        public static void RunFor(float seconds)
+        {
+            double end = s_Clock.Elapsed.TotalSeconds + seconds;
+            do Frame(); while (s_Clock.Elapsed.TotalSeconds < end);
+        }
+
         /// <summary>Makes the first scene: sets the active scene's name and calls SceneBuilder (no old scene is unloaded).</summary>
         public static GameObject StartScene(string name)
         {
@@ -125,6 +131,13 @@ namespace UnityEngine
         public static void MakePlaceholder(GameObject root)
         {
             foreach (var go in Subtree(root)) go.m_Placeholder = true;
+        }
+
+        /// <summary>The device going to the background (true) or coming back: OnApplicationPause, OnApplicationFocus.</summary>
+        public static void ApplicationPause(bool paused)
+        {
+            Broadcast("OnApplicationPause", paused);
+            Broadcast("OnApplicationFocus", !paused);
         }
 
         /// <summary>Application.Quit: OnApplicationQuit to every behaviour, then QuitRequested is true.</summary>

@@ -123,9 +123,6 @@ public class ActivitiesTests
         lock (Game.Server.State.Lock)
         {
             Game.Server.State.Turntables.Remove(Me.Uin);
-            // the paid wheel's offer (VipRechargeType.LoginTurntableV2)
-            if (!Game.Server.State.RechargeOffers.Any(o => o.Type == 101))
-                Game.Server.State.RechargeOffers.Add(new RechargeOffer { Id = 101, Type = 101, Name = "paid turntable", Rmb = 6, Money = 0 });
             (Me.LastLogin, Me.LoginStreak, Me.IsNew) = (System.DateTime.Today.AddDays(-1), 1, DataUser.Instance.isNewUser);
         }
         ConnectManager.Instance.ReStart();
@@ -246,13 +243,10 @@ public class ActivitiesTests
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnPrizePoolWar"), 10), "prize pool war button shown");
         uint coin = Me.Coin;
-        // Ten numbers of the lower war bought earlier (numbers are bought by payment: the war's two offers).
+        // Ten numbers of the lower war bought earlier (numbers are bought by payment).
         lock (Game.Server.State.Lock)
         {
             Game.Server.State.PrizeNumbers[(Me.Uin, 18u)] = Enumerable.Range(1, 10).Select(n => (uint)n).ToList();
-            if (!Game.Server.State.RechargeOffers.Any(o => o.Type == 100))
-                for (int n = 1; n <= 6; n += 5)
-                    Game.Server.State.RechargeOffers.Add(new RechargeOffer { Id = 100 + n, Type = 100, Name = "numbers x" + n, Rmb = n, Money = 0 });
         }
         Game.Tap(hall, "btnPrizePoolWar");
         Assert.True(Game.Wait(() => Game.Find<PrizePoolWarWindow>() != null, 5));

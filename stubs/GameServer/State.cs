@@ -161,6 +161,9 @@ namespace GameServerStub
             new RechargeOffer { Id = 1, Type = 90, Name = "60000 coins", Rmb = 6, Money = 60000 },
             new RechargeOffer { Id = 2, Type = 90, Name = "300000 coins", Rmb = 30, Money = 300000 },
             new RechargeOffer { Id = 3, Type = 91, Name = "60 diamonds", Rmb = 6, Money = 60 },
+            new RechargeOffer { Id = 1001, Type = 100, Name = "numbers x1", Rmb = 1, Money = 0 },
+            new RechargeOffer { Id = 1006, Type = 100, Name = "numbers x6", Rmb = 6, Money = 0 },
+            new RechargeOffer { Id = 1101, Type = 101, Name = "paid turntable", Rmb = 6, Money = 0 },
         };
 
         public Dictionary<uint, Account> Accounts = new Dictionary<uint, Account>();

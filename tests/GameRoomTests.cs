@@ -124,9 +124,9 @@ public class GameRoomTests
         InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
         {
             uint coin = Me.Coin;
-            GameFish fish = Fish(1, 2);
+            GameFish fish = Seats.Fish(1, 2);
             uint fishId = fish.id;
-            TapAt(fish.transform.position);
+            Seats.TapAt(fish.transform.position);
             Assert.True(Game.Wait(() => Seat.Shots == 1, 10), "the shot reached the server");
             uint level = Game.Server.State.GunLevels[Seat.GunId];
             Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "the fish was caught");
@@ -136,9 +136,9 @@ public class GameRoomTests
             Assert.True(Game.Wait(() => Game.Find<GameFish>() == null || Object.FindObjectsOfType<GameFish>().All(f => f.data == null || f.id != fishId), 10), "the caught fish is gone");
 
             // a shot at the empty edge below the gun turns there, still the player's, and flies on to the fish above
-            GameFish above = Fish(1, 1);
+            GameFish above = Seats.Fish(1, 1);
             uint aboveId = above.id;
-            TapAt(new Vector3(above.transform.position.x, GameController.Instance.theUICamera.ScreenToWorldPoint(Vector3.zero).y + 0.1f, 0));
+            Seats.TapAt(new Vector3(above.transform.position.x, GameController.Instance.theUICamera.ScreenToWorldPoint(Vector3.zero).y + 0.1f, 0));
             Rigidbody2D bullet = Object.FindObjectsOfType<Bullet>().Single(b => b.isSelf).GetComponent<Rigidbody2D>();
             Assert.True(bullet.velocity.y < 0);
             Assert.True(Game.Wait(() => bullet.velocity.y > 0 && GameController.getSceneMgr().BulletMgr.getSelfCount() == 1, 5), "turned at the edge");
@@ -154,17 +154,17 @@ public class GameRoomTests
     {
         InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
         {
-            GameFish fish = Fish(1, 3);
+            GameFish fish = Seats.Fish(1, 3);
             uint fishId = fish.id;
             int toughness = Game.Server.State.FishKinds[2].Toughness;
             for (int shot = 1; shot < toughness; shot++)
             {
-                TapAt(fish.transform.position);
+                Seats.TapAt(fish.transform.position);
                 Assert.True(Game.Wait(() => Seat.Table.Hits.TryGetValue(fishId, out int h) && h == shot, 10), "hit " + shot);
             }
             Assert.DoesNotContain(fishId, Seat.Table.Dead);
             Assert.False(fish.isDead);
-            TapAt(fish.transform.position);
+            Seats.TapAt(fish.transform.position);
             Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "caught at the last hit");
         });
     }
@@ -218,8 +218,8 @@ public class GameRoomTests
             Assert.True(Game.Wait(() => Seat.Seat == to, 10), "server moved the player");
             Assert.True(Game.Wait(() => Seats.SeatText(to, "User/UserName").text == Me.Nick, 10), "the new seat shows the player");
             Assert.True(Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(from) + "/showJoin"), "the old seat is free");
-            uint fishId = Fish(1, 1).id;
-            TapAt(Fish(1, 1).transform.position);
+            uint fishId = Seats.Fish(1, 1).id;
+            Seats.TapAt(Seats.Fish(1, 1).transform.position);
             Assert.True(Game.Wait(() => Seat.Shots == 1 && Seat.Table.Dead.Contains(fishId), 10), "the player shoots from seat 4");
             Game.Tap(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(from) + "/showJoin/BtnJoin");
             Assert.True(Game.Wait(() => Seat.Seat == from, 10), "and moves again");
@@ -233,7 +233,7 @@ public class GameRoomTests
         try
         {
             Game.Tap(Game.Find<HallButtonList>(), "btnStart");
-            EnterRoomWait();
+            Seats.EnterRoomWait();
             BaseGameMainPanel main = Game.Find<BaseGameMainPanel>();
             if (DataModule<DataSwitch>.Instance.SwitchFlag(SwitchDefine.TICKET_EXCHANGE))
             {
@@ -266,7 +266,7 @@ public class GameRoomTests
         }
         finally
         {
-            if (Game.Scene == "Game") LeaveRoom();
+            if (Game.Scene == "Game") Seats.LeaveRoom();
         }
     }
 
@@ -277,7 +277,7 @@ public class GameRoomTests
         try
         {
             Game.Tap(Game.Find<HallButtonList>(), "btnStart");
-            EnterRoomWait();
+            Seats.EnterRoomWait();
             // past the 4.1 s the heartbeat warns after without replies
             System.DateTime until = System.DateTime.Now.AddSeconds(5);
             Game.Wait(() => System.DateTime.Now >= until, 10);
@@ -298,7 +298,7 @@ public class GameRoomTests
         }
         finally
         {
-            if (Game.Scene == "Game") LeaveRoom();
+            if (Game.Scene == "Game") Seats.LeaveRoom();
         }
     }
 
@@ -344,50 +344,13 @@ public class GameRoomTests
         try
         {
             enter();
-            EnterRoomWait();
+            Seats.EnterRoomWait();
             body();
         }
         finally
         {
-            if (Game.Scene == "Game") LeaveRoom();
+            if (Game.Scene == "Game") Seats.LeaveRoom();
         }
-    }
-
-    /// <summary>Waits for the GAME scene with the player seated and the scene's fish swimming.</summary>
-    static void EnterRoomWait()
-    {
-        Assert.True(Game.Wait(() => Game.Scene == "Game" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
-        Assert.True(Game.Wait(() => Object.FindObjectsOfType<GameFish>().Count(f => f.data != null) >= 3, 10), "the scene's fish swim");
-        Game.Frames(5);
-    }
-
-    /// <summary>The live fish of shoal 1, formation 1 at an index of the table (DataFish id: shoal&lt;&lt;20 | formation&lt;&lt;8 | index).</summary>
-    static GameFish Fish(uint formation, uint index)
-    {
-        uint id = (1u << 20) | (formation << 8) | index;
-        return Object.FindObjectsOfType<GameFish>().Single(f => f.data != null && f.id == id);
-    }
-
-    /// <summary>
-    /// A finger down and up on the screen point over a world point, a little later than the last shot (the gun's
-    /// cool-down, Gun_Speed ms, runs on the clock).
-    /// </summary>
-    static void TapAt(Vector3 world)
-    {
-        System.DateTime until = System.DateTime.Now.AddMilliseconds(300);
-        Game.Wait(() => System.DateTime.Now >= until, 5);
-        Vector3 screen = GameController.Instance.theUICamera.WorldToScreenPoint(world);
-        Input.SimulateTouch(new Vector2(screen.x, screen.y), TouchPhase.Began);
-        Game.Frames(1);
-        Input.SimulateTouch(new Vector2(screen.x, screen.y), TouchPhase.Ended);
-        Game.Frames(1);
-    }
-
-    static void LeaveRoom()
-    {
-        GameController.Instance.exitRoom();
-        Assert.True(Game.Wait(() => Game.Scene == "HALL" && Game.Find<HallTopPanel>() != null, 20), "back in the HALL");
-        Game.Frames(5);
     }
 
     /// <summary>A second player's client on the game port, speaking the protocol with the project's own message classes.</summary>

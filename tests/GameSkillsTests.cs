@@ -112,17 +112,17 @@ public class GameSkillsTests
             {
                 ISeatInfo seat = GameController.getUserSeat(Me.Uin);
                 Assert.Equal(SeatGunType.Normal, seat.theGun.curSeatGunType);
-                GameFish first = Fish(1, 2);
+                GameFish first = Seats.Fish(1, 2);
                 uint firstId = first.id;
-                TapAt(first.transform.position);
+                Seats.TapAt(first.transform.position);
                 Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(firstId), 10), "the first fish was caught");
                 Assert.True(Game.Wait(() => seat.theGun.curSeatGunType == SeatGunType.Energy, 10), "energy gun shown");
                 // a catch with the energy gun pays double
                 uint coin = Me.Coin;
                 uint level = Game.Server.State.GunLevels[Seat.GunId];
-                GameFish second = Fish(1, 1);
+                GameFish second = Seats.Fish(1, 1);
                 uint secondId = second.id;
-                TapAt(second.transform.position);
+                Seats.TapAt(second.transform.position);
                 Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(secondId), 10), "the second fish was caught");
                 uint score = Game.Server.State.FishKinds[1].Multiple * level;
                 Assert.True(Game.Wait(() => Me.Coin == coin - level + 2 * score, 5), "paid double: " + Me.Coin);
@@ -151,9 +151,9 @@ public class GameSkillsTests
             InRoom(() =>
             {
                 Assert.True(Game.Wait(() => Game.Active(Main, "BtnPointsDraw"), 10), "points draw button shown");
-                GameFish fish = Fish(1, 2);
+                GameFish fish = Seats.Fish(1, 2);
                 uint fishId = fish.id;
-                TapAt(fish.transform.position);
+                Seats.TapAt(fish.transform.position);
                 Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "the target fish was caught");
                 Assert.True(Game.Wait(() => DataPointsDraw.Instance.CurrentNumber == 1, 10), "count reached");
                 Assert.True(Game.Active(Main, "BtnPointsDraw/Button/Flash"), "the button flashes");
@@ -220,10 +220,10 @@ public class GameSkillsTests
 
             // The card ship gives a card of one colour, which the cards then show.
             Assert.True(Game.Wait(() => Object.FindObjectsOfType<GameFish>().Count(f => f.data != null) >= 2, 10), "the ships swim");
-            TapAt(Fish(2, 1).transform.position);
+            Seats.TapAt(Seats.Fish(2, 1).transform.position);
             Assert.True(Game.Wait(() => Enumerable.Range(1, 4).Sum(i => int.Parse(Game.Child<Text>(Main, "BtnPirateBoat/Container/Icon" + i + "/QWText").text)) == 7, 10), "the new card shown");
             // The treasure ship starts the chests, staked with its catch; a right pick doubles it, the take pays it.
-            TapAt(Fish(2, 2).transform.position);
+            Seats.TapAt(Seats.Fish(2, 2).transform.position);
             Assert.True(Game.Wait(() => Game.Find<PirateShipWindow>() != null, 10), "the chests");
             Game.Frames(3);
             PirateShipWindow chests = Game.Find<PirateShipWindow>();
@@ -246,12 +246,7 @@ public class GameSkillsTests
             // back, the test takes it out of the client's room cache too, as a new login would.
             ((System.Collections.IDictionary)typeof(DataRoomList).GetField("_roomList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .GetValue(DataModule<DataRoomList>.Instance)).Remove(st.PirateRoom);
-            if (Game.Scene == "Game")
-            {
-                GameController.Instance.exitRoom();
-                Assert.True(Game.Wait(() => Game.Scene == "HALL" && Game.Find<HallTopPanel>() != null, 20), "back in the HALL");
-                Game.Frames(5);
-            }
+            if (Game.Scene == "Game") Seats.LeaveRoom();
             Assert.Empty(DataModule<DataRoomList>.Instance.getRoomList(RoomType.PirateShip));
         }
     }
@@ -266,7 +261,7 @@ public class GameSkillsTests
         {
             InRoom(() =>
             {
-                TapAt(Vector3.zero);
+                Seats.TapAt(Vector3.zero);
                 Assert.True(Game.Wait(() => Game.Find<DoleWindow>() != null, 10), "dole window");
                 Game.Frames(3);
                 DoleWindow w = Game.Find<DoleWindow>();
@@ -293,9 +288,9 @@ public class GameSkillsTests
         {
             InRoom(() =>
             {
-                GameFish fish = Fish(1, 2);
+                GameFish fish = Seats.Fish(1, 2);
                 uint fishId = fish.id;
-                TapAt(fish.transform.position);
+                Seats.TapAt(fish.transform.position);
                 Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "the fish was caught");
                 // (the server credits the diamonds just after it marks the fish dead)
                 Assert.True(Game.Wait(() => Me.Diamond == diamonds + 5, 5), "diamonds credited: " + Me.Diamond);
@@ -367,38 +362,12 @@ public class GameSkillsTests
         try
         {
             Game.Tap(Game.Find<HallButtonList>(), "btnStart");
-            Assert.True(Game.Wait(() => Game.Scene == "Game" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
-            Assert.True(Game.Wait(() => Object.FindObjectsOfType<GameFish>().Count(f => f.data != null) >= 3, 10), "the scene's fish swim");
-            Game.Frames(5);
+            Seats.EnterRoomWait();
             body();
         }
         finally
         {
-            if (Game.Scene == "Game")
-            {
-                GameController.Instance.exitRoom();
-                Assert.True(Game.Wait(() => Game.Scene == "HALL" && Game.Find<HallTopPanel>() != null, 20), "back in the HALL");
-                Game.Frames(5);
-            }
+            if (Game.Scene == "Game") Seats.LeaveRoom();
         }
-    }
-
-    /// <summary>The live fish of shoal 1 at formation / index (DataFish id: shoal&lt;&lt;20 | formation&lt;&lt;8 | index).</summary>
-    static GameFish Fish(uint formation, uint index)
-    {
-        uint id = (1u << 20) | (formation << 8) | index;
-        return Object.FindObjectsOfType<GameFish>().Single(f => f.data != null && f.id == id);
-    }
-
-    /// <summary>A finger down and up on the screen point over a world point, after the gun's cool-down.</summary>
-    static void TapAt(Vector3 world)
-    {
-        System.DateTime until = System.DateTime.Now.AddMilliseconds(300);
-        Game.Wait(() => System.DateTime.Now >= until, 5);
-        Vector3 screen = GameController.Instance.theUICamera.WorldToScreenPoint(world);
-        Input.SimulateTouch(new Vector2(screen.x, screen.y), TouchPhase.Began);
-        Game.Frames(1);
-        Input.SimulateTouch(new Vector2(screen.x, screen.y), TouchPhase.Ended);
-        Game.Frames(1);
     }
 }

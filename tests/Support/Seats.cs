@@ -1,5 +1,9 @@
-// Test helper: what the room's seats and message box show.
+// Test helper: entering and leaving the room, its fish and taps, what its seats and message box show.
+using System.Linq;
+using UnityEngine;
 using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
 
 public static class Seats
 {
@@ -11,5 +15,42 @@ public static class Seats
     {
         MessageNotify m = Game.Find<MessageNotify>();
         return m == null || !Game.Active(m, "window") ? null : Game.Child<Text>(m, "window/TextInfo/context").text;
+    }
+
+    /// <summary>Waits for the GAME scene with the player seated and the scene's fish swimming.</summary>
+    public static void EnterRoomWait()
+    {
+        Assert.True(Game.Wait(() => Game.Scene == "Game" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
+        Assert.True(Game.Wait(() => Object.FindObjectsOfType<GameFish>().Count(f => f.data != null) >= 3, 10), "the scene's fish swim");
+        Game.Frames(5);
+    }
+
+    public static void LeaveRoom()
+    {
+        GameController.Instance.exitRoom();
+        Assert.True(Game.Wait(() => Game.Scene == "HALL" && Game.Find<HallTopPanel>() != null, 20), "back in the HALL");
+        Game.Frames(5);
+    }
+
+    /// <summary>The live fish of shoal 1 at formation / index (DataFish id: shoal&lt;&lt;20 | formation&lt;&lt;8 | index).</summary>
+    public static GameFish Fish(uint formation, uint index)
+    {
+        uint id = (1u << 20) | (formation << 8) | index;
+        return Object.FindObjectsOfType<GameFish>().Single(f => f.data != null && f.id == id);
+    }
+
+    /// <summary>
+    /// A finger down and up on the screen point over a world point, a little later than the last shot (the gun's
+    /// cool-down, Gun_Speed ms, runs on the clock).
+    /// </summary>
+    public static void TapAt(Vector3 world)
+    {
+        System.DateTime until = System.DateTime.Now.AddMilliseconds(300);
+        Game.Wait(() => System.DateTime.Now >= until, 5);
+        Vector3 screen = GameController.Instance.theUICamera.WorldToScreenPoint(world);
+        Input.SimulateTouch(new Vector2(screen.x, screen.y), TouchPhase.Began);
+        Game.Frames(1);
+        Input.SimulateTouch(new Vector2(screen.x, screen.y), TouchPhase.Ended);
+        Game.Frames(1);
     }
 }

@@ -265,6 +265,17 @@ public class ActivitiesTests
         uint idStatus = ShopTests.SetRealName((uint)RealNameStatus.Adult);
         Game.Tap(win, "window/WinBack/ButtonLayout/btnOne");
         AnswerNotice(2069, "btnConfirm");
+        // The senior war's two offers go on to the payment too.
+        Game.Child<Toggle>(win, "window/WinBack/ToggGroup/ToggSenior").isOn = true;
+        string seniorPool = 1000000u.formateMoney(GlobalTool.FormateMoneyType.TypeChinessForShort);
+        Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/WinBack/Pool/PoolGoldTotal").text == seniorPool, 10), "senior pool shown");
+        foreach (string buy in new[] { "btnOne", "btnSix" })
+        {
+            Game.Tap(win, "window/WinBack/ButtonLayout/" + buy);
+            AnswerNotice(2069, "btnConfirm");
+        }
+        Game.Child<Toggle>(win, "window/WinBack/ToggGroup/ToggPrimary").isOn = true;
+        Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/WinBack/Pool/PoolGoldTotal").text == pool, 10), "lower pool shown");
         ShopTests.SetRealName(idStatus);
         Assert.Equal(10, Game.Server.State.PrizeNumbers[(Me.Uin, 18u)].Count);
         Game.Tap(win, "window/WinBack/Down/btnChest");

@@ -228,6 +228,14 @@ public class BagTests
         Assert.True(Game.Wait(() => Game.Active(Game.Find<MessageNotify>(), "window")), "password answer");
         Assert.Equal(LanguageManager.getValueEx(10010010), TakeNotify());
         Assert.Equal("123456", Game.Server.State.BankPasswords[me.Uin]);
+        // A wrong old password is refused with the message of its code (UserInfoUpdateResultCodeType.OldPasswordErr).
+        Type(pwd, "OldPwd", "000000");
+        Type(pwd, "NewPwd", "654321");
+        Type(pwd, "NewPwdComfirm", "654321");
+        Game.Tap(pwd, "BtnModify");
+        Assert.True(Game.Wait(() => Game.Active(Game.Find<MessageNotify>(), "window")), "refusal");
+        Assert.Equal(LanguageManager.getValueEx(1026) + 4, TakeNotify());
+        Assert.Equal("123456", Game.Server.State.BankPasswords[me.Uin]);
 
         // Give 2 to the friend: the id finds the nick, the check opens the confirm window, the password sends it.
         Transform give = w.transform.Find("window/TorpedoGive");
@@ -389,11 +397,12 @@ public class BagTests
     [Fact]
     public void DriftBottleOpensAnotherPlayersBottleWithItsPassword()
     {
+        // A bottle of a kind the player never had: the bag knows it from the login's list, at 0.
         Game.ToHall();
         Account me = Me();
-        Own(4000002, 1);
         State st = Game.Server.State;
-        DriftBottle bottle = new DriftBottle { Id = st.NewCode(), Owner = 1, Pwd = "4321", ItemId = 4000002, Num = 2, Time = System.DateTimeOffset.Now.ToUnixTimeSeconds() };
+        Assert.Equal(0u, st.ItemCount(me, 4000004));
+        DriftBottle bottle = new DriftBottle { Id = st.NewCode(), Owner = 1, Pwd = "4321", ItemId = 4000004, Num = 1, Time = System.DateTimeOffset.Now.ToUnixTimeSeconds() };
         lock (st.Lock) st.DriftBottles.Add(bottle);
         DriftBottleWindow w = OpenDriftBottles(out Transform make, out Transform pool, out Transform record);
 
@@ -413,8 +422,9 @@ public class BagTests
         Assert.Equal(string.Format(LanguageManager.getValueEx(10280027), st.MaxOpenErrors - 1), Game.Child<Text>(open, "window/Text").text);
         Game.Child<InputField>(open, "window/Code/GivePassword").text = "4321";
         Game.Tap(open, "window/BtnComfirm");
-        Assert.True(Game.Wait(() => Toasts().Contains(string.Format(LanguageManager.getValueEx(10280051), "Bronze torpedo", 2))), "opened");
-        Assert.Equal(3u, st.ItemCount(me, 4000002));
+        Assert.True(Game.Wait(() => Toasts().Contains(string.Format(LanguageManager.getValueEx(10280051), "Gold torpedo", 1))), "opened");
+        Assert.Equal(1u, st.ItemCount(me, 4000004));
+        Assert.True(Game.Wait(() => DataBackpack.Instance.GetBackpackItemInfoModelByItemId(4000004).itemNum == 1), "count pushed");
         Assert.Equal(1u, bottle.Status);
         Assert.Equal(me.Uin, bottle.Opener);
         Assert.False(open != null && open.gameObject.activeInHierarchy);

@@ -332,6 +332,16 @@ public class GameRoomTests
                 Assert.True(Game.Wait(() => Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(seat) + "/showJoin"), 10), "a dead connection's seat is free");
                 Assert.False(Game.Server.State.InRoom.ContainsKey(other.Uin));
             }
+            // one who quits and hangs up at once leaves the seat free all the same
+            using (OtherPlayer quitter = new OtherPlayer(Game.Server.GamePort, "other-device-" + System.Guid.NewGuid().ToString("N")))
+            {
+                quitter.Enter(Seat.Table.RoomId);
+                uint seat = Game.Server.State.InRoom[quitter.Uin].Seat;
+                Assert.True(Game.Wait(() => !Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(seat) + "/showJoin"), 10), "seated");
+                quitter.Leave();
+                quitter.Hangup();
+                Assert.True(Game.Wait(() => Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(seat) + "/showJoin"), 10), "the quitter's seat is free");
+            }
         });
     }
 

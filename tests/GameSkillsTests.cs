@@ -195,13 +195,9 @@ public class GameSkillsTests
     {
         Game.ToHall();
         State st = Game.Server.State;
-        Room pirate = new Room { Id = st.PirateRoom, Name = "Pirate ship", Flag = 13, MinCoin = 0, MaxCoin = 0 };
         st.PirateCards[Me.Uin] = new uint[] { 3, 0, 1, 2 };
-        lock (st.Lock) st.Rooms.Add(pirate);
         try
         {
-            // the hall asks for the room list every 15 s
-            Assert.True(Game.Wait(() => DataModule<DataRoomList>.Instance.getRoomList(RoomType.PirateShip).Length > 0, 20), "pirate room listed");
             Game.Tap(Game.Find<HallRoomListPanel>(), "RoomItem4/back");
             Assert.True(Game.Wait(() => Game.Find<FishingCopyWindow>() != null, 5), "copy window");
             Game.Frames(3);
@@ -241,13 +237,7 @@ public class GameSkillsTests
         }
         finally
         {
-            lock (st.Lock) st.Rooms.Remove(pirate);
-            // The client keeps every room it was ever sent until the next login; as the server takes the room
-            // back, the test takes it out of the client's room cache too, as a new login would.
-            ((System.Collections.IDictionary)typeof(DataRoomList).GetField("_roomList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .GetValue(DataModule<DataRoomList>.Instance)).Remove(st.PirateRoom);
             if (Game.Scene == "Game") Seats.LeaveRoom();
-            Assert.Empty(DataModule<DataRoomList>.Instance.getRoomList(RoomType.PirateShip));
         }
     }
 

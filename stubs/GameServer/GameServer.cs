@@ -734,19 +734,7 @@ namespace GameServerStub
             On<protoPackageListRequest>(MsgType.PACKAGE_LIST_REQUEST, (s, req) =>
             {
                 Account a = Who(s, req.uin);
-                List<PackageListInfo> list = new List<PackageListInfo>();
-                if (a != null)
-                {
-                    lock (State.Lock)
-                    {
-                        foreach (Item it in a.Items)
-                        {
-                            if (it.Num == 0 || (req.getAll == 0 && req.label != 0 && it.Label != req.label))
-                                continue;
-                            list.Add(new PackageListInfo { itemId = it.Id, itemClass = it.Class, itemName = it.Name ?? "", num = it.Num, label = it.Label, url = "", dispaly = 1 });
-                        }
-                    }
-                }
+                List<PackageListInfo> list = a != null ? BagList(a, req.getAll == 0 ? req.label : 0) : new List<PackageListInfo>();
                 s.Send(MsgType.PACKAGE_LIST_RESPONSE, new protoPackageListResponse { packageList = list });
             });
 

@@ -72,6 +72,8 @@ namespace GameServerStub
                 SellPrice = 5000, SellCurrency = 2, BuyPrice = 5000, BuyCurrency = 2, MinGive = 1 } },
             { 4000003, new BagItem { Id = 4000003, Class = 5, Name = "Silver torpedo", Desc = "Blows up many fish.",
                 SellPrice = 50000, SellCurrency = 2, BuyPrice = 50000, BuyCurrency = 2, MinGive = 1, Material = 4000002, MaterialNum = 10 } },
+            { 4000004, new BagItem { Id = 4000004, Class = 5, Name = "Gold torpedo", Desc = "Blows up the most fish.",
+                SellPrice = 200000, SellCurrency = 2, BuyPrice = 200000, BuyCurrency = 2, MinGive = 1 } },
             { 8000001, new BagItem { Id = 8000001, Class = 5, Name = "Lock", Desc = "Locks a fish.", BuyPrice = 2, BuyCurrency = 1, Buyable = true } },
             { 5000001, new BagItem { Id = 5000001, Class = 7, Label = 12, Name = "Metal storm", Desc = "A gun skin.", BuyPrice = 100, BuyCurrency = 1, LifeCycle = 7 * 86400 } },
         };
@@ -207,15 +209,29 @@ namespace GameServerStub
         /// <summary>Sends the account's whole bag to its sessions, as the reply to a list request does.</summary>
         public void PushBag(Account a)
         {
-            protoPackageListResponse rsp = new protoPackageListResponse();
-            lock (State.Lock)
-            {
-                foreach (Item it in a.Items)
-                    if (it.Num > 0)
-                        rsp.packageList.Add(new PackageListInfo { itemId = it.Id, itemClass = it.Class, itemName = it.Name ?? "", num = it.Num, label = it.Label, url = "", dispaly = 1 });
-            }
+            protoPackageListResponse rsp = new protoPackageListResponse { packageList = BagList(a, 0) };
             foreach (Session s in SessionsOf(a))
                 s.Send(MsgType.PACKAGE_LIST_RESPONSE, rsp);
+        }
+
+        /// <summary>
+        /// The bag of the list reply (of one label, 0 all): the account's items and every other item type the server
+        /// knows, each with the account's count, 0 included (the client names and counts only the types listed). A type
+        /// the account never had is flagged not to show at 0.
+        /// </summary>
+        List<PackageListInfo> BagList(Account a, uint label)
+        {
+            List<PackageListInfo> list = new List<PackageListInfo>();
+            lock (State.Lock)
+            {
+                IEnumerable<Item> never = State.BagItems.Values.Where(d => !a.Items.Exists(x => x.Id == d.Id))
+                    .Select(d => new Item { Id = d.Id, Class = d.Class, Label = d.Label, Name = d.Name });
+                foreach (Item it in a.Items.Concat(never))
+                    if (label == 0 || it.Label == label)
+                        list.Add(new PackageListInfo { itemId = it.Id, itemClass = it.Class, itemName = it.Name ?? "", num = it.Num, label = it.Label, url = "",
+                            dispaly = a.Items.Contains(it) ? 1u : 0u });
+            }
+            return list;
         }
 
         /// <summary>Sends the account's purse to its sessions.</summary>
@@ -463,19 +479,24 @@ namespace GameServerStub
 
             On<ModifyBankPassWdRequest>(MsgType.MODIFY_BANK_PASSWD_REQUEST, (s, req) =>
             {
-                // The first password is set with any old one; later the old one must match.
-                // The reply carries no result, so a refused change only leaves the old password.
+                // The first password is set with any old one; later the old one must match. The reply carries no
+                // result (the client reads it as changed), so a refusal is an error reply: the client's code of a
+                // wrong old password.
                 Account a = Who(s, req.uin);
+                bool changed = false;
                 if (a != null)
                 {
                     lock (State.Lock)
                     {
                         string old;
-                        if (!State.BankPasswords.TryGetValue(a.Uin, out old) || old == req.old_passwd)
+                        if (changed = !State.BankPasswords.TryGetValue(a.Uin, out old) || old == req.old_passwd)
                             State.BankPasswords[a.Uin] = req.new_passwd ?? "";
                     }
                 }
-                s.Send(MsgType.MODIFY_BANK_PASSWD_RESPONE, new ModifyBankPassWdRespone { uin = a != null ? a.Uin : req.uin });
+                if (changed)
+                    s.Send(MsgType.MODIFY_BANK_PASSWD_RESPONE, new ModifyBankPassWdRespone { uin = a.Uin });
+                else
+                    s.Send(MsgType.ERROR_RESPONE, new ErrorRespone { error_code = (int)UserInfoUpdateResultCodeType.OldPasswordErr });
             });
         }
 

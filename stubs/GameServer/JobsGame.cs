@@ -116,19 +116,17 @@ namespace GameServerStub
                 State.Switches[1506502] = 1;  // GUN_EQUIP (seat BtnGunEquip)
                 State.Switches[9000024] = 1;  // FISHING_COPY (hall RoomItem4)
                 State.Switches[9000019] = 1;  // GOD_OF_WEALTH_SESSION (the copy's 4th normal room)
-                if (!State.Rooms.Any(r => r.Id == State.GodOfWealthRoom))
-                    State.Rooms.Add(new Room { Id = State.GodOfWealthRoom, Name = "GodOfWealth", Flag = 0, MinCoin = 0, MaxCoin = 0 });
             }
 
             On<FastIntoRoomRequest>(MsgType.FAST_INTO_ROOM_REQUEST, (s, req) =>
             {
-                // The richest room the purse allows.
+                // The richest normal room the purse allows.
                 Account a = Who(s, req.uin);
                 Room pick = null;
                 lock (State.Lock)
                 {
                     foreach (Room r in State.Rooms)
-                        if (a != null && r.Id != State.GodOfWealthRoom && a.Coin >= r.MinCoin && (r.MaxCoin == 0 || a.Coin <= r.MaxCoin))
+                        if (a != null && r.Flag == 0 && r.Id != State.GodOfWealthRoom && a.Coin >= r.MinCoin && (r.MaxCoin == 0 || a.Coin <= r.MaxCoin))
                             pick = r;
                 }
                 if (pick == null)
@@ -417,13 +415,14 @@ namespace GameServerStub
                 _roomSessions.TryGetValue(uin, out s);
                 _roomSessions.Remove(uin);
             }
+            // The table first: a leaver who hangs up at once can't be written to.
+            ToOthers(me.Table, uin, MsgType.OUTGAMERESPONE, () => new OutGameRespone { uin = uin });
             if (s != null && tellSelf)
             {
                 // The hall shows the purse the room left.
                 s.Send(MsgType.OUTGAMERESPONE, new OutGameRespone { uin = uin });
                 SendCurrency(s, State.Find(uin));
             }
-            ToOthers(me.Table, uin, MsgType.OUTGAMERESPONE, () => new OutGameRespone { uin = uin });
         }
 
         /// <summary>Sends a fresh message to every other player at the table.</summary>

@@ -137,12 +137,22 @@ namespace GameServerStub
 
         public List<Notice> Notices = new List<Notice>();
 
-        public List<Room> Rooms = new List<Room>
+        /// <summary>This server's name and coin range (MaxCoin 0: no top) of the rooms of the client's room table.</summary>
+        static readonly List<Room> RoomRanges = new List<Room>
         {
-            new Room { Id = 16781313, Name = "Primary", Flag = 0, MinCoin = 0, MaxCoin = 100000 },
-            new Room { Id = 16781314, Name = "Middle", Flag = 0, MinCoin = 10000, MaxCoin = 1000000 },
-            new Room { Id = 16781315, Name = "Senior", Flag = 0, MinCoin = 100000, MaxCoin = 0 },
+            new Room { Id = 16781313, Name = "Primary", MinCoin = 0, MaxCoin = 100000 },
+            new Room { Id = 16781314, Name = "Middle", MinCoin = 10000, MaxCoin = 1000000 },
+            new Room { Id = 16781315, Name = "Senior", MinCoin = 100000, MaxCoin = 0 },
+            new Room { Id = 16781316, Name = "GodOfWealth" },
+            new Room { Id = 16781317, Name = "Pirate ship" },
         };
+
+        /// <summary>The rooms the client's room table holds (tdictroom), of its kind (ROOM_FLAG: 0 normal, 13 pirate ship).</summary>
+        public List<Room> Rooms = Table<LanvoVex.tdictroom>().Select(r =>
+        {
+            Room x = RoomRanges.Find(o => o.Id == r.ROOM_ID) ?? new Room();
+            return new Room { Id = (uint)r.ROOM_ID, Name = x.Name, Flag = (byte)r.ROOM_FLAG, MinCoin = x.MinCoin, MaxCoin = x.MaxCoin };
+        }).ToList();
 
         /// <summary>Area of the normal rooms, sent in the login reply (AreaType.Normal = 0).</summary>
         public uint AreaId = 1;
@@ -163,6 +173,8 @@ namespace GameServerStub
             new RechargeOffer { Id = 3, Type = 91, Name = "60 diamonds", Rmb = 6, Money = 60 },
             new RechargeOffer { Id = 1001, Type = 100, Name = "numbers x1", Rmb = 1, Money = 0 },
             new RechargeOffer { Id = 1006, Type = 100, Name = "numbers x6", Rmb = 6, Money = 0 },
+            new RechargeOffer { Id = 1011, Type = 100, Name = "senior numbers x1", Rmb = 10, Money = 0 },
+            new RechargeOffer { Id = 1016, Type = 100, Name = "senior numbers x6", Rmb = 60, Money = 0 },
             new RechargeOffer { Id = 1101, Type = 101, Name = "paid turntable", Rmb = 6, Money = 0 },
         };
 

@@ -82,7 +82,7 @@ public class AccountTests
 
     /// <summary>Binds the phone through BindPhoneWindow once per session (jobs 20 and 21 rest on it):
     /// asks a code, is refused with a wrong one, then binds with the code the server sent.</summary>
-    static void BindPhoneOnce()
+    internal static void BindPhoneOnce()
     {
         if (!string.IsNullOrEmpty(DataUser.Instance.mobile)) return;
         UserBindPanel panel = OpenUserInfo();

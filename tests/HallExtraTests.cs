@@ -246,40 +246,51 @@ public class HallExtraTests
     }
 
     /// <summary>The share of a web page (JS bridge "share", as the Java web view calls CallByJS) first wants a
-    /// verified phone: without one bound it asks to bind one (cancelled here), with one unverified it opens the
-    /// verification; then it wants WeChat on the device (the host's setting here says it is not).</summary>
+    /// verified phone: without one bound it asks to bind one (cancelled here, then bound from the user info, which
+    /// verifies it), with one unverified it opens the verification; then it wants WeChat on the device. With WeChat
+    /// there, it downloads the share picture (config ShareViewServer), hands it to WeChat and takes the wait down.</summary>
     [Fact]
     public void ShareFromThePageWantsAVerifiedPhoneAndWeChat()
     {
         Game.ToHall();
+        Component browser = MonoManagerBase<BrowersManager, IBrowersManager>.Instance as Component;
+        string share = "{\"action\":\"share\",\"params\":{\"shareType\":0,\"selType\":0}}";
+        if (QWData.DataUser.Instance.mobile.Length == 0)
+        {
+            browser.gameObject.SendMessage("CallByJS", share);
+            Assert.Equal(LanguageManager.getValueEx(180712001), TakeMessage());
+            Game.Frames(3);
+            Assert.Null(Game.Find<BindPhoneWindow>());
+            AccountTests.BindPhoneOnce();
+        }
+        else if (!ShareManager.Instance.IsVerifyPhone)
+        {
+            browser.gameObject.SendMessage("CallByJS", share);
+            PhoneVerificationWindow w = Open<PhoneVerificationWindow>();
+            Assert.Equal(QWData.DataUser.Instance.mobile, Game.Child<Text>(w, "window/Phone/Text").text);
+            Close(w);
+            // Bound before this login: the verification's code check (ShareManager.ShareBindPhone) has no
+            // body, so the phone is taken as verified, as its binding made it.
+            ShareManager.Instance.IsVerifyPhone = true;
+        }
         string installed = HostBridge.AndroidHost.Get("wechat_installed");
         HostBridge.AndroidHost.Set("wechat_installed", "false");
         try
         {
-            Component browser = MonoManagerBase<BrowersManager, IBrowersManager>.Instance as Component;
-            browser.gameObject.SendMessage("CallByJS", "{\"action\":\"share\",\"params\":{\"shareType\":0,\"selType\":0}}");
-            if (QWData.DataUser.Instance.mobile.Length == 0)
-            {
-                Assert.Equal(LanguageManager.getValueEx(180712001), TakeMessage());
-                Game.Frames(3);
-                Assert.Null(Game.Find<BindPhoneWindow>());
-            }
-            else if (!ShareManager.Instance.IsVerifyPhone)
-            {
-                PhoneVerificationWindow w = Open<PhoneVerificationWindow>();
-                Assert.Equal(QWData.DataUser.Instance.mobile, Game.Child<Text>(w, "window/Phone/Text").text);
-                Close(w);
-            }
-            else
-            {
-                string toast = LanguageManager.getValueEx(10500045);
-                Assert.True(Game.Wait(() => UnityEngine.Object.FindObjectsOfType<TipItemToast>().Any(t => t.GetComponentsInChildren<Text>(true).Any(x => x.text == toast)), 5), "not-installed toast");
-            }
+            browser.gameObject.SendMessage("CallByJS", share);
+            string toast = LanguageManager.getValueEx(10500045);
+            Assert.True(Game.Wait(() => UnityEngine.Object.FindObjectsOfType<TipItemToast>().Any(t => t.GetComponentsInChildren<Text>(true).Any(x => x.text == toast)), 5), "not-installed toast");
         }
         finally
         {
             HostBridge.AndroidHost.Set("wechat_installed", installed);
         }
+        string sent = Path.Combine(Application.persistentDataPath, "WeChat", "ShareImage.png");
+        if (File.Exists(sent)) File.Delete(sent);
+        browser.gameObject.SendMessage("CallByJS", share);
+        Assert.True(Game.Wait(() => File.Exists(sent), 20), "picture handed to WeChat");
+        Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(sent).Take(4));
+        Assert.True(Game.Wait(() => Game.Find<WaitWindow>() == null, 5), "wait window down");
     }
 
     /// <summary>ShareTaskDescWindow has no in-code opener: it is opened through WindowManager as registered.

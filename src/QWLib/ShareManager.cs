@@ -214,7 +214,7 @@ namespace QWLib
 		
 		private string GetShareImgUrlEx()
 		{
-			string url = string.Empty;
+			string url = ManagerBase<ConfigManager, IConfigManager>.Instance.getString(SystemConfigDefine.SHARE_VIEW_SERVER, string.Empty);
 			return url;
 		}
 

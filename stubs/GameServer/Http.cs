@@ -1,6 +1,6 @@
-// Stand-in for the game's servers: the web (HTTP) paths of the mall, recharge, account, upload and
-// track-event servers (URLDefine, URLManager), on 127.0.0.1 with HttpListener. Answers come from
-// State; payment paths answer "not paid".
+// Stand-in for the game's servers: the web (HTTP) paths of the mall, recharge, account, upload,
+// track-event and share-picture servers (URLDefine, URLManager), on 127.0.0.1 with HttpListener.
+// Answers come from State; payment paths answer "not paid".
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +21,8 @@ namespace GameServerStub
         int _nextOrder = 1;
         /// <summary>Uploaded head pictures: file name → bytes, served back under /head/.</summary>
         readonly Dictionary<string, byte[]> _heads = new Dictionary<string, byte[]>();
+        /// <summary>The share picture, served under /share/: a PNG of one white pixel.</summary>
+        static readonly byte[] SharePicture = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAAAAAA6fptVAAAACklEQVR4nGP4DwABAQEAsTj2FAAAAABJRU5ErkJggg==");
 
         public Http(GameServer server)
         {
@@ -102,6 +104,11 @@ namespace GameServerStub
                     if (pic == null) { status = 404; body = new byte[0]; }
                     else { body = pic; type = "image/png"; }
                     Reply(ctx, status, type, body);
+                    return;
+                }
+                if (path.StartsWith("/share/"))
+                {
+                    Reply(ctx, status, "image/png", SharePicture);
                     return;
                 }
                 answer = Answer(path, q, posted);

@@ -3,7 +3,8 @@
 // settings file, with replies sent back the way Unity's UnitySendMessage does (SendMessage on the
 // GameObject of that name, on a later frame). Settings: AndroidJava/android.json (built in),
 // overridden key by key by <Host.DataPath>/android_host.json when that file exists.
-// Sign-in hands back a local user; pay answers "not paid".
+// Sign-in hands back a local user; pay answers "not paid"; a picture shared to WeChat is kept in
+// <persistentDataPath>/WeChat.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -266,6 +267,8 @@ namespace UnityEngine
                     return null;
                 }
                 case WeChatSdk + "#ShareImage":
+                    // WeChat takes the picture: a copy goes to its folder.
+                    CopyToAlbum(Arg(args, 2), "WeChat");
                     AndroidHost.SendMessage(Arg(args, 0), "OnSendMessageToWX", AndroidHost.Get("wechat_share_result"));
                     return null;
 
@@ -294,12 +297,12 @@ namespace UnityEngine
             return sb.Append('}').ToString();
         }
 
-        /// <summary>The album is a folder under persistentDataPath.</summary>
-        static bool CopyToAlbum(string path)
+        /// <summary>The album (or WeChat's folder of shared pictures) is a folder under persistentDataPath.</summary>
+        static bool CopyToAlbum(string path, string folder = "Album")
         {
             if (string.IsNullOrEmpty(path) || !File.Exists(path))
                 return false;
-            string album = Path.Combine(Application.persistentDataPath, "Album");
+            string album = Path.Combine(Application.persistentDataPath, folder);
             Directory.CreateDirectory(album);
             File.Copy(path, Path.Combine(album, Path.GetFileName(path)), true);
             return true;

@@ -201,7 +201,9 @@ public class AccountTests
         SetSwitch(4200, 0);
         UserBindPanel panel = OpenUserInfo();
         SystemHeadSelectWindow w = OpenFrom<SystemHeadSelectWindow>(panel, "btnChgIcon");
-        Game.Child<Toggle>(w, "window/headGroud/head5").isOn = true;
+        Toggle head5 = Game.Child<Toggle>(w, "window/headGroud/head5");
+        head5.isOn = true;
+        Assert.Equal(new[] { head5 }, w.GetComponentsInChildren<HeadItem>().Select(h => h.GetComponent<Toggle>()).Where(t => t.isOn));
         Game.Tap(w, "window/btnConfirm");
         Assert.True(Game.Wait(() => Game.Find<SystemHeadSelectWindow>() == null, 5), "head window closed");
         Assert.Equal("头像5", Me.Pic);

@@ -144,12 +144,18 @@ public class ActivitiesTests
         CountLayout count = Game.Child<CountLayout>(win, "window/Count");
         Assert.Equal("100", Game.Child<Text>(wheel, "TurntableBg/Commodity/Commodity1/Nub").text);
         Assert.Equal(2u, DataLoginTurntableV2.Instance.FreeTurntable);
+        // Two days open the second wheel, unmasked with its values; the third stays masked.
+        Transform second = win.transform.Find("window/FreeTurntable/TurntableBule");
+        Assert.False(Game.Active(second, "Mask"));
+        Assert.Equal("50", Game.Child<Text>(second, "TurntableBg/Commodity/Commodity1/Nub").text);
+        Assert.True(Game.Active(win, "window/FreeTurntable/TurntableRed/Mask"));
         Game.Tap(wheel, "Circle");
         string bonus = Game.Server.State.TurntableDayBonus[1] + "%";
         Assert.True(Game.Wait(() => Game.Child<Text>(count, "Image2/Nub").text == bonus, 10), "two days' login bonus shown");
         Assert.True(Game.Wait(() => Game.Child<Button>(count, "btnReceive").interactable && Game.Child<Text>(count, "btnReceive/Receive").text != "", 20), "spin stopped, total shown");
         TurntableDay day = Game.Server.State.Turntables[Me.Uin];
         Assert.Equal(1, day.Status);
+        Assert.True(Game.Wait(() => Game.Child<Text>(second, "TurntableBg/Flash/CommodityLight/Nub").text == day.FreeResult.Split(',')[3], 10), "second wheel's prize shown");
         Assert.Equal(day.Total.ToString(), Game.Child<Text>(count, "btnReceive/Receive").text);
         Game.Tap(count, "btnReceive");
         Assert.True(Game.Wait(() => Me.Coin == coin + day.Total, 10), "spin total paid");
@@ -449,20 +455,107 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Find<MinesweeperRecordItem>() != null, 10), "record rows");
         Assert.All(Object.FindObjectsOfType<MinesweeperRecordItem>(), x => Assert.Equal(System.DateTime.Today.ToString("yyyy-MM-dd"), Game.Child<Text>(x, "TimeDay").text));
         Close(Game.Find<MinesweeperRecordWindow>());
-        // Another's envelope robbed from the pool: a fifth of the banker's 100000 coins (7 is his thunder point).
+        // Another's envelope, put in the pool after mine; the window opened again lists three: the banker's, mine, his.
+        RedEnvelope his = new RedEnvelope { Id = Game.Server.State.NextEnvelopeId(), Uin = 2, Nick = "Rich", Amount = 100000, Number = 5, Magnification = 150, Thunder = 7, SendTime = System.DateTime.Now };
         lock (Game.Server.State.Lock)
+        {
+            Game.Server.State.Envelopes.Add(his);
             Me.Coin += 150000;
+        }
         Game.Server.PushPurse(Me);
         coin = Me.Coin;
-        MinesweeperItem banker = null;
-        Assert.True(Game.Wait(() => (banker = Object.FindObjectsOfType<MinesweeperItem>().FirstOrDefault(x => x.data?.RedEnvelopeId == 1)) != null
-            && DataUser.Instance.coin == coin, 10), "the banker's envelope in the pool");
-        Game.Tap(banker, null);
+        Close(win);
+        FuncJumpManager.Instance.FuncJump("200|MinesweeperWindow");
+        Assert.True(Game.Wait(() => (win = Game.Find<MinesweeperWindow>()) != null && DataMinesweeper.Instance.RedEnvelopePool.Count == 3 && DataUser.Instance.coin == coin, 10), "three in the pool");
+        // Dragged to the third and robbed: a fifth of his 100000 coins (7 is his thunder point).
+        ScrollRect pool = Game.Child<ScrollRect>(win, "window/RedEnvelopePool/TableView");
+        var drag = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+        pool.OnBeginDrag(drag);
+        MinesweeperItem third = null;
+        for (int y = 20; y <= 400 && (third = Object.FindObjectsOfType<MinesweeperItem>().FirstOrDefault(x => x.data?.RedEnvelopeId == his.Id && Game.Active(x, null))) == null; y += 20)
+        {
+            drag.position = new Vector2(0, y);
+            pool.OnDrag(drag);
+            Game.Frames(1);
+        }
+        Assert.NotNull(third);
+        Game.Tap(third, null);
         Assert.True(Game.Wait(() => Game.Find<MinesweeperOpenWindow>() != null, 5));
         Game.Tap(Game.Find<MinesweeperOpenWindow>(), "window/RedEnvelopeDetail/ButtoOpen");
         Assert.True(Game.Wait(() => Game.Active(Game.Find<MinesweeperResultWindow>(), "window/Win"), 10), "won a share");
         Assert.Equal(coin + 20000, Me.Coin);
-        Assert.Contains(Me.Uin, Game.Server.State.Envelopes[0].Robbed);
+        Assert.Equal(new[] { Me.Uin }, his.Robbed);
         Close(win);
+    }
+    /// <summary>The names of the row's tabs that are on.</summary>
+    static string On(Component w, string row) =>
+        string.Join(",", w.transform.Find(row).GetComponentsInChildren<Toggle>().Where(t => t.isOn).Select(t => t.name));
+
+    /// <summary>Taps each tab ("tab" or "tab=page") in turn: it alone of its row is on, and of the pages named only its own shows.</summary>
+    static void TapTabs(Component w, string row, params string[] tabs)
+    {
+        foreach (string tab in tabs)
+        {
+            Game.Child<Toggle>(w, row + "/" + tab.Split('=')[0]).isOn = true;
+            Game.Frames(2);
+            Assert.Equal(tab.Split('=')[0], On(w, row));
+            foreach (string other in tabs.Where(x => x.Contains('=')))
+                Assert.True(Game.Active(w, other.Split('=')[1]) == (other == tab), other + " after " + tab);
+        }
+    }
+
+    static T Opened<T>(string button) where T : Component
+    {
+        HallButtonList hall = Game.Find<HallButtonList>();
+        Assert.True(Game.Wait(() => Game.Active(hall, button), 10), button + " shown");
+        Game.Tap(hall, button);
+        T w = null;
+        Assert.True(Game.Wait(() => (w = Game.Find<T>()) != null && Game.Active(w, null), 5), typeof(T).Name + " opened");
+        Game.Frames(3);
+        return w;
+    }
+
+    /// <summary>The tab rows of the torpedo, drift bottle, market (jobs 32-34), check-in and prize-pool war windows: the
+    /// starting tab is on at open, a tapped tab turns the others off and shows its page alone.</summary>
+    [Fact]
+    public void TabRowsKeepOneTabOnAndShowItsPageAlone()
+    {
+        Game.ToHall();
+        Component w = Opened<TorpedoWindow>("btnBarbette");
+        Assert.Equal("ToggGive", On(w, "window/ToggGroup"));
+        TapTabs(w, "window/ToggGroup", "ToggSell=window/TorpedoSell", "ToggGiveRecord=window/TorpedoGiveRecord", "ToggGive=window/TorpedoGive");
+        Assert.False(Game.Active(w, "window/TorpedoGivePwd"));
+        Close(w);
+
+        w = Opened<DriftBottleWindow>("btnDriftBottle");
+        Assert.Equal("ToggMake", On(w, "window/ToggGroup"));
+        TapTabs(w, "window/ToggGroup", "Toggrecord=window/RecordPanel", "ToggMake=window/MakePanel");
+        Close(w);
+
+        w = Opened<MarketWindow>("btnShop");
+        Assert.Equal("ToggCoin", On(w, "window/ToggleGroup"));
+        TapTabs(w, "window/ToggleGroup", "ToggDiamond=window/Content/DiamondPanel", "ToggCoin=window/Content/CoinPanel", "ToggLottery=window/Content/LotteryPanel");
+        const string prizes = "window/Content/LotteryPanel/";
+        Assert.Equal("ToggHot", On(w, prizes + "ToggleGroup"));
+        TapTabs(w, prizes + "ToggleGroup", "ToggNormal=" + prizes + "NormalPanel", "ToggHot=" + prizes + "HotPanel");
+        Close(w);
+
+        w = OpenCheckIn();
+        const string days = "window/ToggleList/Viewport/Content";
+        Assert.True(Game.Wait(() => Game.Active(w, days + "/ToggDiamonds") && On(w, days) == "ToggGold", 5), "gold tab on");
+        TapTabs(w, days, "ToggDiamonds", "ToggGold");
+        Close(w);
+
+        w = Opened<PrizePoolWarWindow>("btnPrizePoolWar");
+        Assert.Equal("ToggPrimary", On(w, "window/WinBack/ToggGroup"));
+        TapTabs(w, "window/WinBack/ToggGroup", "ToggSenior", "ToggPrimary");
+        Game.Tap(w, "window/WinBack/Down/btnExchangeAward");
+        PrizePoolWarAwardWindow award = null;
+        Assert.True(Game.Wait(() => (award = Game.Find<PrizePoolWarAwardWindow>()) != null, 5), "award window");
+        Game.Frames(3);
+        Assert.Equal("ToggAward", On(award, "window/ToggleGroup"));
+        TapTabs(award, "window/ToggleGroup", "ToggOld", "ToggAward");
+        Close(award);
+        Close(w);
     }
 }

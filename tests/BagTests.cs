@@ -206,6 +206,12 @@ public class BagTests
         Game.Frames(2);
     }
 
+    static void Tab(TorpedoWindow w, string tab)
+    {
+        Game.Child<Toggle>(w, "window/ToggGroup/" + tab).isOn = true;
+        Game.Frames(2);
+    }
+
     [Fact]
     public void TorpedoSetsAGiftPasswordGivesToAPlayerAndListsTheGift()
     {
@@ -216,7 +222,8 @@ public class BagTests
 
         TorpedoWindow w = Open<TorpedoWindow>(Game.Find<HallButtonList>(), "btnBarbette");
 
-        // Gift password: 6 to the field's limit, typed twice.
+        // Gift password (its tab): 6 to the field's limit, typed twice.
+        Tab(w, "ToggPwd");
         Transform pwd = w.transform.Find("window/TorpedoGivePwd");
         Type(pwd, "OldPwd", "000000");
         Type(pwd, "NewPwd", "123456");
@@ -230,6 +237,7 @@ public class BagTests
         Assert.Equal("123456", Game.Server.State.BankPasswords[me.Uin]);
 
         // Give 2 to the friend: the id finds the nick, the check opens the confirm window, the password sends it.
+        Tab(w, "ToggGive");
         Transform give = w.transform.Find("window/TorpedoGive");
         Assert.True(Game.Wait(() => Game.Child<Text>(give, "GiveInfo/SelTorpedoInfo/Name").text == "Bronze torpedo"), "torpedo selected");
         Game.Tap(give, "GiveInfo/BtnGive");
@@ -267,6 +275,7 @@ public class BagTests
         Assert.False(confirm != null && confirm.gameObject.activeInHierarchy);
 
         // The sent list shows the gift.
+        Tab(w, "ToggGiveRecord");
         Transform record = w.transform.Find("window/TorpedoGiveRecord");
         Toggle received = Game.Child<Toggle>(record, "ToggGroup/ToggReceived");
         received.isOn = true;
@@ -284,6 +293,7 @@ public class BagTests
         }
 
         // The gift rules window (its text is an operator string, empty on this server).
+        Tab(w, "ToggGive");
         PointExplainWindow explain = Open<PointExplainWindow>(give, "GiveInfo/BtnHelp");
         Close(explain);
 
@@ -301,6 +311,7 @@ public class BagTests
         uint coin = me.Coin;
 
         TorpedoWindow w = Open<TorpedoWindow>(Game.Find<HallButtonList>(), "btnBarbette");
+        Tab(w, "ToggSell");
         Transform sell = w.transform.Find("window/TorpedoSell");
         Assert.True(Game.Wait(() => Game.Child<Text>(sell, "SellInfo/SelTorpedoInfo/Count").text == "4"), "torpedo selected");
         Game.Tap(sell, "SellInfo/BtnSell");

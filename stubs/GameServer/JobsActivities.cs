@@ -79,6 +79,7 @@ namespace GameServerStub
         public List<OpActi> Activities = new List<OpActi>
         {
             new OpActi { Id = 1501, Type = 15, Title = "Check-in (coins)" },
+            new OpActi { Id = 1601, Type = 16, Title = "Check-in (diamonds)" },
             new OpActi { Id = 6701, Type = 67, Title = "Daily tasks" },
             new OpActi { Id = 6601, Type = 66, Title = "Login turntable" },
             new OpActi { Id = 1301, Type = 13, Title = "BoCake" },

@@ -465,7 +465,12 @@ public class ActivitiesTests
         Game.Tap(win, "window/LeftObject/btnRecord");
         Assert.True(Game.Wait(() => Game.Find<MinesweeperRecordItem>() != null, 10), "record rows");
         Assert.All(Object.FindObjectsOfType<MinesweeperRecordItem>(), x => Assert.Equal(System.DateTime.Today.ToString("yyyy-MM-dd"), Game.Child<Text>(x, "TimeDay").text));
-        Close(Game.Find<MinesweeperRecordWindow>());
+        // Its stepped tab asks the stepped list.
+        MinesweeperRecordWindow rec = Game.Find<MinesweeperRecordWindow>();
+        Assert.Equal("Send", On(rec, "window/ToggleGroup"));
+        TapTabs(rec, "window/ToggleGroup", "Step");
+        Assert.True(Game.Wait(() => Game.Child<Text>(rec, "window/ReceiveNub").text == LanguageManager.getValueEx(10560027) + ":", 5), "stepped list");
+        Close(rec);
         // Another's envelope, put in the pool after mine; the window opened again lists three: the banker's, mine, his.
         RedEnvelope his = new RedEnvelope { Id = Game.Server.State.NextEnvelopeId(), Uin = 2, Nick = "Rich", Amount = 100000, Number = 5, Magnification = 150, Thunder = 7, SendTime = System.DateTime.Now };
         lock (Game.Server.State.Lock)
@@ -496,6 +501,15 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Active(Game.Find<MinesweeperResultWindow>(), "window/Win"), 10), "won a share");
         Assert.Equal(coin + 20000, Me.Coin);
         Assert.Equal(new[] { Me.Uin }, his.Robbed);
+        // The filter's "can rob" choice is saved and shown.
+        Game.Tap(win, "window/RightObject/btnSetting");
+        Assert.True(Game.Wait(() => Game.Find<MinesweeperFilterWindow>() != null, 5));
+        MinesweeperFilterWindow filter = Game.Find<MinesweeperFilterWindow>();
+        Game.Frames(2);
+        TapTabs(filter, "window/ToggleGroup", "Can");
+        Game.Tap(filter, "window/btnSave");
+        Assert.Equal(FilterType.Can, DataMinesweeper.Instance.CurFilterType);
+        Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/RightObject/FilterCondition/QWText").text == LanguageManager.getValueEx(10560011), 5), "filter shown");
         Close(win);
     }
     /// <summary>The names of the row's tabs that are on.</summary>
@@ -540,6 +554,8 @@ public class ActivitiesTests
 
         w = Opened<DriftBottleWindow>("btnDriftBottle");
         Assert.Equal("ToggMake", On(w, "window/ToggGroup"));
+        TapTabs(w, "window/ToggGroup", "Toggrecord=window/RecordPanel");
+        TapTabs(w, "window/RecordPanel/ToggGroup", "ToggMyOpen=window/RecordPanel/MyOpenView", "ToggMyMake=window/RecordPanel/MyMakeView");
         TapTabs(w, "window/ToggGroup", "Toggrecord=window/RecordPanel", "ToggMake=window/MakePanel");
         Close(w);
 

@@ -92,11 +92,15 @@ public class GameSkillsTests
             Game.Tap(Main, "BtnSendTorpedo");
             Assert.True(Game.Wait(() => Game.Server.State.ItemCount(Me, 4000007) == 1, 10), "a torpedo was used");
             Assert.True(Game.Wait(() => Seat.Table.Dead.Count > 0, 10));
+            GameFish[] hit = Object.FindObjectsOfType<GameFish>().Where(f => f.data != null && !f.isDead && Seat.Table.Dead.Contains(f.id)).ToArray();
+            Assert.NotEmpty(hit);
             uint worth = Game.Server.State.BagItems[4000007].SellPrice;
             Assert.Equal(coin + worth / (uint)Seat.Table.Dead.Count * (uint)Seat.Table.Dead.Count, Me.Coin);
             Assert.True(Game.Wait(() => Game.Child<Text>(Main, "BtnSendTorpedo/QWText").text == "1", 10), "count shown");
             Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
-            // (the client marks them dead when the blast's animation ends: an animation event of the art, not shipped)
+            // the blast's animation ends: the fish the server killed die and the coins fly
+            Assert.True(Game.Wait(() => hit.All(f => f.isDead), 10), "the fish die");
+            Assert.True(Game.Wait(() => Object.FindObjectsOfType<CoinEffect>().Length > 0, 5), "the coins fly");
         });
     }
 
@@ -233,6 +237,8 @@ public class GameSkillsTests
             Game.Tap(chests, "window/SelectChest1/btnChoice");
             Assert.True(Game.Wait(() => Game.Child<Button>(chests, "window/Receive/btnReceive").interactable, 10), "the pick's chest opened");
             Assert.Equal(LanguageManager.getValueEx(11020016), Game.Child<Text>(chests, "window/SelectChest1/ChestName").text);
+            Assert.Equal("2", Game.Child<Text>(chests, "window/Receive/Multiple/txtMultiple").text);
+            Assert.Equal((2 * stake).ToString(), Game.Child<Text>(chests, "window/Receive/GoldTotal").text);
             uint coin = Me.Coin;
             Game.Tap(chests, "window/Receive/btnReceive");
             Assert.True(Game.Wait(() => Game.Find<PirateTreasureResultWindow>() != null, 10), "the chests' result");

@@ -217,6 +217,7 @@ namespace UnityEngine
         /// <summary>
         /// "tag", "layer" (by name) or "active" of the object at path, or "Class.member" of its component: a number, text
         /// or true/false; a sprite's name; for an object or component, the path of another object of the prefab.
+        /// "Animator.event" adds an animation event to its Animator: "when seconds Method" (see Animator).
         /// </summary>
         static void Set(GameObject root, string what, string value)
         {
@@ -226,6 +227,13 @@ namespace UnityEngine
             if (what == "tag") { go.tag = value; return; }
             if (what == "layer") { go.layer = LayerMask.NameToLayer(value); return; }
             if (what == "active") { go.m_ActiveSelf = bool.Parse(value); return; }
+            if (what == "Animator.event")
+            {
+                var animator = go.GetComponent<Animator>();
+                Array.Resize(ref animator.m_Events, animator.m_Events.Length + 1);
+                animator.m_Events[animator.m_Events.Length - 1] = value;
+                return;
+            }
             int dot = what.LastIndexOf('.');
             object target = go.GetComponent(FindType(what.Substring(0, dot)));
             string member = what.Substring(dot + 1);

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the player's frame loop (Host, not Unity API) and Time.
-// Host.Frame runs one frame as Unity's player does: Start, physics, Update, coroutines, Invoke, LateUpdate,
+// Host.Frame runs one frame as Unity's player does: Start, physics, Update, coroutines, Invoke, animation events, LateUpdate,
 // end-of-frame coroutines, then the Destroy()s that are due.
 using System;
 using System.Collections;
@@ -73,6 +73,7 @@ namespace UnityEngine
                 }
                 StepCoroutines(false);
                 RunInvokes();
+                Guard(Animator.Step);
                 foreach (var mb in list) if (mb.m_Live && mb.m_Started) Call(mb, "LateUpdate");
                 s_InEndOfFrame = true;
                 StepCoroutines(true);
@@ -188,6 +189,7 @@ namespace UnityEngine
                 if (go.m_Destroyed) continue;
                 foreach (var c in go.m_Components.ToArray())
                 {
+                    if (c is Animator an) an.Activate(go.activeInHierarchy);
                     if (!(c is MonoBehaviour mb) || mb.m_Destroyed) continue;
                     if (go.activeInHierarchy) Awaken(mb);
                     else

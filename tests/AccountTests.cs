@@ -85,6 +85,9 @@ public class AccountTests
     internal static void BindPhoneOnce()
     {
         if (!string.IsNullOrEmpty(DataUser.Instance.mobile)) return;
+        // Another test's account (the session may have changed accounts since) lets the number go.
+        lock (Game.Server.State.Lock)
+            foreach (Account other in Game.Server.State.Accounts.Values.Where(x => x.Mobile == Phone)) other.Mobile = "";
         UserBindPanel panel = OpenUserInfo();
         BindPhoneWindow w = OpenFrom<BindPhoneWindow>(panel, "BindPanel/Phone");
         Type(w, "window/Phone", Phone);

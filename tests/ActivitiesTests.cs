@@ -517,7 +517,7 @@ public class ActivitiesTests
         string.Join(",", w.transform.Find(row).GetComponentsInChildren<Toggle>().Where(t => t.isOn).Select(t => t.name));
 
     /// <summary>Taps each tab ("tab" or "tab=page") in turn: it alone of its row is on, and of the pages named only its own shows.</summary>
-    static void TapTabs(Component w, string row, params string[] tabs)
+    internal static void TapTabs(Component w, string row, params string[] tabs)
     {
         foreach (string tab in tabs)
         {

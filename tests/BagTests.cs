@@ -206,12 +206,6 @@ public class BagTests
         Game.Frames(2);
     }
 
-    static void Tab(TorpedoWindow w, string tab)
-    {
-        Game.Child<Toggle>(w, "window/ToggGroup/" + tab).isOn = true;
-        Game.Frames(2);
-    }
-
     [Fact]
     public void TorpedoSetsAGiftPasswordGivesToAPlayerAndListsTheGift()
     {
@@ -223,7 +217,7 @@ public class BagTests
         TorpedoWindow w = Open<TorpedoWindow>(Game.Find<HallButtonList>(), "btnBarbette");
 
         // Gift password (its tab): 6 to the field's limit, typed twice.
-        Tab(w, "ToggPwd");
+        ActivitiesTests.TapTabs(w, "window/ToggGroup", "ToggPwd");
         Transform pwd = w.transform.Find("window/TorpedoGivePwd");
         Type(pwd, "OldPwd", "000000");
         Type(pwd, "NewPwd", "123456");
@@ -245,7 +239,7 @@ public class BagTests
         Assert.Equal("123456", Game.Server.State.BankPasswords[me.Uin]);
 
         // Give 2 to the friend: the id finds the nick, the check opens the confirm window, the password sends it.
-        Tab(w, "ToggGive");
+        ActivitiesTests.TapTabs(w, "window/ToggGroup", "ToggGive");
         Transform give = w.transform.Find("window/TorpedoGive");
         Assert.True(Game.Wait(() => Game.Child<Text>(give, "GiveInfo/SelTorpedoInfo/Name").text == "Bronze torpedo"), "torpedo selected");
         Game.Tap(give, "GiveInfo/BtnGive");
@@ -283,7 +277,7 @@ public class BagTests
         Assert.False(confirm != null && confirm.gameObject.activeInHierarchy);
 
         // The sent list shows the gift.
-        Tab(w, "ToggGiveRecord");
+        ActivitiesTests.TapTabs(w, "window/ToggGroup", "ToggGiveRecord");
         Transform record = w.transform.Find("window/TorpedoGiveRecord");
         Toggle received = Game.Child<Toggle>(record, "ToggGroup/ToggReceived");
         received.isOn = true;
@@ -301,7 +295,7 @@ public class BagTests
         }
 
         // The gift rules window (its text is an operator string, empty on this server).
-        Tab(w, "ToggGive");
+        ActivitiesTests.TapTabs(w, "window/ToggGroup", "ToggGive");
         PointExplainWindow explain = Open<PointExplainWindow>(give, "GiveInfo/BtnHelp");
         Close(explain);
 
@@ -319,7 +313,7 @@ public class BagTests
         uint coin = me.Coin;
 
         TorpedoWindow w = Open<TorpedoWindow>(Game.Find<HallButtonList>(), "btnBarbette");
-        Tab(w, "ToggSell");
+        ActivitiesTests.TapTabs(w, "window/ToggGroup", "ToggSell");
         Transform sell = w.transform.Find("window/TorpedoSell");
         Assert.True(Game.Wait(() => Game.Child<Text>(sell, "SellInfo/SelTorpedoInfo/Count").text == "4"), "torpedo selected");
         Game.Tap(sell, "SellInfo/BtnSell");

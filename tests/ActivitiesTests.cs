@@ -26,6 +26,15 @@ public class ActivitiesTests
         return m == null || !Game.Active(m, "window") ? null : Game.Child<Text>(m, "window/TextInfo/context").text;
     }
 
+    /// <summary>What a prize view shows for a reward of the server's table: tickets by name and count, coins by their Gold
+    /// item's name, diamonds as the Diamond item's name x count.</summary>
+    static string Named(uint rewardId)
+    {
+        var v = Game.Server.State.Rewards[rewardId];
+        return v.ticket > 0 ? LanguageManager.getValueEx(2049) + v.ticket
+            : v.coin > 0 ? Game.Server.State.BagItems[State.CoinItem + v.coin].Name : Game.Server.State.BagItems[State.DiamondItem].Name + "x" + v.diamond;
+    }
+
     static void AnswerNotice(int key, string button)
     {
         string want = LanguageManager.getValueEx(key);
@@ -193,6 +202,7 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Find<BoCakeResultWindow>() != null, 10), "result shown");
         BoCakeResultWindow result = Game.Find<BoCakeResultWindow>();
         Assert.True(Game.Wait(() => Game.Active(result, "window/No4"), 5), "three fours (No4) shown");
+        Assert.True(Game.Wait(() => Game.Child<Text>(result, "window/BoCakePaneldReward/Number").text == Named(Game.Server.State.BoCakeRewards[4]), 5), "prize named");
         Assert.Equal("2", Game.Child<Text>(win, "window/BowlListWin/BoLottery/MyLottery").text);
         Game.Tap(result, "window/GameObject/btnConfirm");
         Assert.True(Game.Wait(() => Me.Coin == coin + 1000, 10), "three fours pay 1000");
@@ -205,6 +215,12 @@ public class ActivitiesTests
         Game.Frames(2);
         Game.Tap(result, "window/GameObject/btnConfirm");
         Assert.True(Game.Wait(() => Me.Coin == coin + 1200, 10), "two fours pay 200");
+        // the award history names each result's prize
+        Game.Tap(win, "window/BowlListWin/BtnAward");
+        Assert.True(Game.Wait(() => Game.Find<BoCakeRewardWindow>() != null, 5));
+        string[] named = { Named(Game.Server.State.BoCakeRewards[2]), Named(Game.Server.State.BoCakeRewards[4]) };
+        Assert.True(Game.Wait(() => named.All(n => Object.FindObjectsOfType<BoCakeRewardItem>().Any(i => Game.Child<Text>(i, "AwardText").text == n)), 10), "history named");
+        Close(Game.Find<BoCakeRewardWindow>());
         Close(win);
     }
 
@@ -220,6 +236,9 @@ public class ActivitiesTests
         Game.Tap(hall, "btnGoldCalling");
         Assert.True(Game.Wait(() => Game.Find<GoldCallingWindow>() != null, 5));
         GoldCallingWindow win = Game.Find<GoldCallingWindow>();
+        // The twelve prizes are named.
+        Assert.True(Game.Wait(() => win.GetComponentsInChildren<GoldCallingLotteryItem>().Select(i => i._awardText.text)
+            .SequenceEqual(Game.Server.State.GoldPrizes.Select(Named)), 10), "prizes listed by name");
         // Twelve lucky cards: enough for ten draws.
         Assert.True(Game.Wait(() => Game.Child<Button>(win, "window/LuckDraw/ButtonLayout/TenBtn").interactable
             && !Game.Active(win, "window/LuckDraw/ButtonLayout/TenBtn/NotUsed"), 10), "ten draws offered");
@@ -230,9 +249,9 @@ public class ActivitiesTests
         Assert.Equal(2u, DataGoldCalling.Instance.LuckyCardNum);
         GoldCallingRewardWindow prizes = Game.Find<GoldCallingRewardWindow>();
         Game.Frames(2);
-        // Each row names its prize: coins.
-        string coins = LanguageManager.getValueEx(2047);
-        Assert.True(Game.Wait(() => Enumerable.Range(1, 10).All(i => Game.Child<Text>(prizes, "window/TableList/Viewport/Content/GoldCallingRewardItem" + i + "/QWText").text == coins), 10), "prizes named");
+        // Each row names its prize.
+        Assert.True(Game.Wait(() => Enumerable.Range(1, 10).All(i => Game.Child<Text>(prizes, "window/TableList/Viewport/Content/GoldCallingRewardItem" + i + "/QWText").text
+            == Named(Game.Server.State.GoldPrizes[DataGoldCalling.Instance.DoResult.DoRewardList[i - 1]])), 10), "prizes named");
         Game.Tap(prizes, "window/btnConfirm");
         Assert.True(Game.Wait(() => prizes == null || !prizes.gameObject.activeInHierarchy, 5), "prizes closed");
         // Two cards left: the ten draws are greyed out.
@@ -259,6 +278,9 @@ public class ActivitiesTests
         PrizePoolWarWindow win = Game.Find<PrizePoolWarWindow>();
         string pool = 100000u.formateMoney(GlobalTool.FormateMoneyType.TypeChinessForShort);
         Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/WinBack/Pool/PoolGoldTotal").text == pool, 10), "pool shown");
+        // each tier's second prize is shown by its item
+        Assert.True(Game.Wait(() => win.GetComponentsInChildren<PrizePoolWarItem>().Select(i => Game.Child<Text>(i, "RewardObject/Reward").text)
+            .SequenceEqual(new uint[] { 601, 602, 603 }.Select(id => "x" + Game.Server.State.Rewards[id].diamond)), 10), "second prizes shown");
         // the countdown to the 22:00 draw
         System.DateTime draw = System.DateTime.Today.AddHours(22);
         if (draw < System.DateTime.Now) draw = draw.AddDays(1);
@@ -288,8 +310,10 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Find<PrizePoolWarBoxWindow>() != null, 5));
         PrizePoolWarBoxWindow box = Game.Find<PrizePoolWarBoxWindow>();
         Assert.True(Game.Wait(() => !Game.Active(box, "window/btnNoReceive"), 5), "chest can be opened");
+        uint extra = Game.Server.State.Rewards[Game.Server.State.PrizeChestReward].diamond, diamond = Me.Diamond;
+        Assert.True(Game.Wait(() => Game.Child<Text>(box.GetComponentInChildren<PrizePoolWarAwardBoxItem>(), "Prize/Prize2/QWText").text == "x" + extra, 10), "chest's second prize shown");
         Game.Tap(box, "window/btnReceive");
-        Assert.True(Game.Wait(() => Me.Coin == coin + 5000, 10), "chest paid");
+        Assert.True(Game.Wait(() => Me.Coin == coin + 5000 && Me.Diamond == diamond + extra, 10), "chest paid");
         Assert.True(Game.Wait(() => Game.Find<PrizePoolWarRewardWindow>() != null, 5), "reward shown");
         PrizePoolWarRewardWindow reward = Game.Find<PrizePoolWarRewardWindow>();
         Game.Frames(2);
@@ -420,7 +444,8 @@ public class ActivitiesTests
         Game.Child<Toggle>(win, "window/ToggGroup/ToggLuckDraw").isOn = true;
         Assert.False(Game.Active(win, "window/DailyTask"));
         LuckDrawPanel draw = Game.Child<LuckDrawPanel>(win, "window/LuckDraw");
-        Assert.Equal(10, draw.GetComponentsInChildren<LotteryItem>().Length);
+        Assert.True(Game.Wait(() => draw.GetComponentsInChildren<LotteryItem>().Select(i => Game.Child<Text>(i, "QWText").text)
+            .SequenceEqual(Game.Server.State.DailyDrawRewards.Select(Named)), 10), "each slot names its prize");
         Assert.True(Game.Wait(() => Game.Child<Text>(draw, "LotteryBtn/Nub").text == "20/20", 10), "activity for one draw");
         uint coin = Me.Coin, diamond = Me.Diamond, ticket = Me.Ticket;
         Game.Tap(draw, "LotteryBtn");
@@ -428,6 +453,8 @@ public class ActivitiesTests
         int slot = Game.Server.State.DailyDraws[Me.Uin][0];
         var prize = Game.Server.State.Rewards[Game.Server.State.DailyDrawRewards[slot]];
         Assert.True(Game.Wait(() => Me.Coin == coin + prize.coin && Me.Diamond == diamond + prize.diamond && Me.Ticket == ticket + prize.ticket, 5));
+        string won = LanguageManager.getValueEx(2126) + Named(Game.Server.State.DailyDrawRewards[slot]);
+        Assert.True(Game.Wait(() => BagTests.Toasts().Contains(won), 10), "the toast names the prize");
         Assert.True(Game.Wait(() => Game.Child<Text>(draw, "LotteryBtn/Nub").text == "0/20", 10), "activity spent");
         Assert.Equal(new[] { slot }, DataDailyTaskRevision.Instance.DrawList);
         Close(win);

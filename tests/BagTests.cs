@@ -24,7 +24,7 @@ public class BagTests
 
     static readonly FieldInfo s_toastMsg = typeof(TipItemBase).GetField("_strMsg", BindingFlags.NonPublic | BindingFlags.Instance);
 
-    static List<string> Toasts() =>
+    internal static List<string> Toasts() =>
         UnityEngine.Object.FindObjectsOfType<TipItemToast>().Select(t => (string)s_toastMsg.GetValue(t)).ToList();
 
     static bool Toasted(int key) => Toasts().Contains(LanguageManager.getValueEx(key));

@@ -345,6 +345,34 @@ public class GameRoomTests
         });
     }
 
+    [Fact]
+    public void AQuitReachesTheQuitterAndTheTablePastASeatThatCannotBeWrittenTo()
+    {
+        InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
+        {
+            using (OtherPlayer dead = new OtherPlayer(Game.Server.GamePort, "other-device-" + System.Guid.NewGuid().ToString("N")))
+            using (OtherPlayer quitter = new OtherPlayer(Game.Server.GamePort, "other-device-" + System.Guid.NewGuid().ToString("N")))
+            using (OtherPlayer third = new OtherPlayer(Game.Server.GamePort, "other-device-" + System.Guid.NewGuid().ToString("N")))
+            {
+                // seated in this order, each at the first free seat: the table is told seat by seat
+                foreach (OtherPlayer p in new[] { dead, quitter, third })
+                    p.Enter(Seat.Table.RoomId, 1);
+                uint seat = Game.Server.State.InRoom[quitter.Uin].Seat;
+                Assert.True(Game.Wait(() => !Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(seat) + "/showJoin"), 10), "quitter seated");
+                // the moment after a hang-up: the server can't write to that connection, and it is still seated
+                var sessions = (System.Collections.IDictionary)typeof(GameServer).GetField("_roomSessions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Game.Server);
+                object session;
+                lock (sessions) session = sessions[dead.Uin];
+                ((System.Net.Sockets.TcpClient)session.GetType().GetField("Client").GetValue(session)).Client.Shutdown(System.Net.Sockets.SocketShutdown.Send);
+
+                quitter.Leave();
+                Assert.Equal(quitter.Uin, quitter.Out());
+                Assert.Equal(quitter.Uin, third.Out());
+                Assert.True(Game.Wait(() => Game.Active(Game.Find<UserSeatPanel>(), "IconInfo/" + Seats.SeatName(seat) + "/showJoin"), 10), "the quitter's seat is free");
+            }
+        });
+    }
+
     // ---- helpers ----
 
     /// <summary>Enters a room from the hall by the given tap, runs the body in the room, and leaves for the hall.</summary>
@@ -395,12 +423,12 @@ public class GameRoomTests
             Uin = login.uin;
         }
 
-        public void Enter(uint roomId)
+        public void Enter(uint roomId, ushort seat = 4)
         {
             Room room = Game.Server.State.Rooms.Single(r => r.Id == roomId);
             lock (Game.Server.State.Lock) Game.Server.State.Accounts[Uin].Coin = room.MinCoin + 1000;
-            // at seat 4 (leftBottom), the last seat the client looks a player up in
-            Send(new FishStructs.EnterSpecifySeatRequest { uin = Uin, roomId = roomId, seatId = 4 }, FishStructs.MsgType.ENTER_SPECIFY_SEAT_REQUEST);
+            // at the seat asked for, else the first free one; by default seat 4 (leftBottom), the last seat the client looks a player up in
+            Send(new FishStructs.EnterSpecifySeatRequest { uin = Uin, roomId = roomId, seatId = seat }, FishStructs.MsgType.ENTER_SPECIFY_SEAT_REQUEST);
             Assert.True(Game.Wait(() => Game.Server.State.InRoom.ContainsKey(Uin), 5), "other player seated on the server");
         }
 
@@ -415,6 +443,14 @@ public class GameRoomTests
         }
 
         public void Hangup() => _tcp.Close();
+
+        /// <summary>The player whose leave this one is told next.</summary>
+        public uint Out()
+        {
+            var o = new FishStructs.OutGameRespone();
+            o.getData(new FishStructs.ByteArray(Read((uint)FishStructs.MsgType.OUTGAMERESPONE)));
+            return o.uin;
+        }
 
         void Send(FishStructs.MsgHead msg, FishStructs.MsgType id)
         {

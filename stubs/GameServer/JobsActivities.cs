@@ -107,7 +107,16 @@ namespace GameServerStub
             { 401, (10000, 0, 0) }, { 402, (5000, 0, 0) }, { 403, (1000, 0, 0) }, { 404, (900, 0, 0) }, { 405, (800, 0, 0) }, { 406, (700, 0, 0) },
             { 407, (600, 0, 0) }, { 408, (500, 0, 0) }, { 409, (400, 0, 0) }, { 410, (300, 0, 0) }, { 411, (200, 0, 0) }, { 412, (100, 0, 0) },
             { 206, (0, 1, 0) }, { 207, (0, 2, 0) }, { 208, (0, 0, 1) }, { 209, (0, 0, 2) }, { 210, (1000, 0, 0) },
+            { 601, (0, 50, 0) }, { 602, (0, 20, 0) }, { 603, (0, 5, 0) }, { 604, (0, 2, 0) },
+            { 701, (100, 0, 0) }, { 702, (200, 0, 0) }, { 703, (300, 0, 0) }, { 704, (400, 0, 0) }, { 705, (500, 0, 0) },
+            { 801, (100, 0, 0) }, { 802, (200, 0, 0) }, { 803, (500, 0, 0) }, { 804, (1000, 0, 0) }, { 805, (2000, 0, 0) },
         };
+        /// <summary>Prizes whose views name them from their item's info (the daily-task draw, BoCake, gold calling, the
+        /// prize-pool war's second prizes): the reward info sends them as an item set, coins as the Gold item of the
+        /// amount (CoinItem + amount, named by it), diamonds as DiamondItem with the count. Paid as the table says.</summary>
+        public HashSet<uint> ItemPrizes = new HashSet<uint> { 201, 202, 203, 204, 205, 206, 207, 210, 301, 302, 303, 304, 305, 306,
+            401, 402, 403, 404, 405, 406, 407, 408, 409, 410, 411, 412, 601, 602, 603, 604 };
+        public const uint DiamondItem = 1000001, CoinItem = 1100000;
 
         /// <summary>Daily tasks (type 67). Type 4 rows are the activity chests; the others give Activity when done.</summary>
         public List<DailyTask> DailyTasks = new List<DailyTask>
@@ -159,12 +168,13 @@ namespace GameServerStub
         public Dictionary<uint, uint> GoldCards = new Dictionary<uint, uint>();
 
         /// <summary>Prize-pool war (18 lower, 19 higher): type → pool; (uin, type) → numbers bought (a number is
-        /// bought by payment only); chests taken. A chest opens at PrizeChestNeed numbers.</summary>
+        /// bought by payment only); chests taken. A chest opens at PrizeChestNeed numbers and pays PrizeChestCoin and the reward PrizeChestReward.</summary>
         public Dictionary<uint, uint> PrizePools = new Dictionary<uint, uint> { { 18, 100000 }, { 19, 1000000 } };
         public Dictionary<(uint, uint), List<uint>> PrizeNumbers = new Dictionary<(uint, uint), List<uint>>();
         public HashSet<(uint, uint)> PrizeChestsTaken = new HashSet<(uint, uint)>();
         public uint PrizeChestNeed = 10;
         public uint PrizeChestCoin = 5000;
+        public uint PrizeChestReward = 604;
 
         /// <summary>Minesweeper (20): the bet amounts offered and the red envelopes in the pool.</summary>
         public uint[] MineAmounts = { 10000, 50000, 100000, 500000 };
@@ -341,7 +351,10 @@ namespace GameServerStub
                         uint id;
                         (uint coin, uint diamond, uint ticket) v;
                         if (uint.TryParse(part, out id) && State.Rewards.TryGetValue(id, out v))
-                            r.rewardList.Add(new DictReward { reward_id = id, room_id = 0, rankings = "", item_sets = "", ticket_num = v.ticket, coin_num = v.coin, diamond_num = v.diamond });
+                            r.rewardList.Add(State.ItemPrizes.Contains(id)
+                                ? new DictReward { reward_id = id, room_id = 0, rankings = "", ticket_num = v.ticket,
+                                    item_sets = v.coin > 0 ? (State.CoinItem + v.coin) + ":1" : State.DiamondItem + ":" + v.diamond }
+                                : new DictReward { reward_id = id, room_id = 0, rankings = "", item_sets = "", ticket_num = v.ticket, coin_num = v.coin, diamond_num = v.diamond });
                     }
                 }
                 s.Send(MsgType.QUERY_REWARDINFO_RESPONE, r);
@@ -668,7 +681,8 @@ namespace GameServerStub
 
         bool PrizeChestOpen(Account acc, uint type) => PrizeNumbers(acc, type).Count >= State.PrizeChestNeed && !State.PrizeChestsTaken.Contains((acc.Uin, type));
 
-        /// <summary>detial "level_reward_status,…|type_number_reward1_reward2,…|nextBeginMs,stopMs,lotteryMs|" (the times left, counted down);
+        /// <summary>detial "level_reward_status,…|type_number_reward1_reward2,…|nextBeginMs,stopMs,lotteryMs|" (reward1 the pool's share in
+        /// 1/100 %, reward2 a second prize; the times left, counted down);
         /// extra "period|pool|prizeNumber|myNumber,…|schedule_condition_reward_other_available".</summary>
         void PrizeDetail(Account acc, OpActi a, protoOpActiDetialResponse r)
         {
@@ -679,10 +693,10 @@ namespace GameServerStub
                 if (lottery < DateTime.Now)
                     lottery = lottery.AddDays(1);
                 Func<DateTime, long> left = t => Math.Max(0, (long)(t - DateTime.Now).TotalMilliseconds);
-                r.detial = "1_1_1,6_6_1|0_1_" + pool / 2 + "_0,1_3_" + pool / 10 + "_0,2_10_" + pool / 50 + "_0|0," + left(lottery.AddMinutes(-5)) + "," + left(lottery) + "|";
+                r.detial = "1_1_1,6_6_1|0_1_5000_601,1_3_1000_602,2_10_200_603|0," + left(lottery.AddMinutes(-5)) + "," + left(lottery) + "|";
                 List<uint> mine = PrizeNumbers(acc, a.Type);
                 r.extra = string.Join("|", DateTime.Today.ToString("yyyyMMdd"), pool, 0, string.Join(",", mine),
-                    string.Join("_", mine.Count, State.PrizeChestNeed, State.PrizeChestCoin, 0, PrizeChestOpen(acc, a.Type) ? 1 : 0));
+                    string.Join("_", mine.Count, State.PrizeChestNeed, State.PrizeChestCoin, State.PrizeChestReward, PrizeChestOpen(acc, a.Type) ? 1 : 0));
             }
         }
 
@@ -700,8 +714,9 @@ namespace GameServerStub
                 }
                 State.PrizeChestsTaken.Add((acc.Uin, a.Type));
                 acc.Coin += State.PrizeChestCoin;
+                Give(acc, State.PrizeChestReward);
                 r.result = 0;
-                r.do_idlist = "1|" + State.PrizeChestCoin + "|0|0|";
+                r.do_idlist = "1|" + State.PrizeChestCoin + "|" + State.Rewards[State.PrizeChestReward].diamond + "|0|";
             }
         }
         #endregion

@@ -76,6 +76,7 @@ namespace GameServerStub
                 SellPrice = 200000, SellCurrency = 2, BuyPrice = 200000, BuyCurrency = 2, MinGive = 1 } },
             { 8000001, new BagItem { Id = 8000001, Class = 5, Name = "Lock", Desc = "Locks a fish.", BuyPrice = 2, BuyCurrency = 1, Buyable = true } },
             { 5000001, new BagItem { Id = 5000001, Class = 7, Label = 12, Name = "Metal storm", Desc = "A gun skin.", BuyPrice = 100, BuyCurrency = 1, LifeCycle = 7 * 86400 } },
+            { DiamondItem, new BagItem { Id = DiamondItem, Class = 1, Name = "Diamond", Desc = "Diamonds." } },
         };
 
         /// <summary>Common dictionary entries by id (1041: gun skin ids, torpedo ids, game torpedo ids).</summary>

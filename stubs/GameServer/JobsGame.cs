@@ -438,8 +438,13 @@ namespace GameServerStub
                             others.Add(o);
                 }
             }
+            // One that has just hung up stays seated until its close path leaves: it is skipped, the rest are told.
             foreach (Session o in others)
-                o.Send(id, make());
+            {
+                try { o.Send(id, make()); }
+                catch (IOException) { }
+                catch (InvalidOperationException) { } // closed (ObjectDisposedException) or no longer connected
+            }
         }
     }
 }

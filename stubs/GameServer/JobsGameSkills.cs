@@ -42,8 +42,8 @@ namespace GameServerStub
         public uint PointsDrawTargetNum = 10;
         public List<(string name, uint need, uint[] rewards)> PointsDrawGears = new List<(string, uint, uint[])>
         {
-            ("Bronze", 10, new uint[] { 201, 202, 203, 204, 205 }),
-            ("Silver", 1000, new uint[] { 301, 302, 303, 304, 305 }),
+            ("Bronze", 10, new uint[] { 701, 702, 703, 704, 705 }),
+            ("Silver", 1000, new uint[] { 801, 802, 803, 804, 805 }),
         };
         /// <summary>Pirate ship (activity type 69, in the pirate room, room flag 13): the player's cards of the four
         /// colours (1 spade .. 4 diamond) and the seconds the treasure choice waits.</summary>

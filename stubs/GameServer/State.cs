@@ -189,6 +189,9 @@ namespace GameServerStub
         public State()
         {
             Notices.Add(new Notice { Level = 1, Title = "Welcome", Note = "Welcome to the local server.", Time = DateTime.Now.ToString("yyyy.M.d") });
+            // The Gold items that name the coin prizes.
+            foreach (uint coin in ItemPrizes.Select(id => Rewards[id].coin).Where(c => c > 0))
+                BagItems.TryAdd(CoinItem + coin, new BagItem { Id = CoinItem + coin, Class = 2, Name = coin + " coins" });
         }
 
         public bool Switch(uint id)

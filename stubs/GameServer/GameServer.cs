@@ -237,7 +237,11 @@ namespace GameServerStub
                 byte[] bytes = ba.getBytes();
                 lock (_sendLock)
                 {
-                    Client.GetStream().Write(bytes, 0, bytes.Length);
+                    // A connection that has just hung up can't be written to: the message is dropped (its read loop
+                    // closes it), so a message to several sessions still reaches the rest.
+                    try { Client.GetStream().Write(bytes, 0, bytes.Length); }
+                    catch (IOException) { return; }
+                    catch (InvalidOperationException) { return; } // closed (ObjectDisposedException) or no longer connected
                 }
                 Server.Write("send " + Name((uint)id));
             }

@@ -351,10 +351,15 @@ namespace GameServerStub
                         uint id;
                         (uint coin, uint diamond, uint ticket) v;
                         if (uint.TryParse(part, out id) && State.Rewards.TryGetValue(id, out v))
-                            r.rewardList.Add(State.ItemPrizes.Contains(id)
-                                ? new DictReward { reward_id = id, room_id = 0, rankings = "", ticket_num = v.ticket,
-                                    item_sets = v.coin > 0 ? (State.CoinItem + v.coin) + ":1" : State.DiamondItem + ":" + v.diamond }
-                                : new DictReward { reward_id = id, room_id = 0, rankings = "", item_sets = "", ticket_num = v.ticket, coin_num = v.coin, diamond_num = v.diamond });
+                        {
+                            DictReward d = new DictReward { reward_id = id, room_id = 0, rankings = "", item_sets = "", ticket_num = v.ticket, coin_num = v.coin, diamond_num = v.diamond };
+                            if (State.ItemPrizes.Contains(id))
+                            {
+                                d.item_sets = v.coin > 0 ? (State.CoinItem + v.coin) + ":1" : State.DiamondItem + ":" + v.diamond;
+                                d.coin_num = d.diamond_num = 0;
+                            }
+                            r.rewardList.Add(d);
+                        }
                     }
                 }
                 s.Send(MsgType.QUERY_REWARDINFO_RESPONE, r);

@@ -415,14 +415,13 @@ namespace GameServerStub
                 _roomSessions.TryGetValue(uin, out s);
                 _roomSessions.Remove(uin);
             }
-            // The table first: a leaver who hangs up at once can't be written to.
-            ToOthers(me.Table, uin, MsgType.OUTGAMERESPONE, () => new OutGameRespone { uin = uin });
             if (s != null && tellSelf)
             {
                 // The hall shows the purse the room left.
                 s.Send(MsgType.OUTGAMERESPONE, new OutGameRespone { uin = uin });
                 SendCurrency(s, State.Find(uin));
             }
+            ToOthers(me.Table, uin, MsgType.OUTGAMERESPONE, () => new OutGameRespone { uin = uin });
         }
 
         /// <summary>Sends a fresh message to every other player at the table.</summary>
@@ -438,13 +437,8 @@ namespace GameServerStub
                             others.Add(o);
                 }
             }
-            // One that has just hung up stays seated until its close path leaves: it is skipped, the rest are told.
             foreach (Session o in others)
-            {
-                try { o.Send(id, make()); }
-                catch (IOException) { }
-                catch (InvalidOperationException) { } // closed (ObjectDisposedException) or no longer connected
-            }
+                o.Send(id, make());
         }
     }
 }

@@ -315,13 +315,14 @@ namespace GameServerStub
             string msg = null;
             lock (State.Lock)
             {
+                int left = QuotaLeft(a);
                 if (a == null || g == null)
                     msg = "no such goods";
                 else if (num <= 0)
                     msg = "no count";
                 else if (a.Ticket < (long)g.Price * num)
                     msg = "not enough tickets";
-                else if (QuotaLeft(a) >= 0 && (long)g.Price * num > QuotaLeft(a))
+                else if (left >= 0 && (long)g.Price * num > left)
                     msg = "over today's quota";
                 else if (buy)
                 {

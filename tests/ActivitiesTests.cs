@@ -42,7 +42,9 @@ public class ActivitiesTests
         Game.Tap(Game.Find<MessageNotify>(), "window/Icon/" + button);
     }
 
-    const string Day1 = "window/ArenaRooms/RoomList/Day1", Day2 = "window/ArenaRooms/RoomList/Day2";
+    const string Day1 = "window/ArenaRooms/RoomList/Day1", Day2 = "window/ArenaRooms/RoomList/Day2", Day3 = "window/ArenaRooms/RoomList/Day3";
+
+    static int Period(int daysAgo) => int.Parse(System.DateTime.Today.AddDays(-daysAgo).ToString("yyyyMMdd"));
 
     /// <summary>Opens the check-in window (on the coin tab) from the hall.</summary>
     static CheckInGameWindow OpenCheckIn()
@@ -405,6 +407,84 @@ public class ActivitiesTests
         AnswerNotice(2053, "btnConfirm");
         Assert.Null(Game.Find<CheckInGiveWindow>());
         Assert.Equal(coin, Me.Coin);
+        Close(win);
+    }
+
+    [Fact]
+    public void CheckInPaysASignedInPeriodOnItsRewardDay()
+    {
+        Game.ToHall();
+        // Two shares two days back, signed in for; another buyer's two not: his 2000 coins are the profit, 100 %.
+        lock (Game.Server.State.Lock)
+        {
+            Game.Server.State.CheckIns[(Me.Uin, 15u, Period(2))] = new CheckInEntry { Bought = 2, SignedIn = true };
+            Game.Server.State.CheckIns[(1u, 15u, Period(2))] = new CheckInEntry { Bought = 2 };
+            Game.Server.State.CheckIns[(Me.Uin, 15u, Period(0))] = new CheckInEntry { Bought = 1 };
+        }
+        uint coin = Me.Coin;
+        CheckInGameWindow win = OpenCheckIn();
+        string paid = LanguageManager.getValueEx(2008) + 4000 + LanguageManager.getValueEx(2047);
+        Assert.True(Game.Wait(() => Notice() == paid, 10), "payout shown: " + Notice());
+        Game.Tap(Game.Find<MessageNotify>(), "window/Icon/btnConfirm");
+        Assert.True(Game.Wait(() => DataUser.Instance.coin == coin + 4000, 5), "purse grew by cost and profit");
+        Assert.Equal(coin + 4000, Me.Coin);
+        CheckInDay2 day3 = Game.Child<CheckInDay2>(win, Day3);
+        Assert.True(Game.Wait(() => Game.Child<Text>(day3, "Enroll/QWText").text == LanguageManager.getValueEx(10540005), 10), "board paid");
+        Assert.Equal(string.Format(LanguageManager.getValueEx(10540022), "100%"), Game.Child<Text>(day3, "Profit/QWText").text);
+        // The record: that period paid with its profit, today's in progress.
+        Game.Tap(win, "window/ToggleList/Record");
+        Assert.True(Game.Wait(() => Game.Find<CheckInRecordWindow>() != null, 5));
+        System.Func<int, CheckInRecordItem> row = p => Object.FindObjectsOfType<CheckInRecordItem>().FirstOrDefault(x => Game.Child<Text>(x, "TimeText").text == p.ToString());
+        Assert.True(Game.Wait(() => row(Period(2)) != null && row(Period(0)) != null, 10), "rows listed");
+        Assert.Equal(LanguageManager.getValueEx((uint)Language.historyItemState1), Game.Child<Text>(row(Period(2)), "State").text);
+        Assert.Equal("2000", Game.Child<Text>(row(Period(2)), "Reward/RewardText").text);
+        Assert.Equal(LanguageManager.getValueEx((uint)Language.checkIn_NotOpen), Game.Child<Text>(row(Period(0)), "State").text);
+        Close(Game.Find<CheckInRecordWindow>());
+        Close(win);
+    }
+
+    [Fact]
+    public void CheckInBuyOfAnotherPlayerShowsOnTheOpenBoard()
+    {
+        Game.ToHall();
+        CheckInGameWindow win = OpenCheckIn();
+        CheckInDay1 day1 = Game.Child<CheckInDay1>(win, Day1);
+        Assert.True(Game.Wait(() => Game.Child<Text>(day1, "Reward/Text").text == string.Format(LanguageManager.getValueEx(10540015), Period(0)), 10), "today's board");
+        uint number = uint.Parse(Game.Child<Text>(day1, "Number").text), pool = uint.Parse(Game.Child<Text>(day1, "Reward/TimeLabel").text);
+        using (OtherPlayer other = new OtherPlayer(Game.Server.GamePort, "other-device-" + System.Guid.NewGuid().ToString("N")))
+        {
+            lock (Game.Server.State.Lock) Game.Server.State.Accounts[other.Uin].Coin = 2000;
+            other.BuyCheckIn(1501, Period(0), 2);
+            Assert.True(Game.Wait(() => Game.Child<Text>(day1, "Number").text == (number + 1).ToString()
+                && Game.Child<Text>(day1, "Reward/TimeLabel").text == (pool + 2000).ToString(), 10), "buyers and pool updated");
+            lock (Game.Server.State.Lock) Game.Server.State.CheckIns.Remove((other.Uin, 15u, Period(0)));
+        }
+        Close(win);
+    }
+
+    [Fact]
+    public void CheckInLotteryTabBuysASharePaidInTickets()
+    {
+        Game.ToHall();
+        lock (Game.Server.State.Lock)
+        {
+            Game.Server.State.CheckIns.Remove((Me.Uin, 17u, Period(0)));
+            Me.Ticket += 10;
+        }
+        Game.Server.PushPurse(Me);
+        uint ticket = Me.Ticket;
+        CheckInGameWindow win = OpenCheckIn();
+        Assert.True(Game.Wait(() => Game.Active(win, "window/ToggleList/Viewport/Content/ToggLottery"), 5), "lottery tab shown");
+        TapTabs(win, "window/ToggleList/Viewport/Content", "ToggLottery");
+        CheckInDay1 day1 = Game.Child<CheckInDay1>(win, Day1);
+        Assert.True(Game.Wait(() => Game.Active(day1, "Lotterys") && Game.Child<Text>(day1, "Buy/Text2").text == "10" && Game.Active(day1, "Buy"), 10), "priced in tickets");
+        Game.Tap(day1, "Buy");
+        Assert.True(Game.Wait(() => Game.Find<CheckInGiveWindow>() != null, 5));
+        CheckInGiveWindow give = Game.Find<CheckInGiveWindow>();
+        Game.Tap(give, "window/Exchange/BtnAdd");
+        Game.Tap(give, "window/BtnExchange");
+        Assert.True(Game.Wait(() => Me.Ticket == ticket - 10, 10), "a share paid in tickets");
+        Assert.True(Game.Wait(() => Game.Child<Text>(day1, "Purchased").text == string.Format(LanguageManager.getValueEx(10540056), "1/5"), 10));
         Close(win);
     }
 

@@ -24,6 +24,8 @@ namespace GameServerStub
     {
         public uint Bought;
         public bool SignedIn;
+        /// <summary>Paid out on the period's reward day.</summary>
+        public bool Paid;
     }
 
     public sealed class DailyTask
@@ -80,6 +82,7 @@ namespace GameServerStub
         {
             new OpActi { Id = 1501, Type = 15, Title = "Check-in (coins)" },
             new OpActi { Id = 1601, Type = 16, Title = "Check-in (diamonds)" },
+            new OpActi { Id = 1701, Type = 17, Title = "Check-in (tickets)" },
             new OpActi { Id = 6701, Type = 67, Title = "Daily tasks" },
             new OpActi { Id = 6601, Type = 66, Title = "Login turntable" },
             new OpActi { Id = 1301, Type = 13, Title = "BoCake" },
@@ -867,7 +870,7 @@ namespace GameServerStub
             else if (day == 1)
                 user = e.SignedIn ? 3u : 2u;
             else
-                user = e.SignedIn ? 4u : 6u;
+                user = !e.SignedIn ? 6u : e.Paid ? 5u : 4u;
             DateTime begin = DateTime.Today, end = DateTime.Today.AddDays(1);
             return string.Join(",", period, day, 1, begin.ToString("HH:mm") + "-24:00", Ms(begin), Ms(end), sums.pool, sums.number,
                 State.CheckInMaxBuy, bought, sums.rate, user, State.CheckInPrice[type]);
@@ -880,6 +883,7 @@ namespace GameServerStub
 
         void CheckInDetail(Account acc, OpActi a, protoOpActiDetialResponse r)
         {
+            CheckInPay(a);
             lock (State.Lock)
             {
                 r.extra = CheckInRecords(acc, a.Type);
@@ -894,6 +898,7 @@ namespace GameServerStub
             string[] p = data.Split(',');
             int period;
             uint count;
+            string note = null;
             if (p.Length != 2 || !int.TryParse(p[0], out period) || !uint.TryParse(p[1], out count))
             {
                 r.result = 1;
@@ -937,7 +942,42 @@ namespace GameServerStub
                     r.result = 0;
                 }
                 if (r.result == 0)
+                {
                     r.do_result = CheckInRecords(acc, a.Type);
+                    var sums = PeriodSums(a.Type, period);
+                    note = string.Join("|", "_", period, count > 0 ? 0 : 1, sums.number, count > 0 ? sums.pool : sums.rate);
+                }
+            }
+            if (note != null)
+                foreach (Session x in LoggedIn())
+                    x.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = a.Id, notice_list = { note } });
+        }
+
+        /// <summary>Pays each signed-in buyer of the periods at their reward day, once: his shares' cost and the profit at the
+        /// period's rate, with his purse and the notice "_|period|4|number|amount".</summary>
+        void CheckInPay(OpActi a)
+        {
+            List<(Account, string)> paid = new List<(Account, string)>();
+            lock (State.Lock)
+            {
+                foreach (var kv in State.CheckIns.Where(kv => kv.Key.Item2 == a.Type && kv.Key.Item3 <= Period(2) && kv.Value.SignedIn && !kv.Value.Paid))
+                {
+                    Account acc = State.Find(kv.Key.Item1);
+                    var sums = PeriodSums(a.Type, kv.Key.Item3);
+                    uint cost = kv.Value.Bought * State.CheckInPrice[a.Type];
+                    uint amount = cost + (uint)((ulong)cost * sums.rate / 10000);
+                    if (a.Type == 15) acc.Coin += amount;
+                    else if (a.Type == 16) acc.Diamond += amount;
+                    else acc.Ticket += amount;
+                    kv.Value.Paid = true;
+                    paid.Add((acc, string.Join("|", "_", kv.Key.Item3, 4, sums.number, amount)));
+                }
+            }
+            foreach (var (acc, note) in paid)
+            {
+                foreach (Session x in SessionsOf(acc))
+                    x.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = a.Id, notice_list = { note } });
+                PushPurse(acc);
             }
         }
 
@@ -962,7 +1002,7 @@ namespace GameServerStub
                         gain += cost + profit;
                         success++;
                     }
-                    uint state = !settled ? 0u : kv.Value.SignedIn ? 1u : 2u;
+                    uint state = !settled ? 1u : !kv.Value.SignedIn ? 2u : kv.Value.Paid ? 0u : 3u;
                     items.Add(new FishStructs.OperateActivityResult { do_id = (uint)kv.Key.Item3, note = string.Join("|", kv.Key.Item3, kv.Value.Bought, cost, profit, state, rate / 100 + "%"), rewardid = 0 });
                 }
                 r.do_result.Add(new FishStructs.OperateActivityResult { do_id = 0, note = "_|" + input + "|" + gain + "|" + success, rewardid = 0 });

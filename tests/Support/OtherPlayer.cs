@@ -108,4 +108,10 @@ public sealed class OtherPlayer : System.IDisposable
         _tcp.Close();
         lock (Game.Server.State.Lock) Game.Server.State.Accounts.Remove(Uin);
     }
+
+    /// <summary>Buys count shares of the check-in activity's period, as CheckInGiveWindow asks.</summary>
+    public void BuyCheckIn(uint actiId, int period, uint count)
+    {
+        Send(new FishStructs.protoOpActiDoRequest { uin = Uin, acti_id = actiId, do_data = period + "," + count }, FishStructs.MsgType.PROTO_OP_ACTI_DO_REQUEST);
+    }
 }

@@ -150,6 +150,37 @@ public class GameRoomTests
     }
 
     [Fact]
+    public void ACatchThatReachesTheNextLevelRaisesItAndPaysItsReward()
+    {
+        uint level = 0;
+        InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
+        {
+            // one exp short of the next level
+            lock (Game.Server.State.Lock) Me.Exp = State.NeedExp(level = Me.Level) - 1;
+            uint gold = Game.Server.State.Rewards[Game.Server.State.LevelRewards[level + 1]].coin;
+            uint coin = Me.Coin, gun = Game.Server.State.GunLevels[Seat.GunId], score = Game.Server.State.FishKinds[1].Multiple * gun;
+            Seats.TapAt(Seats.Fish(1, 2).transform.position);
+            LevelUpEffect effect = null;
+            Assert.True(Game.Wait(() => (effect = Game.Find<LevelUpEffect>()) != null, 10), "the level-up effect plays");
+            Assert.Equal((level + 1).ToString(), Game.Child<Text>(effect, "LevelUp/Level").text);
+            Assert.Equal(gold.ToString(), Game.Child<Text>(effect, "LevelUp/Num").text);
+            Assert.Equal(score - 1, Me.Exp);
+            Assert.Equal(coin - gun + score + gold, Me.Coin);
+            Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the reward");
+
+            // a catch short of the next level only adds exp
+            coin = Me.Coin;
+            uint fishId = Seats.Fish(1, 1).id;
+            Seats.TapAt(Seats.Fish(1, 1).transform.position);
+            Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "the second fish was caught");
+            Assert.Equal(level + 1, Me.Level);
+            Assert.Equal(2 * score - 1, Me.Exp);
+            Assert.Equal(coin - gun + score, Me.Coin);
+        });
+        Assert.True(Game.Wait(() => Game.Child<Text>(Game.Find<HallTopPanel>(), "UserInfo/UserLevel/UserLevel").text == (level + 1).ToString(), 10), "the hall shows the new level");
+    }
+
+    [Fact]
     public void AToughFishTakesSeveralHitsBeforeItIsCaught()
     {
         InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>

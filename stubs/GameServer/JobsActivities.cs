@@ -110,6 +110,7 @@ namespace GameServerStub
             { 601, (0, 50, 0) }, { 602, (0, 20, 0) }, { 603, (0, 5, 0) }, { 604, (0, 2, 0) },
             { 701, (100, 0, 0) }, { 702, (200, 0, 0) }, { 703, (300, 0, 0) }, { 704, (400, 0, 0) }, { 705, (500, 0, 0) },
             { 801, (100, 0, 0) }, { 802, (200, 0, 0) }, { 803, (500, 0, 0) }, { 804, (1000, 0, 0) }, { 805, (2000, 0, 0) },
+            { 901, (1000, 0, 0) }, { 902, (2000, 0, 0) }, { 903, (3000, 0, 0) }, { 904, (4000, 0, 0) }, { 905, (5000, 0, 0) },
         };
         /// <summary>Prizes whose views name them from their item's info (the daily-task draw, BoCake, gold calling, the
         /// prize-pool war's second prizes): the reward info sends them as an item set, coins as the Gold item of the

@@ -67,6 +67,8 @@ namespace GameServerStub
         public Dictionary<uint, Seated> InRoom = new Dictionary<uint, Seated>();
         /// <summary>Gun skin worn by a player: uin → item id.</summary>
         public Dictionary<uint, uint> WornSkins = new Dictionary<uint, uint>();
+        /// <summary>Level → the reward (of the reward table) paid on reaching it; a level not here pays none.</summary>
+        public Dictionary<uint, uint> LevelRewards = new Dictionary<uint, uint> { { 2, 901 }, { 3, 902 }, { 4, 903 }, { 5, 904 }, { 6, 905 } };
 
         /// <summary>The rows of a table of the client's (Json/&lt;row class&gt;.json, copied beside the server), read by its row class.</summary>
         static List<T> Table<T>() where T : tDictBase, new()
@@ -162,12 +164,13 @@ namespace GameServerStub
 
             // The bullet's net touched fish (a special one, such as the treasure ship, comes in fishbilldata): each takes
             // a hit; those whose hits reach their toughness are caught and pay their multiple times the level the bullet
-            // was fired at.
+            // was fired at, in coins and exp. Each level the exp reaches (the rest carried over) pays its reward and is told.
             On<HitFishRequest>(MsgType.HITFISHREQUEST, (s, req) =>
             {
                 Account a = Who(s, req.uin);
                 Seated me;
                 HitFishRespone reply = new HitFishRespone();
+                List<protoUserLevelUpNotify> ups = new List<protoUserLevelUpNotify>();
                 lock (State.Lock)
                 {
                     uint level;
@@ -197,6 +200,14 @@ namespace GameServerStub
                         reply.score += score;
                     }
                     a.Coin += reply.score;
+                    a.Exp += reply.score;
+                    while (a.Exp >= State.NeedExp(a.Level))
+                    {
+                        a.Exp -= State.NeedExp(a.Level++);
+                        State.LevelRewards.TryGetValue(a.Level, out uint reward);
+                        Give(a, reward);
+                        ups.Add(new protoUserLevelUpNotify { uin = a.Uin, level = a.Level, exp = a.Exp, rewardId = reward });
+                    }
                     reply.uin = a.Uin;
                     reply.gunid = me.GunId;
                 }
@@ -204,6 +215,12 @@ namespace GameServerStub
                     return;
                 s.Send(MsgType.HITFISHRESPONE, reply);
                 ToOthers(me.Table, a.Uin, MsgType.HITFISHRESPONE, () => new HitFishRespone { uin = reply.uin, score = reply.score, gunid = reply.gunid, fishdata = reply.fishdata });
+                if (ups.Count == 0)
+                    return;
+                foreach (protoUserLevelUpNotify up in ups)
+                    s.Send(MsgType.USER_LEVEL_UP_NOTIFY, up);
+                SendCurrency(s, a);
+                PlayerInfoChange(me);
             });
 
             // Only guns of the room's list are taken; everyone at the table sees the new gun.

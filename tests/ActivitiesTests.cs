@@ -511,21 +511,7 @@ public class ActivitiesTests
         FuncJumpManager.Instance.FuncJump("200|MinesweeperWindow");
         Assert.True(Game.Wait(() => (win = Game.Find<MinesweeperWindow>()) != null && DataMinesweeper.Instance.RedEnvelopePool.Count == 3 && DataUser.Instance.coin == coin, 10), "three in the pool");
         // Dragged to the third and robbed: a fifth of his 100000 coins (7 is his thunder point).
-        ScrollRect pool = Game.Child<ScrollRect>(win, "window/RedEnvelopePool/TableView");
-        var drag = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
-        pool.OnBeginDrag(drag);
-        MinesweeperItem third = null;
-        for (int y = 20; y <= 400 && (third = Object.FindObjectsOfType<MinesweeperItem>().FirstOrDefault(x => x.data?.RedEnvelopeId == his.Id && Game.Active(x, null))) == null; y += 20)
-        {
-            drag.position = new Vector2(0, y);
-            pool.OnDrag(drag);
-            Game.Frames(1);
-        }
-        Assert.NotNull(third);
-        Game.Tap(third, null);
-        Assert.True(Game.Wait(() => Game.Find<MinesweeperOpenWindow>() != null, 5));
-        Game.Tap(Game.Find<MinesweeperOpenWindow>(), "window/RedEnvelopeDetail/ButtoOpen");
-        Assert.True(Game.Wait(() => Game.Active(Game.Find<MinesweeperResultWindow>(), "window/Win"), 10), "won a share");
+        Rob(win, his.Id);
         Assert.Equal(coin + 20000, Me.Coin);
         Assert.Equal(new[] { Me.Uin }, his.Robbed);
         // The filter's "can rob" choice is saved and shown.
@@ -539,6 +525,137 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Child<Text>(win, "window/RightObject/FilterCondition/QWText").text == LanguageManager.getValueEx(10560011), 5), "filter shown");
         Close(win);
     }
+
+    /// <summary>Drags the pool until the envelope's row shows, taps it and opens the envelope: a share won.</summary>
+    static void Rob(MinesweeperWindow win, uint id)
+    {
+        ScrollRect pool = Game.Child<ScrollRect>(win, "window/RedEnvelopePool/TableView");
+        var drag = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+        pool.OnBeginDrag(drag);
+        MinesweeperItem row = null;
+        for (int y = 20; y <= 400 && (row = Object.FindObjectsOfType<MinesweeperItem>().FirstOrDefault(x => x.data?.RedEnvelopeId == id && Game.Active(x, null))) == null; y += 20)
+        {
+            drag.position = new Vector2(0, y);
+            pool.OnDrag(drag);
+            Game.Frames(1);
+        }
+        Assert.NotNull(row);
+        Game.Frames(1);
+        Game.Tap(row, null);
+        Assert.True(Game.Wait(() => Game.Find<MinesweeperOpenWindow>() != null, 5));
+        Game.Tap(Game.Find<MinesweeperOpenWindow>(), "window/RedEnvelopeDetail/ButtoOpen");
+        Assert.True(Game.Wait(() => Game.Active(Game.Find<MinesweeperResultWindow>(), "window/Win"), 10), "won a share");
+    }
+
+    /// <summary>Opens the minesweeper from the hall (as the server's function pointer does) and waits for its detail.</summary>
+    static MinesweeperWindow OpenMinesweeper()
+    {
+        Game.ToHall();
+        FuncJumpManager.Instance.FuncJump("200|MinesweeperWindow");
+        MinesweeperWindow win = null;
+        Assert.True(Game.Wait(() => (win = Game.Find<MinesweeperWindow>()) != null && Game.Child<Button>(win, "window/LeftObject/btnOut").interactable, 10), "minesweeper open");
+        return win;
+    }
+
+    /// <summary>Sends 10000 coins in 6 shares (five of 1666, the last 1670) with mine point 6 from the window's send page.</summary>
+    static RedEnvelope SendEnvelope(MinesweeperWindow win)
+    {
+        lock (Game.Server.State.Lock) Me.Coin += 10000;
+        Game.Server.PushPurse(Me);
+        Assert.True(Game.Wait(() => DataUser.Instance.coin == Me.Coin, 5), "purse");
+        int count = Game.Server.State.Envelopes.Count;
+        Game.Tap(win, "window/LeftObject/btnOut");
+        MinesweeperOutWindow send = null;
+        Assert.True(Game.Wait(() => (send = Game.Find<MinesweeperOutWindow>()) != null, 5));
+        Game.Frames(2);
+        Game.Tap(send, "window/Open/Gold/BetList/btnGold1");
+        Game.Child<Toggle>(send, "window/Open/RedNumber/NumberList/btnRedNumber2").isOn = true;
+        Game.Child<Toggle>(send, "window/Open/Point/PointList/btnPointNumber6").isOn = true;
+        Game.Tap(send, "window/Open/btnMoneyIn");
+        Assert.True(Game.Wait(() => Game.Server.State.Envelopes.Count == count + 1, 10), "envelope sent");
+        return Game.Server.State.Envelopes.Last();
+    }
+
+    /// <summary>Six other players take the shares of the player's envelope while his window is open: the first five step on its mine.</summary>
+    [Fact]
+    public void MinesweeperSharesOfThePlayersEnvelopeReachHimAtOnce()
+    {
+        MinesweeperWindow win = OpenMinesweeper();
+        RedEnvelope mine = SendEnvelope(win);
+        OtherPlayer[] others = Enumerable.Range(0, 6).Select(i => new OtherPlayer(Game.Server.GamePort, "robber-" + System.Guid.NewGuid().ToString("N"))).ToArray();
+        try
+        {
+            uint coin = Me.Coin;
+            Assert.Equal(0u, others[0].Minesweeper("1|" + mine.Id, 15000));
+            // On the mine: the sender is told and paid 15000, the robber's name goes to the banner, the ranking follows; the pool keeps the envelope.
+            Assert.True(Game.Wait(() => BagTests.Toasts().Contains(LanguageManager.getValueEx(10560019)) && DataUser.Instance.coin == coin + 15000, 5), "toast and purse");
+            Assert.Contains(Game.Server.State.Find(others[0].Uin).Nick, DataMinesweeper.Instance.StepNameList);
+            Assert.Contains(DataMinesweeper.Instance.MinesweeperRank, x => x.Uin == Me.Uin && x.Coin == coin + 15000);
+            Assert.Contains(DataMinesweeper.Instance.RedEnvelopePool, e => e.RedEnvelopeId == mine.Id);
+            foreach (OtherPlayer o in others.Skip(1))
+                Assert.Equal(0u, o.Minesweeper("1|" + mine.Id, 15000));
+            // The last share: the pool lists the shares taken and drops the envelope; the sender gets the taken message.
+            AnswerNotice(10560020, "btnConfirm");
+            Assert.Equal(others.Select(o => o.Uin), DataMinesweeper.Instance.ReceiveList.Select(x => x.Uin));
+            Assert.True(Game.Wait(() => !DataMinesweeper.Instance.RedEnvelopePool.Any(e => e.RedEnvelopeId == mine.Id), 10), "dropped from the pool");
+        }
+        finally
+        {
+            foreach (OtherPlayer o in others)
+                o.Dispose();
+            lock (Game.Server.State.Lock) Game.Server.State.Envelopes.RemoveAll(e => e.Uin == Me.Uin);
+        }
+        Close(win);
+    }
+
+    /// <summary>The player's envelope, one share taken by the second player on its mine, left past its lifetime; a share the
+    /// player takes of the second player's envelope: the rest comes back, and the record's three tabs list the shares.</summary>
+    [Fact]
+    public void MinesweeperEnvelopePastItsLifetimeComesBackAndTheRecordListsTheShares()
+    {
+        MinesweeperWindow win = OpenMinesweeper();
+        uint life = Game.Server.State.MineLifetime;
+        lock (Game.Server.State.Lock) Game.Server.State.Envelopes.RemoveAll(e => e.Uin == Me.Uin || e.Robbed.Contains(Me.Uin));
+        OtherPlayer other = new OtherPlayer(Game.Server.GamePort, "other-device-" + System.Guid.NewGuid().ToString("N"));
+        try
+        {
+            Game.Server.State.MineLifetime = 3;
+            RedEnvelope mine = SendEnvelope(win);
+            uint coin = Me.Coin;
+            Assert.Equal(0u, other.Minesweeper("1|" + mine.Id, 15000));
+            // His envelope: 10000 in 5 shares of 2000, mine point 5.
+            Assert.Equal(0u, other.Minesweeper("0|10000,5,5", 10000));
+            RedEnvelope his = Game.Server.State.Envelopes.Last();
+            Rob(win, his.Id);
+            // Past its lifetime: the expiry message, the rest (10000 - 1666) back in the purse, the pool drops it.
+            AnswerNotice(10560024, "btnConfirm");
+            Assert.True(Game.Wait(() => DataUser.Instance.coin == coin + 15000 + 2000 + 8334 && !DataMinesweeper.Instance.RedEnvelopePool.Any(e => e.RedEnvelopeId == mine.Id), 5), "rest back");
+            // The record: each row's envelope, taker, share, pay, and the count and coin of the shares taken before the return.
+            Game.Tap(win, "window/LeftObject/btnRecord");
+            MinesweeperRecordWindow rec = Game.Find<MinesweeperRecordWindow>();
+            string nick = Game.Server.State.Find(other.Uin).Nick, today = System.DateTime.Today.ToString("yyyy-MM-dd");
+            void Tab(string tab, int label, string total, params string[] rows)
+            {
+                if (tab != null)
+                    TapTabs(rec, "window/ToggleGroup", tab);
+                Assert.True(Game.Wait(() => Game.Child<Text>(rec, "window/ReceiveNub").text == LanguageManager.getValueEx(label) + ":" && Game.Child<Text>(rec, "window/ReceiveNub/Text").text == total
+                    && DataMinesweeper.Instance.SendRedEnvelopeList.Select(x => string.Join(",", x.RedEnvelopeInfo.RedEnvelopeId, x.ReceiveInfo.PlayerName, x.ReceiveInfo.ReceiveAmount, x.ReceiveInfo.PayAmount, x.ReturnNum, x.ReturnCoin)).SequenceEqual(rows)
+                    && Object.FindObjectsOfType<MinesweeperRecordItem>().Count(x => Game.Child<Text>(x, "TimeDay").text == today) == rows.Length, 5), (tab ?? "Send") + " tab");
+            }
+            Tab(null, 10560025, "1666", mine.Id + ",,0,0,0,0", mine.Id + "," + nick + ",1666,15000,0,0", mine.Id + ",,0,0,1,1666");
+            Tab("Receive", 10560026, "2000", his.Id + "," + Me.Nick + ",2000,0,0,0");
+            Tab("Step", 10560027, "15000", mine.Id + "," + nick + ",1666,15000,0,0");
+            Close(rec);
+        }
+        finally
+        {
+            Game.Server.State.MineLifetime = life;
+            other.Dispose();
+            lock (Game.Server.State.Lock) Game.Server.State.Envelopes.RemoveAll(e => e.Uin == Me.Uin || e.Uin == other.Uin);
+        }
+        Close(win);
+    }
+
     /// <summary>The names of the row's tabs that are on.</summary>
     static string On(Component w, string row) =>
         string.Join(",", w.transform.Find(row).GetComponentsInChildren<Toggle>().Where(t => t.isOn).Select(t => t.name));

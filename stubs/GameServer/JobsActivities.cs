@@ -71,6 +71,21 @@ namespace GameServerStub
         public uint Thunder;
         public DateTime SendTime;
         public List<uint> Robbed = new List<uint>();
+        /// <summary>The shares taken, in order.</summary>
+        public List<EnvelopeShare> Shares = new List<EnvelopeShare>();
+        /// <summary>When its rest went back to the sender, past its lifetime.</summary>
+        public DateTime? Returned;
+    }
+
+    /// <summary>A share of a red envelope: who took it, what he got and paid the sender, and when.</summary>
+    public sealed class EnvelopeShare
+    {
+        public uint Uin;
+        public string Nick = "";
+        public string Pic = "";
+        public uint Receive;
+        public uint Pay;
+        public DateTime Time;
     }
 
     public sealed partial class State
@@ -179,6 +194,8 @@ namespace GameServerStub
         /// <summary>Minesweeper (20): the bet amounts offered and the red envelopes in the pool.</summary>
         public uint[] MineAmounts = { 10000, 50000, 100000, 500000 };
         public uint MineMagnification = 150;
+        /// <summary>Seconds an envelope stays in the pool; then the rest of one not fully taken goes back to its sender.</summary>
+        public uint MineLifetime = 24 * 3600;
         uint _nextEnvelopeId = 2;
         public uint NextEnvelopeId() { lock (Lock) return _nextEnvelopeId++; }
         public List<RedEnvelope> Envelopes = new List<RedEnvelope>
@@ -734,19 +751,37 @@ namespace GameServerStub
                 time ? e.SendTime.ToString("yyyy-MM-dd HH:mm:ss") : (e.Robbed.Contains(me) ? "1" : "0"));
         }
 
+        /// <summary>"uin,nick,pic,receive,pay,receiveTime".</summary>
+        static string Share(EnvelopeShare x)
+        {
+            return string.Join(",", x.Uin, x.Nick, x.Pic, x.Receive, x.Pay, x.Time.ToString("yyyy-MM-dd HH:mm:ss"));
+        }
+
+        /// <summary>"|uin,nick,pic,coin" for each of the ten richest players (under State.Lock).</summary>
+        string MineRank()
+        {
+            return string.Concat(State.Accounts.Values.OrderByDescending(x => x.Coin).Take(10).Select(x => "|" + string.Join(",", x.Uin, x.Nick, x.Pic, x.Coin)));
+        }
+
+        /// <summary>Sends each session a minesweeper notice made for its player.</summary>
+        void MineNotice(OpActi a, List<Session> to, Func<uint, string> notice)
+        {
+            foreach (Session x in to)
+                x.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = a.Id, notice_list = { notice(x.Account.Uin) } });
+        }
+
         /// <summary>detial "amount,…|uin,nick,pic,coin|…" (bet amounts, then the richest players); extra the envelopes.</summary>
         void MineDetail(Account acc, protoOpActiDetialResponse r)
         {
             lock (State.Lock)
             {
-                r.detial = string.Join(",", State.MineAmounts) + string.Concat(State.Accounts.Values.OrderByDescending(x => x.Coin).Take(10)
-                    .Select(x => "|" + string.Join(",", x.Uin, x.Nick, x.Pic, x.Coin)));
-                r.extra = string.Join("|", State.Envelopes.Where(e => e.Robbed.Count < e.Number).Select(e => Envelope(e, acc.Uin, false)));
+                r.detial = string.Join(",", State.MineAmounts) + MineRank();
+                r.extra = string.Join("|", State.Envelopes.Where(e => e.Robbed.Count < e.Number && e.Returned == null).Select(e => Envelope(e, acc.Uin, false)));
             }
         }
 
         /// <summary>do "0|amount,number,thunderPoint": a red envelope of amount coins in number shares, put in the
-        /// pool and announced to every player (notice "0|envelope").</summary>
+        /// pool and announced to every player (notice "0|envelope"), for MineLifetime seconds.</summary>
         void MineSend(Account acc, OpActi a, string data, protoOpActiDoResponse r)
         {
             string[] p = data.Split('|');
@@ -772,23 +807,46 @@ namespace GameServerStub
             }
             r.result = 0;
             r.do_result = e.Id.ToString();
-            Session[] all;
-            lock (_sessions) all = _sessions.Where(x => x.IsGame && x.Account != null).ToArray();
-            foreach (Session x in all)
-                x.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = a.Id, notice_list = { "0|" + Envelope(e, x.Account.Uin, false) } });
+            MineNotice(a, LoggedIn(), u => "0|" + Envelope(e, u, false));
+            After(State.MineLifetime * 1000, () => MineExpire(acc, a, e));
+        }
+
+        /// <summary>An envelope past its lifetime, not fully taken: the rest goes back to the sender, who is told
+        /// "2|envelope|taken count,taken coin", and every player's pool drops it ("4|envelope|share|…").</summary>
+        void MineExpire(Account acc, OpActi a, RedEnvelope e)
+        {
+            long taken;
+            string shares;
+            lock (State.Lock)
+            {
+                if (e.Robbed.Count == e.Number)
+                    return;
+                e.Returned = DateTime.Now;
+                taken = e.Shares.Sum(x => (long)x.Receive);
+                acc.Coin += e.Amount - (uint)taken;
+                shares = string.Concat(e.Shares.Select(x => "|" + Share(x)));
+            }
+            MineNotice(a, SessionsOf(acc), u => "2|" + Envelope(e, u, false) + "|" + e.Shares.Count + "," + taken);
+            MineNotice(a, LoggedIn(), u => "4|" + Envelope(e, u, false) + shares);
+            PushPurse(acc);
         }
 
         /// <summary>do "1|id": a share of another's envelope (equal shares, the last takes what is left), for a player who
         /// could pay amount × magnification: he pays it to the sender when the share's last digit is the thunder point.
-        /// He is told "1|envelope|uin,nick,pic,share,paid".</summary>
+        /// He is told "1|envelope|uin,nick,pic,share,paid"; every player "4|envelope|share|…" when it is fully taken, and
+        /// its sender "3|envelope" then; on the mine the sender "5|envelope|share" and every player "6|uin,nick"; every
+        /// player the ranking "7|uin,nick,pic,coin|…", and the sender his purse.</summary>
         void MineRob(Session s, Account acc, OpActi a, string id, protoOpActiDoResponse r)
         {
             uint eid, share, pay;
             RedEnvelope e;
+            EnvelopeShare taken;
+            bool done;
+            string shares, rank;
             lock (State.Lock)
             {
                 e = uint.TryParse(id, out eid) ? State.Envelopes.Find(x => x.Id == eid) : null;
-                if (e == null || e.Uin == acc.Uin || e.Robbed.Contains(acc.Uin) || e.Robbed.Count >= e.Number)
+                if (e == null || e.Returned != null || e.Uin == acc.Uin || e.Robbed.Contains(acc.Uin) || e.Robbed.Count >= e.Number)
                 {
                     r.result = 1;
                     return;
@@ -803,27 +861,57 @@ namespace GameServerStub
                 if (share % 10 != e.Thunder)
                     pay = 0;
                 e.Robbed.Add(acc.Uin);
+                e.Shares.Add(taken = new EnvelopeShare { Uin = acc.Uin, Nick = acc.Nick, Pic = acc.Pic, Receive = share, Pay = pay, Time = DateTime.Now });
                 acc.Coin = acc.Coin + share - pay;
                 Account sender = State.Find(e.Uin);
                 if (sender != null)
                     sender.Coin += pay;
+                done = e.Robbed.Count == e.Number;
+                shares = string.Concat(e.Shares.Select(x => "|" + Share(x)));
+                rank = "7" + MineRank();
             }
             r.result = 0;
             r.do_result = e.Id.ToString();
             s.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = a.Id, notice_list = { "1|" + Envelope(e, acc.Uin, false) + "|" + string.Join(",", acc.Uin, acc.Nick, acc.Pic, share, pay) } });
             PushPurse(acc);
+            List<Session> all = LoggedIn(), his = all.FindAll(x => x.Account.Uin == e.Uin);
+            if (done)
+            {
+                MineNotice(a, all, u => "4|" + Envelope(e, u, false) + shares);
+                MineNotice(a, his, u => "3|" + Envelope(e, u, false));
+            }
+            if (pay > 0)
+            {
+                MineNotice(a, his, u => "5|" + Envelope(e, u, false) + "|" + Share(taken));
+                MineNotice(a, all, u => "6|" + acc.Uin + "," + acc.Nick);
+            }
+            MineNotice(a, all, u => rank);
+            foreach (Session x in his)
+                SendCurrency(x, x.Account);
         }
 
-        /// <summary>history "0" the envelopes sent ("0|envelope,sendTime|"), "1" taken, "2" stepped on; history_result echoes the kind.</summary>
+        /// <summary>history "0" the envelopes sent ("0|envelope,sendTime|"), each with its shares taken ("1|envelope,sendTime|share")
+        /// and, once its rest went back, "3|envelope,sendTime|taken count,taken coin,returnTime"; "1" the shares he took and "2"
+        /// the shares that stepped on a mine, his own or on his envelopes ("k|envelope,sendTime|share"); history_result echoes the kind.</summary>
         void MineHistory(Account acc, string kind, protoOpActiDoHistoryResponse r)
         {
-            r.history_result = kind == "1" || kind == "2" ? kind : "0";
-            if (r.history_result != "0")
-                return;
+            kind = r.history_result = kind == "1" || kind == "2" ? kind : "0";
+            void Add(RedEnvelope e, DateTime time, string note) =>
+                r.do_result.Add(new FishStructs.OperateActivityResult { do_id = e.Id, do_time = (uint)new DateTimeOffset(time).ToUnixTimeSeconds(), note = note });
             lock (State.Lock)
             {
-                foreach (RedEnvelope e in State.Envelopes.Where(e => e.Uin == acc.Uin))
-                    r.do_result.Add(new FishStructs.OperateActivityResult { do_id = e.Id, do_time = (uint)new DateTimeOffset(e.SendTime).ToUnixTimeSeconds(), note = "0|" + Envelope(e, acc.Uin, true) + "|" });
+                foreach (RedEnvelope e in State.Envelopes)
+                {
+                    bool sent = e.Uin == acc.Uin;
+                    string head = "|" + Envelope(e, acc.Uin, true) + "|";
+                    if (kind == "0" && sent)
+                        Add(e, e.SendTime, "0" + head);
+                    foreach (EnvelopeShare x in e.Shares)
+                        if (kind == "0" ? sent : kind == "1" ? x.Uin == acc.Uin : x.Pay > 0 && (sent || x.Uin == acc.Uin))
+                            Add(e, x.Time, (kind == "0" ? "1" : kind) + head + Share(x));
+                    if (kind == "0" && sent && e.Returned != null)
+                        Add(e, e.Returned.Value, "3" + head + string.Join(",", e.Shares.Count, e.Shares.Sum(x => (long)x.Receive), e.Returned.Value.ToString("yyyy-MM-dd HH:mm:ss")));
+                }
             }
         }
         #endregion

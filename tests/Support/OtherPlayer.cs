@@ -108,4 +108,14 @@ public sealed class OtherPlayer : System.IDisposable
         _tcp.Close();
         lock (Game.Server.State.Lock) Game.Server.State.Accounts.Remove(Uin);
     }
+
+    /// <summary>A minesweeper move ("0|amount,number,thunder" sends an envelope, "1|id" takes a share) with coin coins in hand; the reply's result.</summary>
+    public uint Minesweeper(string data, uint coin)
+    {
+        lock (Game.Server.State.Lock) Game.Server.State.Accounts[Uin].Coin = coin;
+        Send(new FishStructs.protoOpActiDoRequest { uin = Uin, acti_id = Game.Server.State.Activities.Single(a => a.Type == 20).Id, do_data = data }, FishStructs.MsgType.PROTO_OP_ACTI_DO_REQUEST);
+        var r = new FishStructs.protoOpActiDoResponse();
+        r.getData(new FishStructs.ByteArray(Read((uint)FishStructs.MsgType.PROTO_OP_ACTI_DO_RESPONSE)));
+        return r.result;
+    }
 }

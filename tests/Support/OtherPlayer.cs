@@ -109,9 +109,14 @@ public sealed class OtherPlayer : System.IDisposable
         lock (Game.Server.State.Lock) Game.Server.State.Accounts.Remove(Uin);
     }
 
-    /// <summary>Buys count shares of the check-in activity's period, as CheckInGiveWindow asks.</summary>
-    public void BuyCheckIn(uint actiId, int period, uint count)
+    /// <summary>An activity's move, its data as the activity's window sends it (a check-in buy "period,count", a minesweeper
+    /// envelope "0|amount,number,thunder" or share "1|id"), with coin coins in hand; the reply's result.</summary>
+    public uint Do(uint actiId, string data, uint coin)
     {
-        Send(new FishStructs.protoOpActiDoRequest { uin = Uin, acti_id = actiId, do_data = period + "," + count }, FishStructs.MsgType.PROTO_OP_ACTI_DO_REQUEST);
+        lock (Game.Server.State.Lock) Game.Server.State.Accounts[Uin].Coin = coin;
+        Send(new FishStructs.protoOpActiDoRequest { uin = Uin, acti_id = actiId, do_data = data }, FishStructs.MsgType.PROTO_OP_ACTI_DO_REQUEST);
+        var r = new FishStructs.protoOpActiDoResponse();
+        r.getData(new FishStructs.ByteArray(Read((uint)FishStructs.MsgType.PROTO_OP_ACTI_DO_RESPONSE)));
+        return r.result;
     }
 }

@@ -268,6 +268,7 @@ public class ActivitiesTests
         HallButtonList hall = Game.Find<HallButtonList>();
         Assert.True(Game.Wait(() => Game.Active(hall, "btnPrizePoolWar"), 10), "prize pool war button shown");
         uint coin = Me.Coin;
+        using var drawAt = new DrawAt(System.DateTime.Now.AddHours(1));
         // Ten numbers of the lower war bought earlier (numbers are bought by payment).
         lock (Game.Server.State.Lock)
         {
@@ -281,10 +282,8 @@ public class ActivitiesTests
         // each tier's second prize is shown by its item
         Assert.True(Game.Wait(() => win.GetComponentsInChildren<PrizePoolWarItem>().Select(i => Game.Child<Text>(i, "RewardObject/Reward").text)
             .SequenceEqual(new uint[] { 601, 602, 603 }.Select(id => "x" + Game.Server.State.Rewards[id].diamond)), 10), "second prizes shown");
-        // the countdown to the 22:00 draw
-        System.DateTime draw = System.DateTime.Today.AddHours(22);
-        if (draw < System.DateTime.Now) draw = draw.AddDays(1);
-        System.TimeSpan toDraw = draw - System.DateTime.Now;
+        // the countdown to the draw
+        System.TimeSpan toDraw = Game.Server.State.PrizeDrawTime - System.DateTime.Now;
         string shown = Game.Child<Text>(win, "window/WinBack/NameBack/CountDown/TimeText").text;
         Assert.True(Game.Active(win, "window/WinBack/NameBack/CountDown"));
         Assert.InRange(System.TimeSpan.ParseExact(shown, @"hh\:mm\:ss", null), toDraw - System.TimeSpan.FromSeconds(5), toDraw + System.TimeSpan.FromSeconds(2));
@@ -316,6 +315,8 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Me.Coin == coin + 5000 && Me.Diamond == diamond + extra, 10), "chest paid");
         Assert.True(Game.Wait(() => Game.Find<PrizePoolWarRewardWindow>() != null, 5), "reward shown");
         PrizePoolWarRewardWindow reward = Game.Find<PrizePoolWarRewardWindow>();
+        Assert.True(Game.Wait(() => Prizes(reward).SequenceEqual(new[] { LanguageManager.getValueEx(2047) + 5000, Named(Game.Server.State.PrizeChestReward) }), 5),
+            "chest's coins and diamonds named: " + string.Join(",", Prizes(reward)));
         Game.Frames(2);
         Game.Tap(reward, "window/btnConfirm");
         // The reward took the chest window's place; opened again, the chest is taken and a second try is refused.
@@ -334,6 +335,93 @@ public class ActivitiesTests
         Game.Frames(2);
         Game.Tap(reward, "window/btnConfirm");
         Assert.True(Game.Wait(() => reward == null, 5), "reward closed");
+        Close(win);
+    }
+
+    /// <summary>The prize-pool wars draw at the time given until disposed, then at their draw time again.</summary>
+    sealed class DrawAt : System.IDisposable
+    {
+        readonly System.DateTime _was = Game.Server.State.PrizeDrawTime;
+        public DrawAt(System.DateTime at) { lock (Game.Server.State.Lock) Game.Server.State.PrizeDrawTime = at; }
+        public void Dispose() { lock (Game.Server.State.Lock) Game.Server.State.PrizeDrawTime = _was; }
+    }
+
+    /// <summary>What the prize-pool war's reward window names.</summary>
+    static string[] Prizes(PrizePoolWarRewardWindow w) => w.GetComponentsInChildren<PrizePoolWarRewardItem>().Select(i => Game.Child<Text>(i, "Number").text).ToArray();
+
+    /// <summary>Numbers held in the lower war (two of the player's, one of another's) and its draw a few seconds ahead: the
+    /// window shows the drawn number; the award window lists the player's wins, its claim pays them and names the prizes,
+    /// and then they are received; the name list shows the three winners.</summary>
+    [Fact]
+    public void PrizePoolWarDrawsItsWinnersShowsThemAndPaysTheClaim()
+    {
+        Game.ToHall();
+        State st = Game.Server.State;
+        Account rival = st.Create(1, "prize-war-rival", "prize-war-rival");
+        uint[] mine = { 1234567, 2345678 };
+        System.DateTime at = System.DateTime.Now.AddSeconds(4);
+        lock (st.Lock)
+        {
+            st.PrizeNumbers[(Me.Uin, 18u)] = mine.ToList();
+            st.PrizeNumbers[(rival.Uin, 18u)] = new[] { 3456789u }.ToList();
+        }
+        using var drawAt = new DrawAt(at);
+        PrizePoolWarWindow win = Opened<PrizePoolWarWindow>("btnPrizePoolWar");
+        Assert.True(Game.Wait(() => Game.Active(win, "window/WinBack/NameBack/CountDown"), 5), "counting down to the draw");
+        string Drawn() => string.Concat(Enumerable.Range(1, 7).Select(i => Game.Child<Text>(win, "window/WinBack/NameBack/PrizeNumberText/NubBack" + i + "/Number").text));
+        Assert.True(Game.Wait(() => Game.Active(win, "window/WinBack/NameBack/PrizeNumberText") && new[] { "1234567", "2345678", "3456789" }.Contains(Drawn()), 10),
+            "drawn number shown: " + Drawn());
+        Assert.False(Game.Active(win, "window/WinBack/NameBack/CountDown"));
+
+        // The drawn number won the grand prize, the other two the first prize: the pool's share in coins and the tier's second prize.
+        int Tier(uint n) => n.ToString() == Drawn() ? 0 : 1;
+        uint Coins(uint n) => st.PrizePools[18] * st.PrizeTiers[Tier(n)].share / 10000;
+        uint Diamonds(uint n) => st.Rewards[st.PrizeTiers[Tier(n)].reward].diamond;
+        string Win(uint n) => string.Join("|", at.ToString("yyyyMMdd"), LanguageManager.getValueEx(10550001 + Tier(n)), n, Coins(n), Diamonds(n));
+        string[] Wins(PrizePoolWarAwardWindow w) => w.GetComponentsInChildren<PrizePoolWarAwardItem>()
+            .Select(i => string.Join("|", new[] { "Rank", "Name", "Score", "Prize/Prize1/QWText", "Prize/Prize2/QWText" }.Select(c => Game.Child<Text>(i, c).text))).OrderBy(x => x).ToArray();
+        string[] want = mine.Select(Win).OrderBy(x => x).ToArray();
+        Game.Tap(win, "window/WinBack/Down/btnExchangeAward");
+        PrizePoolWarAwardWindow award = null;
+        Assert.True(Game.Wait(() => (award = Game.Find<PrizePoolWarAwardWindow>()) != null && Wins(award).SequenceEqual(want), 5), "wins listed");
+        uint coin = Me.Coin, diamond = Me.Diamond;
+        uint coins = (uint)mine.Sum(n => Coins(n)), diamonds = (uint)mine.Sum(n => Diamonds(n));
+        Game.Tap(award, "window/btnReceive");
+        PrizePoolWarRewardWindow reward = null;
+        Assert.True(Game.Wait(() => (reward = Game.Find<PrizePoolWarRewardWindow>()) != null
+            && Prizes(reward).SequenceEqual(new[] { LanguageManager.getValueEx(2047) + coins, st.BagItems[State.DiamondItem].Name + "x" + diamonds }), 5), "claim's prizes named");
+        Assert.True(Game.Wait(() => Me.Coin == coin + coins && Me.Diamond == diamond + diamonds, 5), "wins paid");
+        Game.Frames(2);
+        Game.Tap(reward, "window/btnConfirm");
+        Assert.True(Game.Wait(() => reward == null, 5), "reward closed");
+        // Opened again: nothing left to claim, the wins in the history.
+        Game.Tap(win, "window/WinBack/Down/btnExchangeAward");
+        Assert.True(Game.Wait(() => (award = Game.Find<PrizePoolWarAwardWindow>()) != null && Game.Active(award, "window/NoData"), 5), "nothing to claim");
+        Assert.False(Game.Active(award, "window/btnReceive"));
+        TapTabs(award, "window/ToggleGroup", "ToggOld");
+        Assert.Equal(want, Wins(award));
+        Close(award);
+
+        Game.Tap(win, "window/WinBack/Down/btnNameList");
+        PrizePoolWarNameWindow names = null;
+        string[] Winners() => names.GetComponentsInChildren<PrizePoolWarAwardNameItem>().Where(c => c.name.StartsWith("NoticeItemCellInstance"))
+            .Select(c => string.Join("|", new[] { "UseText", "WarText", "Text" }.Select(t => Game.Child<Text>(c, t).text))).ToArray();
+        Assert.True(Game.Wait(() => (names = Game.Find<PrizePoolWarNameWindow>()) != null && Winners().Length > 0, 5), "a winner shown");
+        // One row fits the list's view: the others come as it scrolls.
+        var seen = new System.Collections.Generic.HashSet<string>(Winners());
+        ScrollRect view = Game.Child<ScrollRect>(names, "window/TableView");
+        var drag = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+        view.OnBeginDrag(drag);
+        for (int y = 20; y <= 400 && seen.Count < 3; y += 20)
+        {
+            drag.position = new Vector2(0, y);
+            view.OnDrag(drag);
+            Game.Frames(1);
+            seen.UnionWith(Winners());
+        }
+        string Winner(uint uin, uint n) => uin + "|" + n + "|" + LanguageManager.getValueEx(10550001 + Tier(n));
+        Assert.Equal(new[] { Winner(Me.Uin, mine[0]), Winner(Me.Uin, mine[1]), Winner(rival.Uin, 3456789) }.OrderBy(x => x), seen.OrderBy(x => x));
+        Close(names);
         Close(win);
     }
 

@@ -73,6 +73,23 @@ namespace GameServerStub
         public List<uint> Robbed = new List<uint>();
     }
 
+    /// <summary>One winner of a prize-pool war's draw.</summary>
+    public sealed class PrizeWin
+    {
+        public uint Type;
+        /// <summary>The draw it was drawn in (its draw time; its day is the period).</summary>
+        public DateTime Draw;
+        public uint Uin;
+        /// <summary>WinningType: 0 grand, 1 first, 2 second.</summary>
+        public uint WinType;
+        public uint Number;
+        /// <summary>Numbers the winner held in that war's period.</summary>
+        public uint Times;
+        public uint Coin;
+        public uint Reward;
+        public bool Received;
+    }
+
     public sealed partial class State
     {
         /// <summary>The activities in the list reply (sent after login).</summary>
@@ -175,6 +192,13 @@ namespace GameServerStub
         public uint PrizeChestNeed = 10;
         public uint PrizeChestCoin = 5000;
         public uint PrizeChestReward = 604;
+        /// <summary>When the wars draw this period (its day is the period); the next period begins the day after, the draw a day later.</summary>
+        public DateTime PrizeDrawTime = DateTime.Today.AddHours(22);
+        /// <summary>A draw's tiers, best first: WinningType, winners, each one's share of the pool (1/100 %), second prize.</summary>
+        public (uint type, uint count, uint share, uint reward)[] PrizeTiers = { (0, 1, 5000, 601), (1, 3, 1000, 602), (2, 10, 200, 603) };
+        /// <summary>Type → its last draw (its draw time, prize number); the winners of the draws.</summary>
+        public Dictionary<uint, (DateTime at, uint number)> PrizeDraws = new Dictionary<uint, (DateTime, uint)>();
+        public List<PrizeWin> PrizeWins = new List<PrizeWin>();
 
         /// <summary>Minesweeper (20): the bet amounts offered and the red envelopes in the pool.</summary>
         public uint[] MineAmounts = { 10000, 50000, 100000, 500000 };
@@ -304,6 +328,7 @@ namespace GameServerStub
                 case 15: case 16: case 17: CheckInHistory(acc, a, r); break;
                 case 13: BoCakeHistory(acc, r); break;
                 case 20: MineHistory(acc, data, r); break;
+                case 18: case 19: PrizeHistory(acc, a, r); break;
             }
         }
 
@@ -312,6 +337,7 @@ namespace GameServerStub
             switch (a.Type)
             {
                 case 13: BoCakeNotice(r); break;
+                case 18: case 19: PrizeNotice(a, r); break;
             }
         }
 
@@ -677,7 +703,7 @@ namespace GameServerStub
 
         #region prize-pool war (18/19)
         // Numbers are bought with the paid buttons (payment never arrives here), so a player's
-        // numbers and chest progress only grow when State says so. The draw is at 22:00.
+        // numbers and chest progress only grow when State says so. The draw is at State.PrizeDrawTime.
         List<uint> PrizeNumbers(Account acc, uint type)
         {
             List<uint> n;
@@ -686,30 +712,111 @@ namespace GameServerStub
 
         bool PrizeChestOpen(Account acc, uint type) => PrizeNumbers(acc, type).Count >= State.PrizeChestNeed && !State.PrizeChestsTaken.Contains((acc.Uin, type));
 
+        /// <summary>Draws each war whose draw time has come: its period's numbers, in a random order, take the tiers' places
+        /// in turn, the first (the grand prize's) being the prize number. When the next period begins, the draw moves on a
+        /// day and the old period's numbers and chests go (under State.Lock).</summary>
+        void PrizeClock()
+        {
+            DateTime at = State.PrizeDrawTime;
+            Random rand = new Random();
+            foreach (uint type in State.PrizePools.Keys)
+            {
+                (DateTime at, uint number) d;
+                if (DateTime.Now < at || State.PrizeDraws.TryGetValue(type, out d) && d.at == at)
+                    continue;
+                List<PrizeWin> wins = State.PrizeNumbers.Where(kv => kv.Key.Item2 == type)
+                    .SelectMany(kv => kv.Value.Select(n => new PrizeWin { Type = type, Draw = at, Uin = kv.Key.Item1, Number = n, Times = (uint)kv.Value.Count }))
+                    .OrderBy(w => rand.Next()).Zip(State.PrizeTiers.SelectMany(t => Enumerable.Repeat(t, (int)t.count)), (w, t) =>
+                    {
+                        w.WinType = t.type;
+                        w.Coin = (uint)((ulong)State.PrizePools[type] * t.share / 10000);
+                        w.Reward = t.reward;
+                        return w;
+                    }).ToList();
+                State.PrizeWins.AddRange(wins);
+                State.PrizeDraws[type] = (at, wins.Count > 0 ? wins[0].Number : 0);
+            }
+            while (DateTime.Now >= State.PrizeDrawTime.Date.AddDays(1))
+            {
+                State.PrizeDrawTime = State.PrizeDrawTime.AddDays(1);
+                State.PrizeNumbers.Clear();
+                State.PrizeChestsTaken.Clear();
+            }
+        }
+
         /// <summary>detial "level_reward_status,…|type_number_reward1_reward2,…|nextBeginMs,stopMs,lotteryMs|" (reward1 the pool's share in
-        /// 1/100 %, reward2 a second prize; the times left, counted down);
-        /// extra "period|pool|prizeNumber|myNumber,…|schedule_condition_reward_other_available".</summary>
+        /// 1/100 %, reward2 a second prize; the times left in whole seconds, counted down; nextBeginMs after the draw);
+        /// extra "period|pool|prizeNumber|myNumber,…|schedule_condition_reward_other_available" (prizeNumber once drawn).</summary>
         void PrizeDetail(Account acc, OpActi a, protoOpActiDetialResponse r)
         {
             lock (State.Lock)
             {
+                PrizeClock();
                 uint pool = State.PrizePools[a.Type];
-                DateTime lottery = DateTime.Today.AddHours(22);
-                if (lottery < DateTime.Now)
-                    lottery = lottery.AddDays(1);
-                Func<DateTime, long> left = t => Math.Max(0, (long)(t - DateTime.Now).TotalMilliseconds);
-                r.detial = "1_1_1,6_6_1|0_1_5000_601,1_3_1000_602,2_10_200_603|0," + left(lottery.AddMinutes(-5)) + "," + left(lottery) + "|";
+                DateTime lottery = State.PrizeDrawTime;
+                (DateTime at, uint number) drawn;
+                bool done = State.PrizeDraws.TryGetValue(a.Type, out drawn) && drawn.at == lottery;
+                // rounded up, so that the client, counting whole seconds, asks again once the time has come
+                Func<DateTime, long> left = t => (long)Math.Ceiling(Math.Max(0, (t - DateTime.Now).TotalSeconds)) * 1000;
+                r.detial = "1_1_1,6_6_1|" + string.Join(",", State.PrizeTiers.Select(t => string.Join("_", t.type, t.count, t.share, t.reward)))
+                    + "|" + (done ? left(lottery.Date.AddDays(1)) : 0) + "," + left(lottery.AddMinutes(-5)) + "," + left(lottery) + "|";
                 List<uint> mine = PrizeNumbers(acc, a.Type);
-                r.extra = string.Join("|", DateTime.Today.ToString("yyyyMMdd"), pool, 0, string.Join(",", mine),
+                r.extra = string.Join("|", lottery.ToString("yyyyMMdd"), pool, done ? drawn.number : 0, string.Join(",", mine),
                     string.Join("_", mine.Count, State.PrizeChestNeed, State.PrizeChestCoin, State.PrizeChestReward, PrizeChestOpen(acc, a.Type) ? 1 : 0));
             }
         }
 
-        /// <summary>do_idlist "0" the war's prize, "1" the chest; reply do_idlist "type|coin|diamond|ticket|id:n,…".</summary>
+        /// <summary>One note per win of the player in this war, "period|winType|prizeNo|reward1|reward2|received".</summary>
+        void PrizeHistory(Account acc, OpActi a, protoOpActiDoHistoryResponse r)
+        {
+            lock (State.Lock)
+            {
+                PrizeClock();
+                foreach (PrizeWin w in State.PrizeWins.Where(w => w.Type == a.Type && w.Uin == acc.Uin))
+                    r.do_result.Add(new FishStructs.OperateActivityResult { do_id = w.Number, do_time = (uint)new DateTimeOffset(w.Draw).ToUnixTimeSeconds(),
+                        note = string.Join("|", w.Draw.ToString("yyyyMMdd"), w.WinType, w.Number, w.Coin, w.Reward, w.Received ? 1 : 0) });
+            }
+        }
+
+        /// <summary>One entry per winner of the war's last draw, "period|type|uin|vip|head|times|prize|reward1|reward2".</summary>
+        void PrizeNotice(OpActi a, protoOpActiNoticeResponse r)
+        {
+            lock (State.Lock)
+            {
+                PrizeClock();
+                foreach (PrizeWin w in State.PrizeWins.Where(w => w.Type == a.Type && w.Draw == State.PrizeDraws[a.Type].at))
+                {
+                    Account x = State.Accounts[w.Uin];
+                    r.notice_list.Add(string.Join("|", w.Draw.ToString("yyyyMMdd"), w.WinType, w.Uin, x.Vip, x.Pic, w.Times, w.Number, w.Coin, w.Reward));
+                }
+            }
+        }
+
+        /// <summary>The Diamond item of n diamonds, "id:n" (none for 0).</summary>
+        static string DiamondItems(uint n) => n > 0 ? State.DiamondItem + ":" + n : "";
+
+        /// <summary>do_idlist "0" the player's unclaimed wins of the war (reply type 2), "1" the chest; reply do_idlist
+        /// "type|coin|diamond|ticket|id:n,…", the prizes other than coins as items.</summary>
         void PrizeTake(Account acc, OpActi a, string idList, protoOpActiRewardResponse r)
         {
             lock (State.Lock)
             {
+                List<PrizeWin> wins = State.PrizeWins.Where(w => w.Type == a.Type && w.Uin == acc.Uin && !w.Received).ToList();
+                if (idList == "0" && wins.Count > 0)
+                {
+                    uint coin = 0, diamond = 0;
+                    foreach (PrizeWin w in wins)
+                    {
+                        w.Received = true;
+                        acc.Coin += w.Coin;
+                        Give(acc, w.Reward);
+                        coin += w.Coin + State.Rewards[w.Reward].coin;
+                        diamond += State.Rewards[w.Reward].diamond;
+                    }
+                    r.result = 0;
+                    r.do_idlist = "2|" + coin + "|0|0|" + DiamondItems(diamond);
+                    return;
+                }
                 if (idList != "1" || !PrizeChestOpen(acc, a.Type))
                 {
                     // Refused: the same kind, with nothing in it (the client reads the kind, not the result).
@@ -721,7 +828,7 @@ namespace GameServerStub
                 acc.Coin += State.PrizeChestCoin;
                 Give(acc, State.PrizeChestReward);
                 r.result = 0;
-                r.do_idlist = "1|" + State.PrizeChestCoin + "|" + State.Rewards[State.PrizeChestReward].diamond + "|0|";
+                r.do_idlist = "1|" + State.PrizeChestCoin + "|0|0|" + DiamondItems(State.Rewards[State.PrizeChestReward].diamond);
             }
         }
         #endregion

@@ -123,7 +123,7 @@ public class GameRoomTests
     {
         InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
         {
-            uint coin = Me.Coin;
+            uint coin = Me.Coin, lv = Me.Level;
             GameFish fish = Seats.Fish(1, 2);
             uint fishId = fish.id;
             Seats.TapAt(fish.transform.position);
@@ -131,7 +131,7 @@ public class GameRoomTests
             uint level = Game.Server.State.GunLevels[Seat.GunId];
             Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "the fish was caught");
             uint score = Game.Server.State.FishKinds[1].Multiple * level;
-            Assert.Equal(coin - level + score, Me.Coin);
+            Assert.Equal(coin - level + score + Seats.LevelPay(Me, lv), Me.Coin);
             Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the new purse");
             Assert.True(Game.Wait(() => Game.Find<GameFish>() == null || Object.FindObjectsOfType<GameFish>().All(f => f.data == null || f.id != fishId), 10), "the caught fish is gone");
 

@@ -122,14 +122,14 @@ public class GameSkillsTests
                 Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(firstId), 10), "the first fish was caught");
                 Assert.True(Game.Wait(() => seat.theGun.curSeatGunType == SeatGunType.Energy, 10), "energy gun shown");
                 // a catch with the energy gun pays double
-                uint coin = Me.Coin;
+                uint coin = Me.Coin, lv = Me.Level;
                 uint level = Game.Server.State.GunLevels[Seat.GunId];
                 GameFish second = Seats.Fish(1, 1);
                 uint secondId = second.id;
                 Seats.TapAt(second.transform.position);
                 Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(secondId), 10), "the second fish was caught");
                 uint score = Game.Server.State.FishKinds[1].Multiple * level;
-                Assert.True(Game.Wait(() => Me.Coin == coin - level + 2 * score, 5), "paid double: " + Me.Coin);
+                Assert.True(Game.Wait(() => Me.Coin == coin - level + 2 * score + Seats.LevelPay(Me, lv), 5), "paid double: " + Me.Coin);
                 Assert.True(Game.Wait(() => Seats.SeatText(Seat.Seat, "User/ScoreCount").text == Me.Coin.ToString(), 10), "the seat shows the purse");
                 Assert.True(Game.Wait(() => seat.theGun.curSeatGunType == SeatGunType.Normal, 10), "back to the normal gun");
             });

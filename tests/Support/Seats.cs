@@ -32,6 +32,10 @@ public static class Seats
         Game.Frames(5);
     }
 
+    /// <summary>The coins of the level rewards paid to the player since he was at level from (a catch's exp may reach the next level).</summary>
+    public static uint LevelPay(GameServerStub.Account me, uint from) => (uint)Enumerable.Range((int)from + 1, (int)(me.Level - from))
+        .Sum(l => Game.Server.State.LevelRewards.TryGetValue((uint)l, out uint r) ? Game.Server.State.Rewards[r].coin : 0);
+
     /// <summary>The live fish of shoal 1 at formation / index (DataFish id: shoal&lt;&lt;20 | formation&lt;&lt;8 | index).</summary>
     public static GameFish Fish(uint formation, uint index)
     {

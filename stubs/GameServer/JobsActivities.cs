@@ -362,6 +362,13 @@ namespace GameServerStub
             }
         }
 
+        /// <summary>Sends each session a notice of the activity, made for its player.</summary>
+        void ActiNotice(OpActi a, List<Session> to, Func<uint, string> notice)
+        {
+            foreach (Session x in to)
+                x.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = a.Id, notice_list = { notice(x.Account.Uin) } });
+        }
+
         void Reward(Session s, Account acc, OpActi a, string idList, string data, protoOpActiRewardResponse r)
         {
             switch (a.Type)
@@ -874,13 +881,6 @@ namespace GameServerStub
             return string.Concat(State.Accounts.Values.OrderByDescending(x => x.Coin).Take(10).Select(x => "|" + string.Join(",", x.Uin, x.Nick, x.Pic, x.Coin)));
         }
 
-        /// <summary>Sends each session a minesweeper notice made for its player.</summary>
-        void MineNotice(OpActi a, List<Session> to, Func<uint, string> notice)
-        {
-            foreach (Session x in to)
-                x.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = a.Id, notice_list = { notice(x.Account.Uin) } });
-        }
-
         /// <summary>detial "amount,…|uin,nick,pic,coin|…" (bet amounts, then the richest players); extra the envelopes.</summary>
         void MineDetail(Account acc, protoOpActiDetialResponse r)
         {
@@ -918,7 +918,7 @@ namespace GameServerStub
             }
             r.result = 0;
             r.do_result = e.Id.ToString();
-            MineNotice(a, LoggedIn(), u => "0|" + Envelope(e, u, false));
+            ActiNotice(a, LoggedIn(), u => "0|" + Envelope(e, u, false));
             After(State.MineLifetime * 1000, () => MineExpire(acc, a, e));
         }
 
@@ -937,8 +937,8 @@ namespace GameServerStub
                 acc.Coin += e.Amount - (uint)taken;
                 shares = string.Concat(e.Shares.Select(x => "|" + Share(x)));
             }
-            MineNotice(a, SessionsOf(acc), u => "2|" + Envelope(e, u, false) + "|" + e.Shares.Count + "," + taken);
-            MineNotice(a, LoggedIn(), u => "4|" + Envelope(e, u, false) + shares);
+            ActiNotice(a, SessionsOf(acc), u => "2|" + Envelope(e, u, false) + "|" + e.Shares.Count + "," + taken);
+            ActiNotice(a, LoggedIn(), u => "4|" + Envelope(e, u, false) + shares);
             PushPurse(acc);
         }
 
@@ -988,15 +988,15 @@ namespace GameServerStub
             List<Session> all = LoggedIn(), his = all.FindAll(x => x.Account.Uin == e.Uin);
             if (done)
             {
-                MineNotice(a, all, u => "4|" + Envelope(e, u, false) + shares);
-                MineNotice(a, his, u => "3|" + Envelope(e, u, false));
+                ActiNotice(a, all, u => "4|" + Envelope(e, u, false) + shares);
+                ActiNotice(a, his, u => "3|" + Envelope(e, u, false));
             }
             if (pay > 0)
             {
-                MineNotice(a, his, u => "5|" + Envelope(e, u, false) + "|" + Share(taken));
-                MineNotice(a, all, u => "6|" + acc.Uin + "," + acc.Nick);
+                ActiNotice(a, his, u => "5|" + Envelope(e, u, false) + "|" + Share(taken));
+                ActiNotice(a, all, u => "6|" + acc.Uin + "," + acc.Nick);
             }
-            MineNotice(a, all, u => rank);
+            ActiNotice(a, all, u => rank);
             foreach (Session x in his)
                 SendCurrency(x, x.Account);
         }
@@ -1088,6 +1088,14 @@ namespace GameServerStub
             }
         }
 
+        /// <summary>The player's purse in the check-in's currency: coins (15), diamonds (16), tickets (17).</summary>
+        static ref uint CheckInPurse(Account acc, uint type)
+        {
+            if (type == 15) return ref acc.Coin;
+            if (type == 16) return ref acc.Diamond;
+            return ref acc.Ticket;
+        }
+
         /// <summary>"period,count": buy count shares of today's period; "period,0": sign in for yesterday's.</summary>
         void CheckInDo(Account acc, OpActi a, string data, protoOpActiDoResponse r)
         {
@@ -1108,7 +1116,7 @@ namespace GameServerStub
                 {
                     uint had = e != null ? e.Bought : 0;
                     ulong cost = (ulong)count * price;
-                    uint purse = a.Type == 15 ? acc.Coin : a.Type == 16 ? acc.Diamond : acc.Ticket;
+                    uint purse = CheckInPurse(acc, a.Type);
                     if (period != Period(0))
                         r.result = 3;
                     else if (had + count > State.CheckInMaxBuy)
@@ -1117,9 +1125,7 @@ namespace GameServerStub
                         r.result = 4;
                     else
                     {
-                        if (a.Type == 15) acc.Coin -= (uint)cost;
-                        else if (a.Type == 16) acc.Diamond -= (uint)cost;
-                        else acc.Ticket -= (uint)cost;
+                        CheckInPurse(acc, a.Type) -= (uint)cost;
                         if (e == null)
                             State.CheckIns[(acc.Uin, a.Type, period)] = e = new CheckInEntry();
                         e.Bought += count;
@@ -1145,8 +1151,7 @@ namespace GameServerStub
                 }
             }
             if (note != null)
-                foreach (Session x in LoggedIn())
-                    x.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = a.Id, notice_list = { note } });
+                ActiNotice(a, LoggedIn(), u => note);
         }
 
         /// <summary>Pays each signed-in buyer of the periods at their reward day, once: his shares' cost and the profit at the
@@ -1162,17 +1167,14 @@ namespace GameServerStub
                     var sums = PeriodSums(a.Type, kv.Key.Item3);
                     uint cost = kv.Value.Bought * State.CheckInPrice[a.Type];
                     uint amount = cost + (uint)((ulong)cost * sums.rate / 10000);
-                    if (a.Type == 15) acc.Coin += amount;
-                    else if (a.Type == 16) acc.Diamond += amount;
-                    else acc.Ticket += amount;
+                    CheckInPurse(acc, a.Type) += amount;
                     kv.Value.Paid = true;
                     paid.Add((acc, string.Join("|", "_", kv.Key.Item3, 4, sums.number, amount)));
                 }
             }
             foreach (var (acc, note) in paid)
             {
-                foreach (Session x in SessionsOf(acc))
-                    x.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = a.Id, notice_list = { note } });
+                ActiNotice(a, SessionsOf(acc), u => note);
                 PushPurse(acc);
             }
         }

@@ -411,16 +411,7 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => (names = Game.Find<PrizePoolWarNameWindow>()) != null && Winners().Length > 0, 5), "a winner shown");
         // One row fits the list's view: the others come as it scrolls.
         var seen = new System.Collections.Generic.HashSet<string>(Winners());
-        ScrollRect view = Game.Child<ScrollRect>(names, "window/TableView");
-        var drag = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
-        view.OnBeginDrag(drag);
-        for (int y = 20; y <= 400 && seen.Count < 3; y += 20)
-        {
-            drag.position = new Vector2(0, y);
-            view.OnDrag(drag);
-            Game.Frames(1);
-            seen.UnionWith(Winners());
-        }
+        Game.DragUntil(Game.Child<ScrollRect>(names, "window/TableView"), () => { seen.UnionWith(Winners()); return seen.Count >= 3; });
         string Winner(uint uin, uint n) => uin + "|" + n + "|" + LanguageManager.getValueEx(10550001 + Tier(n));
         Assert.Equal(new[] { Winner(Me.Uin, mine[0]), Winner(Me.Uin, mine[1]), Winner(rival.Uin, 3456789) }.OrderBy(x => x), seen.OrderBy(x => x));
         Close(names);
@@ -696,17 +687,9 @@ public class ActivitiesTests
     /// <summary>Drags the pool until the envelope's row shows, taps it and opens the envelope: a share won.</summary>
     static void Rob(MinesweeperWindow win, uint id)
     {
-        ScrollRect pool = Game.Child<ScrollRect>(win, "window/RedEnvelopePool/TableView");
-        var drag = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
-        pool.OnBeginDrag(drag);
         MinesweeperItem row = null;
-        for (int y = 20; y <= 400 && (row = Object.FindObjectsOfType<MinesweeperItem>().FirstOrDefault(x => x.data?.RedEnvelopeId == id && Game.Active(x, null))) == null; y += 20)
-        {
-            drag.position = new Vector2(0, y);
-            pool.OnDrag(drag);
-            Game.Frames(1);
-        }
-        Assert.NotNull(row);
+        Assert.True(Game.DragUntil(Game.Child<ScrollRect>(win, "window/RedEnvelopePool/TableView"),
+            () => (row = Object.FindObjectsOfType<MinesweeperItem>().FirstOrDefault(x => x.data?.RedEnvelopeId == id && Game.Active(x, null))) != null), "the envelope's row shown");
         Game.Frames(1);
         Game.Tap(row, null);
         Assert.True(Game.Wait(() => Game.Find<MinesweeperOpenWindow>() != null, 5));

@@ -179,16 +179,7 @@ public class HallMiscTests
         Game.Frames(2);
         Assert.Null(Row(w, 3));
 
-        ScrollRect view = Game.Child<ScrollRect>(w, "window/TableView");
-        var drag = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
-        view.OnBeginDrag(drag);
-        for (int y = 20; y <= 400 && Row(w, 3) == null; y += 20)
-        {
-            drag.position = new Vector2(0, y);
-            view.OnDrag(drag);
-            Game.Frames(1);
-        }
-        Assert.NotNull(Row(w, 3));
+        Assert.True(Game.DragUntil(Game.Child<ScrollRect>(w, "window/TableView"), () => Row(w, 3) != null), "fourth notice shown");
         Assert.Equal(fourth.Title, Game.Child<Text>(Row(w, 3), "Head/title").text);
         Assert.Equal(fourth.Note, Game.Child<Text>(Row(w, 3), "content").text);
         Close(w);

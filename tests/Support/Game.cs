@@ -97,4 +97,18 @@ public static class Game
     {
         for (int i = 0; i < n; i++) Host.Frame();
     }
+
+    /// <summary>Drags the list as a finger would, 20 points a frame up to 400, until done; whether it is.</summary>
+    public static bool DragUntil(ScrollRect view, Func<bool> done)
+    {
+        var drag = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+        view.OnBeginDrag(drag);
+        for (int y = 20; y <= 400 && !done(); y += 20)
+        {
+            drag.position = new Vector2(0, y);
+            view.OnDrag(drag);
+            Frames(1);
+        }
+        return done();
+    }
 }

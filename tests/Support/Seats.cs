@@ -20,6 +20,8 @@ public static class Seats
     /// <summary>Waits for the GAME scene with the player seated and the scene's fish swimming.</summary>
     public static void EnterRoomWait()
     {
+        // The energy that catches gather lasts across tests: cleared, no test's catches reach the energy gun but its own.
+        lock (Game.Server.State.Lock) Game.Server.State.Energy.Clear();
         Assert.True(Game.Wait(() => Game.Scene == "Game" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
         Assert.True(Game.Wait(() => Object.FindObjectsOfType<GameFish>().Count(f => f.data != null) >= 3, 10), "the scene's fish swim");
         Game.Frames(5);

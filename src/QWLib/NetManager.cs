@@ -142,7 +142,7 @@ namespace QWLib
                 SendMessage(head, ServerType.GAME_SERVER);
                 return;
             }
-            _recvList.Enqueue(packet);
+            lock (_recvList) _recvList.Enqueue(packet);
         }
 
         /// <summary>
@@ -153,13 +153,16 @@ namespace QWLib
         public RecvPacket GetPacket()
         {
             RecvPacket packet;
-            if (_poolPacket.Count > 0)
+            lock (_poolPacket)
             {
-                packet = _poolPacket.Dequeue();
-            }
-            else
-            {
-                packet = new RecvPacket();
+                if (_poolPacket.Count > 0)
+                {
+                    packet = _poolPacket.Dequeue();
+                }
+                else
+                {
+                    packet = new RecvPacket();
+                }
             }
             return packet;
         }
@@ -170,7 +173,7 @@ namespace QWLib
             if (packet != null)
             {
                 packet.Clear();
-                _poolPacket.Enqueue(packet);
+                lock (_poolPacket) _poolPacket.Enqueue(packet);
             }
         }
 
@@ -262,11 +265,15 @@ namespace QWLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         bool DispatchPack()
         {
-            if (_recvList.Count == 0)
+            RecvPacket packet;
+            lock (_recvList)
             {
-                return false;
+                if (_recvList.Count == 0)
+                {
+                    return false;
+                }
+                packet = _recvList.Dequeue();
             }
-            RecvPacket packet = _recvList.Dequeue();
             // If a handler throws, the error is logged and the packet is still recycled, so one
             // bad message does not stop the dispatch loop.
             try

@@ -151,6 +151,12 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Find<LoginTurntableV2Window>() != null, 5));
         LoginTurntableV2Window win = Game.Find<LoginTurntableV2Window>();
         Assert.True(Game.Wait(() => DataLoginTurntableV2.Instance.RewardList != null && Game.Active(win, "window/FreeTurntable"), 10), "detail read");
+        // Each VIP tier's bonus, the player's own tier marked.
+        for (int i = 0; i <= 10; i++)
+        {
+            Assert.Equal(Game.Server.State.TurntableVipBonus[i] + "%", Game.Child<Text>(win, "window/VipTipsLayout/Vip" + i + "/QWText").text);
+            Assert.Equal(i == Me.Vip, Game.Active(win, "window/VipTipsLayout/Vip" + i + "/Prompt"));
+        }
         FreeMainTurntableLayout wheel = Game.Child<FreeMainTurntableLayout>(win, "window/FreeTurntable/TurntableGreen");
         CountLayout count = Game.Child<CountLayout>(win, "window/Count");
         Assert.Equal("100", Game.Child<Text>(wheel, "TurntableBg/Commodity/Commodity1/Nub").text);
@@ -684,12 +690,19 @@ public class ActivitiesTests
         Close(win);
     }
 
-    /// <summary>Drags the pool until the envelope's row shows, taps it and opens the envelope: a share won.</summary>
-    static void Rob(MinesweeperWindow win, uint id)
+    /// <summary>Drags the pool until the envelope's row shows; the row.</summary>
+    static MinesweeperItem ShowRow(MinesweeperWindow win, uint id)
     {
         MinesweeperItem row = null;
         Assert.True(Game.DragUntil(Game.Child<ScrollRect>(win, "window/RedEnvelopePool/TableView"),
             () => (row = Object.FindObjectsOfType<MinesweeperItem>().FirstOrDefault(x => x.data?.RedEnvelopeId == id && Game.Active(x, null))) != null), "the envelope's row shown");
+        return row;
+    }
+
+    /// <summary>Drags the pool until the envelope's row shows, taps it and opens the envelope: a share won.</summary>
+    static void Rob(MinesweeperWindow win, uint id)
+    {
+        MinesweeperItem row = ShowRow(win, id);
         Game.Frames(1);
         Game.Tap(row, null);
         Assert.True(Game.Wait(() => Game.Find<MinesweeperOpenWindow>() != null, 5));
@@ -731,6 +744,13 @@ public class ActivitiesTests
     public void MinesweeperSharesOfThePlayersEnvelopeReachHimAtOnce()
     {
         MinesweeperWindow win = OpenMinesweeper();
+        // The pool unfiltered (a filter may be left from before): its rows are the pool's.
+        Game.Tap(win, "window/RightObject/btnSetting");
+        MinesweeperFilterWindow filter = null;
+        Assert.True(Game.Wait(() => (filter = Game.Find<MinesweeperFilterWindow>()) != null, 5));
+        Game.Frames(2);
+        TapTabs(filter, "window/ToggleGroup", "All");
+        Game.Tap(filter, "window/btnSave");
         RedEnvelope mine = SendEnvelope(win);
         OtherPlayer[] others = Enumerable.Range(0, 6).Select(i => new OtherPlayer(Game.Server.GamePort, "robber-" + System.Guid.NewGuid().ToString("N"))).ToArray();
         try
@@ -739,14 +759,22 @@ public class ActivitiesTests
             Assert.Equal(0u, others[0].Do(2001, "1|" + mine.Id, 15000));
             // On the mine: the sender is told and paid 15000, the robber's name goes to the banner, the ranking follows; the pool keeps the envelope.
             Assert.True(Game.Wait(() => BagTests.Toasts().Contains(LanguageManager.getValueEx(10560019)) && DataUser.Instance.coin == coin + 15000, 5), "toast and purse");
-            Assert.Contains(Game.Server.State.Find(others[0].Uin).Nick, DataMinesweeper.Instance.StepNameList);
+            string nick = Game.Server.State.Find(others[0].Uin).Nick;
+            Assert.True(Game.Wait(() => Object.FindObjectsOfType<MinesweeperWinnerItem>().Any(x => Game.Active(x, null) && Game.Child<Text>(x, "Name").text == nick && x.transform.localPosition.x < 0), 5), "the robber's name scrolls across the banner");
             Assert.Contains(DataMinesweeper.Instance.MinesweeperRank, x => x.Uin == Me.Uin && x.Coin == coin + 15000);
+            // The ranking's rows: the richest players with their coins, rows past the list hidden.
+            Assert.Equal(Game.Server.State.Accounts.Values.OrderByDescending(x => x.Coin).Take(10).Select(x => x.Nick + " " + GlobalTool.formateMoney(x.Coin, GlobalTool.FormateMoneyType.TypeChinessForShort)),
+                Object.FindObjectsOfType<MinesweeperRankItem>().OrderBy(x => x.index).Where(x => Game.Active(x, "GameObject")).Select(x => Game.Child<Text>(x, "GameObject/Name").text + " " + Game.Child<Text>(x, "GameObject/QWText").text));
             Assert.Contains(DataMinesweeper.Instance.RedEnvelopePool, e => e.RedEnvelopeId == mine.Id);
+            ShowRow(win, mine.Id);
             foreach (OtherPlayer o in others.Skip(1))
                 Assert.Equal(0u, o.Do(2001, "1|" + mine.Id, 15000));
             // The last share: the pool lists the shares taken and drops the envelope; the sender gets the taken message.
             AnswerNotice(10560020, "btnConfirm");
             Assert.Equal(others.Select(o => o.Uin), DataMinesweeper.Instance.ReceiveList.Select(x => x.Uin));
+            // Its row shown, its first four takers in the four seats.
+            Assert.True(Game.Wait(() => Enumerable.Range(0, 4).All(i => Game.Active(win, "window/MinesweeperPeopleLayout/MinesweeperPeopleItem" + (i + 1) + "/GameObject")
+                && Game.Child<Text>(win, "window/MinesweeperPeopleLayout/MinesweeperPeopleItem" + (i + 1) + "/GameObject/Text").text == Game.Server.State.Find(others[i].Uin).Nick), 5), "takers seated");
             Assert.True(Game.Wait(() => !DataMinesweeper.Instance.RedEnvelopePool.Any(e => e.RedEnvelopeId == mine.Id), 10), "dropped from the pool");
         }
         finally

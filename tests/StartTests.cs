@@ -10,6 +10,9 @@ public class StartTests
     public void StartRunsThroughLogoToTheUpdateCheckAndOffersEnterGame()
     {
         Game.StartToUpdate();
+        // The logo scene showed its panel, the Debug badge as the client info says.
+        Assert.True(Game.LogoShown, "logo panel");
+        Assert.Equal(Singleton<ClientInfo>.Instance.enableDebug, Game.LogoDebug);
         if (Game.Scene != "UPDATE")
         {
             // Another test went on from the start: the client's own restart runs the update check again.

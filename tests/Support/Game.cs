@@ -12,6 +12,8 @@ public static class Game
 {
     public static GameServer Server;
     static bool s_started;
+    /// <summary>Whether the logo scene, passed at the start, showed its panel, and its Debug badge.</summary>
+    public static bool LogoShown, LogoDebug;
 
     public static string Scene => SceneManager.GetActiveScene().name;
 
@@ -45,6 +47,9 @@ public static class Game
             File.WriteAllText(Path.Combine(Host.DataPath, "StreamingAssets", Path.GetFileName(file)), text);
         }
         Scenes.Start();
+        Assert.True(Wait(() => Scene == "LOGO" || Scene == "UPDATE", 20), "LOGO scene");
+        LogoBackgroudPanel logo = Find<LogoBackgroudPanel>();
+        (LogoShown, LogoDebug) = (logo != null, Active(logo, "Debug"));
         Assert.True(Wait(() => Scene == "UPDATE" && Find<UpdatePanel>() != null, 20), "UPDATE scene");
     }
 

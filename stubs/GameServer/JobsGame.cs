@@ -171,6 +171,7 @@ namespace GameServerStub
                 Seated me;
                 HitFishRespone reply = new HitFishRespone();
                 List<protoUserLevelUpNotify> ups = new List<protoUserLevelUpNotify>();
+                bool freeze;
                 lock (State.Lock)
                 {
                     uint level;
@@ -179,6 +180,7 @@ namespace GameServerStub
                     me.Bullets.Remove(req.order);
                     GameTable t = me.Table;
                     Dictionary<uint, uint> fish = State.SceneFish.TryGetValue(t.SceneId, out Dictionary<uint, uint> f) ? f : new Dictionary<uint, uint>();
+                    freeze = BombHits(t, fish, req, level, reply);
                     if (req.fishbilldata != 0)
                         req.fishdata.Add(new FishData { fishid = req.fishbilldata });
                     foreach (FishData hit in req.fishdata)
@@ -215,6 +217,9 @@ namespace GameServerStub
                     return;
                 s.Send(MsgType.HITFISHRESPONE, reply);
                 ToOthers(me.Table, a.Uin, MsgType.HITFISHRESPONE, () => new HitFishRespone { uin = reply.uin, score = reply.score, gunid = reply.gunid, fishdata = reply.fishdata });
+                // A freeze bomb caught freezes the table as the frozen skill does.
+                if (freeze)
+                    Freeze(me.Table, State.SkillMs[8000002]);
                 if (ups.Count == 0)
                     return;
                 foreach (protoUserLevelUpNotify up in ups)

@@ -134,7 +134,7 @@ public class HallMiscTests
         Assert.Equal(Game.Server.State.Switch(2603), Game.Active(w, content + "chest1"));
         Assert.Equal(Game.Server.State.Switch(2601), Game.Active(w, content + "Guessing"));
         Assert.True(Game.Active(w, content + "PirateBoat"));
-        Assert.False(Game.Active(w, content + "chest1"));
+        Assert.False(Game.Active(w, content + "Guessing"));
         Close(w);
     }
 

@@ -194,7 +194,8 @@ namespace GameServerStub
                             continue;
                         }
                         t.Hits.Remove(hit.fishid);
-                        t.Dead.Add(hit.fishid);
+                        if (!State.Deathless(type))
+                            t.Dead.Add(hit.fishid);
                         uint score = kind.Multiple * level;
                         reply.fishdata.Add(new FishHitData { fishid = hit.fishid, score = score });
                         reply.score += score;

@@ -1,0 +1,96 @@
+// Stand-in for the game server's special fish of the room: the chest (its items dropped into the bag), the
+// boat (deathless: each catch pays and it swims on) and the ticket fish (its tickets credited). The god of wealth
+// is caught and paid as any fish (JobsGame). Every reply is computed from the request and State.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using FishStructs;
+using LanvoVex;
+
+namespace GameServerStub
+{
+    public sealed partial class State
+    {
+        /// <summary>Fish type (tDictFish FishTypeID) → its row: Type, the client's FishType (5 ticket fish, 7 chest,
+        /// 10 boat); DynScore, the tickets a ticket fish pays for each step of the gun's level.</summary>
+        public Dictionary<uint, tDictFish> FishRows = Table<tDictFish>().ToDictionary(f => (uint)f.FishTypeID);
+        /// <summary>What a caught chest drops: item type (one the server knows, BagItems) → count.</summary>
+        public Dictionary<uint, uint> ChestItems = new Dictionary<uint, uint> { { 4000002, 2 } };
+
+        /// <summary>A boat is never caught for good: each catch pays and it stays alive.</summary>
+        public bool Deathless(uint type)
+        {
+            return FishRows[type].Type == (int)FishType.Boat;
+        }
+    }
+
+    public sealed partial class GameServer
+    {
+        partial void RegisterSpecialFish()
+        {
+            lock (State.Lock)
+                State.Switches[2603] = 1;  // CHEST_FISH (no chest spawns without it)
+
+            // The room's hit handlers (JobsGame, JobsGameSkills) score the catch; after them, a caught chest
+            // drops its items and a caught ticket fish pays its tickets.
+            Action<Session, byte[]> hitFish = _handlers[(uint)MsgType.HITFISHREQUEST];
+            _handlers[(uint)MsgType.HITFISHREQUEST] = (s, frame) =>
+            {
+                Account a = s.Account;
+                Seated me;
+                HashSet<uint> dead;
+                lock (State.Lock)
+                {
+                    if (a == null || !State.InRoom.TryGetValue(a.Uin, out me))
+                    {
+                        hitFish(s, frame);
+                        return;
+                    }
+                    dead = new HashSet<uint>(me.Table.Dead);
+                }
+                hitFish(s, frame);
+                SpecialCatch(s, a, me, dead);
+            };
+        }
+
+        /// <summary>
+        /// A chest caught: its items go into the bag (the bag is sent), then the table is told what it dropped
+        /// (FISH_GAIN_ITEMS_NOTIFY). A ticket fish caught: DynScore × the gun's level in tens (below 100) or hundreds,
+        /// as the client's ticket text shows it, is credited and the purse sent.
+        /// </summary>
+        void SpecialCatch(Session s, Account a, Seated me, HashSet<uint> deadBefore)
+        {
+            List<FishHitDataV1> drops = new List<FishHitDataV1>();
+            bool tickets = false;
+            lock (State.Lock)
+            {
+                if (!State.SceneFish.TryGetValue(me.Table.SceneId, out Dictionary<uint, uint> fish))
+                    return;
+                foreach (uint id in me.Table.Dead.Where(id => !deadBefore.Contains(id)))
+                {
+                    tDictFish row = State.FishRows[fish[id]];
+                    if (row.Type == (int)FishType.Chest)
+                    {
+                        foreach (KeyValuePair<uint, uint> item in State.ChestItems)
+                        {
+                            State.AddItem(a, item.Key, item.Value);
+                            drops.Add(new FishHitDataV1 { fishid = id, itemTypeId = item.Key, num = item.Value });
+                        }
+                    }
+                    else if (row.Type == (int)FishType.Card)
+                    {
+                        uint level = State.GunLevels[me.GunId];
+                        a.Ticket += (uint)row.DynScore * (level < 100 ? level / 10 : level / 100);
+                        tickets = true;
+                    }
+                }
+            }
+            if (tickets)
+                SendCurrency(s, a);
+            if (drops.Count == 0)
+                return;
+            PushBag(a);
+            ToTable(me.Table, MsgType.FISH_GAIN_ITEMS_NOTIFY, () => new protoFishGainItemsNotify { uin = a.Uin, hitData = drops });
+        }
+    }
+}

@@ -8,12 +8,6 @@ using LanvoVex;
 
 namespace GameServerStub
 {
-    public sealed partial class State
-    {
-        /// <summary>Fish type (tDictFish FishTypeID) → its row: its kind (Type) and, for a type bomb, the types it takes (Target).</summary>
-        public Dictionary<uint, tDictFish> FishRows = Table<tDictFish>().ToDictionary(f => (uint)f.FishTypeID);
-    }
-
     public sealed partial class GameServer
     {
         /// <summary>
@@ -23,7 +17,7 @@ namespace GameServerStub
         /// </summary>
         bool BombHits(GameTable t, Dictionary<uint, uint> fish, HitFishRequest req, uint level, HitFishRespone reply)
         {
-            if (BombCaught(t, fish, req.fishtypedata, level, reply))
+            if (Hit(t, fish, req.fishtypedata, level, reply))
             {
                 tDictFish bomb = State.FishRows[fish[req.fishtypedata]];
                 List<int> target = bomb.parseIntList(bomb.Target);
@@ -33,7 +27,7 @@ namespace GameServerStub
             }
             if (!fish.TryGetValue(req.fishscreendata, out uint kind))
                 return false;
-            bool caught = BombCaught(t, fish, req.fishscreendata, level, reply);
+            bool caught = Hit(t, fish, req.fishscreendata, level, reply);
             if (State.FishRows[kind].Type != (int)FishType.Fullscreen)
                 return caught;
             if (caught)
@@ -44,8 +38,8 @@ namespace GameServerStub
             return false;
         }
 
-        /// <summary>A hit on a live bomb: caught (and paid) when its hits reach its toughness.</summary>
-        bool BombCaught(GameTable t, Dictionary<uint, uint> fish, uint id, uint level, HitFishRespone reply)
+        /// <summary>A hit on a live fish: caught (and paid) when its hits reach its toughness.</summary>
+        bool Hit(GameTable t, Dictionary<uint, uint> fish, uint id, uint level, HitFishRespone reply)
         {
             if (t.Dead.Contains(id) || !fish.TryGetValue(id, out uint type))
                 return false;
@@ -59,12 +53,13 @@ namespace GameServerStub
             return true;
         }
 
-        /// <summary>The fish is dead and pays its multiple times the bullet's level.</summary>
+        /// <summary>The fish is dead (a boat lives on) and pays its multiple times the bullet's level.</summary>
         void Caught(GameTable t, uint id, uint type, uint level, HitFishRespone reply)
         {
             uint score = State.FishKinds[type].Multiple * level;
             t.Hits.Remove(id);
-            t.Dead.Add(id);
+            if (!State.Deathless(type))
+                t.Dead.Add(id);
             reply.fishdata.Add(new FishHitData { fishid = id, score = score });
             reply.score += score;
         }

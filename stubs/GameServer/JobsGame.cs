@@ -184,24 +184,7 @@ namespace GameServerStub
                     if (req.fishbilldata != 0)
                         req.fishdata.Add(new FishData { fishid = req.fishbilldata });
                     foreach (FishData hit in req.fishdata)
-                    {
-                        uint type;
-                        if (t.Dead.Contains(hit.fishid) || !fish.TryGetValue(hit.fishid, out type))
-                            continue;
-                        FishKind kind = State.FishKinds[type];
-                        int hits = (t.Hits.TryGetValue(hit.fishid, out int h) ? h : 0) + 1;
-                        if (hits < kind.Toughness)
-                        {
-                            t.Hits[hit.fishid] = hits;
-                            continue;
-                        }
-                        t.Hits.Remove(hit.fishid);
-                        if (!State.Deathless(type))
-                            t.Dead.Add(hit.fishid);
-                        uint score = kind.Multiple * level;
-                        reply.fishdata.Add(new FishHitData { fishid = hit.fishid, score = score });
-                        reply.score += score;
-                    }
+                        Hit(t, fish, hit.fishid, level, reply);
                     a.Coin += reply.score;
                     a.Exp += reply.score;
                     while (a.Exp >= State.NeedExp(a.Level))

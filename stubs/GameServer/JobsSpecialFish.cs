@@ -12,7 +12,7 @@ namespace GameServerStub
     public sealed partial class State
     {
         /// <summary>Fish type (tDictFish FishTypeID) → its row: Type, the client's FishType (5 ticket fish, 7 chest,
-        /// 10 boat); DynScore, the tickets a ticket fish pays for each step of the gun's level.</summary>
+        /// 10 boat); DynScore, the tickets a ticket fish pays for each step of the gun's level; Target, the types a type bomb takes.</summary>
         public Dictionary<uint, tDictFish> FishRows = Table<tDictFish>().ToDictionary(f => (uint)f.FishTypeID);
         /// <summary>What a caught chest drops: item type (one the server knows, BagItems) → count.</summary>
         public Dictionary<uint, uint> ChestItems = new Dictionary<uint, uint> { { 4000002, 2 } };

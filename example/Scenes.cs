@@ -3,6 +3,7 @@
 // roots are blank placeholders, as art that isn't here.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public static class Scenes
@@ -27,7 +28,7 @@ public static class Scenes
     public static readonly Dictionary<string, (string path, Type type)[]> Panels = new Dictionary<string, (string, Type)[]>
     {
         { "HALL", new[] { ("MainPanel", typeof(HallMainPanel)), ("MainPanel/TopPanel", typeof(HallTopPanel)), ("MainPanel/ButtonList/btnRank", typeof(QWButton)), ("MainPanel/ButtonList/btnSetting", typeof(MainButton)), ("MainPanel/ButtonList/btnHelp", typeof(MainButton)), ("MainPanel/ButtonList/btnNotice", typeof(MainButton)), ("MainPanel/ButtonList/btnMail", typeof(MainButton)), ("MainPanel/ButtonList/btnBag", typeof(MainButton)), ("MainPanel/ButtonList/btnBarbette", typeof(MainButton)), ("MainPanel/ButtonList/btnDriftBottle", typeof(MainButton)), ("MainPanel/ButtonList/btnShop", typeof(MainButton)), ("MainPanel/ButtonList/btnPrize", typeof(MainButton)), ("MainPanel/ButtonList/btnExchange", typeof(MainButton)), ("MainPanel/ButtonList/btnDailyPackage", typeof(MainButton)), ("MainPanel/ButtonList/btnRechargeFund", typeof(MainButton)), ("MainPanel/ButtonList/btnNewUser_V2", typeof(MainButton)), ("MainPanel/ButtonList/btnCheckInGame", typeof(MainButton)), ("MainPanel/ButtonList/btnDailyTaskRevision", typeof(MainButton)), ("MainPanel/ButtonList/btnTurntableV2", typeof(MainButton)), ("MainPanel/ButtonList/btnBoCake", typeof(MainButton)), ("MainPanel/ButtonList/btnPrizePoolWar", typeof(MainButton)), ("MainPanel/ButtonList/btnGoldCalling", typeof(MainButton)), ("MainPanel/ButtonList/btnService", typeof(QWButton)), ("MainPanel/ButtonList/btnBug", typeof(MainButton)), ("MainPanel/ButtonList/btnStart", typeof(QWButton)), ("MainPanel/ButtonList/btnIdentification", typeof(QWButton)), ("MainPanel/ButtonList", typeof(HallButtonList)), ("MainPanel/RoomListPanel", typeof(HallRoomListPanel)), ("MainPanel/Broadcast", typeof(NewBroadcastMgr)), ("MainPanel/HallBroadcast", typeof(HallBroadcastMgr)) } },
-        { "Game", new[] { ("GameCamera", typeof(CameraScale)), ("GameUI/GameMainPanel", typeof(GameMainPanel)), ("LockFishMgr", typeof(LockFishMgr)), ("GameUI/GameMainPanel/BtnListPanel", typeof(BtnListPanel)) } },
+        { "Game", new[] { ("GameCamera", typeof(CameraScale)), ("GameUI/GameMainPanel", typeof(GameMainPanel)), ("LockFishMgr", typeof(LockFishMgr)), ("GameUI/GameMainPanel/BtnListPanel", typeof(BtnListPanel)), ("GameSceneMgr/EffectMgr/PirateBoatEffectMgr", typeof(PirateBoatEffectMgr)), ("GameUI/GameMainPanel/GameBroadcast", typeof(GameBroadcastMgr)) } },
     };
 
     /// <summary>The first scene: the MainController root with its GlobalUI child, and the StartPanel.</summary>
@@ -60,8 +61,25 @@ public static class Scenes
                 root.transform.Find(path).gameObject.AddComponent(type);
             }
         }
-        if (name == "Game") Borders(root);
+        if (name == "Game")
+        {
+            Borders(root);
+            RoomBroadcast(root);
+        }
         return root;
+    }
+
+    /// <summary>
+    /// The Game scene's ticker of system broadcasts: a NewBroadcastMgr whose pos the scene sets to Fish, set before it
+    /// wakes, as Unity loads a scene object's values.
+    /// </summary>
+    static void RoomBroadcast(GameObject root)
+    {
+        GameObject go = root.transform.Find("GameUI/GameMainPanel/Broadcast").gameObject;
+        go.SetActive(false);
+        NewBroadcastMgr ticker = go.AddComponent<NewBroadcastMgr>();
+        typeof(NewBroadcastMgr).GetField("pos", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ticker, QWData.BroadcastPos.Fish);
+        go.SetActive(true);
     }
 
     /// <summary>

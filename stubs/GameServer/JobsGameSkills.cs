@@ -59,6 +59,8 @@ namespace GameServerStub
         public Dictionary<uint, (int round, int mag, uint stake, uint fishType, uint fishId)> PirateChests = new Dictionary<uint, (int, int, uint, uint, uint)>();
         /// <summary>Whether the next chest pick is right, when set (then cleared); otherwise one pick in two is.</summary>
         public bool? PirateNextPick;
+        /// <summary>uin → when the countdown of the player's game of chests ends (from its start or its last right pick).</summary>
+        public Dictionary<uint, DateTime> PirateChestEnds = new Dictionary<uint, DateTime>();
         /// <summary>uin → target fish caught since the last draw, and points.</summary>
         public Dictionary<uint, uint> PointsDrawCaught = new Dictionary<uint, uint>();
         public Dictionary<uint, ulong> PointsDrawPoints = new Dictionary<uint, ulong>();
@@ -328,6 +330,7 @@ namespace GameServerStub
                     {
                         uint stake = a.Coin - coinBefore;
                         State.PirateChests[a.Uin] = (1, 1, stake, fish[id], id);
+                        PirateChestTimer(s, a);
                         notices.Add("0|1,1,1,1," + stake);
                         notices.Add("4");
                     }
@@ -342,15 +345,18 @@ namespace GameServerStub
         /// <summary>
         /// The chests (do "1"/"2" picks one, "0" takes the total): do_result "right,goes on,round,magnification,total".
         /// A right pick below round 4 goes on to the next round; a right pick at round 4 or a take pays the total (the
-        /// table sees it by the treasure-fish sync); a wrong pick loses it. Result 1 without a game.
+        /// table sees it by the treasure-fish sync); a wrong pick loses it. Result 1 without a game. At the end of the
+        /// countdown (timeUp, the game still waiting for that choice) the game is taken as collected, told by notice 2.
         /// </summary>
-        void PirateChest(Session s, Account a, string data)
+        void PirateChest(Session s, Account a, string data, DateTime? timeUp = null)
         {
             protoOpActiDoResponse r = new protoOpActiDoResponse { acti_id = State.PirateShipId, result = 1, do_result = "" };
             uint paid = 0;
             (int round, int mag, uint stake, uint fishType, uint fishId) g;
             lock (State.Lock)
             {
+                if (timeUp != null && !(State.PirateChestEnds.TryGetValue(a.Uin, out DateTime end) && end == timeUp && State.PirateChests.ContainsKey(a.Uin)))
+                    return;
                 if (State.PirateChests.TryGetValue(a.Uin, out g) && (data == "0" || data == "1" || data == "2"))
                 {
                     bool right = data == "0" || (State.PirateNextPick ?? new Random().Next(2) == 0);
@@ -360,7 +366,10 @@ namespace GameServerStub
                         g = (goesOn ? g.round + 1 : g.round, g.mag * 2, g.stake, g.fishType, g.fishId);
                     uint total = right ? g.stake * (uint)g.mag : 0;
                     if (goesOn)
+                    {
                         State.PirateChests[a.Uin] = g;
+                        PirateChestTimer(s, a);
+                    }
                     else
                     {
                         State.PirateChests.Remove(a.Uin);
@@ -371,7 +380,10 @@ namespace GameServerStub
                     r.do_result = string.Join(",", right ? 1 : 0, goesOn ? 1 : 0, g.round, g.mag, total);
                 }
             }
-            s.Send(MsgType.PROTO_OP_ACTI_DO_RESPONSE, r);
+            if (timeUp == null)
+                s.Send(MsgType.PROTO_OP_ACTI_DO_RESPONSE, r);
+            else
+                s.Send(MsgType.PROTO_OP_ACTI_NOTICE_RESPONSE, new protoOpActiNoticeResponse { acti_id = State.PirateShipId, notice_list = { "2|" + r.do_result } });
             if (paid == 0)
                 return;
             SendCurrency(s, a);
@@ -380,6 +392,17 @@ namespace GameServerStub
                 PlayerInfoChange(me);
                 ToTable(me.Table, MsgType.PIRATESHIP_TREASUREFISH_SYNC, () => new protoPirateshipTreasureFishSync { uin = a.Uin, fishId = g.fishType, instFishId = g.fishId, coin = paid });
             }
+        }
+
+        /// <summary>
+        /// Starts the countdown of the player's game of chests (under State.Lock): the client's (PirateCountDown seconds)
+        /// and one more, so that a pick in its last second still counts; then the game ends as a take does.
+        /// </summary>
+        void PirateChestTimer(Session s, Account a)
+        {
+            DateTime end = DateTime.Now.AddSeconds(State.PirateCountDown + 1);
+            State.PirateChestEnds[a.Uin] = end;
+            After((State.PirateCountDown + 1) * 1000, () => PirateChest(s, a, "0", end));
         }
 
         void AfterCatch(Session s, Account a, Seated me, uint coinBefore, HashSet<uint> deadBefore)

@@ -35,6 +35,20 @@ public class GameRoomTests
     }
 
     [Fact]
+    public void CatchNewsAndASystemBroadcastAimedAtTheRoomScrollInTheRoom()
+    {
+        InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
+        {
+            string news = "Guest caught a turtle " + System.DateTime.Now.Ticks, system = "Room broadcast " + System.DateTime.Now.Ticks;
+            // Type 3: catch news; position fish (2), normal style (1), for everyone (1). Each waits for the 12 s scroll before it.
+            Game.Server.PushSystemBroadcast(3, news);
+            Game.Server.PushBroadcast(2, 1, 1, system);
+            Assert.True(Game.Wait(() => Object.FindObjectsOfType<BroadcastItem>().Any(b => Game.Active(b, null) && Game.Child<Text>(b, "Text").text.Contains(news)), 20), "catch news shown");
+            Assert.True(Game.Wait(() => Object.FindObjectsOfType<BroadcastItemNormal>().Any(b => Game.Active(b, null) && Game.Child<Text>(b, "Text").text == system), 20), "system broadcast shown");
+        });
+    }
+
+    [Fact]
     public void ARoomOfTheListIsJoinedByItsItem()
     {
         int item = 0;

@@ -202,14 +202,10 @@ public class GameSkillsTests
         st.PirateCards[Me.Uin] = new uint[] { 3, 0, 1, 2 };
         try
         {
-            Game.Tap(Game.Find<HallRoomListPanel>(), "RoomItem4/back");
-            Assert.True(Game.Wait(() => Game.Find<FishingCopyWindow>() != null, 5), "copy window");
-            Game.Frames(3);
-            FishingCopyWindow w = Game.Find<FishingCopyWindow>();
-            Game.Tap(w, "window/ConsecutiveDays/Viewport/Content/Room_PirateBoat");
-            Assert.True(Game.Wait(() => Game.Scene == "Game" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
-            Assert.Equal(st.PirateRoom, Seat.Table.RoomId);
+            EnterThePirateRoom();
             Assert.IsType<PirateShipGameMainPanel>(Main);
+            // The treasure ship swims in: its arrival shows the banner.
+            Assert.True(Game.Wait(() => Game.Find<PirateBoatEffectMgr>()?.GetComponentsInChildren<Transform>().Any(t => t.name.StartsWith("PirateTreasureShip")) == true, 5), "the treasure ship's banner");
             Assert.True(Game.Wait(() => Game.Find<PirateShipHelpWindow>() != null, 10), "help on the first visit");
             Game.Frames(3);
             Game.Tap(Game.Find<PirateShipHelpWindow>(), "btnClose");
@@ -223,10 +219,7 @@ public class GameSkillsTests
             Seats.TapAt(Seats.Fish(2, 1).transform.position);
             Assert.True(Game.Wait(() => Enumerable.Range(1, 4).Sum(i => int.Parse(Game.Child<Text>(Main, "BtnPirateBoat/Container/Icon" + i + "/QWText").text)) == 7, 10), "the new card shown");
             // The treasure ship starts the chests, staked with its catch; a right pick doubles it, the take pays it.
-            Seats.TapAt(Seats.Fish(2, 2).transform.position);
-            Assert.True(Game.Wait(() => Game.Find<PirateShipWindow>() != null, 10), "the chests");
-            Game.Frames(3);
-            PirateShipWindow chests = Game.Find<PirateShipWindow>();
+            PirateShipWindow chests = CatchTheTreasureShip();
             uint stake = st.PirateChests[Me.Uin].stake;
             Assert.Equal(stake.ToString(), Game.Child<Text>(chests, "window/Receive/GoldTotal").text);
             st.PirateNextPick = true;
@@ -240,11 +233,45 @@ public class GameSkillsTests
             Assert.True(Game.Wait(() => Game.Find<PirateTreasureResultWindow>() != null, 10), "the chests' result");
             Assert.Equal((2 * stake).ToString(), Game.Child<Text>(Game.Find<PirateTreasureResultWindow>(), "Result/Number/Gold").text);
             Assert.Equal(coin + 2 * stake, Me.Coin);
+            Assert.True(Game.Wait(() => Object.FindObjectsOfType<BombScoreEffect>().Any(e => Game.Active(e, null) && Game.Child<Text>(e, "Num/Count").text == (2 * stake).ToString()), 5), "the payout's score popup");
+
+            // Chests left until their countdown ends: the server takes the total, as a take does.
+            Seats.LeaveRoom();
+            st.PirateCountDown = 3;
+            EnterThePirateRoom();
+            CatchTheTreasureShip();
+            stake = st.PirateChests[Me.Uin].stake;
+            coin = Me.Coin;
+            Assert.True(Game.Wait(() => Game.Find<PirateTreasureResultWindow>() != null, 10), "the result at the countdown's end");
+            Game.Frames(2);
+            Assert.Equal(stake.ToString(), Game.Child<Text>(Game.Find<PirateTreasureResultWindow>(), "Result/Number/Gold").text);
+            Assert.Equal(coin + stake, Me.Coin);
         }
         finally
         {
+            st.PirateCountDown = new State().PirateCountDown;
             if (Game.Scene == "Game") Seats.LeaveRoom();
         }
+    }
+
+    static void EnterThePirateRoom()
+    {
+        Game.Tap(Game.Find<HallRoomListPanel>(), "RoomItem4/back");
+        Assert.True(Game.Wait(() => Game.Find<FishingCopyWindow>() != null, 5), "copy window");
+        Game.Frames(3);
+        Game.Tap(Game.Find<FishingCopyWindow>(), "window/ConsecutiveDays/Viewport/Content/Room_PirateBoat");
+        Assert.True(Game.Wait(() => Game.Scene == "Game" && Game.Find<UserSeatPanel>() != null, 20), "GAME scene");
+        Assert.Equal(Game.Server.State.PirateRoom, Seat.Table.RoomId);
+    }
+
+    /// <summary>Taps the treasure ship, once it has swum in, and gives the chests its catch opens.</summary>
+    static PirateShipWindow CatchTheTreasureShip()
+    {
+        Assert.True(Game.Wait(() => Object.FindObjectsOfType<GameFish>().Any(f => f.data != null && f.data.typeid == Game.Server.State.PirateTreasureFish && f.transform.position.x < 8), 10), "the treasure ship swum in");
+        Seats.TapAt(Seats.Fish(2, 2).transform.position);
+        Assert.True(Game.Wait(() => Game.Find<PirateShipWindow>() != null, 10), "the chests");
+        Game.Frames(3);
+        return Game.Find<PirateShipWindow>();
     }
 
     [Fact]

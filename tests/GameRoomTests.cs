@@ -40,10 +40,11 @@ public class GameRoomTests
         InRoom(() => Game.Tap(Game.Find<HallButtonList>(), "btnStart"), () =>
         {
             string news = "Guest caught a turtle " + System.DateTime.Now.Ticks, system = "Room broadcast " + System.DateTime.Now.Ticks;
-            // Type 3: catch news; position fish (2), normal style (1), for everyone (1). Each waits for the 12 s scroll before it.
+            // Type 3: catch news; position fish (2), normal style (1), for everyone (1). Each waits for the 12 s scroll before it,
+            // the news also for a health reminder that every fourth line of the shared count may be.
             Game.Server.PushSystemBroadcast(3, news);
             Game.Server.PushBroadcast(2, 1, 1, system);
-            Assert.True(Game.Wait(() => Object.FindObjectsOfType<BroadcastItem>().Any(b => Game.Active(b, null) && Game.Child<Text>(b, "Text").text.Contains(news)), 20), "catch news shown");
+            Assert.True(Game.Wait(() => Object.FindObjectsOfType<BroadcastItem>().Any(b => Game.Active(b, null) && Game.Child<Text>(b, "Text").text.Contains(news)), 40), "catch news shown");
             Assert.True(Game.Wait(() => Object.FindObjectsOfType<BroadcastItemNormal>().Any(b => Game.Active(b, null) && Game.Child<Text>(b, "Text").text == system), 20), "system broadcast shown");
         });
     }

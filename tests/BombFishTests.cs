@@ -17,7 +17,7 @@ public class BombFishTests
     [Fact]
     public void ATypeBombCaughtCatchesTheFishOfItsTargetKindPlaysItsChainAndPaysAll()
     {
-        InRoom(() =>
+        GameSkillsTests.InRoom(() =>
         {
             GameFish bomb = Live.Single(f => f.data.typeid == 5);
             GameFish[] targets = Live.Where(f => f.data.typeid.ToString() == bomb.data.config.Target).ToArray();
@@ -38,7 +38,7 @@ public class BombFishTests
     {
         Game.ToHall();
         Game.Server.State.SkillMs[8000002] = 2000;
-        InRoom(() =>
+        GameSkillsTests.InRoom(() =>
         {
             ISceneInfo scene = DataModule<DataGame>.Instance.scene;
             GameFishMove other = Live.First(f => f.data.typeid == 1).GetComponent<GameFishMove>();
@@ -56,7 +56,7 @@ public class BombFishTests
     [Fact]
     public void AFullScreenBombCaughtCatchesTheFishOnTheScreenAndItsBurstShowsTheTotal()
     {
-        InRoom(() =>
+        GameSkillsTests.InRoom(() =>
         {
             GameFish[] onScreen = Live;
             GameFish bomb = onScreen.Single(f => f.data.typeid == 7);
@@ -70,21 +70,5 @@ public class BombFishTests
             Assert.All(onScreen, f => Assert.True(f.isDead && Seat.Table.Dead.Contains(f.id)));
             Assert.Equal(coin - level + total + Seats.LevelPay(Me, lv), Me.Coin);
         });
-    }
-
-    /// <summary>Enters a room by quick start, runs the body in the room, and leaves for the hall.</summary>
-    static void InRoom(System.Action body)
-    {
-        Game.ToHall();
-        try
-        {
-            Game.Tap(Game.Find<HallButtonList>(), "btnStart");
-            Seats.EnterRoomWait();
-            body();
-        }
-        finally
-        {
-            if (Game.Scene == "Game") Seats.LeaveRoom();
-        }
     }
 }

@@ -379,7 +379,7 @@ public class GameSkillsTests
     }
 
     /// <summary>Enters a room by quick start, runs the body in the room, and leaves for the hall.</summary>
-    static void InRoom(System.Action body)
+    internal static void InRoom(System.Action body)
     {
         Game.ToHall();
         try

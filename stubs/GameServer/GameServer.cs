@@ -268,7 +268,6 @@ namespace GameServerStub
             RegisterHallExtra();
             RegisterGame();
             RegisterGameSkills();
-            RegisterSpecialFish();
         }
 
         // Each group of jobs registers its handlers in a file of its own (Jobs<Group>.cs).
@@ -281,7 +280,6 @@ namespace GameServerStub
         partial void RegisterHallExtra();
         partial void RegisterGame();
         partial void RegisterGameSkills();
-        partial void RegisterSpecialFish();
 
         List<SwitchData> SwitchList()
         {

@@ -279,7 +279,8 @@ namespace GameServerStub
             });
 
             // The hit handler of the room (JobsGame) scores the catch; after it, the catch charges the
-            // energy gun (or is paid again while it runs) and diamond fish drop their diamonds.
+            // energy gun (or is paid again while it runs), diamond fish drop their diamonds and special fish
+            // (JobsSpecialFish) theirs.
             Action<Session, byte[]> hitFish = _handlers[(uint)MsgType.HITFISHREQUEST];
             _handlers[(uint)MsgType.HITFISHREQUEST] = (s, frame) =>
             {
@@ -300,6 +301,7 @@ namespace GameServerStub
                 hitFish(s, frame);
                 AfterCatch(s, a, me, coin, dead);
                 PirateCatch(s, a, me, coin, dead);
+                SpecialCatch(s, a, me, dead);
             };
         }
 

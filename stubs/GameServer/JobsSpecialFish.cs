@@ -1,7 +1,6 @@
 // Stand-in for the game server's special fish of the room: the chest (its items dropped into the bag), the
 // boat (deathless: each catch pays and it swims on) and the ticket fish (its tickets credited). The god of wealth
 // is caught and paid as any fish (JobsGame). Every reply is computed from the request and State.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using FishStructs;
@@ -26,33 +25,6 @@ namespace GameServerStub
 
     public sealed partial class GameServer
     {
-        partial void RegisterSpecialFish()
-        {
-            lock (State.Lock)
-                State.Switches[2603] = 1;  // CHEST_FISH (no chest spawns without it)
-
-            // The room's hit handlers (JobsGame, JobsGameSkills) score the catch; after them, a caught chest
-            // drops its items and a caught ticket fish pays its tickets.
-            Action<Session, byte[]> hitFish = _handlers[(uint)MsgType.HITFISHREQUEST];
-            _handlers[(uint)MsgType.HITFISHREQUEST] = (s, frame) =>
-            {
-                Account a = s.Account;
-                Seated me;
-                HashSet<uint> dead;
-                lock (State.Lock)
-                {
-                    if (a == null || !State.InRoom.TryGetValue(a.Uin, out me))
-                    {
-                        hitFish(s, frame);
-                        return;
-                    }
-                    dead = new HashSet<uint>(me.Table.Dead);
-                }
-                hitFish(s, frame);
-                SpecialCatch(s, a, me, dead);
-            };
-        }
-
         /// <summary>
         /// A chest caught: its items go into the bag (the bag is sent), then the table is told what it dropped
         /// (FISH_GAIN_ITEMS_NOTIFY). A ticket fish caught: DynScore × the gun's level in tens (below 100) or hundreds,

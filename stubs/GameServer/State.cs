@@ -127,6 +127,7 @@ namespace GameServerStub
             { 2100, 1 },     // MAIL_BUTTON
             { 2400, 1 },     // CHANGE_ACCOUNT
             { 2402, 1 },     // USER_LEVEL
+            { 2603, 1 },     // CHEST_FISH (no chest spawns without it)
             { 3000, 1 },     // BULLET_SWITCH (server notices)
             { 9000009, 1 },  // NOTICE (hall scrolling notice)
             { 1504200, 0 },  // SERVICE_OFF_NOTICE

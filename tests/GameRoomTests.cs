@@ -422,7 +422,7 @@ public class GameRoomTests
     // ---- helpers ----
 
     /// <summary>Enters a room from the hall by the given tap, runs the body in the room, and leaves for the hall.</summary>
-    static void InRoom(System.Action enter, System.Action body)
+    internal static void InRoom(System.Action enter, System.Action body)
     {
         Game.ToHall();
         try

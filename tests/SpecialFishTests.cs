@@ -99,20 +99,16 @@ public class SpecialFishTests
     /// <summary>Enters the god-of-wealth room from the hall's fishing copy, runs the body, and leaves for the hall.</summary>
     static void InRoom(System.Action body)
     {
-        Game.ToHall();
-        try
+        GameRoomTests.InRoom(() =>
         {
             Game.Tap(Game.Find<HallRoomListPanel>(), "RoomItem4/back");
             Assert.True(Game.Wait(() => Game.Find<FishingCopyWindow>() != null, 5), "copy window");
             Game.Frames(3);
             Game.Tap(Game.Find<FishingCopyWindow>(), "window/ConsecutiveDays/Viewport/Content/Room_GodOfWealth");
-            Seats.EnterRoomWait();
+        }, () =>
+        {
             Assert.Equal(Game.Server.State.GodOfWealthRoom, Seat.Table.RoomId);
             body();
-        }
-        finally
-        {
-            if (Game.Scene == "Game") Seats.LeaveRoom();
-        }
+        });
     }
 }

@@ -157,6 +157,8 @@ public class GameSkillsTests
                 Assert.True(Game.Wait(() => Game.Active(Main, "BtnPointsDraw"), 10), "points draw button shown");
                 GameFish fish = Seats.Fish(1, 2);
                 uint fishId = fish.id;
+                // one exp short: the catch reaches a level, whose reward is no catch points
+                Me.Exp = State.NeedExp(Me.Level) - 1;
                 Seats.TapAt(fish.transform.position);
                 Assert.True(Game.Wait(() => Seat.Table.Dead.Contains(fishId), 10), "the target fish was caught");
                 Assert.True(Game.Wait(() => DataPointsDraw.Instance.CurrentNumber == 1, 10), "count reached");

@@ -286,7 +286,7 @@ namespace GameServerStub
             {
                 Account a = s.Account;
                 Seated me;
-                uint coin;
+                uint coin, level;
                 HashSet<uint> dead;
                 lock (State.Lock)
                 {
@@ -296,9 +296,14 @@ namespace GameServerStub
                         return;
                     }
                     coin = a.Coin;
+                    level = a.Level;
                     dead = new HashSet<uint>(me.Table.Dead);
                 }
                 hitFish(s, frame);
+                // A level the catch's exp reached has paid its reward too: only the catch's own coins count below.
+                lock (State.Lock)
+                    for (uint l = level + 1; l <= a.Level; l++)
+                        coin += State.LevelRewards.TryGetValue(l, out uint r) ? State.Rewards[r].coin : 0;
                 AfterCatch(s, a, me, coin, dead);
                 PirateCatch(s, a, me, coin, dead);
                 SpecialCatch(s, a, me, dead);

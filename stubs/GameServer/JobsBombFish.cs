@@ -19,7 +19,7 @@ namespace GameServerStub
         {
             if (Hit(t, fish, req.fishtypedata, level, reply))
             {
-                tDictFish bomb = State.FishRows[fish[req.fishtypedata]];
+                tDictFish bomb = State.FishKinds[fish[req.fishtypedata]].Row;
                 List<int> target = bomb.parseIntList(bomb.Target);
                 foreach (FishData f in req.fishtypeid)
                     if (!t.Dead.Contains(f.fishid) && fish.TryGetValue(f.fishid, out uint type) && target.Contains((int)type))
@@ -28,7 +28,7 @@ namespace GameServerStub
             if (!fish.TryGetValue(req.fishscreendata, out uint kind))
                 return false;
             bool caught = Hit(t, fish, req.fishscreendata, level, reply);
-            if (State.FishRows[kind].Type != (int)FishType.Fullscreen)
+            if (State.FishKinds[kind].Row.Type != (int)FishType.Fullscreen)
                 return caught;
             if (caught)
                 foreach (FishData f in req.fishdata)

@@ -36,11 +36,13 @@ namespace GameServerStub
         public uint Shots;
     }
 
-    /// <summary>A fish kind as the server scores it: multiple of the gun level, and hits it takes.</summary>
+    /// <summary>A fish kind as the server scores it: multiple of the gun level, and hits it takes; its table row (Type, the
+    /// client's FishType; DynScore, the tickets a ticket fish pays for each step of the gun's level; Target, the types a type bomb takes).</summary>
     public sealed class FishKind
     {
         public uint Multiple;
         public int Toughness = 1;
+        public tDictFish Row;
     }
 
     public sealed partial class State
@@ -60,7 +62,7 @@ namespace GameServerStub
         public static readonly Dictionary<uint, int> Toughness = new Dictionary<uint, int> { { 2, 3 } };
         /// <summary>Fish type (tDictFish FishTypeID) → score multiple (Score) and toughness.</summary>
         public Dictionary<uint, FishKind> FishKinds = Table<tDictFish>().ToDictionary(f => (uint)f.FishTypeID,
-            f => new FishKind { Multiple = uint.TryParse(f.Score, out uint m) ? m : 0, Toughness = Toughness.TryGetValue((uint)f.FishTypeID, out int t) ? t : 1 });
+            f => new FishKind { Multiple = uint.TryParse(f.Score, out uint m) ? m : 0, Toughness = Toughness.TryGetValue((uint)f.FishTypeID, out int t) ? t : 1, Row = f });
         /// <summary>Room id → its table (one table per room on this server).</summary>
         public Dictionary<uint, GameTable> Tables = new Dictionary<uint, GameTable>();
         /// <summary>Players in rooms by uin.</summary>

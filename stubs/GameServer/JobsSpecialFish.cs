@@ -10,16 +10,13 @@ namespace GameServerStub
 {
     public sealed partial class State
     {
-        /// <summary>Fish type (tDictFish FishTypeID) → its row: Type, the client's FishType (5 ticket fish, 7 chest,
-        /// 10 boat); DynScore, the tickets a ticket fish pays for each step of the gun's level; Target, the types a type bomb takes.</summary>
-        public Dictionary<uint, tDictFish> FishRows = Table<tDictFish>().ToDictionary(f => (uint)f.FishTypeID);
         /// <summary>What a caught chest drops: item type (one the server knows, BagItems) → count.</summary>
         public Dictionary<uint, uint> ChestItems = new Dictionary<uint, uint> { { 4000002, 2 } };
 
         /// <summary>A boat is never caught for good: each catch pays and it stays alive.</summary>
         public bool Deathless(uint type)
         {
-            return FishRows[type].Type == (int)FishType.Boat;
+            return FishKinds[type].Row.Type == (int)FishType.Boat;
         }
     }
 
@@ -40,7 +37,7 @@ namespace GameServerStub
                     return;
                 foreach (uint id in me.Table.Dead.Where(id => !deadBefore.Contains(id)))
                 {
-                    tDictFish row = State.FishRows[fish[id]];
+                    tDictFish row = State.FishKinds[fish[id]].Row;
                     if (row.Type == (int)FishType.Chest)
                     {
                         foreach (KeyValuePair<uint, uint> item in State.ChestItems)

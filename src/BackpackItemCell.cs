@@ -25,6 +25,8 @@ public class BackpackItemCell : UITableItemBase
     {
         base.onAwake();
         _itemIcon = _transform.FindChild<Image>("ItemIcon", false);
+        _default = _itemIcon.color;
+        _trans = Color.gray;
         _itemNum = _transform.FindChild<QWText>("ItemNum", false);
         _togg = _transform.GetComponent<Toggle>();
         _togg.onValueChanged.AddListener(OnToggChange);

@@ -157,6 +157,10 @@ public class BackpackItemInfoDetailView : QWMonoBehaviour
             return;
         }
         _itemNumber.text = "" + _selBackpackItemCellModel.backpackInfoModel.itemNum;
+        if (Extension.IsNullOrDestroyed(_selBackpackItemCellModel.backpackInfoModel.itemInfoDetailModel))
+        {
+            return;
+        }
         InitData();
     }
 
@@ -166,6 +170,10 @@ public class BackpackItemInfoDetailView : QWMonoBehaviour
     /// </summary>
     private void OnRecvItemInfoDetail(BackpackItemInfoDetailModel detailModel)
     {
+        if (Extension.IsNullOrDestroyed(_selBackpackItemCellModel.backpackInfoModel.itemInfoDetailModel))
+        {
+            return;
+        }
         InitData();
     }
 }

@@ -227,6 +227,7 @@ public class Bullet : QWMonoBehaviour
         _user = null;
         _lockFishObj = null; 
         _netName = null;
+        UnLock();
     }
     public void setPostion(Vector3 pos)
     {

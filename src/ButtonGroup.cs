@@ -82,6 +82,8 @@ public class ButtonGroup : QWMonoBehaviour
             return;
         }
 
+        _gameObject.SetActive(true);
+
         // Return any button moved into anchor earlier, so at most one sits there.
         while (anchor.childCount > 0)
         {

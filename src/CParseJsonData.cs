@@ -18,7 +18,7 @@ public static class CParseJsonData
         {
             return false;
         }
-        if (null != json && json.Contains(key))
+        if (null != json && json.Contains(key) && null != json[key])
         {
             strValue = json[key].ToString();
             // A key that is present but whose value prints as empty counts as not found.
@@ -47,6 +47,10 @@ public static class CParseJsonData
             if (json.Contains(key))
             {
                 JsonData jd = json[key];
+                if (null == jd)
+                {
+                    return false;
+                }
                 if (jd.IsInt)
                 {
                     nValue = (int)jd;
@@ -84,6 +88,10 @@ public static class CParseJsonData
                 JsonData jd = json[key];
                 // Only double values take this path; an int value like 3 is read through its text
                 // form below.
+                if (null == jd)
+                {
+                    return false;
+                }
                 if (jd.IsDouble)
                 {
                     fValue = (float)(double)jd;

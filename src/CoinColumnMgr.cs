@@ -166,8 +166,11 @@ public class CoinColumnMgr : BaseEffectMgr, ICoinColumnMgr
     /// </summary>
     public void clear()
     {
-        // Only the lists are dropped here; columns still active are not recycled and their image
-        // toggles remain.
+        // Each seat's columns are recycled and its image toggle reset before the lists are dropped.
+        foreach (UserSeat seat in new List<UserSeat>(coinColumnsDict.Keys))
+        {
+            clear(seat);
+        }
         coinColumnsDict.Clear();
     }
 }

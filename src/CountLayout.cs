@@ -241,9 +241,9 @@ public class CountLayout : QWMonoBehaviour
                 if (stateInfo.normalizedTime >= 1.0f)
                 {
                     _effectObj2.SetActive(false);
-                    // This block runs after the effect1 block in the same frame. Whichever effect
-                    // finishes last decides what _reward shows.
-                    _reward.text = DataLoginTurntableV2.Instance.PayAwardResult.TurntableTwoAward + string.Empty;
+                    // This block runs after the effect1 block in the same frame. Both blocks show
+                    // the combined award, so the finishing order does not change _reward.
+                    _reward.text = DataLoginTurntableV2.Instance.PayAwardResult.TurntableOneAward + DataLoginTurntableV2.Instance.PayAwardResult.TurntableTwoAward + string.Empty;
                     _reward.gameObject.SetActive(true);
                 }
             }
@@ -295,7 +295,7 @@ public class CountLayout : QWMonoBehaviour
                 if (stateInfo.normalizedTime >= 1.0f)
                 {
                     _effectObj2.SetActive(false);
-                    _reward.text = DataLoginTurntableV2.Instance.FreeAwardResult.TurntableTwoAward + string.Empty;
+                    _reward.text = DataLoginTurntableV2.Instance.FreeAwardResult.TurntableOneAward + DataLoginTurntableV2.Instance.FreeAwardResult.TurntableTwoAward + string.Empty;
                     _reward.gameObject.SetActive(true);
                 }
             }

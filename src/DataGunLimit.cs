@@ -196,10 +196,10 @@ public class DataGunLimit : DataModule<DataGunLimit>
         var b = !checkGunIsLimit(tDictGun);
         if (b)
         {
-            // Both caches are rebuilt at the new level. The rebuilt list is not trimmed again by
+            // Both caches are rebuilt at the new level. The rebuilt list is trimmed again by
             // initUnActiveGunList.
             _limitMaxGun = DataGame.Instance.room.getSelfLimitMaxGun(myGunLevel);
-            _unactiveGunList = DataGame.Instance.room.getSelfLimitGun(myGunLevel);
+            _unactiveGunList = initUnActiveGunList();
         }
 
         return b;

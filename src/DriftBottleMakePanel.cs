@@ -129,9 +129,13 @@ public class DriftBottleMakePanel : QWMonoBehaviour
             SetNumTxt(_curNum);
             return;
         }
-        // A leading "-" was rejected above, but empty or non-numeric text still makes uint.Parse
-        // throw.
-        _curNum = uint.Parse(_inputGiveNum.text);
+        // A leading "-" was rejected above; empty or non-numeric text resets the count to zero.
+        if (!uint.TryParse(_inputGiveNum.text, out _curNum))
+        {
+            _curNum = 0;
+            SetNumTxt(_curNum);
+            return;
+        }
         // Clamping to the held count happens before the rounding below, so the final value never
         // exceeds what the player owns.
         if (_curNum > _torpedoData.itemNum)

@@ -52,13 +52,14 @@ public class DriftBottleRecordItem : UITableItemBase
 
     private void onClickBackup()
     {
-        // The listener is added on each click and never removed here, so repeated take-backs can
-        // stack callbacks for this item.
+        // The listener is replaced on each click and removed once the response arrives.
+        UnRegister(Event_DriftBottle.TAKEBACK_RESPONSE, ReqTakeBackBottleCB);
         Register(Event_DriftBottle.TAKEBACK_RESPONSE, ReqTakeBackBottleCB);
         MonoManagerBase<DriftBottleManager, IDriftBottleManager>.Instance.ReqTakeBack(_bottleData.id);
     }
     private void ReqTakeBackBottleCB(int nEvent, object param)
     {
+        UnRegister(Event_DriftBottle.TAKEBACK_RESPONSE, ReqTakeBackBottleCB);
         int result = (int)param;
 
         // A result of 0 means success; the row is then shown as status 2 without refetching the

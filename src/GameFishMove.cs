@@ -219,7 +219,7 @@ public class GameFishMove : MonoBehaviour
             return _curPercent + ((_runtime - preruntime) * _speedup);
         }
         // Example: delay 2, duration 10, scene time 7, startPercent 0.1 gives 0.5 + 0.1 = 0.6.
-        percent = ((curruntime - _data.delay) / _duration);
+        percent = (_runtime / _duration);
         percent += _data.startPercent;
         return percent;
     }

@@ -20,9 +20,13 @@ public class GlobalTool
     /// </summary>
     public static bool IsAtScreen(string cameraName, Vector3 pos, float offset)
     {
-        // The result is null when no camera of that name is active, and WorldToScreenPoint would
-        // then throw.
-        Camera camera = GlobalTool.GetCamera("BgCamera");
+        // The result is null when no camera of that name is active, and the position then counts
+        // as off screen.
+        Camera camera = GlobalTool.GetCamera(cameraName);
+        if (camera == null)
+        {
+            return false;
+        }
         pos = camera.WorldToScreenPoint(pos);
 
         // Points behind the camera can still project inside these bounds, since z is not checked.
@@ -103,7 +107,7 @@ public class GlobalTool
         for (int i = 0; i < str.Length; i++)
         {
             //利用CharacterInfo，通过传字符进去，把字符的具体信息读取进characterInfo
-            font.GetCharacterInfo(str[i], out characterInfo, fondSize);
+            font.GetCharacterInfo(str[i], out characterInfo, fondSize, text.fontStyle);
             //在获取characterInfo对象后，从characterInfo对象中取出advance字段的值给lenth
             lenth = lenth + characterInfo.advance;
         }

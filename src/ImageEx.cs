@@ -121,6 +121,7 @@ public static class ImageEx
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void SetHeadPic(this Image image, string pic)
     {
+        if (pic == null) pic = string.Empty;
         if (!Extension.IsNullOrEmpty(pic) && pic.Contains("http"))
         {
             SetCdnImage(image, pic, true, false);

@@ -39,6 +39,7 @@ public class JoystickInput : UserInputBase, IJoyStick, IUserInput
 
         // Scales the hit radius by the back image's x scale; a back scaled by 2 doubles the radius
         // used by inSelf and the thumb clamp.
+        size = _backOBj.rectTransform.rect.width * 0.5f * _transform.lossyScale.x;
         size *= _backOBj.transform.localScale.x;
     }
     void Start()

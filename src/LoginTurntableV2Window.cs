@@ -309,6 +309,7 @@ public class LoginTurntableV2Window : WindowBase
                 _effect2.SetActive(false);
                 _effect3.SetActive(false);
                 _effect4.SetActive(true);
+                _isContinue1 = true;
             }
         }
         
@@ -318,9 +319,8 @@ public class LoginTurntableV2Window : WindowBase
 
             if (state.normalizedTime >= 1f)
             {
-                // _isContinue1 is never set true in this class, so this branch runs only if
-                // something else raises it; without it the money panel would only appear through
-                // the Unpaid state.
+                // _isContinue1 is set true when the VIP effect is started by the transition block
+                // above, so this branch runs once per transition.
                 if(_isContinue1)
                 {
                     _isContinue1 = false;

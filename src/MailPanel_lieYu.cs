@@ -84,14 +84,17 @@ public class MailPanel_lieYu : WindowBase
     }
 
     /// <summary>
-    /// When TotalPages is 0 this returns before touching the page label, the empty notice or the
-    /// table.
+    /// When TotalPages is 0 this hides the paging and the table, shows the empty notice, and
+    /// returns.
     /// </summary>
     private void RefreshUI(int id, System.Object param)
     {
         List<QWData.MailItem> mailItems = DataModule<DataMail>.Instance.GetMailList().ToList();
         if (DataModule<DataMail>.Instance.TotalPages == 0)
         {
+            _pagination.SetActive(false);
+            goNonMailNotify.SetActive(true);
+            _tableToggle.gameObject.SetActive(false);
             return;
         }else
         _page.text = (DataModule<DataMail>.Instance.CurrentPage+1) + "/" +(DataModule<DataMail>.Instance.TotalPages);

@@ -91,6 +91,7 @@ public class MarketCoinItem : UITableItemBase
         }
         List<GiftExtraInfo> list = GiftExtraInfo.AnalyticGiftExtraInfoList(this._data.giftExtra);
         List<uint> list2 = new List<uint>();
+        List<GiftExtraInfo> list3 = new List<GiftExtraInfo>();
         if (list == null || list.Count <= 0)
         {
             return;
@@ -102,6 +103,7 @@ public class MarketCoinItem : UITableItemBase
             if (current.type == 5)
             {
                 list2.Add((uint)current.itemTypeID);
+                list3.Add(current);
                 continue;
             }
             string str = string.Empty;
@@ -130,7 +132,7 @@ public class MarketCoinItem : UITableItemBase
             {
                 for (int i = 0; i < item.Count; i++)
                 {
-                    GiftExtraInfo giftExtraInfo = list[i];
+                    GiftExtraInfo giftExtraInfo = list3[i];
                     if (item[i].itemClass == ItemClass.TimeLimited)
                     {
                         // lifeCycle is divided by 86400 to show whole days, so 259200 shows as 3
@@ -161,14 +163,20 @@ public class MarketCoinItem : UITableItemBase
 
     public override void Clear()
     {
-        // Only the data reference is dropped here. The widgets keep their last content until the
-        // next show.
+        // The data reference and the cached detail text are dropped here. The widgets keep their
+        // last content until the next show.
         this._data = null;
+        this._contentMsg = null;
+        this._detailMsg = null;
     }
 
     public override void init(object data)
     {
+        // A pooled entry gets init again for another pack without Clear, so the cached detail
+        // text of the previous pack is dropped here too.
         this._data = (VipRechargeItem)data;
+        this._contentMsg = null;
+        this._detailMsg = null;
     }
 
     public override void show()

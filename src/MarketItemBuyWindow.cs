@@ -123,6 +123,8 @@ public class MarketItemBuyWindow : WindowBase
     /// </summary>	
     private void OnAddClick()
     {
+        if (_maxValue == 0)
+            return;
         uint result = _buyCount + 1;
         // Keeps the index at or below _maxValue - 1, the same upper bound as the slider.
         if (result > (_maxValue - 1))
@@ -225,7 +227,11 @@ public class MarketItemBuyWindow : WindowBase
 
         // The currency allowing fewer purchases sets the limit; 3 by diamonds and 5 by coins gives
         // 3.
-        if (diamondCount >= CoinCount)
+        if (_diamondPrice == 0)
+            _maxValue = CoinCount;
+        else if (_coinPrice == 0)
+            _maxValue = diamondCount;
+        else if (diamondCount >= CoinCount)
             _maxValue = CoinCount;
         else
             _maxValue = diamondCount;

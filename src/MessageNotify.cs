@@ -127,6 +127,7 @@ public class MessageNotify : QWMonoBehaviour,IMessageNotify
             // The box closes before the callback runs, so a callback may open a new message
             // without it being hidden right after.
             MessageNotify.Instance.hide();
+            MessageNotify.s_instance._closeCallBack = null;
             
             // The parameter callback wins when both are set.
             if (null != paramFunc)

@@ -98,10 +98,13 @@ public class MinesweeperFilterWindow : WindowBase
                 return;
             }
 
-            // uint.Parse throws on non-digits, a minus sign or values above uint.MaxValue; only
-            // empty text is checked beforehand.
-            _range1 = uint.Parse(_rangeNumber1.text);
-            _range2 = uint.Parse(_rangeNumber2.text);
+            // Text that is not a valid unsigned number (non-digits, a minus sign or values above
+            // uint.MaxValue) gets the same notice as empty text.
+            if (!uint.TryParse(_rangeNumber1.text, out _range1) || !uint.TryParse(_rangeNumber2.text, out _range2))
+            {
+                MessageNotify.Instance.showMessageNotify(LanguageManager.getValueEx(10560008));
+                return;
+            }
             // A zero upper bound is rejected; a zero lower bound is accepted, e.g. 0 to 500.
             if (_range2 == 0)
             {

@@ -81,6 +81,7 @@ public class MobileTouch : TouchBase
 			{
 				// Aims at the first new touch even if a later touch started it.
 				onDown(_downPt.points[0]);
+				return;
 			}
 		}
 		if (_pressPt.count > 0)

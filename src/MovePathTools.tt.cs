@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using LanvoVex;
 using QWLib;
@@ -135,9 +136,9 @@ public class MovePathTools : Singleton<MovePathTools>
 		// "x;y" gives z = 0; any other count reads three components.
 		if (array.Length == 2)
 		{
-			return new Vector3(float.Parse(array[0]), float.Parse(array[1]), 0f);
+			return new Vector3(float.Parse(array[0], CultureInfo.InvariantCulture), float.Parse(array[1], CultureInfo.InvariantCulture), 0f);
 		}
-		return new Vector3(float.Parse(array[0]), float.Parse(array[1]), float.Parse(array[2]));
+		return new Vector3(float.Parse(array[0], CultureInfo.InvariantCulture), float.Parse(array[1], CultureInfo.InvariantCulture), float.Parse(array[2], CultureInfo.InvariantCulture));
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -56,6 +56,8 @@ public class NotchFitView : QWMonoBehaviour {
                 _rectTransform.anchoredPosition = new Vector2(_defaultAnchoredPos.x + notchFitL, _defaultAnchoredPos.y);
             } else if (notchFitPos == emNotchFitPos.Right) {
                 _rectTransform.anchoredPosition = new Vector2(_defaultAnchoredPos.x - notchFitR, _defaultAnchoredPos.y);
+            } else if (notchFitPos == emNotchFitPos.Top) {
+                _rectTransform.anchoredPosition = new Vector2(_defaultAnchoredPos.x, _defaultAnchoredPos.y - notchFitT);
             }
         }
 

@@ -161,7 +161,8 @@ public class PersonalInformationWindow : WindowBase
 
     private void OnBtnConfirmClick()
     {
-        if (CheckInput())
+        bool bInputValid = CheckInput();
+        if (bInputValid)
         {
             // The order is name, phone, zip code, address, verification code. ReqSaveAddress
             // receives them as a list in this order.
@@ -174,9 +175,8 @@ public class PersonalInformationWindow : WindowBase
             MonoManagerBase<MysteryShopManager, IMysteryShopManager>.Instance.ReqSaveAddress(_list);
         }
 
-        // This runs whether or not CheckInput passed, so a prize exchange is still sent with
-        // fields that may be empty. The save request above is sent only when the input is valid.
-        if (null != _goodsModel)
+        // Like the save request above, a prize exchange is sent only when the input is valid.
+        if (bInputValid && null != _goodsModel)
         {
             ExchangeGoods eg = new ExchangeGoods();
             eg.itemId = _goodsModel.itemId;

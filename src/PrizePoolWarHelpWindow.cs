@@ -30,6 +30,10 @@ public class PrizePoolWarHelpWindow : WindowBase
 				_text.text = content;
 			});
 		}
+		else
+		{
+			_text.text = DataModule<DataPrizePoolWar>.Instance.helpContent;
+		}
 	}
 
 }

@@ -25,7 +25,7 @@ public class QWButton : Button
 
 	protected OnButtonClick _onClickFuncParam;
 
-	private Color _disableColor;
+	private Color _disableColor = Color.gray;
 
 	private Color _defaultImageColor;
 

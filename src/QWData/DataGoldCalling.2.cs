@@ -14,13 +14,13 @@ namespace QWData
         public string  reverse2;   /** 保留字段 */
 
         /// <summary>
-        /// Time left now, as the server-sent leftTime minus the time since recvTime. This is uint
-        /// arithmetic, so if more time has passed than leftTime, the result wraps to a very large
-        /// value instead of going negative.
+        /// Time left now, as the server-sent leftTime minus the time since recvTime. If more time
+        /// has passed than leftTime, the result is 0.
         /// </summary>
         public uint remainTime()
         {
-            return leftTime - (uint)DateTimeTool.TimePassed(recvTime);
+            uint passed = (uint)DateTimeTool.TimePassed(recvTime);
+            return passed >= leftTime ? 0u : leftTime - passed;
         }
     }
 

@@ -88,8 +88,9 @@ namespace QWData
             // one.
             if (_cacheCount > 0 && _newList.Count > _cacheCount)
             {
-                AddHistory(_newList[0]);
-                _newList.RemoveAt(0);
+                int evict = item.func == BroadcastFunc.PrizePoolWar ? 1 : 0;
+                AddHistory(_newList[evict]);
+                _newList.RemoveAt(evict);
             }
         }
 

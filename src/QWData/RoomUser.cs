@@ -152,7 +152,7 @@ namespace QWData
             if (DataModule<DataGame>.Instance.isConsumeGold)
                 _coin += amount;
             else
-                _score = amount;
+                _score += amount;
 
             return curBalance;
         }

@@ -106,8 +106,12 @@ namespace QWLib
 
         public void PlayGold( int count = 0 )
         {
-            // diedMgr can be null here when there is no effect layer, and count is not used.
-            diedMgr.playEffect( Vector3.zero, 5, 2, "Gold3" );
+            // diedMgr can be null here when there is no effect layer, then nothing is played. count is not used.
+            var mgr = diedMgr;
+            if( mgr.IsNullOrDestroyed() )
+                return;
+
+            mgr.playEffect( Vector3.zero, 5, 2, "Gold3" );
         }
 
         public void PlayCoin( int count = 0 )
@@ -129,13 +133,21 @@ namespace QWLib
 
         public void PlayCoin( Vector3 from, Vector3 to, int count = 0 )
         {
-            // This overload does not check coinmgr, so it needs an existing effect layer.
-            coinmgr.playEffect( from, to, 5, 2, "GoldCoin5" );
+            // Without an existing effect layer, coinmgr is null and nothing is played.
+            var mgr = coinmgr;
+            if( mgr.IsNullOrDestroyed() )
+                return;
+
+            mgr.playEffect( from, to, 5, 2, "GoldCoin5" );
         }
 
         public void PlayCoin( Vector3 from, Vector3 to, int col, int row )
         {
-            coinmgr.PlayEffectByRowAndCol( from, to, col, row, "GoldCoin5" );
+            var mgr = coinmgr;
+            if( mgr.IsNullOrDestroyed() )
+                return;
+
+            mgr.PlayEffectByRowAndCol( from, to, col, row, "GoldCoin5" );
         }
 
         public void PlayCoinInGameFromUIToSelf( Vector3 from, int col, int row )

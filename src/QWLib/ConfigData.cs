@@ -53,8 +53,17 @@ public class ConfigData : Singleton<ConfigData>
         {
             return defaultValue;
         }
-        // Convert.ToBoolean on a string accepts only "true" or "false"; the stored value "1"
-        // throws a FormatException.
+        // Convert.ToBoolean on a string accepts only "true" or "false", so the stored strings "1"
+        // and "0" are handled first.
+        string strValue = this._dictData[keyLower] as string;
+        if (strValue == "1")
+        {
+            return true;
+        }
+        if (strValue == "0")
+        {
+            return false;
+        }
         return Convert.ToBoolean(this._dictData[keyLower]);
     }
 

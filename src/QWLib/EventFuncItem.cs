@@ -15,7 +15,8 @@ namespace QWLib
         }
 
         /// <summary>
-        /// Also unregisters on collection. A second removal leaves the chain unchanged.
+        /// Also unregisters on collection when Release was not called. A second removal leaves
+        /// the chain unchanged.
         /// </summary>
         ~EventFuncItem()
         {
@@ -26,6 +27,7 @@ namespace QWLib
         public void Release()
         {
             EventSystem.UnRegisterEvent(_eventType, _onFunc);
+            GC.SuppressFinalize(this);
         }
     }
 }

@@ -182,6 +182,8 @@ namespace QWLib
         /// </summary>
         void OnApplicationPause(bool pauseStatus){
             Debug.Log(GetType() + " OnApplicationPause:" + pauseStatus);
+            if (status == HeartBeatStatus.Error)
+                return;
             if(pauseStatus){
                 pause();
             }else{

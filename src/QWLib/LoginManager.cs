@@ -211,7 +211,7 @@ namespace QWLib
                         cStream.Close();
                     }
                     ms.Close();
-                    string str = Encoding.UTF8.GetString(ms.ToArray());
+                    string str = Encoding.UTF8.GetString(ms.ToArray()).TrimEnd('\0');
                     return str;
                 }
             }

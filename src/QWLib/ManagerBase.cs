@@ -19,7 +19,8 @@ namespace QWLib
             {
                 // Checks for destroyed objects as well as null, so a stale cached reference gets
                 // looked up again instead of being returned.
-                if (Extension.IsNullOrDestroyed(s_instance))
+                if (Extension.IsNullOrDestroyed(s_instance)
+                    || !ReferenceEquals(s_instance, Singleton<Manager>.Instance.MgrList.GetIManager<T, IT>()))
                 {
                     s_instance = (IT)Singleton<Manager>.Instance.MgrList.GetIManager<T, IT>();
                     if (Extension.IsNullOrDestroyed(s_instance))

@@ -79,10 +79,10 @@ namespace QWLib
                 QWData.DataModule<QWData.DataMinesweeper>.Instance.RedEnvelopePool.Add(redEnvelopePoolModel);
             }
 
-            // With fewer than two detail sections the method returns before raising
+            // With an empty amount section the method returns before raising
             // RecvOpActiDetial. The pool has already been refilled, while amounts and ranks stay
             // empty.
-            if (arr1.Length <2)
+            if (arr1.Length < 1 || arr1[0].Length == 0)
             {
                 return;
             }

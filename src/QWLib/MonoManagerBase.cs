@@ -58,6 +58,10 @@ namespace QWLib
             // object rather than finding this one. Unity destroys the object at the end of the
             // frame, not immediately.
             Singleton<Manager>.Instance.MgrList.RemoveMonoManager<T>();
+            if (object.ReferenceEquals(s_instance, this))
+            {
+                s_instance = default(IT);
+            }
 
             GameObject.Destroy(this.gameObject);
         }

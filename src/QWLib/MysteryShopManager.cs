@@ -611,7 +611,8 @@ namespace QWLib
             {
                 var jsonData = result.ToJsonData();
 
-                if (jsonData != null)
+                // The order list reply carries no code; an error reply carries a non-zero one.
+                if (jsonData != null && (!jsonData.Contains("code") || ErrorCodeDefine.SUCCESS_CODE_STR.Equals(jsonData.GetString("code"))))
                 {
                     JsonData orderUnit = jsonData.GetJsonData("order");
                     string totalpages = jsonData.GetString("totalpages");

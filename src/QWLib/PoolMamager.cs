@@ -133,11 +133,15 @@ namespace QWLib
             {
                 var child = _transform.GetChild(0);
                 if (child != null)
+                {
+                    child.SetParent(null);
                     return child.gameObject;
+                }
                 return null;
             }
             if (component == null)
                 return null;
+            component.transform.SetParent(null);
             return component.gameObject;
         }
 

@@ -104,7 +104,7 @@ namespace QWLib
                         DataModule<DataPrizePoolWar>.Instance.StopTime = (long.Parse(restTimeArr[1]) / 1000);
                     }
 
-                    if (!restTimeArr[2].IsNullOrEmpty())
+                    if (restTimeArr.Length > 2 && !restTimeArr[2].IsNullOrEmpty())
                     {
                         DataModule<DataPrizePoolWar>.Instance.LotteryTime = (long.Parse(restTimeArr[2]) / 1000);
                     }
@@ -268,7 +268,7 @@ namespace QWLib
             {
                 var resultArr = tempModel.do_result[i].note.Split('|');
                 history = new HistoryListItemModel();
-                if (resultArr.Length < 4)
+                if (resultArr.Length < 6)
                 {
                     continue;
                 }
@@ -411,7 +411,7 @@ namespace QWLib
                 // Each notice is "period|type|uin|vip|head|times|prize|reward1|reward2". Notices
                 // with too few fields are skipped.
                 var noticeArr = tempList[i].Split('|');
-                if (noticeArr.Length < 8)
+                if (noticeArr.Length < 9)
                 {
                     continue;
                 }

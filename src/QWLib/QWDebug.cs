@@ -5,7 +5,7 @@ namespace QWLib
 {
     /// <summary>
     /// Level-filtered wrapper over the Unity console. Info and NetWork text gets a color tag and is
-    /// then printed through the Debug case.
+    /// then printed with UnityEngine.Debug.Log.
     /// </summary>
     public static class QWDebug
     {
@@ -147,17 +147,31 @@ namespace QWLib
 
                 case QWLogLevel.Info:
                     {
-                        // The console renders this rich-text color tag. The wrapped text then goes
-                        // through the Debug case.
+                        // The console renders this rich-text color tag. The wrapped text is then
+                        // printed with UnityEngine.Debug.Log.
                         object finalObj = string.Format("<color=cyan>{0}</color>", msg);
-                        Log(QWLogLevel.Debug, finalObj, obj);
+                        if (!obj.IsNullOrDestroyed())
+                        {
+                            UnityEngine.Debug.Log(finalObj, obj);
+                        }
+                        else
+                        {
+                            UnityEngine.Debug.Log(finalObj);
+                        }
                     }
                     break;
 
                 case QWLogLevel.NetWork:
                     {
                         object finalObj = string.Format("<color=green>{0}</color>", msg);
-                        Log(QWLogLevel.Debug, finalObj, obj);
+                        if (!obj.IsNullOrDestroyed())
+                        {
+                            UnityEngine.Debug.Log(finalObj, obj);
+                        }
+                        else
+                        {
+                            UnityEngine.Debug.Log(finalObj);
+                        }
                     }
                     break;
             }

@@ -15,6 +15,7 @@ namespace QWLib
     {
         private Dictionary<int, RedDotItem> _dataDict = new Dictionary<int, RedDotItem>();
         private int _redDotCount;
+        private HashSet<int> _countedTypes = new HashSet<int>();
 
         public RedDotItem GetDataItem(int type)
         {
@@ -66,19 +67,26 @@ namespace QWLib
                 // Switch value 0 means no feature switch governs this type, so it always counts.
                 if ((int)item == 0)
                 {
-                    _redDotCount++;
+                    if (_countedTypes.Add(type))
+                    {
+                        _redDotCount++;
+                    }
                 }
                 else if (DataModule<DataSwitch>.Instance.SwitchFlag(item, false))
                 {
-                    _redDotCount++;
+                    if (_countedTypes.Add(type))
+                    {
+                        _redDotCount++;
+                    }
                 }
             }
             else
             {
-                // A hide always decrements, even if the matching show was not counted because its
-                // switch was off; the count can then drop to zero or below while other dots are
-                // still visible.
-                _redDotCount--;
+                // A hide only decrements when the matching show of this type was counted.
+                if (_countedTypes.Remove(type))
+                {
+                    _redDotCount--;
+                }
             }
         }
 

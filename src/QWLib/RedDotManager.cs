@@ -261,9 +261,12 @@ namespace QWLib
             {
                 _recverDict[type] = new List<IRedDotRecver>();
             }
-            // The receiver is added on every call, so calling twice for the same object and type
-            // lists it twice.
-            _recverDict[type].Add(recver);
+            // A receiver stays in the lists of the types it was created for before (one button can
+            // show several types' dots), but is listed once per type.
+            if (!_recverDict[type].Contains(recver))
+            {
+                _recverDict[type].Add(recver);
+            }
             return recver;
         }
 

@@ -167,7 +167,7 @@ namespace QWLib {
 	// instance_count などの状態管理が不要。
 	public abstract class SingletonMonoBehaviorNoDestroy<T, IT> : QWMonoBehaviour where T: class, IT {
 		/// <summary>
-		/// Held as IT, so the null test in onAwake is a plain reference check. onDestroy never
+		/// Held as IT, so onAwake tests it with IsNullOrDestroyed. onDestroy never
 		/// clears this field, so IsCreatedInstance is what tells whether the held object has been
 		/// destroyed.
 		/// </summary>
@@ -190,7 +190,7 @@ namespace QWLib {
 			base.onAwake();
 			// 複数アクティブな同タイプのシングルトンは、シーンによって削除される可能性がある
 			// 最初に生成されたものをインスタンスとして採用し、2番目以降に生成されたものは、ただちに破棄する
-			if( s_instance == null ) {
+			if( s_instance.IsNullOrDestroyed() ) {
 				DontDestroyOnLoad( _gameObject );
 				s_instance = this as T;
 				Init();

@@ -36,11 +36,14 @@ namespace QWPacket
                     data.status         = item.status;
                     // Each entry takes its type from the response, not from the record itself.
                     data.type           = recv.type;
-                    // Only the first bottle item is read; an entry with an empty item list throws
-                    // here.
-                    data.itemType       = item.vecBottleItem[0].type;
-                    data.itemNum        = item.vecBottleItem[0].num;
-                    data.itemId         = item.vecBottleItem[0].id;
+                    // Only the first bottle item is read; an entry with an empty item list keeps
+                    // the default item fields.
+                    if (item.vecBottleItem != null && item.vecBottleItem.Count > 0)
+                    {
+                        data.itemType       = item.vecBottleItem[0].type;
+                        data.itemNum        = item.vecBottleItem[0].num;
+                        data.itemId         = item.vecBottleItem[0].id;
+                    }
                     data.curChangePwdCount   = item.curChangePwdCount;
                     modelList.Add(data);
                 }

@@ -96,7 +96,7 @@ public class QWScrollRect : ScrollRect,
         // A drag that moved both axes fires nothing.
         if (contentAnchor.y != _startPos.y) return;
         //向上翻页
-        if (contentAnchor.x > _startPos.x - _space)
+        if (contentAnchor.x > _startPos.x + _space)
         {
             if (!_haveUp && PageUpFunc != null)
             {

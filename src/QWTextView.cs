@@ -26,7 +26,7 @@ public class QWTextView : ScrollRect
     {
         base.Start();
         // Adopts whatever text the child Text already has, so the layout matches it at start.
-        _text = contentText.text;
+        _text = Extension.IsNullOrDestroyed(contentText) ? null : contentText.text;
         if (!Extension.IsNullOrEmpty(_text))
         {
             // With no content or no Text child, contentText is null and _text stays null.

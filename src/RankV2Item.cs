@@ -105,9 +105,9 @@ public class RankV2Item : UITableItemBase
         // Exactly one of the signature text and the "NoSign" placeholder is shown.
         _txtSign.gameObject.SetActive(!_cellModel.signature.IsNullOrEmpty());
         _goNoSign.SetActive(_cellModel.signature.IsNullOrEmpty());
-        // SetSign calls Replace on the signature, so a null signature throws here even though the
-        // lines above treat it as empty.
-        _txtSign.text = SetSign(_cellModel.signature);
+        // SetSign calls Replace on the signature, so a null signature is passed as empty, as the
+        // lines above treat it.
+        _txtSign.text = SetSign(_cellModel.signature ?? string.Empty);
         _txtVip.text = _cellModel.vipLevel + string.Empty;
         _txtLiveness.text = _cellModel.score + string.Empty;
 

@@ -55,9 +55,9 @@ public class ScoreEffect : BaseEffect
 			// add 10.
 			if (!_hasSetDepth)
 				render[i].sortingOrder += layer;
-			// Mesh renderers are raised 10 more than sprites on every call, so text meshes draw
+			// Mesh renderers are raised 10 more than sprites once per instance, so text meshes draw
 			// above the rest of the pop-up.
-			if(render[i] is MeshRenderer)
+			if(!_hasSetDepth && render[i] is MeshRenderer)
 				render[i].sortingOrder+=10;
 		}
 		_hasSetDepth = true;

@@ -203,7 +203,8 @@ public class SeatGunMgr : QWMonoBehaviour, ISeatGunMgr
             return;
         }
         // The previous gun exits before the type is replaced by the user's gunType.
-        _curSeatGun.onExit();
+        if (_curSeatGun != null)
+            _curSeatGun.onExit();
 
         _curSeatGunType = user.gunType;
 

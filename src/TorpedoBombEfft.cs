@@ -53,8 +53,14 @@ public class TorpedoBombEfft : BaseEffect
             _torpedoBomb.uin = uin;
         }
         _seatInfo = GameController.getUserSeat(uin);
-		// The seat must exist for uin, otherwise this throws; _to is not set here and must already
-		// hold the target.
+        if (null == _seatInfo)
+        {
+            flag = false;
+            hide();
+            return;
+        }
+		// Without a seat for uin nothing is played and the effect goes back to the pool; _to is
+		// not set here and must already hold the target.
 		_transform.position = _seatInfo.gunPoint;
 		// Rotation is reset first because Rotate adds to the current angle; without the reset,
 		// replays would stack up the turns.

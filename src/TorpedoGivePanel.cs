@@ -206,6 +206,7 @@ public class TorpedoGivePanel : QWMonoBehaviour
 
     void OnBtnAddClick()
     {
+        if (_selTorpedoInfo == null) return;
         uint count = _giveCount + _selTorpedoInfo.itemInfoDetailModel.giveMinCount;
         // When one step past the current count exceeds stock, the count drops to the stock rounded
         // down to a step. For example, stock 12 with a step of 5 gives 10 and a toast.
@@ -226,6 +227,7 @@ public class TorpedoGivePanel : QWMonoBehaviour
     {
         // Max means the whole stock rounded down to a step, for example 23 with a step of 5 gives
         // 20.
+        if (_selTorpedoInfo == null) return;
         uint count = _selTorpedoInfo.itemNum;
         TrackEventManager.Instance.TrackEventTorpedo(TrackEventID.ID_9020005);
         if (_needTips)
@@ -420,7 +422,7 @@ public class TorpedoGivePanel : QWMonoBehaviour
     void OnBackpackItemNumChangeNotify(int id, object param)
     {
         uint key = (uint)param;
-        if (key == _selTorpedoInfo.itemId)
+        if (_selTorpedoInfo != null && key == _selTorpedoInfo.itemId)
         {
             _txtSelTorpedoCount.text = GlobalTool.formateMoney(_selTorpedoInfo.itemNum, GlobalTool.FormateMoneyType.TypeWestern);
         }
@@ -603,6 +605,12 @@ public class TorpedoGivePanel : QWMonoBehaviour
     /// </summary>
     void SetGiveCount(uint count)
     {
+        if (_selTorpedoInfo == null)
+        {
+            _giveCount = 0;
+            _inputGiveNum.text = "0";
+            return;
+        }
         if (_selTorpedoInfo.itemNum < count)
         {
             count = _selTorpedoInfo.itemNum;

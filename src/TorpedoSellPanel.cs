@@ -141,6 +141,11 @@ public class TorpedoSellPanel : QWMonoBehaviour
 
     private void OnBtnMaxClick()
     {
+        if (_selTorpedoInfo == null)
+        {
+            return;
+        }
+
         SetSellCount(_selTorpedoInfo.itemNum);
         ManagerBase<TrackEventManager, ITrackEventManager>.Instance.TrackEventTorpedo(TrackEventID.ID_9020027);
     }
@@ -177,6 +182,11 @@ public class TorpedoSellPanel : QWMonoBehaviour
 
     private void SetSellCount(uint count)
     {
+        if (_selTorpedoInfo == null)
+        {
+            return;
+        }
+
         _selSellTorpedoCount = count;
         if (_selTorpedoInfo.itemNum < count)
         {
@@ -217,7 +227,7 @@ public class TorpedoSellPanel : QWMonoBehaviour
     private void OnBackpackItemNumChangeNotify(int id, object param)
     {
         var itemId = (uint)param;
-        if (itemId != _selTorpedoInfo.itemId)
+        if (_selTorpedoInfo == null || itemId != _selTorpedoInfo.itemId)
         {
             return;
         }

@@ -56,10 +56,12 @@ public class UITableItemContainer : QWMonoBehaviour {
             // The pool callback may run later. It is ignored if an instance is already attached or
             // if this container was destroyed meanwhile.
             if (_goItem != null) {
+                MonoManagerBase<PoolManager, IPoolManager>.Instance.poolPush(_prefabPath, obj as GameObject);
                 return;
             }
 
             if (this.IsNullOrDestroyed()) {
+                MonoManagerBase<PoolManager, IPoolManager>.Instance.poolPush(_prefabPath, obj as GameObject);
                 return;
             }
 

@@ -321,6 +321,11 @@ namespace ValbeRo
                 _remoteConfig = file;
             }
             Debug.Log(string.Format("OnReadConfigCallback config vercode = {0}", remoteVerCode));
+            if (_remoteConfig.IsNullOrDestroyed())
+            {
+                OnResult(true);
+                return;
+            }
             if (_localVersion == 0)
             {
                 if ((uint)remoteVerCode <= 100007650u)

@@ -60,10 +60,14 @@ namespace ValbeRo
             Vector2 pivot = new Vector2(0.5f, 0.5f);
             if (!imageObj.IsNullOrDestroyed())
             {
-                // Keeps the old sprite's pivot. That value is in pixels, while Sprite.Create
-                // expects a normalized pivot, and the default here is 0.5, 0.5.
+                // Keeps the old sprite's pivot. That value is in pixels, so it is divided by the
+                // old sprite's rect size, as Sprite.Create expects a normalized pivot, and the
+                // default here is 0.5, 0.5.
                 if (!imageObj.sprite.IsNullOrDestroyed())
-                    pivot = imageObj.sprite.pivot;
+                {
+                    Rect oldRect = imageObj.sprite.rect;
+                    pivot = new Vector2(imageObj.sprite.pivot.x / oldRect.width, imageObj.sprite.pivot.y / oldRect.height);
+                }
 
                 imageObj.gameObject.SetActive(true);
                 imageObj.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), pivot);

@@ -36,10 +36,8 @@ namespace ValbeRo
             if (!_www.bytes.IsNullOrDestroyed())
             {
                 SaveData = _www.bytes;
-                // The unzip result is ignored, so Succ is reported even when extraction stops on
-                // an error.
-                UnzipFile(SaveData, outputPath);
-                CallBack(HttpResult.Succ);
+                // Succ is reported only when extraction completes; otherwise Error.
+                CallBack(UnzipFile(SaveData, outputPath) ? HttpResult.Succ : HttpResult.Error);
             }
             else
             {
@@ -107,10 +105,15 @@ namespace ValbeRo
                     }
                     string zipEntryDirectoryPath = Path.GetDirectoryName(zipEntryFilePath);
                     PathTool.CreateDir(zipEntryDirectoryPath);
+                    if (zipEntry.IsDirectory)
+                    {
+                        Directory.CreateDirectory(zipEntryFilePath);
+                        continue;
+                    }
                     try
                     {
-                        // File.Create overwrites existing files. Directory entries also reach this
-                        // line, since only empty names are filtered out.
+                        // File.Create overwrites existing files. Directory entries are handled
+                        // above and do not reach this line.
                         using (FileStream fileStream = File.Create(zipEntryFilePath))
                         {
                             byte[] bytes = new byte[1024];

@@ -58,7 +58,7 @@ namespace ValbeRo
 			}
 
 			// Random.Range's int overload excludes the max, so any stored port may be chosen.
-			nPort = portList[UnityEngine.Random.Range(0, portList.Count)];
+			nPort = portList.Count > 0 ? portList[UnityEngine.Random.Range(0, portList.Count)] : defaultPort;
 		}
 
 

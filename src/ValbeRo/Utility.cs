@@ -16,7 +16,7 @@ namespace QWLib
 			{
 				// Whole seconds since the Unix epoch in UTC, scaled to milliseconds, with the
 				// current local clock's millisecond field added.
-				long rst = Convert.ToInt64((DateTime.UtcNow - new DateTime(1970,1,1,0,0,0,0)).TotalSeconds);
+				long rst = (long)Math.Floor((DateTime.UtcNow - new DateTime(1970,1,1,0,0,0,0)).TotalSeconds);
 				return rst * 1000 + DateTime.Now.Millisecond;
 			}
 

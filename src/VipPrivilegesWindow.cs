@@ -18,6 +18,7 @@ public class VipPrivilegesWindow : WindowBase
 {
 	private Text _txtVipLevel = null;
 	private GameObject _goVipExp;
+	private Vector2 _vipExpBasePos;
 	private QWText _txtNeedRecharge = null;
 	private QWText _txtVip = null;
 	private Slider _vipExpSlider = null;
@@ -37,6 +38,7 @@ public class VipPrivilegesWindow : WindowBase
 		base.OnInitView ();
 		_txtVipLevel = _window.FindChild<Text>("Vip/VipLevel");
 		_goVipExp = _window.FindChild("VipExp").gameObject;
+		_vipExpBasePos = _goVipExp.transform.GetComponent<RectTransform>().anchoredPosition;
 		_txtNeedRecharge = _window.FindChild<QWText>("VipExp/TextNeedRecharge");
 		_txtVip = _window.FindChild<QWText>("VipExp/TextVip");
 		_vipExpSlider = _window.FindChild<Slider>("Slider");
@@ -119,8 +121,8 @@ public class VipPrivilegesWindow : WindowBase
 		
 		//调整位置
 		float width = _txtNeedRecharge.preferredWidth;
-		Vector2 pos = _goVipExp.transform.GetComponent<RectTransform>().anchoredPosition;
-		// Offset from the current position by half the measured width of the recharge text.
+		Vector2 pos = _vipExpBasePos;
+		// Offset from the original position by half the measured width of the recharge text.
 		_goVipExp.transform.GetComponent<RectTransform>().anchoredPosition = new Vector2(pos.x + width / 2, pos.y);
 	}
 

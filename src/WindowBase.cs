@@ -146,9 +146,9 @@ public abstract class WindowBase : QWMonoBehaviour
     protected virtual void SubWindowShow(WindowBase subWindow)
     {
         // Collected only on the first sub window show and cached; it covers every ParticleSystem
-        // under this window.
+        // under this window except the sub window's own, which keep playing while it is shown.
         if (_particleList.IsNullOrDestroyed())
-            _particleList = _gameObject.GetComponentsInChildren<ParticleSystem>();
+            _particleList = Array.FindAll(_gameObject.GetComponentsInChildren<ParticleSystem>(), p => !p.transform.IsChildOf(subWindow.transform));
         if (_particleList.IsNullOrDestroyed())
             return;
 

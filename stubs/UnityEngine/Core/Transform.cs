@@ -50,6 +50,11 @@ namespace UnityEngine
         }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+        public bool IsChildOf(Transform parent)
+        {
+            for (var t = this; t != null; t = t.m_Parent) if (t == parent) return true;
+            return false;
+        }
         /// <summary>Child by name or path ("A/B/C"), inactive ones too. On a placeholder missing children are made as placeholders.</summary>
         public Transform Find(string n)
         {

@@ -239,6 +239,11 @@ public class GunEquipItem : QWMonoBehaviour
 		{
 			return;
 		}
+		// Before the detail model arrives ShowUI cannot run; the load's callback shows the count.
+		if (Extension.IsNullOrDestroyed(_gunItemInfo.itemInfoDetailModel))
+		{
+			return;
+		}
 		ShowUI();
 	}
 

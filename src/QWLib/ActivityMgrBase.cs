@@ -62,9 +62,11 @@ namespace QWLib
 		/// <summary> 释放管理器，从MgrList移除该管理器 </summary>
 		public virtual void Release()
 		{
-			// The manager is removed from MgrList before its GameObject is destroyed, so Instance
-			// will not hand back the dying object.
+			// The manager is removed from MgrList and the cache before its GameObject is destroyed,
+			// so Instance will not hand back the dying object.
 			Singleton<Manager>.Instance.MgrList.RemoveMonoManager<T>();
+			if (object.ReferenceEquals(s_instance, this))
+				s_instance = default(IT);
 			GameObject.Destroy(gameObject);
 		}
 

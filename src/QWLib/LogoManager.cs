@@ -57,11 +57,13 @@ namespace QWLib
             }
 
             // Keeps the previous sprite's pivot so the replacement lines up the same way; a centre
-            // pivot is used when there was no sprite.
+            // pivot is used when there was no sprite. The old pivot is in pixels, so it is divided
+            // by the old sprite's rect size, as Sprite.Create expects a normalized pivot.
             Vector2 oldPivot = new Vector2(0.5f, 0.5f);
             if (!image.sprite.IsNullOrDestroyed())
             {
-                oldPivot = image.sprite.pivot;
+                Rect oldRect = image.sprite.rect;
+                oldPivot = new Vector2(image.sprite.pivot.x / oldRect.width, image.sprite.pivot.y / oldRect.height);
             }
             // The new sprite covers the whole texture, e.g. a 512x256 picture gives a 512x256
             // rect.

@@ -174,12 +174,18 @@ public class ActivitiesTests
         Assert.Equal(1, day.Status);
         Assert.True(Game.Wait(() => Game.Child<Text>(second, "TurntableBg/Flash/CommodityLight/Nub").text == day.FreeResult.Split(',')[3], 10), "second wheel's prize shown");
         Assert.Equal(day.Total.ToString(), Game.Child<Text>(count, "btnReceive/Receive").text);
+        // Both wheels' animations have ended: the reward shows the first wheel's award plus the second's.
+        string[] free = day.FreeResult.Split(',');
+        Assert.Equal((uint.Parse(free[1]) + uint.Parse(free[3])).ToString(), Game.Child<Text>(count, "Image1/Nub").text);
         Game.Tap(count, "btnReceive");
         Assert.True(Game.Wait(() => Me.Coin == coin + day.Total, 10), "spin total paid");
         Assert.Equal(3, day.Status);
         // Then the welfare and the paid wheel, whose spin asks for a payment: not paid.
         PayTurntableLayout pay = Game.Child<PayTurntableLayout>(win, "window/PayTurntable/TurntableGreen");
         Assert.True(Game.Wait(() => Game.Active(pay, "Circle") && Game.Child<Button>(pay, "Circle").interactable, 20), "paid wheel offered");
+        // After the move to the paid wheels and the VIP effect, the price shows and the pay button is on.
+        Assert.True(Game.Wait(() => Game.Active(win, "window/PayVIP/Money"), 20), "price shown after the VIP effect");
+        Assert.True(Game.Child<Button>(pay, "Circle").interactable);
         uint idStatus = ShopTests.SetRealName((uint)RealNameStatus.Adult);
         Game.Tap(pay, "Circle");
         AnswerNotice(2069, "btnConfirm");

@@ -1,5 +1,6 @@
 using System.Linq;
 using GameServerStub;
+using LitJson;
 using QWLib;
 using QWData;
 using UnityEngine;
@@ -435,6 +436,37 @@ public class ShopTests
         Assert.True(Game.Wait(() => Game.Find<PersonalInformationWindow>() == null, 5), "page closed by the notice");
         Settle();
         Game.Server.State.Addresses.Remove(Me.Uin);
+    }
+
+    /// <summary>The page as the prize shop opens it for goods that are not coins (the phone card): a field left empty stops
+    /// the exchange too.</summary>
+    [Fact]
+    public void PrizeExchangeIsNotSentWithAnAddressFieldLeftEmpty()
+    {
+        Game.ToHall();
+        Settle();
+        Account me = Me;
+        me.Ticket = 200;
+        int orders = Game.Server.State.PrizeOrders.Count(o => o.Uin == me.Uin);
+        // the server's phone card, as the prize shop's list reads it
+        GoodsModel card = new GoodsModel("{\"itemId\":\"1002\",\"itemName\":\"Phone card\",\"itemType\":6,\"goodsStyle\":1,\"price\":\"100\"}".ToJsonData());
+        WindowManager.AddWindow<PersonalInformationWindow>(CreateWinMode.CloseCurWin, true, true, card);
+        Assert.True(Game.Wait(() => Game.Find<PersonalInformationWindow>() != null, 5), "address page shown");
+        PersonalInformationWindow w = Game.Find<PersonalInformationWindow>();
+        Game.Frames(3);
+        Fill(w, "window/GameObject/Consignee", "Li Lei");
+        Fill(w, "window/GameObject/ZipCode", "");
+        Fill(w, "window/GameObject/Address", "1 Harbour Road");
+        Fill(w, "window/GameObject/Phone", "13800000077");
+        Fill(w, "window/GameObject/Verification", "111111");
+        Game.Tap(w, "window/BtnConfirm");
+        Assert.Equal(LanguageManager.getValueEx(10150031), Notified());
+        CloseNotify();
+        Assert.False(Game.Wait(() => Game.Server.State.PrizeOrders.Count(o => o.Uin == me.Uin) > orders, 3), "no exchange made");
+        Assert.Equal(200u, me.Ticket);
+        Game.Tap(w, "window/BtnCancel");
+        Assert.True(Game.Wait(() => Game.Find<PersonalInformationWindow>() == null, 5), "page closed");
+        Settle();
     }
 
     [Fact]

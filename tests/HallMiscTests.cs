@@ -163,6 +163,13 @@ public class HallMiscTests
         Assert.True(Game.Wait(() => Game.Child<QWText>(w, "window/TableList/Viewport/Content/Text").text == "Prize pool rules from the server", 5), "server text shown");
         Assert.Equal("Prize pool rules from the server", DataModule<DataPrizePoolWar>.Instance.helpContent);
         Close(w);
+        // opened again, it shows the cached text
+        WindowManager.AddWindow<PrizePoolWarHelpWindow>(CreateWinMode.KeepCurWin, true, true);
+        Assert.True(Game.Wait(() => Game.Find<PrizePoolWarHelpWindow>() != null, 5));
+        w = Game.Find<PrizePoolWarHelpWindow>();
+        Game.Frames(2);
+        Assert.Equal("Prize pool rules from the server", Game.Child<QWText>(w, "window/TableList/Viewport/Content/Text").text);
+        Close(w);
     }
 
     [Fact]

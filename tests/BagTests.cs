@@ -79,6 +79,13 @@ public class BagTests
         Assert.Equal(0, on[0].transform.parent.GetSiblingIndex());
         BackpackItemCell cell = null;
         Assert.True(Game.Wait(() => (cell = Cell<BackpackItemCell>(4000002, "_cellModel")) != null), "torpedo cell shown");
+        // An owned item's icon keeps the prefab's colour; one used up to 0 stays listed, greyed.
+        Assert.Equal(Color.white, Game.Child<Image>(cell, "ItemIcon").color);
+        Own(8000001, 0);
+        BackpackItemCell used = null;
+        Assert.True(Game.Wait(() => (used = Cell<BackpackItemCell>(8000001, "_cellModel")) != null), "used-up lock still shown");
+        Assert.Equal(Color.gray, Game.Child<Image>(used, "ItemIcon").color);
+        Assert.True(Game.Wait(() => (cell = Cell<BackpackItemCell>(4000002, "_cellModel")) != null), "torpedo cell shown again");
         cell.GetComponent<Toggle>().isOn = true;
         Assert.True(Game.Wait(() => Game.Child<Text>(panel, "ItemInfo/Describe").text == "Blows up the fish around it."), "detail of the torpedo");
         Assert.Equal("Bronze torpedo", Game.Child<Text>(panel, "ItemInfo/Name").text);
@@ -375,6 +382,12 @@ public class BagTests
         Assert.Equal("1234", bottle.Pwd);
         Assert.Equal(2u, Game.Server.State.ItemCount(me, 4000002));
         Assert.False(confirm != null && confirm.gameObject.activeInHierarchy);
+        // A second bottle, of one torpedo, to take back after the first.
+        Type(make, "GiveNum/Num", "1");
+        Game.Child<InputField>(make, "GivePassword").text = "4321";
+        Game.Tap(Open<DriftBottleMakeConfirmWindow>(make, "BtnDetermine"), "window/BtnConfirm");
+        DriftBottle second = null;
+        Assert.True(Game.Wait(() => (second = Game.Server.State.DriftBottles.FirstOrDefault(b => b.Owner == me.Uin && b.Status == 0 && b != bottle)) != null), "second bottle made");
 
         // The record of made bottles: change the password, then take the bottle back.
         Game.Child<Toggle>(w, "window/ToggGroup/Toggrecord").isOn = true;
@@ -393,8 +406,19 @@ public class BagTests
         Game.Tap(row, "btnOff");
         Assert.True(Game.Wait(() => Toasted(10280031)), "taken back");
         Assert.Equal(2u, bottle.Status);
-        Assert.Equal(5u, Game.Server.State.ItemCount(me, 4000002));
+        Assert.Equal(4u, Game.Server.State.ItemCount(me, 4000002));
         Assert.Equal(LanguageManager.getValueEx(10280035), Game.Child<Text>(row, "State/Give").text);
+
+        // Then the second: its answer is handled by its row alone, one toast.
+        DriftBottleRecordItem row2 = UnityEngine.Object.FindObjectsOfType<DriftBottleRecordItem>().Single(r => Game.Child<Text>(r, "ID").text == "ID:" + second.Id);
+        Assert.True(Game.Wait(() => !Toasted(10280031), 4), "first toast gone");
+        Game.Tap(row2, "btnOff");
+        Assert.True(Game.Wait(() => Toasted(10280031)), "second taken back");
+        Game.Frames(3);
+        Assert.Single(Toasts(), LanguageManager.getValueEx(10280031));
+        Assert.Equal(2u, second.Status);
+        Assert.Equal(5u, Game.Server.State.ItemCount(me, 4000002));
+        Assert.Equal(LanguageManager.getValueEx(10280035), Game.Child<Text>(row2, "State/Give").text);
 
         Close(w);
     }

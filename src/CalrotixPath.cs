@@ -9,7 +9,7 @@ using System.IO;
 /// 本地文件路径.
 /// 单例
 /// </summary>
-public class CalrotixPath : QWLib.Singleton<CalrotixPath>
+public class LocalPath : QWLib.Singleton<LocalPath>
 {
     /// <summary>
     /// 缓存目录 - CDN下载文件

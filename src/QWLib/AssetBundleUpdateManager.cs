@@ -49,8 +49,8 @@ namespace QWLib
         {
             _strManifestName = "Android";
             _strRemoteUrl = _strServerRootUrl;
-            _strAssetBundleFolder = PathTool.Combine(Singleton<CalrotixPath>.Instance.AssetBundlePath,_strManifestName);
-            _strLoacelFilePath = Singleton<CalrotixPath>.Instance.CacheAssetBundlePath;
+            _strAssetBundleFolder = PathTool.Combine(Singleton<LocalPath>.Instance.AssetBundlePath,_strManifestName);
+            _strLoacelFilePath = Singleton<LocalPath>.Instance.CacheAssetBundlePath;
 
             // Creates the cache folder up front so downloaded bundles have somewhere to be
             // written.

@@ -28,7 +28,7 @@ namespace QWLib
 			base.Init();
 			// One fixed file in the CDN cache folder serves every share and app-open download, so
 			// each new download replaces the image of the last one.
-			_shareImgFilePath = PathTool.Combine(Singleton<CalrotixPath>.Instance.CacheCDNPath, "ShareImage.png");
+			_shareImgFilePath = PathTool.Combine(Singleton<LocalPath>.Instance.CacheCDNPath, "ShareImage.png");
 		}
 
 		public override void OnLogout()

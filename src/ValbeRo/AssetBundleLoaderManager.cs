@@ -65,7 +65,7 @@ namespace ValbeRo
 	    public override void Init()
 	    {
             string manifestPath = "";
-            _assetbudlePath = Singleton<CalrotixPath>.Instance.CacheAssetBundlePath;
+            _assetbudlePath = Singleton<LocalPath>.Instance.CacheAssetBundlePath;
             manifestPath = PathTool.Combine(new string[] { _assetbudlePath, AssetBundleUpdateManager.Instance.ManifestName });
             try
             {

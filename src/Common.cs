@@ -44,7 +44,7 @@ public enum TypeEventType
 /// <summary>
 /// 方向
 /// </summary>
-public enum Typeg
+public enum Direction
 {
     Horizontal = 0,
     Vertical = 1,

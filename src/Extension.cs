@@ -144,11 +144,11 @@ public static class Extension
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void DestroyChildrens(this Transform t)
     {
-        foreach (Transform tssy in t)
+        foreach (Transform child in t)
         {
             // Destroy is deferred to the end of the frame, so destroying while enumerating is
             // allowed, and the children stay visible until then.
-            UnityEngine.Object.Destroy(tssy.gameObject);
+            UnityEngine.Object.Destroy(child.gameObject);
         }
     }
 

@@ -130,16 +130,16 @@ namespace FishStructs
             // Overwrites four bytes in place at offset p, for patching a value after the rest is
             // written; p + 4 must not exceed size.
             v = (uint)System.Net.IPAddress.HostToNetworkOrder((int)v);
-            var vbts = BitConverter.GetBytes(v);
-            for (var i = 0; i < vbts.Length; i++)
-                writeBytes[p + i] = vbts[i];
+            var bytes = BitConverter.GetBytes(v);
+            for (var i = 0; i < bytes.Length; i++)
+                writeBytes[p + i] = bytes[i];
         }
         public void update(ulong v, int p)
         {
             v = (ulong)System.Net.IPAddress.HostToNetworkOrder((long)v);
-            var vbts = BitConverter.GetBytes(v);
-            for (var i = 0; i < vbts.Length; i++)
-                writeBytes[p + i] = vbts[i];
+            var bytes = BitConverter.GetBytes(v);
+            for (var i = 0; i < bytes.Length; i++)
+                writeBytes[p + i] = bytes[i];
         }
         //! 顺序写入字节
         public void write(byte v)

@@ -158,11 +158,11 @@ namespace FishStructs
 			for (uint index = 0u; index < extraLen; index++)
 			{
 				// Each record is a new object, so entries added to the list never share state.
-				SigninExtraRewardInfo siei = new SigninExtraRewardInfo();
-				ba.read(ref siei.day);
-				ba.read(ref siei.rewardId);
-				ba.read(ref siei.status);
-				vecExtraRewardInfo.Add(siei);
+				SigninExtraRewardInfo info = new SigninExtraRewardInfo();
+				ba.read(ref info.day);
+				ba.read(ref info.rewardId);
+				ba.read(ref info.status);
+				vecExtraRewardInfo.Add(info);
 			}
 		}
 	}

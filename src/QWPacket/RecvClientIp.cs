@@ -29,14 +29,14 @@ namespace QWPacket
             // The top byte is the last octet; each following step subtracts the bytes already
             // taken.
             uint part4 = address / Div2;
-            uint temp2 = part4 * Div2;
+            uint takenByPart4 = part4 * Div2;
 
-            uint part3 = (address - temp2) / Div1;
-            uint temp3 = part3 * Div1 + temp2;
+            uint part3 = (address - takenByPart4) / Div1;
+            uint takenByParts43 = part3 * Div1 + takenByPart4;
 
-            uint part2 = (address - temp3) / Div;
+            uint part2 = (address - takenByParts43) / Div;
 
-            uint IpSeg1 = part2 * Div + temp3;
+            uint IpSeg1 = part2 * Div + takenByParts43;
 
             uint part1 = address - IpSeg1;
 

@@ -216,21 +216,21 @@ public class MovePathTools : Singleton<MovePathTools>
 	public Vector3 Interp(Vector3[] pts, float t)
 	{
 		// Catmull-Rom over padded points: pts needs at least 4 entries (one real segment). With 5
-		// real points padded to 7, num is 4 and t=0.6 gives segment 2, local t 0.4.
-		int num = pts.Length - 3;
-		// Clamps t=1 to the last segment so pts[num2 + 3] stays in range.
-		int num2 = Mathf.Min(Mathf.FloorToInt(t * (float)num), num - 1);
-		float num3 = t * (float)num - (float)num2;
-		Vector3 vector = pts[num2];
-		Vector3 vector2 = pts[num2 + 1];
-		Vector3 vector3 = pts[num2 + 2];
-		Vector3 vector4 = pts[num2 + 3];
-		Vector3 vector5 = 0.5f * ((-vector + 3f * vector2 - 3f * vector3 + vector4) * (num3 * num3 * num3) + (2f * vector - 5f * vector2 + 4f * vector3 - vector4) * (num3 * num3) + (-vector + vector3) * num3 + 2f * vector2);
+		// real points padded to 7, segmentCount is 4 and t=0.6 gives segment 2, local t 0.4.
+		int segmentCount = pts.Length - 3;
+		// Clamps t=1 to the last segment so pts[segment + 3] stays in range.
+		int segment = Mathf.Min(Mathf.FloorToInt(t * (float)segmentCount), segmentCount - 1);
+		float localT = t * (float)segmentCount - (float)segment;
+		Vector3 p0 = pts[segment];
+		Vector3 p1 = pts[segment + 1];
+		Vector3 p2 = pts[segment + 2];
+		Vector3 p3 = pts[segment + 3];
+		Vector3 point = 0.5f * ((-p0 + 3f * p1 - 3f * p2 + p3) * (localT * localT * localT) + (2f * p0 - 5f * p1 + 4f * p2 - p3) * (localT * localT) + (-p0 + p2) * localT + 2f * p1);
 		// The result is scaled by screen ratio, so returned points are in screen-scaled space, not
 		// the raw config space held in _sourceList.
-		vector5.x *= Singleton<ScreenInfo>.Instance.ratioX;
-		vector5.y *= Singleton<ScreenInfo>.Instance.ratioY;
-		return vector5;
+		point.x *= Singleton<ScreenInfo>.Instance.ratioX;
+		point.y *= Singleton<ScreenInfo>.Instance.ratioY;
+		return point;
 	}
 
 	public enum MoveDirect

@@ -65,13 +65,13 @@ public class GameFishMoveCircle : GameFishMove
         {
             zero = QWLib.Singleton<MovePathTools>.Instance.Interp(_pathList, curPercent);
         }
-        float num = _angular + _a_velocity * time;
-        float num2 = _radius + _r_velocity * time;
+        float angle = _angular + _a_velocity * time;
+        float radius = _radius + _r_velocity * time;
         // Offset from the centre, with angle in degrees: at 0 degrees the fish sits radius units
         // left of the centre, at 90 degrees radius units above it.
-        float num3 = 0f - num2 * Mathf.Cos(num * ((float)Math.PI / 180f));
-        float num4 = num2 * Mathf.Sin(num * ((float)Math.PI / 180f));
-        return new Vector3(num3 + zero.x, num4 + zero.y, 0f);
+        float offsetX = 0f - radius * Mathf.Cos(angle * ((float)Math.PI / 180f));
+        float offsetY = radius * Mathf.Sin(angle * ((float)Math.PI / 180f));
+        return new Vector3(offsetX + zero.x, offsetY + zero.y, 0f);
     }
 
     protected override void setPosition(float curPercent)
@@ -103,9 +103,9 @@ public class GameFishMoveCircle : GameFishMove
         // velocities apply whatever the frame rate.
         _angular += _a_velocity * (_runtime - _preRatationtime);
         _radius += _r_velocity * (_runtime - _preRatationtime);
-        float num = 0f - _radius * Mathf.Cos(_angular * ((float)Math.PI / 180f));
-        float num2 = _radius * Mathf.Sin(_angular * ((float)Math.PI / 180f));
-        _thisTransform.position = new Vector3(num + _center.x, num2 + _center.y, 0f);
+        float offsetX = 0f - _radius * Mathf.Cos(_angular * ((float)Math.PI / 180f));
+        float offsetY = _radius * Mathf.Sin(_angular * ((float)Math.PI / 180f));
+        _thisTransform.position = new Vector3(offsetX + _center.x, offsetY + _center.y, 0f);
     }
 
     protected override void setRotation(Vector3 direction)
@@ -116,20 +116,20 @@ public class GameFishMoveCircle : GameFishMove
         }
         // The low three bits of _data.angle pick the turning mode; with all three clear the
         // rotation is zeroed and the direction is ignored.
-        int num = _data.angle & 1;
-        int num2 = _data.angle & 2;
-        int num3 = _data.angle & 4;
-        if (num == 0)
+        int angleBit1 = _data.angle & 1;
+        int angleBit2 = _data.angle & 2;
+        int angleBit4 = _data.angle & 4;
+        if (angleBit1 == 0)
         {
-            if (num2 == 0)
+            if (angleBit2 == 0)
             {
-                if (num3 == 0)
+                if (angleBit4 == 0)
                 {
                     _thisTransform.rotation = new Quaternion(0f, 0f, 0f, 0f);
                     return;
                 }
             }
-            else if (num3 == 0)
+            else if (angleBit4 == 0)
             {
                 // Only bit 2 set: flip about Y when heading left, otherwise no rotation.
                 if (direction.x < 0f)

@@ -69,8 +69,8 @@ public class GameFishMoveCircle : GameFishMove
         float radius = _radius + _r_velocity * time;
         // Offset from the centre, with angle in degrees: at 0 degrees the fish sits radius units
         // left of the centre, at 90 degrees radius units above it.
-        float offsetX = 0f - radius * Mathf.Cos(angle * ((float)Math.PI / 180f));
-        float offsetY = radius * Mathf.Sin(angle * ((float)Math.PI / 180f));
+        float offsetX = 0f - radius * Mathf.Cos(angle * Mathf.Deg2Rad);
+        float offsetY = radius * Mathf.Sin(angle * Mathf.Deg2Rad);
         return new Vector3(offsetX + zero.x, offsetY + zero.y, 0f);
     }
 
@@ -103,8 +103,8 @@ public class GameFishMoveCircle : GameFishMove
         // velocities apply whatever the frame rate.
         _angular += _a_velocity * (_runtime - _preRatationtime);
         _radius += _r_velocity * (_runtime - _preRatationtime);
-        float offsetX = 0f - _radius * Mathf.Cos(_angular * ((float)Math.PI / 180f));
-        float offsetY = _radius * Mathf.Sin(_angular * ((float)Math.PI / 180f));
+        float offsetX = 0f - _radius * Mathf.Cos(_angular * Mathf.Deg2Rad);
+        float offsetY = _radius * Mathf.Sin(_angular * Mathf.Deg2Rad);
         _thisTransform.position = new Vector3(offsetX + _center.x, offsetY + _center.y, 0f);
     }
 

@@ -128,9 +128,9 @@ public enum SwitchDefine
     GOD_OF_WEALTH_SESSION = 9000019,//财神大派送
     MORE_GAME = 9000020,//更多游戏
     GOLD_CALLING = 9000021, //金币召唤兽活动
-    FISHING_HEGEMONY = 9000022,//#4342 捕鱼争霸入口
-    PIRATE_SHIP = 9000023,//#4423 海盗船
-    FISHING_COPY = 9000024,//#4464 #Part1 捕鱼2.0版本副本化
+    FISHING_HEGEMONY = 9000022,//捕鱼争霸入口
+    PIRATE_SHIP = 9000023,//海盗船
+    FISHING_COPY = 9000024,//捕鱼2.0版本副本化
     DRIFT_BOTTLE = 9000025,//漂流瓶大派送入口
     SEND_PROPEDO = 9000026,//赠送道具开关
     WECHAT_PASSED=5003,//微信登陆审核服开关
@@ -138,7 +138,7 @@ public enum SwitchDefine
     [System.Obsolete("This define is obsolete by 7650", true)]
     PRIZE_POOL=9000002,//将军招募倒计时奖池（控制客户端入口）
 
-    FORCE_SWITCH_ROOM = 9000004,//#5105 捕鱼换桌
+    FORCE_SWITCH_ROOM = 9000004,//捕鱼换桌
     NOTICE = 9000009,//大厅滚动公告
     CHECKINGAME = 9000010,//游戏内签到
     SUGGEST = 9000011,//玩家建议

@@ -7,7 +7,7 @@ public static class SystemConfigDefine
     /// 产品ID
     /// </summary>
     public const string PRODUCT = "Product";
-    //#2089 游戏名称
+    //游戏名称
     public const string APPNAME = "AppName";
     /// <summary>
     /// 来源ID
@@ -130,7 +130,7 @@ public static class SystemConfigDefine
     /// </summary>
     public const string WECHAT_LOGIN_SERVER = "WeChatLoginServer";
     /// <summary>
-    /// 微信分享活动 #1990
+    /// 微信分享活动
     /// </summary>
     public const string IS_SHARE_PACKAGE = "IsSharePackage";
     /// <summary>

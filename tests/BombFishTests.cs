@@ -1,4 +1,4 @@
-// Issue 36: the bomb fish of the room (type bomb, freeze bomb, full-screen bomb), caught by taps on them.
+// The bomb fish of the room (type bomb, freeze bomb, full-screen bomb), caught by taps on them.
 using System.Linq;
 using GameServerStub;
 using QWData;

@@ -1,4 +1,4 @@
-// Issue 36: the special fish of the god-of-wealth room (chest, boat, ticket fish, god of wealth), caught by taps.
+// The special fish of the god-of-wealth room (chest, boat, ticket fish, god of wealth), caught by taps.
 using System.Linq;
 using GameServerStub;
 using QWData;

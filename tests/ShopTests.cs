@@ -498,4 +498,43 @@ public class ShopTests
         Assert.True(Game.Wait(() => Game.Find<MarketItemBuyWindow>() == null, 5), "buy window closed");
         Close(w);
     }
+
+    [Fact]
+    public void DiamondShopBatchOfferPricedInDiamondsAloneIsLimitedByTheDiamonds()
+    {
+        Game.ToHall();
+        Settle();
+        Account me = Me;
+        me.Diamond = 12;
+        uint coin = me.Coin;
+        ExchangeOffer offer = Game.Server.State.ExchangeOffers.Single(o => o.CostCoin == 0);
+        offer.CanBatch = 1;
+        try
+        {
+            Game.Tap(Game.Find<HallTopPanel>(), "TopList/Diamond/btnAdd");
+            MarketWindow w = OpenedMarket();
+            ManagerBase<AccountManger, IAccountManger>.Instance.ReqUpdateUserInfo();
+            Assert.True(Listed(() => DataUser.Instance.diamond == 12 && Shown<MarketDiamondItem>().Length == 2), "diamond offers listed");
+            MarketDiamondItem item = Shown<MarketDiamondItem>().First(i => Game.Child<Text>(i, "ShopItem/ItemName").text == offer.Name);
+            Game.Tap(item, "ShopItem/BtnBuy");
+            Assert.True(Game.Wait(() => Game.Find<MarketItemBuyWindow>() != null, 5), "buy window shown");
+            MarketItemBuyWindow b = Game.Find<MarketItemBuyWindow>();
+            Game.Frames(3);
+            // No coin price: 12 diamonds buy two at 5, and the + button stops there.
+            for (int i = 0; i < 3; i++)
+                Game.Tap(b, "window/ItemBuy/SetCount/Add");
+            Assert.Equal("10", Game.Child<QWText>(b, "window/ItemBuy/ItemInfo/Diamonds/Value").text);
+            Game.Tap(b, "window/ItemBuy/BtnBuy");
+            Assert.Equal(LanguageManager.getValueEx(10150026), Notified());
+            CloseNotify();
+            Assert.Equal(2u, me.Diamond);
+            Assert.Equal(coin + 100000, me.Coin);
+            Assert.True(Game.Wait(() => Game.Find<MarketItemBuyWindow>() == null, 5), "buy window closed");
+            Close(w);
+        }
+        finally
+        {
+            offer.CanBatch = 0;
+        }
+    }
 }

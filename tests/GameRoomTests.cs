@@ -130,6 +130,28 @@ public class GameRoomTests
             Assert.Equal(string.Format(LanguageManager.getValueEx(10250005), string.Format(LanguageManager.getValueEx(10250010), 2, 12)), Game.Child<Text>(row, "Time").text);
             Game.Tap(w, Game.Active(w, "btnClose") ? "btnClose" : "window/btnClose");
             Assert.True(Game.Wait(() => Game.Find<GunEquipWindow>() == null, 5), "skin window closed");
+
+            // three seconds left, and the device in the background past them: back, the row hides its time, no exception
+            var errors = new System.Collections.Generic.List<string>();
+            Application.LogCallback log = (text, trace, type) => { if (type == LogType.Exception) errors.Add(text); };
+            lock (Game.Server.State.Lock) Me.Items.Find(i => i.Id == skin).Until = System.DateTime.Now.AddSeconds(3);
+            Game.Tap(panel, "IconInfo/" + Seats.SeatName(Seat.Seat) + "/showUser/GunInfo/GunButton/BtnGunEquip");
+            Assert.True(Game.Wait(() => Game.Find<GunEquipWindow>() != null && Game.Find<WaitWindow>() == null, 10), "skin window again");
+            row = Game.Find<GunEquipItem>();
+            Assert.True(Game.Active(row, "Time"), "seconds left shown");
+            Application.logMessageReceived += log;
+            try
+            {
+                Host.ApplicationPause(true);
+                System.Threading.Thread.Sleep(4500);
+                Host.ApplicationPause(false);
+                Assert.True(Game.Wait(() => !Game.Active(row, "Time"), 5), "the expired skin's time hidden");
+                Assert.Empty(errors);
+            }
+            finally { Application.logMessageReceived -= log; }
+            w = Game.Find<GunEquipWindow>();
+            Game.Tap(w, Game.Active(w, "btnClose") ? "btnClose" : "window/btnClose");
+            Assert.True(Game.Wait(() => Game.Find<GunEquipWindow>() == null, 5), "skin window closed");
         });
     }
 

@@ -5,7 +5,7 @@ namespace QWLib
 {
     /// <summary>
     /// Level-filtered wrapper over the Unity console. Info and NetWork text gets a color tag and is
-    /// then printed with UnityEngine.Debug.Log.
+    /// then printed as the Debug case prints.
     /// </summary>
     public static class QWDebug
     {
@@ -148,32 +148,16 @@ namespace QWLib
                 case QWLogLevel.Info:
                     {
                         // The console renders this rich-text color tag. The wrapped text is then
-                        // printed with UnityEngine.Debug.Log.
-                        object finalObj = string.Format("<color=cyan>{0}</color>", msg);
-                        if (!obj.IsNullOrDestroyed())
-                        {
-                            UnityEngine.Debug.Log(finalObj, obj);
-                        }
-                        else
-                        {
-                            UnityEngine.Debug.Log(finalObj);
-                        }
+                        // printed as the Debug case prints, whatever logLevel says of Debug.
+                        msg = string.Format("<color=cyan>{0}</color>", msg);
                     }
-                    break;
+                    goto case QWLogLevel.Debug;
 
                 case QWLogLevel.NetWork:
                     {
-                        object finalObj = string.Format("<color=green>{0}</color>", msg);
-                        if (!obj.IsNullOrDestroyed())
-                        {
-                            UnityEngine.Debug.Log(finalObj, obj);
-                        }
-                        else
-                        {
-                            UnityEngine.Debug.Log(finalObj);
-                        }
+                        msg = string.Format("<color=green>{0}</color>", msg);
                     }
-                    break;
+                    goto case QWLogLevel.Debug;
             }
         }
     }

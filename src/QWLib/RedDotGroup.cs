@@ -14,7 +14,6 @@ namespace QWLib
     public class RedDotGroupInfo
     {
         private Dictionary<int, RedDotItem> _dataDict = new Dictionary<int, RedDotItem>();
-        private int _redDotCount;
         private HashSet<int> _countedTypes = new HashSet<int>();
 
         public RedDotItem GetDataItem(int type)
@@ -67,33 +66,25 @@ namespace QWLib
                 // Switch value 0 means no feature switch governs this type, so it always counts.
                 if ((int)item == 0)
                 {
-                    if (_countedTypes.Add(type))
-                    {
-                        _redDotCount++;
-                    }
+                    _countedTypes.Add(type);
                 }
                 else if (DataModule<DataSwitch>.Instance.SwitchFlag(item, false))
                 {
-                    if (_countedTypes.Add(type))
-                    {
-                        _redDotCount++;
-                    }
+                    _countedTypes.Add(type);
                 }
             }
             else
             {
-                // A hide only decrements when the matching show of this type was counted.
-                if (_countedTypes.Remove(type))
-                {
-                    _redDotCount--;
-                }
+                // A type counts once however often it is shown, and a hide of a type that was not
+                // counted changes nothing.
+                _countedTypes.Remove(type);
             }
         }
 
         // 返回该领域是否有红点
         public bool isShowGroupRedDot()
         {
-            if (_redDotCount > 0)
+            if (_countedTypes.Count > 0)
             {
                 return true;
             }

@@ -110,13 +110,12 @@ public partial class DailyPackageDetail : QWMonoBehaviour
     }
 
     /// <summary>
-    /// The recharge item is looked up before the null check on data, so the check only catches a
-    /// lookup that finds nothing.
+    /// With no data, or no recharge item for it, the no-data view is shown.
     /// </summary>
     private void OnDailyPackageToggleChange(int id, object param)
     {
         DailyPackageToggleItem data = (DailyPackageToggleItem) param;
-        _vipRechargeItem = VipRechargeManager.Instance.getVipRechargeItem(data.rechargeId);
+        _vipRechargeItem = data == null ? null : VipRechargeManager.Instance.getVipRechargeItem(data.rechargeId);
         _transformSkillTips.gameObject.SetActive(false);
 
         if (data == null || _vipRechargeItem == null)

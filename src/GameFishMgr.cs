@@ -90,9 +90,8 @@ public class GameFishMgr : QWMonoBehaviour, IGameFishMgr
         var soal = _scene.getCurShoal();
         if (!soal.IsNullOrDestroyed())
         {
-            // This runs every frame while the scene hands back a shoal; createSoalProc clears the
-            // shoal only after all its formations are built, so the same shoal can be picked up
-            // again on later frames until it is cleared.
+            // The scene takes a shoal out of its list as it hands it back, so each shoal is
+            // built once; createSoalProc clears it after all its formations are built.
             StartCoroutine(createSoalProc(soal));
         }
     }

@@ -16,6 +16,8 @@ public class GameFishMoveCircle : GameFishMove
     protected override void InitData(QWData.DataFish data)
     {
         base.InitData(data);
+        _dir = MovePathTools.Instance.getPathDirect(data.pathid);
+        _fishText = gameObject.GetComponent<FishText>();
         tDictFormation formation = null;
         // When no config row matches the formation or index, radius, angle and velocities keep
         // their defaults.

@@ -167,6 +167,7 @@ public class GoldCallingLotteryPanel :QWMonoBehaviour
         else
         {
             _itemList[_realTimeIndex].SetSelect(true);
+            EventSystem.SendEvent(Event_GoldCalling.ActivationButton);
             RewardManager.Instance.getReward(DataActivityBase<DataGoldCalling>.Instance.RewardList[_realTimeIndex].RewardId, (item) =>
             {
                 if (((RewardData)item).rewardItems.Count>0)
@@ -175,12 +176,11 @@ public class GoldCallingLotteryPanel :QWMonoBehaviour
                     {
                         if (!info.IsNullOrDestroyed())
                         {
-                            // The toast and button re-enable happen only for gold prizes. For any
-                            // other prize, this path does not send ActivationButton.
+                            // Only gold prizes get the toast; the buttons were re-enabled when the
+                            // wheel stopped.
                             if (((ItemInfoModel)info).itemClass == ItemClass.Gold)
                             {
                                 TipsManager.Instance.CreateToast(string.Format(LanguageManager.getValueEx(10510002), ((ItemInfoModel)info).itemName));
-                                EventSystem.SendEvent(Event_GoldCalling.ActivationButton);
                             }
 
                         }

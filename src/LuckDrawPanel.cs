@@ -129,10 +129,9 @@ public class LuckDrawPanel : QWMonoBehaviour
         }
         else
         {
-            // Target is at or ahead of the start. Example: start RealIndex 3, target 7, 10 items
-            // gives 40 + 7 - 3 = 44 steps. This assumes the _itemList indexes from start to target
-            // are all unclaimed.
-            _stopIndex = coefficient * _rewardList.Count + nIndex - _rewardList[_realTimeIndex].RealIndex;
+            // Target is at or ahead of the start, counted in wheel positions too. Example: start
+            // at wheel 3, target at wheel 7, 10 items gives 40 + 7 - 3 = 44 steps.
+            _stopIndex = coefficient * _rewardList.Count + _itemList[nIndex].RealTimeIndex - _rewardList[_realTimeIndex].RealTimeIndex;
         }
         PlayAnimation();
         // SetData refreshes the counts from the updated data, then the mask and button are forced

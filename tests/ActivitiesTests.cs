@@ -271,6 +271,28 @@ public class ActivitiesTests
         // Two cards left: the ten draws are greyed out.
         Assert.True(Game.Wait(() => Game.Active(win, "window/LuckDraw/ButtonLayout/TenBtn/NotUsed"), 10));
         Close(win);
+
+        // A single draw of a prize that is no gold (diamonds) gives the buttons back when the wheel stops.
+        uint[] goldPrizes = Game.Server.State.GoldPrizes;
+        Game.Server.State.GoldPrizes = Enumerable.Repeat(604u, 12).ToArray();
+        try
+        {
+            uint diamond = Me.Diamond;
+            Game.Tap(hall, "btnGoldCalling");
+            Assert.True(Game.Wait(() => Game.Find<GoldCallingWindow>() != null && Game.Find<GoldCallingWindow>().gameObject.activeInHierarchy, 5));
+            win = Game.Find<GoldCallingWindow>();
+            Assert.True(Game.Wait(() => Game.Child<Button>(win, "window/LuckDraw/ButtonLayout/OneBtn").interactable, 10), "one draw offered");
+            Game.Tap(win, "window/LuckDraw/ButtonLayout/OneBtn");
+            Assert.True(Game.Wait(() => Me.Diamond == diamond + 2, 10), "the diamonds paid");
+            Assert.False(Game.Child<Button>(win, "window/LuckDraw/ButtonLayout/OneBtn").interactable);
+            Assert.True(Game.Wait(() => Game.Child<Button>(win, "window/LuckDraw/ButtonLayout/OneBtn").interactable, 10), "draw offered again");
+            Assert.True(Game.Active(win, "window/LuckDraw/ButtonLayout/TenBtn/NotUsed"));
+            Close(win);
+        }
+        finally
+        {
+            Game.Server.State.GoldPrizes = goldPrizes;
+        }
     }
 
     [Fact]
@@ -628,6 +650,35 @@ public class ActivitiesTests
         Assert.True(Game.Wait(() => Game.Child<Text>(draw, "LotteryBtn/Nub").text == "0/20", 10), "activity spent");
         Assert.Equal(new[] { slot }, DataDailyTaskRevision.Instance.DrawList);
         Close(win);
+
+        // Slots 2 and 0 taken: the wheel starts at slot 1 and, to stop on slot 4, passes over the
+        // taken slot 2, which is not on the wheel.
+        uint need = Game.Server.State.DailyDrawNeed;
+        lock (Game.Server.State.Lock)
+        {
+            Game.Server.State.DailyDraws[Me.Uin] = new List<int> { 2, 0 };
+            Game.Server.State.DailyDrawNeed = 5;
+            Game.Server.State.DailyDrawNextPick = 4;
+        }
+        try
+        {
+            Assert.True(Game.Wait(() => BagTests.Toasts().Count == 0, 10), "the first toast gone");
+            Game.Tap(hall, "btnDailyTaskRevision");
+            Assert.True(Game.Wait(() => (win = Game.Find<DailyTaskRevisionWindow>()) != null && win.gameObject.activeInHierarchy, 5));
+            Game.Child<Toggle>(win, "window/ToggGroup/ToggLuckDraw").isOn = true;
+            draw = Game.Child<LuckDrawPanel>(win, "window/LuckDraw");
+            Assert.True(Game.Wait(() => DataDailyTaskRevision.Instance.DrawList.SequenceEqual(new[] { 2, 0 })
+                && Game.Child<Text>(draw, "LotteryBtn/Nub").text == "10/5", 10), "two slots taken");
+            Game.Tap(draw, "LotteryBtn");
+            string fourth = LanguageManager.getValueEx(2126) + Named(Game.Server.State.DailyDrawRewards[4]);
+            Assert.True(Game.Wait(() => BagTests.Toasts().Count > 0, 10), "the wheel stopped");
+            Assert.Equal(new[] { fourth }, BagTests.Toasts());
+            Close(win);
+        }
+        finally
+        {
+            Game.Server.State.DailyDrawNeed = need;
+        }
     }
 
     [Fact]

@@ -27,7 +27,7 @@ namespace QWData{
     /// <summary>我的购买次数</summary>
     private uint _buyTime;
     /// <summary>我的盈利情况（盈亏金币）可为负数</summary>
-    private uint _profit;
+    private int _profit;
     /// <summary>个人状态(0未报名 1报名成功 2获得收益 3血本无归)</summary>
     private StateUserItem _userState;
     /// <summary>报名费用</summary>
@@ -99,7 +99,7 @@ namespace QWData{
         set { _buyTime = value; }
     }
 
-    public uint Profit
+    public int Profit
     {
         get { return _profit; }
         set { _profit = value; }

@@ -94,9 +94,9 @@ namespace QWData
         {
             if (!Available())
             {
-                // Side effect: once the event is seen as unavailable, status is latched to 1, so
-                // later calls stay unavailable even if the times change.
-                _status = 1;
+                // Side effect: once the event has ended, status is latched to 1, so later calls
+                // stay unavailable even if the times change.
+                if (DateTime.Now >= _endTime) _status = 1;
                 return "00:00:00";
             }
             var time = _endTime - DateTime.Now;

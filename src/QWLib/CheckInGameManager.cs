@@ -69,7 +69,7 @@ namespace QWLib
 
                 if (checkInModel.ActivityStage == StateItem.SignIn || checkInModel.ActivityStage == StateItem.Reward)
                 {
-                    checkInModel.Profit = uint.Parse(arr[4]);
+                    checkInModel.Profit = int.Parse(arr[4]);
                 }
             }
 
@@ -217,7 +217,7 @@ namespace QWLib
                 checkInModel.Number = uint.Parse(item[7]);
                 checkInModel.BuyTime = uint.Parse(item[8]);
                 checkInModel.BoughtTime = uint.Parse(item[9]);
-                checkInModel.Profit = uint.Parse(item[10]);
+                checkInModel.Profit = int.Parse(item[10]);
                 checkInModel.UserState = Utility.EnumTool.GetEnumValue<StateUserItem>(int.Parse(item[11]), StateUserItem.Unknow);
                 checkInModel.Price = uint.Parse(item[12]);
                 // Index 0 never takes part in the reward check; only the later periods that are
@@ -321,7 +321,7 @@ namespace QWLib
                     checkInModel.Number = uint.Parse(detail[7]);
                     checkInModel.BuyTime = uint.Parse(detail[8]);
                     checkInModel.BoughtTime = uint.Parse(detail[9]);
-                    checkInModel.Profit = uint.Parse(detail[10]);
+                    checkInModel.Profit = int.Parse(detail[10]);
                     checkInModel.UserState = Utility.EnumTool.GetEnumValue<StateUserItem>(int.Parse(detail[11]), StateUserItem.Unknow);
                     checkInModel.Price = uint.Parse(detail[12]);
                     // Here the period is added before the reward check, unlike the do reply, but

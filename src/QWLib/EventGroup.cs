@@ -25,9 +25,12 @@ namespace QWLib
         {
             OnEventFunc onfunc;
 
-            if (!_eventFuncDic.TryGetValue(nEvent, out onfunc))
+            lock (_eventFuncDic)
             {
-                return null;
+                if (!_eventFuncDic.TryGetValue(nEvent, out onfunc))
+                {
+                    return null;
+                }
             }
 
             return onfunc;
@@ -36,36 +39,44 @@ namespace QWLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Register(int nEvent, OnEventFunc onfunc)
         {
-			OnEventFunc theOnFunc = GetEventFunc(nEvent);
-			if (theOnFunc == null)
-			{
-                _eventFuncDic[nEvent] = onfunc;
-			}
-			else
-			{
-                // Removing first keeps each handler at most once. Registering A, A, B yields the
-                // chain A, B.
-                _eventFuncDic[nEvent] = _eventFuncDic[nEvent] - onfunc;
-                _eventFuncDic[nEvent] = _eventFuncDic[nEvent] + onfunc;
-			}
+            lock (_eventFuncDic)
+            {
+                OnEventFunc theOnFunc = GetEventFunc(nEvent);
+                if (theOnFunc == null)
+                {
+                    _eventFuncDic[nEvent] = onfunc;
+                }
+                else
+                {
+                    // Removing first keeps each handler at most once. Registering A, A, B yields
+                    // the chain A, B.
+                    _eventFuncDic[nEvent] = _eventFuncDic[nEvent] - onfunc;
+                    _eventFuncDic[nEvent] = _eventFuncDic[nEvent] + onfunc;
+                }
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void UnRegister(int nEvent, OnEventFunc onfunc)
         {
-            OnEventFunc theOnFunc = GetEventFunc(nEvent);
-            if (theOnFunc != null)
+            // Locked, as every change to the handlers is: a recorded item's finalizer unregisters
+            // from the finalizer thread.
+            lock (_eventFuncDic)
             {
-                // Removing the last handler stores null but keeps the key, so Count still includes
-                // it.
-                _eventFuncDic[nEvent] = theOnFunc - onfunc;
+                OnEventFunc theOnFunc = GetEventFunc(nEvent);
+                if (theOnFunc != null)
+                {
+                    // Removing the last handler stores null but keeps the key, so Count still
+                    // includes it.
+                    _eventFuncDic[nEvent] = theOnFunc - onfunc;
+                }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Release()
         {
-            _eventFuncDic.Clear();
+            lock (_eventFuncDic) _eventFuncDic.Clear();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

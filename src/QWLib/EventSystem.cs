@@ -29,16 +29,19 @@ namespace QWLib
             EventGroup egCtrl = null;
 
             // A null name throws ArgumentNullException from the dictionary lookup.
-            if (!Instance._groupList.TryGetValue((string)name, out egCtrl))
+            lock (Instance._groupList)
             {
-                if (autoCreate)
+                if (!Instance._groupList.TryGetValue((string)name, out egCtrl))
                 {
-                    egCtrl = new EventGroup();
-                    Instance._groupList.Add((string)name, egCtrl);
-                }
-                else
-                {
-                    return null;
+                    if (autoCreate)
+                    {
+                        egCtrl = new EventGroup();
+                        Instance._groupList.Add((string)name, egCtrl);
+                    }
+                    else
+                    {
+                        return null;
+                    }
                 }
             }
 
@@ -102,7 +105,7 @@ namespace QWLib
         {
             // Drops every group and handler. Lists that still hold pairs then unregister against
             // nothing.
-            Instance._groupList.Clear();
+            lock (Instance._groupList) Instance._groupList.Clear();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -17,8 +17,8 @@ namespace QWLib
         protected override void onStart()
         {
             base.onStart();
-            // The worker runs ThreadMain repeatedly. Both it and the main thread read _clientList,
-            // so each pass works on a ToArray snapshot rather than on the live dictionary.
+            // The worker runs ThreadMain repeatedly. The main thread also adds and removes
+            // clients, so the worker takes its ToArray snapshot under the lock those changes take.
             ManagerBase<ThreadManager, IThreadManager>.Instance.CreateThread(ThreadMain);
             _poolPacket.Clear();
         }
@@ -51,7 +51,7 @@ namespace QWLib
             if (!_clientList.TryGetValue(type, out client))
             {
                 client = new NetClient();
-                _clientList[type] = client;
+                lock (_clientList) _clientList[type] = client;
             }
             return client;
         }
@@ -86,7 +86,7 @@ namespace QWLib
             if (client != null)
             {
                 _disconnectList.Add(client);
-                _clientList.Remove(type);
+                lock (_clientList) _clientList.Remove(type);
                 client.Close();
             }
         }
@@ -192,7 +192,7 @@ namespace QWLib
             {
                 tempArray[i].Close();
             }
-            _clientList.Clear();
+            lock (_clientList) _clientList.Clear();
         }
 
         System.Collections.Generic.Queue<RecvPacket> _recvList = new Queue<RecvPacket>();
@@ -252,7 +252,7 @@ namespace QWLib
                     // A disconnected client leaves the map, so the next GetClient for this type
                     // builds a new client.
                     _disconnectList.Add(client);
-                    _clientList.Remove(client.server.nType);
+                    lock (_clientList) _clientList.Remove(client.server.nType);
                 }
                 else if (client.status == NetState.CONNECTSUCC)
                 {
@@ -315,7 +315,7 @@ namespace QWLib
             {
                 return;
             }
-            tempArray = _clientList.Values.ToArray();
+            lock (_clientList) tempArray = _clientList.Values.ToArray();
             arrayLength = tempArray.Length;
             for (count = 0; count < arrayLength; count++)
             {
@@ -339,7 +339,7 @@ namespace QWLib
             {
                 return;
             }
-            tempArray = _clientList.Values.ToArray();
+            lock (_clientList) tempArray = _clientList.Values.ToArray();
             arrayLength = tempArray.Length;
             for (count = 0; count < arrayLength; count++)
             {

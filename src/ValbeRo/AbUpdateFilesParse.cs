@@ -234,6 +234,7 @@ namespace ValbeRo
             {
                 if (res)
                 {
+                    SaveManifest();
                     EventSystem.SendEvent(Event_START.Finish);
                 }
                 else
@@ -403,13 +404,15 @@ namespace ValbeRo
                 EventSystem.SendEvent(Event_START.Failed);
                 return;
             }
-            SaveManifest();
+            // The manifest is saved once the files it lists are in place: here when none is
+            // to be downloaded, else when the update has landed.
             if (_downList.Count > 0)
             {
                 ReadConfig();
             }
             else
             {
+                SaveManifest();
                 EventSystem.SendEvent(Event_START.Nothing);
             }
         }
@@ -438,7 +441,7 @@ namespace ValbeRo
         /// <summary>
         /// 保存Manifest
         /// </summary>
-        private void SaveManifest()
+        public void SaveManifest()
         {
             if (_downAssetBudle.IsNullOrDestroyed()) return;
             string strSavePath = PathTool.Combine(_strCacheFolder, _strManifestName);

@@ -70,12 +70,14 @@ namespace ValbeRo
         private int _totalDownCount;
         private int _threadDownCount;
         private int _finishDownCount;
+        private bool _anyFailed;
 
         public void StartDownloadList(AbFileItem[] downList)
         {
             _finishDownCount = 0;
             _curDownIndex = 0;
             _totalDownCount = 0;
+            _anyFailed = false;
 
             this._downList = downList;
             InitDown();
@@ -141,6 +143,7 @@ namespace ValbeRo
             else
             {
                 Debug.LogError(string.Format("Download assetBudle Failed :{0}", file.strUrl));
+                _anyFailed = true;
             }
 
             HttpAssetBudle budle = file as HttpAssetBudle;
@@ -151,6 +154,9 @@ namespace ValbeRo
 
             if (_finishDownCount == _totalDownCount)
             {
+                // The new manifest is kept only when every file landed, so a failed one is
+                // fetched again on the next check.
+                if (!_anyFailed) Singleton<AssetBundleUpdateManager, IAssetBundleUpdateManager>.Instance.GetAbUpdateFileParse().SaveManifest();
                 EventSystem.SendEvent(Event_START.Finish, null);
             }
             else if (_curDownIndex <= _totalDownCount - 1)

@@ -169,6 +169,8 @@ namespace GameServerStub
         public Dictionary<(uint, uint), uint> DailyProgress = new Dictionary<(uint, uint), uint>();
         public HashSet<(uint, uint)> DailyChestsTaken = new HashSet<(uint, uint)>();
         public Dictionary<uint, List<int>> DailyDraws = new Dictionary<uint, List<int>>();
+        /// <summary>The slot the next daily-task draw takes, when set (then cleared); otherwise a free slot at random.</summary>
+        public int? DailyDrawNextPick;
 
         /// <summary>Login turntable (66): coin values of the six wheels (free 1-3, paid 1-3, 8 slots each),
         /// bonus % by VIP level and by days logged in a row.</summary>
@@ -486,7 +488,8 @@ namespace GameServerStub
                     r.result = 1;
                     return;
                 }
-                int pick = free[new Random().Next(free.Count)];
+                int pick = State.DailyDrawNextPick ?? free[new Random().Next(free.Count)];
+                State.DailyDrawNextPick = null;
                 d.Add(pick);
                 Give(acc, State.DailyDrawRewards[pick]);
                 r.result = 0;

@@ -279,8 +279,7 @@ public class ActivitiesTests
         {
             uint diamond = Me.Diamond;
             Game.Tap(hall, "btnGoldCalling");
-            Assert.True(Game.Wait(() => Game.Find<GoldCallingWindow>() != null && Game.Find<GoldCallingWindow>().gameObject.activeInHierarchy, 5));
-            win = Game.Find<GoldCallingWindow>();
+            Assert.True(Game.Wait(() => (win = Game.Find<GoldCallingWindow>()) != null && win.gameObject.activeInHierarchy, 5));
             Assert.True(Game.Wait(() => Game.Child<Button>(win, "window/LuckDraw/ButtonLayout/OneBtn").interactable, 10), "one draw offered");
             Game.Tap(win, "window/LuckDraw/ButtonLayout/OneBtn");
             Assert.True(Game.Wait(() => Me.Diamond == diamond + 2, 10), "the diamonds paid");

@@ -148,8 +148,9 @@ public partial class DailyPackageDetail : QWMonoBehaviour
                 packageItem.txtCount.text = "x" + count;
 
                 // Type 1 and 2 use fixed money and gold icons and turn off the slot button, so
-                // they show no tooltip. Type 5 is an item filled in asynchronously. Other types
-                // show only the count over the slot's previous icon.
+                // they show no tooltip. Type 5 is an item filled in asynchronously, and turns the
+                // button back on for its tooltip. Other types show only the count over the slot's
+                // previous icon.
                 if (packageList[i].type == 1)
                 {
                     packageItem.transform.GetComponent<QWButton>().enabled = false;
@@ -162,6 +163,7 @@ public partial class DailyPackageDetail : QWMonoBehaviour
                 }
                 else if (packageList[i].type == 5)
                 {
+                    packageItem.transform.GetComponent<QWButton>().enabled = true;
                     SetIcon(packageItem, (uint)packageList[i].itemTypeID, count);
                 }
             }

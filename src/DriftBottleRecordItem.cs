@@ -19,6 +19,7 @@ public class DriftBottleRecordItem : UITableItemBase
     private QWButton _btnBackup;
 
     private RecordItemData _bottleData;
+    private WindowBase _pwdWindow;
 
     protected override void OnInitView()
     {
@@ -81,10 +82,11 @@ public class DriftBottleRecordItem : UITableItemBase
         if (DataModule<DataDriftBottle>.Instance.ConditionData.maxChangePwdCount == 0 || DataModule<DataDriftBottle>.Instance.ConditionData.maxChangePwdCount > _bottleData.curChangePwdCount)
         {
             // Registered before the window opens so the new password reaches this row; ChangePwdCB
-            // removes it after one use.
+            // removes it after one use, and takes the password only while this row's window is
+            // open.
             Register(Event_DriftBottle.REFRESH_PAGE_PWD, ChangePwdCB);
 
-            WindowManager.AddSubWindow<DriftBottleChangePwdWinow>(true, true, _bottleData);
+            _pwdWindow = WindowManager.AddSubWindow<DriftBottleChangePwdWinow>(true, true, _bottleData);
         }
         else
         {
@@ -93,9 +95,14 @@ public class DriftBottleRecordItem : UITableItemBase
     }
     private void ChangePwdCB(int nEvent, object param)
     {
-        // The event carries the new password as a string; a non-string param leaves pwd null.
-        _bottleData.pwd = param as string;
-        show();
+        // The event carries the new password as a string; a non-string param leaves pwd null. A
+        // row whose window was closed unchanged only drops its listener, as the change is another
+        // row's.
+        if (!_pwdWindow.IsNullOrDestroyed())
+        {
+            _bottleData.pwd = param as string;
+            show();
+        }
 
         UnRegister(Event_DriftBottle.REFRESH_PAGE_PWD, ChangePwdCB);
     }

@@ -15,7 +15,7 @@ public class FishEffect : QWMonoBehaviour
 
 	private List<UnityEngine.Transform> _bgTransforms = new List<UnityEngine.Transform>();
 
-	private int _HP;
+	private int _HP = 1;
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void Awake()
 	{
@@ -80,7 +80,7 @@ public class FishEffect : QWMonoBehaviour
 	private void initFish()
 	{
 		// Runs on every enable, so a reused fish gets its hit areas and background back and leaves
-		// the death state.
+		// the death state: _HP stays 1, above the "die" threshold.
 		setHp(_HP);
 		initCollider2D(true);
 		setBg(true);

@@ -101,7 +101,8 @@ public partial class NovicePackageItem : QWMonoBehaviour
             packageItem.itemCount.text = count;
             type = giftExtraInfoList[i].type;
             // Types 1 and 2 use fixed shop icons and disable the slot's button. Type 5 loads its
-            // icon from the server. Any other type shows only the count.
+            // icon from the server and enables the button for its tip. Any other type shows only
+            // the count.
             if (type == 1)
             {
                 ImageEx.setPic(packageItem.itemImage, "Atlas/Shop/Shop", "money1");
@@ -114,6 +115,7 @@ public partial class NovicePackageItem : QWMonoBehaviour
             }
             else if (type == 5)
             {
+                packageItem.transform.GetComponent<QWButton>().enabled = true;
                 SetIcon(packageItem, (uint)giftExtraInfoList[i].itemTypeID, count);
             }
             packageItem.SetVisiBle(true);

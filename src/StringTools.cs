@@ -2,10 +2,11 @@ using System;
 
 public static class StringTools
 {
-    public static void setLangKey(this String obj, int code)
+    public static string setLangKey(this String obj, int code)
     {
-        // Only the local parameter is reassigned, so the caller's string never changes.
-        obj = QWLib.LanguageManager.getValueEx(code);
+        // A string can't change in place, so the localized text is returned, as setRGB returns its
+        // result.
+        return QWLib.LanguageManager.getValueEx(code);
     }
 
     public static string setRGB(this string obj, string rgb)

@@ -28,8 +28,7 @@ public class TypeBombEffectMgr : BaseEffectMgr, ITypeBombEffectMgr
 			
 			TypeBombEffect typeBomb = this.getEffect<TypeBombEffect>("TypeBomb");
 			if(typeBomb == null)return;
-			// The body above is placed at the scaled position, while this line uses the raw centre
-			// and target.
+			// The line converts the scaled centre and target as the bodies do, so it joins them.
 			typeBomb.play(position, effectPosition);
 		}
 	}

@@ -84,12 +84,15 @@ public class UITable : QWMonoBehaviour {
             return;
         }
 
-        UITableItemContainer container = itemTransform.gameObject.AddComponent<UITableItemContainer>();
+        UITableItemContainer container = itemTransform.gameObject.GetComponent<UITableItemContainer>();
         if (container.IsNullOrDestroyed()) {
             return;
         }
 
         container.data = data;
+        // The held item goes back to the pool first, as show keeps an item it already holds, so
+        // the cell is shown again with the new data.
+        container.Clear();
         container.show();
     }
 

@@ -396,12 +396,17 @@ public class BagTests
         DriftBottleRecordItem row = null;
         Assert.True(Game.Wait(() => (row = UnityEngine.Object.FindObjectsOfType<DriftBottleRecordItem>().FirstOrDefault(r => Game.Child<Text>(r, "ID").text == "ID:" + bottle.Id)) != null), "bottle listed");
         Assert.Equal("3", Game.Child<Text>(row, "Count").text);
+        // The second row's window, closed unchanged, leaves the change below to the first row.
+        DriftBottleRecordItem row2 = UnityEngine.Object.FindObjectsOfType<DriftBottleRecordItem>().Single(r => Game.Child<Text>(r, "ID").text == "ID:" + second.Id);
+        Game.Tap(Open<DriftBottleChangePwdWinow>(row2, "btnCopy2"), "mask");
+        Game.Frames(3);
         DriftBottleChangePwdWinow change = Open<DriftBottleChangePwdWinow>(row, "btnCopy2");
         Game.Child<InputField>(change, "window/NewPassword").text = "5678";
         Game.Tap(change, "window/BtnConfirm");
         Assert.True(Game.Wait(() => Toasted(10010010)), "password changed");
         Assert.Equal("5678", bottle.Pwd);
         Assert.Equal(string.Format(LanguageManager.getValueEx(10280055), "5678"), Game.Child<Text>(row, "Password").text);
+        Assert.Equal("4321", ((RecordItemData)row2.transform.parent.GetComponent<UITableItemContainer>().data).pwd);
         Assert.False(change != null && change.gameObject.activeInHierarchy);
         Game.Tap(row, "btnOff");
         Assert.True(Game.Wait(() => Toasted(10280031)), "taken back");
@@ -410,7 +415,6 @@ public class BagTests
         Assert.Equal(LanguageManager.getValueEx(10280035), Game.Child<Text>(row, "State/Give").text);
 
         // Then the second: its answer is handled by its row alone, one toast.
-        DriftBottleRecordItem row2 = UnityEngine.Object.FindObjectsOfType<DriftBottleRecordItem>().Single(r => Game.Child<Text>(r, "ID").text == "ID:" + second.Id);
         Assert.True(Game.Wait(() => !Toasted(10280031), 4), "first toast gone");
         Game.Tap(row2, "btnOff");
         Assert.True(Game.Wait(() => Toasted(10280031)), "second taken back");

@@ -25,6 +25,9 @@ public class BombFishTests
             uint coin = Me.Coin, lv = Me.Level, level = Game.Server.State.GunLevels[Seat.GunId];
             Seats.TapAt(bomb.transform.position);
             Assert.True(Game.Wait(() => Object.FindObjectsOfType<TypeBombEffect>().Length == targets.Length, 10), "the chain plays to each target");
+            // each chain's light point stands on a body the chain placed
+            Vector3[] bodies = Object.FindObjectsOfType<TypeBombBodyEffect>().Select(b => b.transform.position).ToArray();
+            Assert.All(Object.FindObjectsOfType<TypeBombEffect>(), e => Assert.Contains(e.transform.Find("Body/LightPoint").position, bodies));
             Game.Frames(5);
             Assert.Equal(targets.Length, Object.FindObjectsOfType<TypeBombEffect>().Length);
             Assert.All(targets.Append(bomb), f => Assert.True(f.isDead && Seat.Table.Dead.Contains(f.id)));

@@ -213,6 +213,17 @@ public class ShopTests
         Assert.False(Game.Active(w, "window/DailyPackageDetail/BtnBuy"));
         Close(w);
         offer.Bought.Remove(Me.Uin);
+        // a second pack, of an item: its tab turns the first slot's button (off for gold) back on for the item's tip
+        RechargeOffer items = new RechargeOffer { Id = 11, Type = 10, Name = "Item package", Rmb = 6, GiftExtra = "5:4000002|1", BuyNum = 1 };
+        lock (Game.Server.State.Lock) Game.Server.State.RechargeOffers.Add(items);
+        Game.Tap(Game.Find<HallButtonList>(), "btnDailyPackage");
+        Assert.True(Game.Wait(() => (w = Game.Find<DailyPackageWindow>()) != null && UnityEngine.Object.FindObjectsOfType<DailyPackageToggleCell>().Length == 2, 10), "two packs");
+        Assert.False(Game.Child<QWButton>(w, slot + "1").enabled);
+        UnityEngine.Object.FindObjectsOfType<DailyPackageToggleCell>().Single(c => Game.Child<QWText>(c, "Text").text == items.Name).GetComponent<Toggle>().isOn = true;
+        Assert.True(Game.Wait(() => Game.Child<QWText>(w, slot + "1/Count").text.EndsWith("x1") && Game.Child<QWText>(w, slot + "1/Count").text != "x1", 10), "item shown");
+        Assert.True(Game.Child<QWButton>(w, slot + "1").enabled);
+        Close(w);
+        lock (Game.Server.State.Lock) Game.Server.State.RechargeOffers.Remove(items);
         SetRealName(idStatus);
     }
 

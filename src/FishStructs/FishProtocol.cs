@@ -120,8 +120,9 @@ namespace FishStructs
         //! 修改某个值
         public void insert(ushort v, int p)
         {
-            // No byte-order swap here, unlike the write and update methods, so the value lands in
-            // host order, and it shifts every later byte by two.
+            // Swapped to network order as the write and update methods do; it shifts every later
+            // byte by two.
+            v = (ushort)System.Net.IPAddress.HostToNetworkOrder((short)v);
             var bts = BitConverter.GetBytes(v);
             writeBytes.InsertRange(p, bts);
         }

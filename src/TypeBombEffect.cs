@@ -12,17 +12,13 @@ public class TypeBombEffect : BaseEffect {
 	}
 	
 	/// <summary>
-	/// Moves the light point to the target and draws the line from the centre; both points are
-	/// divided by 72 into world units, as TypeBombBodyEffect places the bodies.
+	/// Moves the light point to the target and draws the line from the centre; both points go in
+	/// unconverted.
 	/// </summary>
 	public override void play(Vector3 from, Vector3 to, object parm = null)
 	{
 		base.play(from, to, parm);
 		
-		from.x = from.x / 72f;
-		from.y = from.y / 72f;
-		to.x = to.x / 72f;
-		to.y = to.y / 72f;
 		target.position = to;
 		lineRenderer.SetPositions(new Vector3[]{from, to});
 	}

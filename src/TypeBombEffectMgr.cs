@@ -28,8 +28,8 @@ public class TypeBombEffectMgr : BaseEffectMgr, ITypeBombEffectMgr
 			
 			TypeBombEffect typeBomb = this.getEffect<TypeBombEffect>("TypeBomb");
 			if(typeBomb == null)return;
-			// The line converts the scaled centre and target as the bodies do, so it joins them.
-			typeBomb.play(position, effectPosition);
+			// The line goes between the two bodies as they were placed, so it joins them.
+			typeBomb.play(body.transform.position, typeBombBody.transform.position);
 		}
 	}
 }
